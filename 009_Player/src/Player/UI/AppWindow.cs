@@ -1,0 +1,7 @@
+namespace Player.UI
+{
+    //
+    // Summary:
+    //     Delegate used for custom events.
+    public delegate void MyDelegateMethod();
+}

@@ -1,0 +1,9 @@
+using weltedex.syslog;
+
+namespace weltedex.ui.events
+{
+    /// <summary>
+    /// Receives one syslog entry per call.
+    /// </summary>
+    public delegate void ReceivedAsyncDelegate(CSyslog oSyslog);
+}

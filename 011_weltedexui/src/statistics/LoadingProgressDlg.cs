@@ -1,0 +1,53 @@
+using System;
+using System.Windows.Forms;
+using System.Threading;
+using ChartFX.WinForms;
+using weltedex.share;
+using weltedex.ui.tab;
+using weltedex.ui.tab.ldap;
+
+namespace weltedex.ui.statistics
+{
+    public partial class LoadingProgressDlg : Form
+    {        
+        private int m_nIndex = 0;
+        private String[] m_sDisplay = new String[]{"Data Loading", "Data Loading.", "Data Loading..", "Data Loading...", "Data Loading....", "Data Loading....."};
+        private Thread m_oProcess = null;
+
+        /// <summary>
+        /// Cleared on close to end the animation loop; the thread is a background thread, so it
+        /// also ends when the process exits.
+        /// </summary>
+        private bool m_oFlag = true;
+
+        public LoadingProgressDlg()
+        {
+            InitializeComponent();
+            m_oProcess = new Thread(timer_Tick);
+            m_oProcess.IsBackground = true;
+            m_oProcess.Name = "Loading Progress Process";
+            m_oProcess.Start();
+        }
+        /// <summary>
+        /// Cycles through the six frames every 300 ms, wrapping to the first after "Data
+        /// Loading.....". The label is set from this worker thread.
+        /// </summary>
+        private void timer_Tick()
+        {
+            while (m_oFlag)
+            {
+                if (m_nIndex >= m_sDisplay.Length)
+                {
+                    m_nIndex = 0;
+                }
+                lbText.Text = m_sDisplay[m_nIndex++];
+                Thread.Sleep(300);
+            }
+        }
+
+        private void LoadingProgressDlg_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            m_oFlag = false;
+        }
+    }
+}

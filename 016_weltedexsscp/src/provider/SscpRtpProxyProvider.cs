@@ -1,0 +1,15 @@
+using weltedex.sscp;
+
+namespace weltedex.sscp.provider
+{
+    /// <summary>
+    /// Adds no members; all behaviour comes from SscpProvider, so only the type differs.
+    /// </summary>
+    public class SscpRtpProxyProvider : SscpProvider
+    {
+        public SscpRtpProxyProvider(string sHost, int nPort) :
+            base(sHost, nPort)
+        {
+        }
+    }
+}
