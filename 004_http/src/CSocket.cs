@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using System.Net;
 using System.Threading;
 
-using weltedex.debug.DebugView;
 
 
 namespace http

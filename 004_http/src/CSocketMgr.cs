@@ -9,7 +9,7 @@ using System.Threading;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
-using Debug = weltedex.debug.DebugView.Debug;
+using static weltedex.debug.DebugView;
 using DebugView = weltedex.debug.DebugView;
 
 namespace http

@@ -30,6 +30,20 @@ namespace http
 
 		public const int SAMPLING_RATE = 3000;
 
+		// reply layouts that CSocketMgr.prvProcessData parses
+		public const int HTTPCLI_CONF_LIST = 1;
+		public const int HTTPCLI_USER_LIST = 2;
+		public const int HTTPCLI_ACTIVE_CALL_LIST = 3;
+		public const int HTTPCLI_CONF_MANAGE = 4;
+		public const int HTTPCLI_CONF_STOP = 5;
+		public const int HTTPCLI_ADD_PARTY = 6;
+		public const int HTTPCLI_REMOVE_PARTY = 7;
+		public const int HTTPCLI_CHANGE_CHAIR = 8;
+
+		// debug switches of the console's debug window; CSocketMgr logs under DebugView.DEBUG_HTTP
+		public static bool DEBUG_HTTP { get { return weltedex.debug.DebugView.DEBUG_HTTP; } set { weltedex.debug.DebugView.DEBUG_HTTP = value; } }
+		public static bool DEBUG_HTTP_EXCEPTION = true;
+
 		public const string HTTP_OK = "HTTP/1.1 200 OK";
 		/// <summary>
 		/// Percent-encoded backslash, used where a path segment must carry a literal backslash, as

@@ -6,6 +6,15 @@ using weltedex;
 namespace weltedex.ldap
 {
     /// <summary>
+    /// How setPropertyMultiValue sends an attribute: replaced by its values, or removed (cleared).
+    /// </summary>
+    public enum LdapModificationType
+    {
+        amtReplace,
+        amtDelete
+    }
+
+    /// <summary>
     /// Summary description for CLdapEntry.
     /// </summary>
     public class CLdapEntry
@@ -54,6 +63,11 @@ namespace weltedex.ldap
         }
 
         public string getDn()
+        {
+            return m_sDn;
+        }
+
+        public string getFullPath()
         {
             return m_sDn;
         }
@@ -207,6 +221,11 @@ namespace weltedex.ldap
         public ArrayList getValues()
         {
             return m_oValues;
+        }
+
+        public ArrayList Values
+        {
+            get { return m_oValues; }
         }
 
         public void setValues(ArrayList sList)

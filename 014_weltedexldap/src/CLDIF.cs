@@ -65,7 +65,7 @@ namespace weltedex.ldap
         }
         public void Disconnect() 
         {
-            if (m_oConn.Connected || m_oConn != null) {
+            if (m_oConn != null && m_oConn.Connected) {
                 m_oConn.Disconnect();
             }
         }

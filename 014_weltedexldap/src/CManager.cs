@@ -4,11 +4,6 @@ using System.Diagnostics;
 namespace weltedex.ldap
 {	
 	/// <summary>
-	/// Event handler for "OnEventLogReceived" event 
-	/// </summary>
-	/// <param name="sEventMsg"></param>
-	public delegate void EventLogHandler(string sEventMsg);
-	/// <summary>
 	/// CManager is a core Object to use SMT_LDAP.
 	/// It provides many functions to make a connection to Ldap server and manipulate Ldap server's DB.
 	/// </summary>
@@ -510,10 +505,7 @@ namespace weltedex.ldap
 										// Authenticate
 										m_oConn.Bind(m_sUserDn, m_sPasswd);
 										
-										// After a reconnect the two-argument overload is used, so
-										// sAttributeNames is dropped and the retry fetches all
-										// attributes.
-										return searchDirectory(sSearchStr, sDn);
+										return searchDirectory(sSearchStr, sDn, sAttributeNames);
 									}
 										
 								}
@@ -616,7 +608,7 @@ namespace weltedex.ldap
 							// Authenticate
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
-							return searchDirectory(sSearchStr, sDn);
+							return searchDirectory(sSearchStr, sDn, sAttributeNames);
 						}
 
 					}
@@ -1385,9 +1377,7 @@ namespace weltedex.ldap
 
 									try
 									{
-										// The address container DN is fixed here and does not come
-										// from m_sBaseDn.
-										string strDn = "cmatTag=" + strAddrId + ",ou=phone_num,ou=addresses,ou=domain,ou=APCM_C1,dc=example,dc=com";
+										string strDn = "cmatTag=" + strAddrId + ",ou=phone_num,ou=addresses,ou=domain,ou=APCM_C1," + m_sBaseDn;
 
 										// remove user reference
 										try
@@ -1880,6 +1870,14 @@ namespace weltedex.ldap
 						CAttribute	oAttr = (CAttribute)de.Value;
 						string sNameT = oAttr.getName();
 						Novell.Directory.Ldap.LdapAttribute attribute = null;	
+
+						// a cleared attribute: a REPLACE without values removes it
+						if(oAttr.ModificationType == LdapModificationType.amtDelete)
+						{
+							if(oFindAttr != null)
+								oModList.Add(new Novell.Directory.Ldap.LdapModification(Novell.Directory.Ldap.LdapModification.REPLACE, new Novell.Directory.Ldap.LdapAttribute(sNameT)));
+							continue;
+						}
 
 						if(oAttr.ValueType == 1)
 						{

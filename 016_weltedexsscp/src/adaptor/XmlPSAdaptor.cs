@@ -8,8 +8,6 @@ using System.Xml;
 
 using weltedex.sscp.manager;
 
-using weltedex.sscp.util;
-
 namespace weltedex.sscp.adaptor
 {
 	public class XmlPSAdaptor
@@ -144,7 +142,7 @@ namespace weltedex.sscp.adaptor
                         ((SSCPResult)oResult).BindPort = nSscpPort;
                         // Responses are queued with the id the server echoed back, which lets the
                         // event manager match them to the request that was sent.
-                        m_oSSCPPSSession.PSEventManager.addSessionEvent((int)eCommand, (int)Commands.SSCP_RESPONSE, nEventId, 0, oResult, sSessionIp, nSscpPort);
+                        m_oSSCPPSSession.PSEventManager.addSessionEvent((int)eCommand, (int)CommandType.RESPONSE, nEventId, 0, oResult, sSessionIp, nSscpPort);
                     }
                     else if (sNodeName.CompareTo("Notify") == 0)
                     {
@@ -167,7 +165,7 @@ namespace weltedex.sscp.adaptor
                         ((SSCPResult)oResult).BindPort = nSscpPort;
                         // Notifies are queued as SSCP_NOTIFY with event id 0, not matched to any
                         // request.
-                        m_oSSCPPSSession.PSEventManager.addSessionEvent((int)eCommand, (int)Commands.SSCP_NOTIFY, nEventId, 0, oResult, sSessionIp, nSscpPort);
+                        m_oSSCPPSSession.PSEventManager.addSessionEvent((int)eCommand, (int)CommandType.NOTIFY, nEventId, 0, oResult, sSessionIp, nSscpPort);
                     }
                     else
                     {

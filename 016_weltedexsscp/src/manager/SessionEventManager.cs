@@ -188,7 +188,7 @@ namespace weltedex.sscp.manager
                                     }
 
                                     // CLI의 결과메시지는 String[]로 요청하기 때문에 한문자열 형태로 수신하기 위해 처리함.
-                                    if (arg is Ap.Sscp.PsServer.SscpCliResult)
+                                    if (arg is SscpCliResult)
                                     {
                                         String[] arrRequestMsg = (String[])oRequestMsg.Message;
                                         StringBuilder sbRequestMsg = new StringBuilder();
@@ -196,7 +196,7 @@ namespace weltedex.sscp.manager
                                         {
                                             sbRequestMsg.Append(arrRequestMsg[i]).Append("\r\n");
                                         }
-                                        ((Ap.Sscp.PsServer.SscpCliResult)arg).Cli = sbRequestMsg.ToString();
+                                        ((SscpCliResult)arg).Cli = sbRequestMsg.ToString();
                                     }
 
                                     oRetSessionEvent = new SSCPPSSessionEvent(cmd, cmdType, oRequestMsg.Requester, oRequestMsg, arg, sSessionIp, nSscpPort);
@@ -205,7 +205,7 @@ namespace weltedex.sscp.manager
                                     // 송수신 완료시 메시지 리스트에서 삭제
                                     try
                                     {
-                                        Ap.Sscp.PsServer.FileAndStatus.SSCPOperateMailBox obj = (Ap.Sscp.PsServer.FileAndStatus.SSCPOperateMailBox)arg;
+                                        SSCPOperateMailBox obj = (SSCPOperateMailBox)arg;
                                         if (obj.CurrentPage == obj.TotalPage)
                                         {
                                             m_oPSMessageKeyManager.removeRequester(msgKey);
@@ -220,7 +220,7 @@ namespace weltedex.sscp.manager
 
                                     try
                                     {
-                                        Ap.Sscp.PsServer.FileAndStatus.SSCPOperateMail obj = (Ap.Sscp.PsServer.FileAndStatus.SSCPOperateMail)arg;
+                                        SSCPOperateMail obj = (SSCPOperateMail)arg;
                                         if (obj.CurrentPage == obj.TotalPage)
                                         {
                                             m_oPSMessageKeyManager.removeRequester(msgKey);
@@ -235,7 +235,7 @@ namespace weltedex.sscp.manager
 
                                     try
                                     {
-                                        Ap.Sscp.PsServer.FileAndStatus.SSCPOperateFile obj = (Ap.Sscp.PsServer.FileAndStatus.SSCPOperateFile)arg;
+                                        SSCPOperateFile obj = (SSCPOperateFile)arg;
                                         if (obj.CurrentPage == obj.TotalPage)
                                         {
                                             m_oPSMessageKeyManager.removeRequester(msgKey);

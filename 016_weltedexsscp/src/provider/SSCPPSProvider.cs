@@ -1261,4 +1261,39 @@ namespace weltedex.sscp.provider
             set { m_bPassive = value; }
         }
     }
+    // Type codes of the requests above, as SscpProvider, SscpMediaProvider and SscpUmsProvider send them.
+    public enum TYP_INIT_TYPE
+    {
+        INIT_CM_RCM_MGW_RM = 8
+    }
+
+    public enum TYP_MEDIA_TYPE
+    {
+        MEDIA_IVR = 1,
+        MEDIA_AnnIvrMoh = 2,
+        MEDIA_MOH = 4,
+        MEDIA_DEFAULT_ANNOUN = 5,
+        MEDIA_MOH_LOGO = 6,
+        MEDIA_BUSY_TONE = 7,
+        MEDIA_RBT = 8,
+        MEDIA_AnnIvr = 9
+    }
+
+    public enum TYP_OPERATE_MAILBOX_TYPE
+    {
+        CREATE_MAILBOX = 1,
+        DELETE_MAILBOX = 2,
+        SEARCH_MAILBOX = 3,
+        GET_MAILBOX = 4,
+        MODIFY_MAILBOX = 5,
+        CHECK_MAILBOX = 6,
+        GET_MAILBOX_LIST = 7
+    }
+
+    public enum TYP_OPERATE_MAIL_TYPE
+    {
+        CREATE_MAIL = 1,
+        FORWARD_MAIL = 2,
+        MODIFY_MAIL = 3
+    }
 }

@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using System.Xml;
 
 using weltedex.sscp.manager;
-using weltedex.sscp.client.handler;
 
 namespace weltedex.sscp.provider
 {
