@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+// The libraries' own jobs: the syslog receiver, the HTTP CLI client and the debug log.
+public class LibraryTests
+{
+	static int FreePort(SocketType oType, ProtocolType oProto)
+	{
+		using (Socket s = new Socket(AddressFamily.InterNetwork, oType, oProto))
+		{
+			s.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+			return ((IPEndPoint)s.LocalEndPoint).Port;
+		}
+	}
+
+	[Fact]
+	public void SyslogManagerReceivesAndParsesADeviceLine()
+	{
+		int nPort = FreePort(SocketType.Dgram, ProtocolType.Udp);
+		weltedex.syslog.CSyslog oGot = null;
+		ManualResetEvent oDone = new ManualResetEvent(false);
+		weltedex.syslog.CSyslogManager oMgr = new weltedex.syslog.CSyslogManager(nPort, 4);
+		try
+		{
+			oMgr.SyslogReceived += delegate(weltedex.syslog.CSyslog o) { oGot = o; oDone.Set(); };
+			byte[] oLine = Encoding.UTF8.GetBytes("<131>Dec 13 12:00:01 cm1 1.0 09.10.26.13:17:46 42 apcm 1 sscp 7 1001 2 <1> <g> xx lost link");
+			using (UdpClient oClient = new UdpClient())
+				oClient.Send(oLine, oLine.Length, "127.0.0.1", nPort);
+			Assert.True(oDone.WaitOne(5000));
+			Assert.Equal(131, oGot.PRI);
+			Assert.Equal("cm1", oGot.Hostname);
+			Assert.Equal("apcm", oGot.Tag);
+			Assert.Equal("sscp", oGot.Category);
+			Assert.Equal("127.0.0.1", oGot.ReceiveHost);
+		}
+		finally { oMgr.Dispose(); }
+	}
+
+	[Fact]
+	public void HttpCliSendsTheDeviceRequestAndParsesTheReply()
+	{
+		TcpListener oListener = new TcpListener(IPAddress.Loopback, 0);
+		oListener.Start();
+		int nPort = ((IPEndPoint)oListener.LocalEndpoint).Port;
+		string sRequest = null;
+		Thread oServer = new Thread(delegate()
+		{
+			using (TcpClient c = oListener.AcceptTcpClient())
+			{
+				NetworkStream ns = c.GetStream();
+				byte[] buf = new byte[4096];
+				int n = ns.Read(buf, 0, buf.Length);
+				sRequest = Encoding.UTF8.GetString(buf, 0, n);
+				byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\n\r\n<HTML><BODY>2<SP>no such party\n</BODY></HTML>");
+				ns.Write(reply, 0, reply.Length);
+			}
+		});
+		oServer.Start();
+		weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		http.CSocketMgr oMgr = new http.CSocketMgr("127.0.0.1", nPort, true, "admin", "pw");
+		http.CliResult oResult = oMgr.SendCli("/configure/call-manager/call/drop/7");
+		oServer.Join(5000);
+		oListener.Stop();
+
+		Assert.StartsWith("GET /configure/call-manager/call/drop/7/CR HTTP/1.1\r\n", sRequest);
+		Assert.Contains("Authorization: Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("admin:pw")), sRequest);
+		Assert.Equal(http.CliResult.FAIL, oResult.ResultCode);
+		Assert.Equal("no such party", oResult.ReasonString);
+	}
+
+	[Fact]
+	public void DebugViewWritesTheDayLogWhenItsFlagIsOn()
+	{
+		string sDir = Path.Combine(Path.GetTempPath(), "dbg" + Guid.NewGuid().ToString("N"));
+		weltedex.debug.DebugView.initDebug(sDir);
+		weltedex.debug.DebugView.Debug.println(true, "kept line");
+		weltedex.debug.DebugView.Debug.println(false, "dropped line");
+		string sText = File.ReadAllText(Path.Combine(sDir, DateTime.Now.ToString("yyyy-MM-dd") + ".log"));
+		Assert.Contains("kept line", sText);
+		Assert.DoesNotContain("dropped line", sText);
+	}
+}
