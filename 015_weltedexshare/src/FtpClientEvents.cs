@@ -5,7 +5,11 @@ namespace weltedex.share
 	public enum FTPListItemTypes
 	{
 		directory = 0,
-		file = 1
+		file = 1,
+		// Spellings callers use.
+		Directory = directory,
+		File = file,
+		FLIT_FILE = file
 	}		
 
 	/// <summary>

@@ -9,7 +9,12 @@ namespace weltedex.share
 		/// </summary>
 		lmPersent = 0,
 		lmByte = 1,
-		lmNormal = 2
+		lmNormal = 2,
+		// Names the monitoring panel uses: the counters (percent of Maximum), memory (bytes) and
+		// CPU (value as it is).
+		Present = lmPersent,
+		Round = lmByte,
+		Rect = lmNormal
 	}
 
 	#region winmm.dll API

@@ -34,6 +34,17 @@ namespace weltedex.share.control
 			}
 		}
 
+		/// <summary>
+		/// The baseline text: the last text recorded through Text while the flag was enabled.
+		/// </summary>
+		public string BeforeText
+		{
+			get
+			{
+				return sBeforeText;
+			}
+		}
+
 		public void disableFlag()
 		{
 			this.bAllowedText = false;
