@@ -1,0 +1,18 @@
+// Stand-in: only the ResourceManager that ImageResource.getImage/getString read; the resource set itself is the resources issue.
+namespace res.Properties
+{
+	internal class Resources
+	{
+		private static System.Resources.ResourceManager resourceMan;
+
+		internal static System.Resources.ResourceManager ResourceManager
+		{
+			get
+			{
+				if (resourceMan == null)
+					resourceMan = new System.Resources.ResourceManager("res.Properties.Resources", typeof(Resources).Assembly);
+				return resourceMan;
+			}
+		}
+	}
+}
