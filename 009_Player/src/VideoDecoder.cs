@@ -44,6 +44,9 @@ public class VideoDecoder
 	public static int FAIL = -1;
 	public static int SUCCESS = 0;
 
+	// The value CheckFrame returns for an I-frame (key frame).
+	public static int KEYFRAME = 0;
+
 	// 초기값 설정
 	private static bool first = true;
 	private static bool first_h264 = true;

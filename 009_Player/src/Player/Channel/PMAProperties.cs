@@ -57,7 +57,7 @@ namespace Player.Channel
 			}
 			this.CreationDate = creationdate;
 			this.Duration = duration;
-			DateTime dateTime = DateTime.Parse("1970-01-01 오전 00:00:00");
+			DateTime dateTime = new DateTime(1970, 1, 1);
 			DateTime localTime = dateTime.AddSeconds(this.CreationDate).ToLocalTime();
 			int year = localTime.Year;
 			str = year.ToString();

@@ -110,9 +110,9 @@ namespace Player.StreamHandler
                 StreamProperties sProperty = vodPlayerChannel.getPMAProperties().StreamProperties[i];
                 switch (sProperty.StreamType)
                 {
-                    case StreamType.STREAM_TYPE_AUDIO:
+                    case STREAM.TYPE_AUDIO:
                         break;
-                    case StreamType.STREAM_TYPE_VIDEO:
+                    case STREAM.TYPE_VIDEO:
                         videoHandler.setCodec(sProperty.getCodec());
                         break;
                     default:
@@ -200,7 +200,7 @@ namespace Player.StreamHandler
 
             try
             {
-                if (type == (int)StreamType.STREAM_TYPE_AUDIO)
+                if (type == (int)STREAM.TYPE_AUDIO)
                 {
                     //파형 출력을 위한 코드
                     if (audioBuffer == null)
@@ -213,7 +213,7 @@ namespace Player.StreamHandler
                         audioBuffer.Add(element);
                     }
                 }
-                else if (type == (int)StreamType.STREAM_TYPE_VIDEO)
+                else if (type == (int)STREAM.TYPE_VIDEO)
                 {
                     if (videoBuffer == null)
                     {

@@ -197,6 +197,7 @@ namespace Player.StreamHandler
                     IndexRecovery = false;
                 }
                 ((VoDPlayerChannel)channel).getVoDPlayer().Cursor = Cursors.Default;
+                pmaFile.Position = preLen;
             }
             else
             {
@@ -412,6 +413,7 @@ namespace Player.StreamHandler
             }
 
             int lastPos = 0;
+            byte[] mpgData = new byte[50];
 
             while(true)
             {
@@ -440,7 +442,7 @@ namespace Player.StreamHandler
                 // At most 50 payload bytes are kept for the key-frame check, and the rest of the
                 // packet is skipped.
                 int clearLen = packetLen-17>objectLen ? objectLen : packetLen-17;
-                pmaFile.Read(data, 0, clearLen);
+                pmaFile.Read(mpgData, 0, clearLen);
                 if (clearLen < packetLen - 17)
                 {
                     pmaFile.Seek(packetLen - 17 - clearLen, SeekOrigin.Current);
@@ -457,7 +459,7 @@ namespace Player.StreamHandler
 					{
 						// Only frames that VideoDecoder.CheckFrame reports as 0 are index
 						// candidates.
-						if (VideoDecoder.CheckFrame(data, objectLen) == 0)
+						if (VideoDecoder.CheckFrame(mpgData, objectLen) == 0)
 						{
 							// Entries must be more than 1000 time units apart. Example: key frames
 							// at 500, 1200, 1600 and 2600 keep only 500 and 1600. A first entry at
@@ -478,7 +480,7 @@ namespace Player.StreamHandler
 					}
 					else if(codec.CompareTo("H264") == 0)
 					{
-						// Requires a 00 00 00 01 start code at payload bytes 12..15. NAL unit
+						// Requires a 00 00 00 01 start code at packet bytes 12..15. NAL unit
 						// types 5, 7 and 8 (IDR slice, SPS, PPS) mark a seek point.
 						if( data[12]==0 && data[13]==0 && data[14]== 0 && data[15]== 1)  
 						{
@@ -707,7 +709,7 @@ namespace Player.StreamHandler
                              
                             FileIndexProperty fileIndexProperty = new FileIndexProperty();
                             fileIndexProperty.PacketNumber = packetNum;
-                            fileIndexProperty.PacketOffset = (int)pmaFile.Position - offLen;
+                            fileIndexProperty.PacketOffset = (int)pos - offLen;
                             fileIndexProperty.PresentationTime = presentationTime;
                             fileIndexTable.FileIndexProperties.Add(fileIndexProperty);
 
@@ -727,7 +729,7 @@ namespace Player.StreamHandler
 
                                 FileIndexProperty fileIndexProperty = new FileIndexProperty();
                                 fileIndexProperty.PacketNumber = packetNum;
-                                fileIndexProperty.PacketOffset = (int)pmaFile.Position - offLen;
+                                fileIndexProperty.PacketOffset = (int)pos - offLen;
                                 fileIndexProperty.PresentationTime = presentationTime;
                                 fileIndexTable.FileIndexProperties.Add(fileIndexProperty);
 

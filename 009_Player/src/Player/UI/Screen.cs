@@ -225,10 +225,18 @@ namespace Player.UI
 			{
 				return;
 			}
-			// The bitmap wraps the caller's buffer as packed 24-bit rows with no padding, for
-			// example 640 pixels wide gives a stride of 1920 bytes. The buffer has to stay valid
-			// until onSnapshot has saved the file.
-			bitmap = new Bitmap(width, height, width * 3, System.Drawing.Imaging.PixelFormat.Format24bppRgb, source);
+			// The caller's buffer holds packed 24-bit rows with no padding, for example 640 pixels
+			// wide gives a stride of 1920 bytes. The rows are copied into the bitmap, because Mono's
+			// libgdiplus reads a 24-bit buffer handed to the Bitmap constructor as 32-bit pixels.
+			bitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+			System.Drawing.Imaging.BitmapData data = bitmap.LockBits(new Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+			byte[] row = new byte[width * 3];
+			for (int y = 0; y < height; y++)
+			{
+				Marshal.Copy(new IntPtr(source.ToInt64() + y * row.Length), row, 0, row.Length);
+				Marshal.Copy(row, 0, new IntPtr(data.Scan0.ToInt64() + y * data.Stride), row.Length);
+			}
+			bitmap.UnlockBits(data);
 			Thread snapshotThread = new Thread(new ThreadStart(onSnapshot));
 			snapshotThread.Name = "CreateSnapshot";
 			// SaveFileDialog needs a single-threaded apartment, so the dialog runs on its own STA

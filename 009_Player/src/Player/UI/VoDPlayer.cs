@@ -6,12 +6,8 @@ using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
 
-using Player.Config;
-using Player.Util;
 using Player.Channel;
 using Player.UI;
-using Player.Analyzer;
-using Player.Definition;
 using Player.Resources;
 
 namespace Player.UI
@@ -978,7 +974,7 @@ namespace Player.UI
 				this.maximized = true;
 				// Each pass overwrites the bounds, so the working area of the last screen in
 				// AllScreens is used, always placed at (0, 0).
-				foreach(Screen s in Screen.AllScreens){
+				foreach(System.Windows.Forms.Screen s in System.Windows.Forms.Screen.AllScreens){
 					this.Location = new Point( 0, 0 );
 					this.Width = s.WorkingArea.Width;
 					this.Height = s.WorkingArea.Height;

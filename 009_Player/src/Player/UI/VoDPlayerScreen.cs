@@ -109,7 +109,7 @@ namespace Player.UI
 
 		private void Screen_DragDrop(object sender, DragEventArgs e)
 		{
-			// Only the first dropped file is played, and the value Start returns is ignored.
+			// Only the first dropped file is played.
 			string[] strArr = (string[])e.Data.GetData(DataFormats.FileDrop, false);
 			if (strArr == null || strArr.Length <= 0)
 				return;
@@ -117,7 +117,7 @@ namespace Player.UI
 			if (vodPlayer != null)
 			{
 #pragma warning disable 0219
-				int ret = vodPlayer.Start(strArr[0]);
+				vodPlayer.Start(strArr[0]);
 #pragma warning restore 0219
 			}
 		}

@@ -1,0 +1,22 @@
+// Written from its callers: the list of index entries a FileIndexTable holds.
+using System;
+using System.Collections;
+
+namespace Player.StreamHandler
+{
+	public class FileIndexPropertyCollection : CollectionBase
+	{
+		public int Add(FileIndexProperty property)
+		{
+			return InnerList.Add(property);
+		}
+
+		public FileIndexProperty this[int index]
+		{
+			get
+			{
+				return InnerList[index] as FileIndexProperty;
+			}
+		}
+	}
+}

@@ -1,0 +1,98 @@
+// Issue 13: the VoD player's own PMA reader and index code on tests/data/player/sample.pma (made by mkpma.py there).
+using System;
+using System.Collections;
+using System.IO;
+using Player.Channel;
+using Player.StreamHandler;
+using Player.UI;
+using Xunit;
+
+public class PlayerTests
+{
+	static string SamplePath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../data/player/sample.pma"));
+
+	// The player's parser with the packets it hands on kept, in place of the receiver that queues them for playing.
+	class PmaReader : StreamReceiver
+	{
+		public ArrayList m_oTypes = new ArrayList();
+		public PmaReader(ChannelBase oChannel) : base(oChannel) { }
+		protected override void insertBuffer(StreamElement oElement, int nType) { m_oTypes.Add(nType); }
+
+		public void parseAll(FileStream oFile)
+		{
+			byte[] oBuffer = new byte[1500];
+			int nRead;
+			while ((nRead = oFile.Read(oBuffer, 0, oBuffer.Length)) > 0)
+				parseStream(oBuffer, nRead);
+		}
+	}
+
+	[Fact]
+	public void ReadsHeaderIndexAndPacketsOfSample()
+	{
+		VoDPlayerChannel oChannel = new VoDPlayerChannel(null);
+		PmaReader oReader = new PmaReader(oChannel);
+		using (FileStream oFile = new FileStream(SamplePath, FileMode.Open, FileAccess.Read))
+		{
+			Assert.True(oReader.readHeader(oFile));
+			Assert.Equal(392, oFile.Position);
+
+			PMAProperties oProperties = oChannel.getPMAProperties();
+			Assert.Equal(1704164645L, oProperties.CreationDate);
+			Assert.Equal(6000L, oProperties.Duration);
+			Assert.Equal("MPEG4", oProperties.StreamProperties[0].getCodec());
+			Assert.Equal(320, oProperties.StreamProperties[0].ImageWidth);
+			Assert.Equal("G711", oProperties.StreamProperties[1].getCodec());
+
+			// One index entry per key frame; a seek lands on the last key frame before the wanted time.
+			FileIndexTable oTable = oChannel.getFileIndexTable();
+			Assert.Equal(6, oTable.FileIndexProperties.Count);
+			int nTime = 2500;
+			long nOffset = oTable.getFileOffset(ref nTime);
+			Assert.Equal(2000, nTime);
+			byte[] oHead = new byte[12];
+			oFile.Seek(nOffset, SeekOrigin.Begin);
+			oFile.Read(oHead, 0, 12);
+			Assert.Equal(118, oReader.getBits32(oHead, 0));
+			Assert.Equal(2000, oReader.getBits32(oHead, 4));
+
+			oFile.Seek(392, SeekOrigin.Begin);
+			oReader.parseAll(oFile);
+			Assert.Equal(360, oReader.m_oTypes.Count);
+			Assert.Equal(300, Array.FindAll(oReader.m_oTypes.ToArray(), t => (int)t == 97).Length);
+		}
+	}
+
+	[Fact]
+	public void RebuildsIndexOfAudioFileWithoutOneAndStartsAtFirstPacket()
+	{
+		// The sample cut before its index, with video bandwidth 0: an audio-only recording still being written.
+		byte[] oSample = File.ReadAllBytes(SamplePath);
+		int nDataSize = (oSample[362] << 24) | (oSample[363] << 16) | (oSample[364] << 8) | oSample[365];
+		oSample[134 + 78] = oSample[134 + 79] = 0;
+		string sPath = Path.Combine(Path.GetTempPath(), "player-noindex.pma");
+		using (FileStream oOut = File.Create(sPath))
+			oOut.Write(oSample, 0, 342 + nDataSize);
+
+		Player.Resources.FormResources.Init();
+		using (VoDPlayer oPlayer = new VoDPlayer())
+		using (FileStream oFile = new FileStream(sPath, FileMode.Open, FileAccess.Read))
+		{
+			VoDPlayerChannel oChannel = new VoDPlayerChannel(oPlayer);
+			PmaReader oReader = new PmaReader(oChannel);
+			Assert.True(oReader.readHeader(oFile));
+			Assert.True(oChannel.getPMAProperties().isAudioFile);
+			Assert.Equal(392, oFile.Position);
+
+			// Audio packets more than a second apart are indexed (the first two both count, the first being at 0).
+			ArrayList oTimes = new ArrayList();
+			foreach (FileIndexProperty oEntry in oChannel.getFileIndexTable().FileIndexProperties)
+				oTimes.Add(oEntry.PresentationTime);
+			Assert.Equal(new object[] { 0, 20, 1040, 2060, 3080, 4100, 5120 }, oTimes.ToArray());
+
+			oReader.parseAll(oFile);
+			Assert.Equal(360, oReader.m_oTypes.Count);
+		}
+		File.Delete(sPath);
+	}
+}
