@@ -139,6 +139,11 @@ namespace weltedex.sscp.adaptor
                             eCommand = Cmds.SSCP_OperateFile;
                             oResult = GetOperatingFileXmlParsing(oXmlNode);
                         }
+                        else
+                        {
+                            eCommand = (Cmds)Enum.Parse(typeof(Cmds), "SSCP_" + sNotifyName);
+                            oResult = parseCommonContent(oXmlNode);
+                        }
                         ((SSCPResult)oResult).BindPort = nSscpPort;
                         // Responses are queued with the id the server echoed back, which lets the
                         // event manager match them to the request that was sent.

@@ -17,7 +17,7 @@ namespace weltedex.sscp.manager
         {
             // A page longer than 2048 bytes throws here; addPacketPage rejects such buffers before
             // this point.
-            Array.Copy(sPage, 0, m_oMessage, 0, sPage.Length);
+            Array.Copy(sPage, 0, m_oMessage, 0, nSize);
             m_nSize = nSize;
         }
 
@@ -206,7 +206,7 @@ namespace weltedex.sscp.manager
 
         private static Boolean IsValidPageBuffer(byte[] sPage, Int32 nSize)
         {
-            return sPage != null && sPage.Length <= 2048 && nSize >= 0 && nSize <= sPage.Length;
+            return sPage != null && nSize <= 2048 && nSize >= 0 && nSize <= sPage.Length;
         }
 
         public PageInfoItem getMsgPageInfo(Int32 nMsgKey)

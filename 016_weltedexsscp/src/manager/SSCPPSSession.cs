@@ -996,12 +996,6 @@ namespace weltedex.sscp.manager
 							{	// logging..
 								Debug.WriteLine( "======= Complete Message size:[" + myRetLength + "] Remain Message Size[" + nMessageSize + "]" );
 							}
-							// If fewer than 57 bytes remain, the loop breaks before this frame's
-							// own fields are parsed below.
-							if(nMessageSize < _sscp_header_size)
-							{
-								break;							
-							}
 						}
 						else
 						{

@@ -1,0 +1,192 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Xml;
+using Xunit;
+using weltedex.ldap;
+using weltedex.sscp.manager;
+using weltedex.sscp.provider;
+
+// The servers of scripts/servers.sh (slapd, stubs/pbxd) through the project's own clients; the
+// addresses come from the sample settings in settings/.
+public class ServersTests
+{
+	static string Setting(string sFile, string sXPath)
+	{
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", sFile))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", sFile));
+		return oDoc.SelectSingleNode(sXPath).InnerText;
+	}
+
+	// logs in the way DServer.Connect does: base DN from the root DSE, then the built-in user
+	static CManager Login(out string sBase)
+	{
+		string sHost = Setting("ldap-servers.xml", "/smm/ldap-server/ip");
+		string sPort = Setting("ldap-servers.xml", "/smm/ldap-server/port");
+		sBase = CLDIF.getRootDSE(sHost, sPort);
+		return new CManager(sHost, sPort, sBase, "cn=" + Setting("ldap-servers.xml", "/smm/ldap-server/username") + ",ou=_builtInUsers,ou=users," + sBase,
+			Setting("ldap-servers.xml", "/smm/ldap-server/password"), 10000);
+	}
+
+	static string Value(CManager oLdap, string sDn, string sName)
+	{
+		Hashtable oAttrs = oLdap.getProperty(sDn);
+		return oAttrs.ContainsKey(sName) ? string.Join("|", (string[])((CAttribute)oAttrs[sName]).getValues().ToArray(typeof(string))) : null;
+	}
+
+	// one server role of the seed device, found and bound the way SscpServerConnector and Connector do
+	static T Connect<T>(string sProfileRef, Func<string, int, T> oNew) where T : SscpProvider
+	{
+		string sBase;
+		CManager oLdap = Login(out sBase);
+		CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=apocDevice)(apatModelT=1))", "ou=devices," + sBase)[0];
+		string sProfile = ((CAttribute)oDevice.Attributes[sProfileRef]).Value;
+		int nPort = int.Parse(Value(oLdap, sProfile, "apatSigPort")) + (sProfileRef == "cmatCmProfileRef" ? 1 : 0);
+		T oProvider = oNew(((CAttribute)oDevice.Attributes["apatIpAddress"]).Value, nPort);
+		oLdap.Disconnect();
+		oProvider.connect();
+		oProvider.beginBinding("127.0.0.1");
+		Assert.Equal(0, oProvider.binding("127.0.0.1").ResultId);
+		return oProvider;
+	}
+
+	[Fact]
+	public void ManagerCreatesReadsModifiesAndDeletesAnEntry()
+	{
+		string sBase;
+		CManager oLdap = Login(out sBase);
+		string sTag = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		Hashtable oNew = new Hashtable();
+		oNew.Add("cn", new CAttribute("cn", "phone"));
+		oNew.Add("description", new CAttribute("description", "test device"));
+		oNew.Add("cmatTerminalRef", new CAttribute("cmatTerminalRef", new ArrayList(new string[] { "cmatTag=1", "cmatTag=2" })));
+		string sDn = oLdap.createCommonEntry("ou=devices," + sBase, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, oNew).getDn();
+		try
+		{
+			Assert.Equal("cmatTag=1|cmatTag=2", Value(oLdap, sDn, "cmatTerminalRef"));
+
+			Hashtable oReplace = new Hashtable();
+			oReplace.Add("cn", "phone 2");
+			oLdap.setProperty(sDn, oReplace);
+			Hashtable oAdd = new Hashtable();
+			oAdd.Add("cmatTerminalRef", new CAttribute("cmatTerminalRef", "cmatTag=3"));
+			oLdap.addProperty(sDn, oAdd);
+			oLdap.removeOneProperty(sDn, "cmatTerminalRef", "cmatTag=1");
+			Hashtable oClear = new Hashtable();
+			oClear.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
+			oLdap.setPropertyMultiValue(sDn, oClear);
+
+			Assert.Equal("phone 2", Value(oLdap, sDn, "cn"));
+			Assert.Equal("cmatTag=2|cmatTag=3", Value(oLdap, sDn, "cmatTerminalRef"));
+			Assert.Null(Value(oLdap, sDn, "description"));
+		}
+		finally
+		{
+			oLdap.deleteEntry(sDn);
+		}
+		Assert.Empty(oLdap.searchDirectory("(apatTag=" + sTag + ")", "ou=devices," + sBase));
+		oLdap.Disconnect();
+	}
+
+	[Fact]
+	public void CallManagerBindsAndKeepsAGainSetByCli()
+	{
+		SscpCmProvider oCm = Connect("cmatCmProfileRef", (h, p) => new SscpCmProvider(h, p));
+		try
+		{
+			SscpCliResult oSet = (SscpCliResult)oCm.sendCli(new string[] { "con t", "voice-port 0/2", "input gain -4", "end", "write" });
+			Assert.StartsWith("Building", oSet.ResultText);
+
+			XmlDocument oPorts = new XmlDocument();
+			oPorts.LoadXml(((SscpCliResult)oCm.sendCli("show web voice port")).ResultText);
+			Assert.Equal("-4", oPorts.SelectSingleNode("//voice-port[@slot='0' and @port='2']/input-gain").InnerText);
+		}
+		finally
+		{
+			oCm.sendCli(new string[] { "con t", "voice-port 0/2", "no input gain", "end" });
+			oCm.Dispose();
+		}
+	}
+
+	[Fact]
+	public void ResponseWithoutParserAndAlarmNotifyRaiseEvents()
+	{
+		SscpMediaProvider oMedia = Connect("mdatProfileRef", (h, p) => new SscpMediaProvider(h, p));
+		ArrayList oEvents = ArrayList.Synchronized(new ArrayList());
+		oMedia.OnSscpReceived += delegate(int nCmd, int nType, uint nTarget, object oReq, object oArg, string sIp) { oEvents.Add(new object[] { nCmd, nType, nTarget, oArg }); };
+		try
+		{
+			oMedia.SscpReqChangeMediaServiceNotify(4, "1000", 77);
+			object[] oChange = WaitFor(oEvents, 1200);
+			Assert.Equal(77u, oChange[2]);
+			Assert.Equal(0, ((SSCPResult)oChange[3]).ResultId);
+
+			// the answer above shows the asynchronous session bound, so the stand-in pushes the alarm to it
+			using (TcpClient oControl = new TcpClient("127.0.0.1", 5990))
+			{
+				byte[] abLine = Encoding.ASCII.GetBytes("alarm 2 10 3 trunk down\n");
+				oControl.GetStream().Write(abLine, 0, abLine.Length);
+				oControl.GetStream().ReadByte();
+			}
+			object[] oAlarm = WaitFor(oEvents, 1701);
+			Assert.Equal(2, oAlarm[1]);
+			Assert.Equal("2", ((AlarmResult)oAlarm[3]).Level);
+			Assert.Equal("Alarm : trunk down", ((AlarmResult)oAlarm[3]).Description);
+		}
+		finally
+		{
+			oMedia.Dispose();
+		}
+	}
+
+	static object[] WaitFor(ArrayList oEvents, int nCmd)
+	{
+		object oFound = null;
+		for (int i = 0; i < 50 && oFound == null; i++, Thread.Sleep(100))
+			oFound = Array.Find(oEvents.ToArray(), o => (int)((object[])o)[0] == nCmd);
+		Assert.NotNull(oFound);
+		return (object[])oFound;
+	}
+
+	[Fact]
+	public void DeviceHttpCliListsAStartedConference()
+	{
+		string sBase;
+		CManager oLdap = Login(out sBase);
+		CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(apatModelT=1))", "ou=devices," + sBase)[0];
+		oLdap.Disconnect();
+		Hashtable oProps = new Hashtable();
+		foreach (string sPair in ((CAttribute)oDevice.Attributes["apatProps"]).Value.Split('&')) oProps[sPair.Split('=')[0]] = sPair.Split('=')[1];
+		weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		http.CSocketMgr oHttp = new http.CSocketMgr(((CAttribute)oDevice.Attributes["apatIpAddress"]).Value, int.Parse((string)oProps["http.port"]),
+			true, (string)oProps["http.id"], (string)oProps["http.pwd"]);
+
+		Assert.Equal("1", (string)oHttp.startConf("7001")[0]);
+		try
+		{
+			Assert.Contains(oHttp.getConfList().ToArray(), o => ((http.CConfList)o).sConfNumber == "7001");
+		}
+		finally
+		{
+			oHttp.stopConf("7001");
+		}
+	}
+
+	[Fact]
+	public void PageManagerJoinsPagesCutFromTheLargeReceiveBuffer()
+	{
+		PacketPageManager oPages = new PacketPageManager();
+		byte[] abBuffer = new byte[200000];
+		Encoding.UTF8.GetBytes("<SSCP>").CopyTo(abBuffer, 0);
+		Assert.False(oPages.addPacketPage(9, 1, 2, abBuffer, 6));
+		Encoding.UTF8.GetBytes("</SSCP>").CopyTo(abBuffer, 0);
+		Assert.True(oPages.addPacketPage(9, 2, 2, abBuffer, 7));
+		Assert.Equal("<SSCP></SSCP>", oPages.GetMsgComplatePageBytes(9));
+	}
+}
+
