@@ -343,7 +343,7 @@ namespace weltedex.ui.alarm
             {
                 // Host lookup order: IPv4 address, then IPv6 address, then, for CM profile entries
                 // only, the network domains below the entry.
-                Hashtable oProperty = m_oServerNode.DS.Ldap.getProperty(m_sDn);
+                Hashtable oProperty = ((DServer)m_oServerNode.DS).Ldap.getProperty(m_sDn);
 
                 if (oProperty.ContainsKey("apatIpAddress"))
                 {
@@ -365,7 +365,7 @@ namespace weltedex.ui.alarm
                         //
                         // CM은 disconnect 되어도 badme가 정상적으로 로드되기 때문에 Default Host를 찾는다.
                         //
-                        ArrayList oDomains = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocNetworkDomain)", m_sDn);
+                        ArrayList oDomains = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocNetworkDomain)", m_sDn);
 
                         // The domain that equals the CM default host wins; otherwise the first
                         // domain's address is used.
@@ -373,7 +373,7 @@ namespace weltedex.ui.alarm
                         {
                             ldap.CLdapEntry oDomain = ((ldap.CLdapEntry)oDomains[i]);
 
-                            if (m_oServerNode.DS.IpVersion == DServer.IP_IPv6)
+                            if (((DServer)m_oServerNode.DS).IpVersion == DServer.IP_IPv6)
                             {
                                 if (oDomain.Attributes.ContainsKey("cmatIp6"))
                                 {

@@ -64,7 +64,7 @@ namespace weltedex.ui.alarm
             this.miAlarmConfiguration = new System.Windows.Forms.ToolStripMenuItem();
             this.miServerToDeviceSummary = new System.Windows.Forms.ToolStripMenuItem();
             this.miDeviceProperties = new System.Windows.Forms.ToolStripMenuItem();
-            this.serverStatusPanel2 = new ap.ui.alarm.component.ServerStatusPanel();
+            this.serverStatusPanel2 = new weltedex.ui.alarm.component.ServerStatusPanel();
             this.cmsTerm = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.miTerminalRefresh = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
@@ -835,7 +835,7 @@ namespace weltedex.ui.alarm
             ServerStatusPanel panel = (cmsMonitoring.SourceControl as ServerStatusPanel);
             if( panel != null )
             {
-                ServerPropertiesFrm frm = new ap.ui.device.prop.ServerPropertiesFrm( m_oServerNode, panel.Dn );
+                ServerPropertiesFrm frm = new weltedex.ui.device.prop.ServerPropertiesFrm( m_oServerNode, panel.Dn );
                 frm.ShowDialog(this);
             }
         }
@@ -878,7 +878,7 @@ namespace weltedex.ui.alarm
         /// </summary>
         private void miDeviceSummary_Click(object sender, EventArgs e)
         {
-            (m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm = new ap.ui.device.DeviceSummaryFrm(m_oServerNode);
+            (m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm = new weltedex.ui.device.DeviceSummaryFrm(m_oServerNode);
             Common.Main.showContent((m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm);
         }
 

@@ -9,7 +9,7 @@ using weltedex.ui.services.cm.dialplan.prop;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.component
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using weltedex;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.search;
 using weltedex.share;
 using weltedex.share.control;

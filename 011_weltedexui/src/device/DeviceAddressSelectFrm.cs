@@ -6,12 +6,10 @@ using System.Windows.Forms;
 
 using System.Collections.Generic;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.ui.editor;
-using weltedex.btlExcelTools;
 using weltedex.ui.search;
 using RibbonStyle;
 
@@ -373,7 +371,7 @@ namespace weltedex.ui.device
 			this.btnAdd.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btnAdd.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnAdd.GroupPos = ((RibbonStyle.RibbonMenuButton.e_groupPos)(0));
-			this.btnAdd.Image = global::weltedex.ui.device.Properties.Resources.forward;
+			this.btnAdd.Image = global::Properties.Resources.forward;
 			this.btnAdd.ImageLocation = ((RibbonStyle.RibbonMenuButton.e_imagelocation)(0));
 			this.btnAdd.ImageOffset = 2;
 			this.btnAdd.IsPressed = false;
@@ -409,7 +407,7 @@ namespace weltedex.ui.device
 			this.btnDelete.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btnDelete.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnDelete.GroupPos = ((RibbonStyle.RibbonMenuButton.e_groupPos)(0));
-			this.btnDelete.Image = global::weltedex.ui.device.Properties.Resources.back;
+			this.btnDelete.Image = global::Properties.Resources.back;
 			this.btnDelete.ImageLocation = ((RibbonStyle.RibbonMenuButton.e_imagelocation)(0));
 			this.btnDelete.ImageOffset = 2;
 			this.btnDelete.IsPressed = false;

@@ -5,10 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
 using weltedex.ui.device.prop;
-using weltedex.ui.log;
 
 namespace weltedex.ui.device
 {
@@ -267,7 +266,7 @@ namespace weltedex.ui.device
 			cellStyle2.WordWrap = false;
 			cell74.CellStyle = cellStyle2;
 			cell74.Editable = false;
-			cell74.Image = weltedex.ui.device.Properties.Resources.add1;
+			cell74.Image = global::Properties.Resources.add1;
 			cell74.Text = "Total";
 			cell74.WordWrap = false;
 			cell75.BackColor = System.Drawing.SystemColors.Window;

@@ -48,7 +48,7 @@ namespace weltedex.ui.device
 			{
 				Hashtable oAddressHash = new Hashtable();
 				// 이벤트 로거 연결 리스트 얻기.
-				weltedex.sscp.provider.SscpCmProvider[] oCmProviderList = m_oServerNode.DS.SscpConnector.getCmSscpConnections();
+				weltedex.sscp.provider.SscpCmProvider[] oCmProviderList = ((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.getCmSscpConnections();
 
 				for (int i=0; i < oCmProviderList.Length; i++)
 				{

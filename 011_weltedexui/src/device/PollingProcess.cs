@@ -86,29 +86,29 @@ namespace weltedex.ui.device
 							// While the form is hidden, a category is polled only when automatic
 							// startup polling is on and that category is enabled in the
 							// preferences.
-							if (m_oParent.Visible || (m_oServerNode.DS.Prefer.StartupAutomaticPoll && m_oServerNode.DS.Prefer.StartupPollCategoryCm))
+							if (m_oParent.Visible || (((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupAutomaticPoll && ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupPollCategoryCm))
 							{
 								nRequestCount = requestPing(oSum.CMs, nRequestCount);
 							}
 
-							if (m_oParent.Visible || (m_oServerNode.DS.Prefer.StartupAutomaticPoll && m_oServerNode.DS.Prefer.StartupPollCategoryServer))
+							if (m_oParent.Visible || (((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupAutomaticPoll && ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupPollCategoryServer))
 							{
 								nRequestCount = requestPing(oSum.Servers, nRequestCount);
 							}
 
-							if (m_oParent.Visible || (m_oServerNode.DS.Prefer.StartupAutomaticPoll && m_oServerNode.DS.Prefer.StartupPollCategoryTrunk))
+							if (m_oParent.Visible || (((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupAutomaticPoll && ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupPollCategoryTrunk))
 							{
 								nRequestCount = requestPing(oSum.Trunks, nRequestCount);
 							}
 						}
 					}
-					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + m_oServerNode.DS.Host + "-S) 전송완료! (" + nRequestCount.ToString() + ")");
+					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + ((weltedex.comm.DServer)m_oServerNode.DS).Host + "-S) 전송완료! (" + nRequestCount.ToString() + ")");
 
-					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + m_oServerNode.DS.Host + "-S) 응답대기 Wait.. " + m_oServerNode.DS.Prefer.PollTimeout.ToString() + "sec");
+					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + ((weltedex.comm.DServer)m_oServerNode.DS).Host + "-S) 응답대기 Wait.. " + ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollTimeout.ToString() + "sec");
 
 					// Pings are sent asynchronously, so this wait is what gives replies time to
 					// set flags before the counts are taken.
-					Thread.Sleep(m_oServerNode.DS.Prefer.PollTimeout*1000);
+					Thread.Sleep(((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollTimeout*1000);
 					
 					updateSummaryAll();
 
@@ -128,11 +128,11 @@ namespace weltedex.ui.device
 					
 				}
 
-				DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + m_oServerNode.DS.Host + "-S) 전송대기 Wait.. " + m_oServerNode.DS.Prefer.PollServerInterval.ToString() + "sec");
+				DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + ((weltedex.comm.DServer)m_oServerNode.DS).Host + "-S) 전송대기 Wait.. " + ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollServerInterval.ToString() + "sec");
 
 				// PollServerInterval is in seconds; the full cycle is PollTimeout plus this
 				// interval plus the time spent sending.
-				Thread.Sleep(m_oServerNode.DS.Prefer.PollServerInterval*1000);
+				Thread.Sleep(((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollServerInterval*1000);
 			}
 		}
 
@@ -155,17 +155,17 @@ namespace weltedex.ui.device
 						{
 							oSum.clearIcmpFlag(DeviceCategory.dcTerminal);
 
-							if (m_oParent.Visible || (m_oServerNode.DS.Prefer.StartupAutomaticPoll && m_oServerNode.DS.Prefer.StartupPollCategoryTerminal))
+							if (m_oParent.Visible || (((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupAutomaticPoll && ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.StartupPollCategoryTerminal))
 							{
 								nRequestCount = requestPing(oSum.Terminals, nRequestCount);
 							}
 						}
 					}
-					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + m_oServerNode.DS.Host + "-T) 전송완료! (" + nRequestCount.ToString() + ")");
+					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + ((weltedex.comm.DServer)m_oServerNode.DS).Host + "-T) 전송완료! (" + nRequestCount.ToString() + ")");
 
-					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + m_oServerNode.DS.Host + "-T) 응답대기 Wait.. " + m_oServerNode.DS.Prefer.PollTimeout.ToString() + "sec");
+					DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + ((weltedex.comm.DServer)m_oServerNode.DS).Host + "-T) 응답대기 Wait.. " + ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollTimeout.ToString() + "sec");
 
-					Thread.Sleep(m_oServerNode.DS.Prefer.PollTimeout*1000);
+					Thread.Sleep(((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollTimeout*1000);
 					
 					updateSummaryAll();
 
@@ -183,9 +183,9 @@ namespace weltedex.ui.device
 					
 				}
 
-				DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + m_oServerNode.DS.Host + "-T) 전송대기 Wait.. " + m_oServerNode.DS.Prefer.PollTerminalInterval.ToString() + "sec");
+				DebugView.Debug.println(DebugView.DEBUG_PING, "[icmp] PING(" + ((weltedex.comm.DServer)m_oServerNode.DS).Host + "-T) 전송대기 Wait.. " + ((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollTerminalInterval.ToString() + "sec");
 				
-				Thread.Sleep(m_oServerNode.DS.Prefer.PollTerminalInterval*1000);
+				Thread.Sleep(((weltedex.comm.DServer)m_oServerNode.DS).Prefer.PollTerminalInterval*1000);
 			}
 		}
 

@@ -255,7 +255,7 @@ namespace weltedex.ui.device
 			if (m_oServerNode!=null)
 			{
 				// Tells the owning node that this form is gone.
-				m_oServerNode.Forms.RemoveServerListFrm();
+				((weltedex.comm.DsForm)m_oServerNode.Forms).RemoveServerListFrm();
 			}
 		}
 
@@ -275,7 +275,7 @@ namespace weltedex.ui.device
 
 				lvServer.Items.Clear();
 
-				Hashtable htPoolList = weltedex.comm.Common.GetDevicePoolList(m_oServerNode.DS.Ldap);
+				Hashtable htPoolList = weltedex.comm.Common.GetDevicePoolList(((weltedex.comm.DServer)m_oServerNode.DS).Ldap);
 
 				// The filter matches entries whose model type is any of the four server types and
 				// whose objectClass is any of the three device classes. Both conditions must hold.
@@ -287,7 +287,7 @@ namespace weltedex.ui.device
 					"(objectClass=apocDevice)" +
 					"(objectClass=confocDevice)))";
 
-				ArrayList results = m_oServerNode.DS.Ldap.searchAllDirectory(strStatus, weltedex.comm.Common.GetSearchBaseDnText(weltedex.comm.Common.PATH_DEVICES));
+				ArrayList results = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory(strStatus, weltedex.comm.Common.GetSearchBaseDnText(weltedex.comm.Common.PATH_DEVICES));
 				for(int index = 0;index < results.Count;index ++)
 				{
 					weltedex.share.CLdapEntry  oEntry =(weltedex.share.CLdapEntry)results[index];
@@ -597,7 +597,7 @@ namespace weltedex.ui.device
 						if (lItem.Type == (int)weltedex.comm.MODELTYPES.MCU)
 						{
 								//1.delete MCU Server
-							weltedex.comm.Common.RemoveMCUDevice(m_oServerNode.DS.Ldap, lItem.Entry);
+							weltedex.comm.Common.RemoveMCUDevice(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry);
 
 							//2. send notify
 							if (lItem.Entry.Attributes.ContainsKey("cmatTerminalRef"))
@@ -619,17 +619,17 @@ namespace weltedex.ui.device
 						//Auto-Upgraded Server
 						else if (lItem.Type == (int)weltedex.comm.MODELTYPES.AUTO_UPGRADE)
 						{
-							weltedex.comm.Common.RemoveAutoUpgradeServer(m_oServerNode.DS.Ldap, lItem.Entry.getDn());
+							weltedex.comm.Common.RemoveAutoUpgradeServer(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry.getDn());
 						}
 						//Braodcasting Server
 						else if (lItem.Type == (int)weltedex.comm.MODELTYPES.BROADCASTING)
 						{
-							weltedex.comm.Common.RemoveBroadcastingServer(m_oServerNode.DS.Ldap, lItem.Entry.getDn());
+							weltedex.comm.Common.RemoveBroadcastingServer(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry.getDn());
 						}
 						//Presence Server
 						else if (lItem.Type == (int)weltedex.comm.MODELTYPES.PRESENCE)
 						{
-							weltedex.comm.Common.RemovePresenceServer(m_oServerNode.DS.Ldap, lItem.Entry.getDn());
+							weltedex.comm.Common.RemovePresenceServer(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry.getDn());
 						}
                         else
                         {

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
-using weltedex.util;
-using weltedex.setup;
 using weltedex.debug;
 using weltedex.ui.search;
 using weltedex.ui.device.prop;
@@ -269,7 +267,7 @@ namespace weltedex.ui.device
         {
             // At monitor level the add and delete menu entries are hidden. Properties, Telnet and
             // Refresh stay available.
-            if(m_oServerNode.DS.Level == UserLevel.ulMonitor)
+            if(((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 miAddTerminal.Visible = false;
                 miDelete.Visible = false;
@@ -283,7 +281,7 @@ namespace weltedex.ui.device
             // A null server node is skipped, so closing the form does not throw.
             if(m_oServerNode != null)
             {
-                m_oServerNode.Forms.RemoveTerminalListFrm();
+                ((DsForm)m_oServerNode.Forms).RemoveTerminalListFrm();
             }
         }
 		#endregion ■ End of Event Handlers
@@ -304,7 +302,7 @@ namespace weltedex.ui.device
                 // Filters address entries of type 5. They are keyed by cmatTag so that each
                 // device's cmatAddressId values can be looked up.
                 string strFilter = "(&(objectClass=cmocAddress)(cmatAddressT=" + 5 + "))";
-                ArrayList alList = m_oServerNode.DS.Ldap.searchDirectory(strFilter, Common.PATH_PHONE_NUM);
+                ArrayList alList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(strFilter, Common.PATH_PHONE_NUM);
 
                 int i = 0;
 
@@ -319,7 +317,7 @@ namespace weltedex.ui.device
 
                 strFilter = "(objectClass=cmocUser)";
 
-                ArrayList alUserList = m_oServerNode.DS.Ldap.searchAllDirectory(strFilter, Common.PATH_USERS);
+                ArrayList alUserList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(strFilter, Common.PATH_USERS);
                 
                 for(i = 0; i < alUserList.Count; ++i)
                 {
@@ -340,7 +338,7 @@ namespace weltedex.ui.device
                 // other model gets image 1.
                 strFilter = "(&(objectClass=cmocDevice)(|(apatModelT=" + 3 + ")(apatModelT=" + 4 + ")))";
                 
-                ArrayList alEasy = m_oServerNode.DS.Ldap.searchAllDirectory(strFilter, weltedex.comm.Common.PATH_DEVICES);
+                ArrayList alEasy = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(strFilter, weltedex.comm.Common.PATH_DEVICES);
 
                 string strPhoneNumber = "";
                 string strIpAddres = "";
@@ -601,7 +599,7 @@ namespace weltedex.ui.device
                         // one literal string.
                         strFilter = "(&(cmatAddressString=" + EscapeFilterValue(oItem.SubItems[6].Text) + ")(objectClass=cmocAddress))";
                         
-                        alList = m_oServerNode.DS.Ldap.searchDirectory(strFilter, Common.PATH_PHONE_NUM);
+                        alList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(strFilter, Common.PATH_PHONE_NUM);
                         
                         for(int i = 0; i < alList.Count; ++i)
                         {
@@ -609,14 +607,14 @@ namespace weltedex.ui.device
                             // If several address entries match, only the tag of the last one is
                             // kept. That tag is removed later from the user's cmatAddressId.
                             strTag = ((CAttribute)oEntry.Attributes["cmatTag"]).Value;
-                            m_oServerNode.DS.Ldap.deleteEntry(oEntry.getDn());
+                            ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oEntry.getDn());
                         }
 
                         alList.Clear();
 
                         strFilter = "(&(cn=" + EscapeFilterValue(oItem.SubItems[4].Text) + ")(objectClass=cmocUser))";
 
-                        alList = m_oServerNode.DS.Ldap.searchAllDirectory(strFilter, Common.PATH_USERS);
+                        alList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(strFilter, Common.PATH_USERS);
 
                         if(alList.Count > 0)
                         {
@@ -629,12 +627,12 @@ namespace weltedex.ui.device
                             {
                                 if(oItem.SubItems[6].Text.CompareTo("") != 0)
                                 {
-                                    m_oServerNode.DS.Ldap.removeOneProperty(oEntry.getDn(), "cmatAddressString", oItem.SubItems[6].Text);
+                                    ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oEntry.getDn(), "cmatAddressString", oItem.SubItems[6].Text);
                                 }
 
                                 if(strTag.CompareTo("") != 0)
                                 {
-                                    m_oServerNode.DS.Ldap.removeOneProperty(oEntry.getDn(), "cmatAddressId", strTag);
+                                    ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oEntry.getDn(), "cmatAddressId", strTag);
                                 }
                             }
                             else
@@ -643,7 +641,7 @@ namespace weltedex.ui.device
                                 // the first comma of the user DN. It is created before the delete
                                 // and updated after it.
                                 OrganizationEntryCounter oOrgannizationEntryCounter = new OrganizationEntryCounter(m_oServerNode, Function.fUser, OperationMode.omDelete, (oEntry.getDn().Substring(oEntry.getDn().IndexOf(',') + 1)));
-                                m_oServerNode.DS.Ldap.deleteEntry(oEntry.getDn());
+                                ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oEntry.getDn());
                                 oOrgannizationEntryCounter.UpdateCountInfo();
                             }
                         }
@@ -660,7 +658,7 @@ namespace weltedex.ui.device
                         //Device Entry Delete
                         for(int i=0; i<alDeviceList.Count; ++i)
                         {
-                            Hashtable htDevice = m_oServerNode.DS.Ldap.getProperty(alDeviceList[i].ToString());
+                            Hashtable htDevice = ((DServer)m_oServerNode.DS).Ldap.getProperty(alDeviceList[i].ToString());
                             string strTerminalID = "";
                             // Registration status and device pool id are read here but not used
                             // later in this loop.
@@ -696,10 +694,10 @@ namespace weltedex.ui.device
                                 Common.IpPhoneResetNotify(m_oServerNode, strTerminalID);
                             }
 
-                            m_oServerNode.DS.Ldap.deleteEntry(alDeviceList[i].ToString());
+                            ((DServer)m_oServerNode.DS).Ldap.deleteEntry(alDeviceList[i].ToString());
                         }
 
-                        m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
+                        ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
                         oUnitCounter.UpdateCountInfo();
                         lvTerminal.Items.Remove(oItem);
                     }
@@ -707,7 +705,7 @@ namespace weltedex.ui.device
                     // The last-modified attribute under the addresses path is stamped once, after
                     // all the selected items have been deleted. If an earlier exception occurs, it
                     // is skipped.
-                    Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_ADDRESSES);
+                    Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_ADDRESSES);
                 }
                 catch(Exception exc)
                 {

@@ -9,8 +9,6 @@ using XPTable.Editors;
 using XPTable.Events;
 using XPTable.Sorting;
 
-using ap.utils.function;
-using ap.utils.io;
 using weltedex.ldap;
 using weltedex.sscp;
 

@@ -13,14 +13,9 @@ using weltedex.share;
 using weltedex.share.control;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.socket;
-using weltedex.network;
-using weltedex.info;
-using weltedex.ftp;
-using weltedex.profile;
-using weltedex.view;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 
 namespace weltedex.ui.directory
 {

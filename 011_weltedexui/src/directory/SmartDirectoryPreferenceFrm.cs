@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 using weltedex.ui.directory.prop;
 using weltedex.ui.services;

@@ -2,7 +2,7 @@ using System.IO;
 using System.Threading;
 
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.events
 {

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Collections;
 
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.syslog;
 using weltedex.share;
 using System.IO;

@@ -1,6 +1,5 @@
 namespace weltedex.ui.events
 {
-    using smm;
     using weltedex.comm;
     using weltedex.debug;
     using weltedex.share;
@@ -705,7 +704,7 @@ namespace weltedex.ui.events
             this.btnEventConfiguration.BackColor = System.Drawing.Color.FromArgb(64, 64, 64);
             this.btnEventConfiguration.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnEventConfiguration.ForeColor = System.Drawing.Color.Transparent;
-            this.btnEventConfiguration.Image = global::smm.Properties.Resources.Event_config;
+            this.btnEventConfiguration.Image = global::Properties.Resources.Event_config;
             this.btnEventConfiguration.Location = new System.Drawing.Point(8, 3);
             this.btnEventConfiguration.Name = "btnEventConfiguration";
             this.btnEventConfiguration.Size = new System.Drawing.Size(16, 16);

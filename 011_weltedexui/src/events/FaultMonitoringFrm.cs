@@ -4,7 +4,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using weltedex.syslog;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using System.Runtime.InteropServices;
 
 namespace weltedex.ui.events

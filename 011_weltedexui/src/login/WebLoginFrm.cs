@@ -1,5 +1,5 @@
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
 using System;
 using System.IO;
@@ -200,7 +200,7 @@ namespace weltedex.ui.login
 				
 				nameNode.InnerText ="PBX";
 				ipNode.InnerText= m_sHost;
-				portNode.InnerText ="389";
+				portNode.InnerText = m_sPort;
 				userIdNode.InnerText =tbId.Text;
 				passwordNode.InnerText = tbPwd.Text;
 				timeoutNode.InnerText ="30";

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.sscp.manager;
 using System.Windows.Forms;
 

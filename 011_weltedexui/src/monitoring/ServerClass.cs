@@ -1,6 +1,6 @@
 using System.Net.Sockets;
 using System.Windows.Forms;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 namespace weltedex.ui.monitoring
 {
 	/// <summary>

@@ -2,8 +2,7 @@ using System;
 using System.Windows.Forms;
 using weltedex.share;
 using weltedex.comm;
-using weltedex.debug.DebugView;
-using ap.res;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using System.Collections;
 

@@ -8,9 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using weltedex.comm;
-using weltedex.comm.Common;
+using static weltedex.comm.Common;
 using weltedex.share;
-using weltedex.sscp.client;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
 using weltedex.ui.services.cm.monitoring;
@@ -3270,28 +3269,28 @@ namespace weltedex.ui.monitoring
 
 				switch (cmd)
 				{
-					case (int)Cmds.SSCP_CMD_GET_SYSTEM_INFO:
+					case (int)Cmds.SSCP_GetSystemInfo:
 						{
 							Event_SSCP_GetSystemInfo(arg, sSessionIp);
 							break;
 						}
-					case (int)Cmds.SSCP_CMD_GET_MEDIA_SESSION_SIZE:
+					case (int)Cmds.SSCP_GetMediaSessionSize:
 						{
 							Event_SSCP_GetMediaSessionSize(arg, sSessionIp);
 							break;
 						}
-					case (int)Cmds.SSCP_CMD_GET_MEDIA_UPLOAD_SESSION_SIZE:
+					case (int)Cmds.SSCP_GetUploadingSessionSize:
 						{
 							
 							Event_SSCP_GetMediaUploadSessionSize(arg, sSessionIp);
 							break;
 						}
-					case (int)Cmds.SSCP_CMD_GET_NETWORK_INFO:
+					case (int)Cmds.SSCP_GetNetworkInfo:
 						{
 							Event_SSCP_GetNetworkInfo(arg, sSessionIp);
 							break;
 						}
-					case (int)Cmds.SSCP_CMD_CLI:
+					case (int)Cmds.SSCP_CLI:
 						{
 							SscpCliResult oRes = (SscpCliResult)arg;
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Threading;
 using ChartFX.WinForms;
 using weltedex.share;
-using weltedex.ui.tab;
-using weltedex.ui.tab.ldap;
 
 namespace weltedex.ui.statistics
 {

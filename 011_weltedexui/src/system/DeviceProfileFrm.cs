@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.system.prop;
 using weltedex.ui.services;
 
@@ -168,7 +168,7 @@ namespace weltedex.ui.system
 		// Goal : To control the main menu enable/disable according to user level
         public void levelControl()
         {
-            if (m_oServerNode.DS.Level == UserLevel.ulMonitor)
+            if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 // Monitor users get no context menu at all, so they can't add, delete, refresh or
                 // open properties from the list.
@@ -188,7 +188,7 @@ namespace weltedex.ui.system
 
                 lvDeviceProfile.Items.Clear();
 
-                ArrayList entryList = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=apocDevProfile)", Common.PATH_DEVPROFILE);
+                ArrayList entryList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=apocDevProfile)", Common.PATH_DEVPROFILE);
                 // The No. column is the search order at load time, not an id; it is compared as a
                 // number when sorting column 0.
                 for (int i = 0; i < entryList.Count; i++)
@@ -229,7 +229,7 @@ namespace weltedex.ui.system
 		private void DeviceProfileFrm_Closed(object sender, System.EventArgs e)
 		{
 			if(null!=m_oServerNode)
-				m_oServerNode.Forms.RemoveDeviceProfileFrm();
+				((DsForm)m_oServerNode.Forms).RemoveDeviceProfileFrm();
 		}
 		//-----------------------------------------------------------------------
 		// Goal   : To sort all item in Device Profile Manager list
@@ -432,7 +432,7 @@ namespace weltedex.ui.system
                                     // the devices that made the profile count as in use. sId goes
                                     // into the filter unescaped.
                                     string filter = "(&(|(objectClass=apocDevice)(objectClass=cmocDevice))(apatDevProfileId=" + sId + "))";
-                                    ArrayList unitEntries = m_oServerNode.DS.Ldap.searchAllDirectory(filter, Common.PATH_DEVICES);
+                                    ArrayList unitEntries = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(filter, Common.PATH_DEVICES);
                                     Hashtable htable = new Hashtable();
                                     // Every device on the deleted profile is pointed to profile id
                                     // "1", the default. This is why the context menu never lets
@@ -446,7 +446,7 @@ namespace weltedex.ui.system
                                         // Devices are moved before the profile entry is deleted,
                                         // so a failure here leaves the profile in place and no
                                         // device points to a missing profile.
-                                        m_oServerNode.DS.Ldap.setPropertyMultiValue(unit.getDn(), htable);
+                                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(unit.getDn(), htable);
 
                                         if (unit.Attributes.ContainsKey("cmatTerminalRef"))                 //check device profile assign to terminal/Prefix
                                         {
@@ -458,14 +458,14 @@ namespace weltedex.ui.system
                                                     // This writes the same attribute to the same device
                                                     // once per terminal reference, and any failure on
                                                     // these repeats is ignored.
-                                                    m_oServerNode.DS.Ldap.setPropertyMultiValue(unit.getDn(), htable);
+                                                    ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(unit.getDn(), htable);
                                                 }
                                                 catch (Exception) { }
                                             }
                                         }
                                     }
 
-								    m_oServerNode.DS.Ldap.deleteEntry(item.Entry.getDn());
+								    ((DServer)m_oServerNode.DS).Ldap.deleteEntry(item.Entry.getDn());
 							    }
 							    else
 							    {
@@ -481,7 +481,7 @@ namespace weltedex.ui.system
 						{
 							if(null!=item)
 							{
-								m_oServerNode.DS.Ldap.deleteEntry(item.Entry.getDn());
+								((DServer)m_oServerNode.DS).Ldap.deleteEntry(item.Entry.getDn());
 							}
 							else
 							{
@@ -492,7 +492,7 @@ namespace weltedex.ui.system
 						// Runs after every single delete, whether or not the profile was in use,
 						// so the last-modified stamp on the profile branch changes with each
 						// removal.
-						Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_DEVPROFILE);
+						Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_DEVPROFILE);
 						// Removes the row only after the directory delete succeeded; an exception
 						// from the delete skips this, so the list never shows a deleted profile as
 						// gone when it is not.
@@ -542,7 +542,7 @@ namespace weltedex.ui.system
 			try
 			{
 				string filter = "(&(|(objectClass=apocDevice)(objectClass=cmocDevice))(apatDevProfileId=" + sId + "))";
-				ArrayList unitEntries = m_oServerNode.DS.Ldap.searchAllDirectory(filter, Common.PATH_DEVICES);
+				ArrayList unitEntries = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(filter, Common.PATH_DEVICES);
 				if (unitEntries.Count > 0)
 					return true;
 				return false;

@@ -336,7 +336,7 @@ namespace weltedex.ui.system
 			//
 			// Monitor "모니터" 레벨은 조회만 가능하게한다.
 			//
-			if(m_oServerNode.DS.Level == UserLevel.ulMonitor)
+			if(((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
 			{
 				// Both menu kinds are cleared, so a monitor-level user gets no right-click actions
 				// at all (add, delete, sync, statistics, properties) and can only view.
@@ -361,7 +361,7 @@ namespace weltedex.ui.system
 			// as search results.
 			LoadLocationList("(objectClass=apocLocation)");
 			
-            slbTotal.Text         = "Total Locations : " + Common.GetLocationTotalCount(m_oServerNode.DS.Ldap).ToString();
+            slbTotal.Text         = "Total Locations : " + Common.GetLocationTotalCount(((DServer)m_oServerNode.DS).Ldap).ToString();
 		}
 
 		/// <summary>
@@ -380,7 +380,7 @@ namespace weltedex.ui.system
 				// than stale.
 				lvLocation.Items.Clear();
 
-				ArrayList oDatas = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_LOCATIONS);
+				ArrayList oDatas = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_LOCATIONS);
 
 				for(int i=0; i<oDatas.Count; i++)
 				{
@@ -435,7 +435,7 @@ namespace weltedex.ui.system
 		private void LocationFrm_Closed(object sender, System.EventArgs e)
 		{
 			if(m_oServerNode != null)
-				m_oServerNode.Forms.RemoveLocationFrm();
+				((DsForm)m_oServerNode.Forms).RemoveLocationFrm();
 		}
 
 		/// <summary>
@@ -726,7 +726,7 @@ namespace weltedex.ui.system
                                     // location can be referenced from either kind.
                                     string sFilter = "(&(|(objectClass=cmocDevice)(objectClass=apocDevice))(apatLocationId=" + EscapeFilterValue(sLocationTag) + "))";
 
-                                    ArrayList oDatas = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
+                                    ArrayList oDatas = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 
                                     for (int j = 0; j < oDatas.Count; j++)
                                     {
@@ -734,7 +734,7 @@ namespace weltedex.ui.system
 
                                         // Only the one location tag is removed, so other
                                         // apatLocationId values on the device are kept.
-                                        m_oServerNode.DS.Ldap.removeOneProperty(oEntry.getDn(), "apatLocationId", sLocationTag);
+                                        ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oEntry.getDn(), "apatLocationId", sLocationTag);
 
                                         if (oEntry.Attributes.ContainsKey("cmatTerminalRef"))
                                         {
@@ -746,7 +746,7 @@ namespace weltedex.ui.system
                                                     // Terminal references are detached on a best-effort
                                                     // basis. A failure on one terminal is swallowed so
                                                     // it does not block deleting the location.
-                                                    m_oServerNode.DS.Ldap.removeOneProperty(oValues[t].ToString(), "apatLocationId", sLocationTag);
+                                                    ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oValues[t].ToString(), "apatLocationId", sLocationTag);
                                                 }
                                                 catch (Exception)
                                                 {
@@ -757,7 +757,7 @@ namespace weltedex.ui.system
                                                                 
                                     // The entry is deleted only after every device and terminal
                                     // has been detached from it.
-                                    m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
+                                    ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
                                     nTotalCount--;
                                 }
                                 else
@@ -770,7 +770,7 @@ namespace weltedex.ui.system
                         {
                             if (oItem != null)
                             {
-                                m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
+                                ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
                                 nTotalCount--;
                             }
                             else
@@ -778,7 +778,7 @@ namespace weltedex.ui.system
                         }
                         // The last-modified marker on the locations container is updated after
                         // each single delete, not once per batch.
-                        Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_LOCATIONS);
+                        Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_LOCATIONS);
                         lvLocation.SelectedItems[0].Remove();
                     }                        
                 }
@@ -830,7 +830,7 @@ namespace weltedex.ui.system
 			try
 			{
 				string sFilter  = "(&(|(objectClass=apocDevice)(objectClass=cmocDevice))(apatLocationId=" + EscapeFilterValue(sId) + "))";
-				ArrayList oDatas = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
+				ArrayList oDatas = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 
 				if(oDatas.Count > 0)
 				{

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.ui.services;
 using weltedex.ui.system.prop;
@@ -187,7 +187,7 @@ namespace weltedex.ui.system
 		{
 			// Monitor-level users get no context menu at all, which also removes the F5 refresh
 			// shortcut carried by that menu.
-			if ( m_oServerNode.DS.Level == UserLevel.ulMonitor  )
+			if ( ((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor  )
 			{
 				lvRegion.ContextMenu		= null;
 				lvRegion.ContextMenuStrip	= null;
@@ -207,7 +207,7 @@ namespace weltedex.ui.system
 
 				lvRegion.Items.Clear();
 
-				ArrayList aryRegionList = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=apocRegion)", Common.PATH_REGIONS);
+				ArrayList aryRegionList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=apocRegion)", Common.PATH_REGIONS);
 				
 				for(int i = 0; i < aryRegionList.Count; ++i)
 				{
@@ -250,7 +250,7 @@ namespace weltedex.ui.system
 		private void RegionFrm_Closed(object sender, EventArgs e)
 		{
 			if ( m_oServerNode  != null ) 
-				m_oServerNode.Forms.RemoveRegionFrm();
+				((DsForm)m_oServerNode.Forms).RemoveRegionFrm();
 		}
 
 		private void lvRegion_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
@@ -430,25 +430,25 @@ namespace weltedex.ui.system
 
 									// Delete Region in Device Pool
 									filter = "(&(|(objectClass=cmocDevicePool)(objectClass=apocDevicePool))(apatRegionId="+ sId +"))";		
-									aryDevicePoolList = m_oServerNode.DS.Ldap.searchAllDirectory(filter, Common.PATH_DEVICE_POOL);
+									aryDevicePoolList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(filter, Common.PATH_DEVICE_POOL);
 									for ( int z = 0; z < aryDevicePoolList.Count; ++z )
 									{
 										CLdapEntry oDevicePool = (CLdapEntry)aryDevicePoolList[z];
-										m_oServerNode.DS.Ldap.removeOneProperty(oDevicePool.getDn(), "apatRegionId", sId);
+										((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oDevicePool.getDn(), "apatRegionId", sId);
 									}
 
 									//Delete policy object
 									filter = "(&(apatRegionId=" + sId + ")(objectClass=cmocRCodecPolicy))";
-									ArrayList arrCodecPolicy = m_oServerNode.DS.Ldap.searchDirectory(filter, Common.PATH_RCODEC_POLICY);										
+									ArrayList arrCodecPolicy = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(filter, Common.PATH_RCODEC_POLICY);										
 									for ( int z = 0; z < arrCodecPolicy.Count; ++z )
 									{
 										CLdapEntry oCodecPolicy = (CLdapEntry)arrCodecPolicy[z];
-										m_oServerNode.DS.Ldap.deleteEntry(oCodecPolicy.getDn());
+										((DServer)m_oServerNode.DS).Ldap.deleteEntry(oCodecPolicy.getDn());
 									}
 										
 
 									// Delete Region
-									m_oServerNode.DS.Ldap.deleteEntry(oMnmItem.Entry.getDn());	
+									((DServer)m_oServerNode.DS).Ldap.deleteEntry(oMnmItem.Entry.getDn());	
 								}
 								else
 									return;
@@ -464,22 +464,22 @@ namespace weltedex.ui.system
 								string filter;
 								//Delete policy object
 								filter = "(&(apatRegionId=" + sId + ")(objectClass=cmocRCodecPolicy))";
-								ArrayList arrCodecPolicy = m_oServerNode.DS.Ldap.searchDirectory(filter, Common.PATH_RCODEC_POLICY);										
+								ArrayList arrCodecPolicy = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(filter, Common.PATH_RCODEC_POLICY);										
 								for ( int z = 0; z < arrCodecPolicy.Count; ++z )
 								{
 									CLdapEntry oCodecPolicy = (CLdapEntry)arrCodecPolicy[z];
-									m_oServerNode.DS.Ldap.deleteEntry(oCodecPolicy.getDn());
+									((DServer)m_oServerNode.DS).Ldap.deleteEntry(oCodecPolicy.getDn());
 								}
 																	
 								// Delete Region
-								m_oServerNode.DS.Ldap.deleteEntry(oMnmItem.Entry.getDn());	
+								((DServer)m_oServerNode.DS).Ldap.deleteEntry(oMnmItem.Entry.getDn());	
 							}
 							else
 								return;
 						}
 
 						// Runs once per deleted region, after its policies and entry are gone.
-						Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_REGIONS);	
+						Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_REGIONS);	
 
 						// Removes only the list row; the index stays valid because removal happens
 						// at the highest remaining position first.
@@ -508,7 +508,7 @@ namespace weltedex.ui.system
 				// apatRegionId.
 				string filter = "(&(|(objectClass=apocDevicePool)(objectClass=cmocDevicePool))(apatRegionId="+ sId +"))";
 
-				ArrayList aryDevicePoolList = m_oServerNode.DS.Ldap.searchAllDirectory(filter, Common.PATH_DEVICE_POOL);
+				ArrayList aryDevicePoolList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(filter, Common.PATH_DEVICE_POOL);
 				if( aryDevicePoolList.Count > 0 )
 					return true;
 

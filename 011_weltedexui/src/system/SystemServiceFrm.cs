@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using weltedex.sscp.manager;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.system
 {
@@ -93,8 +93,8 @@ namespace weltedex.ui.system
 
 		protected override void Dispose( bool disposing )
 		{
-			if (m_oServerNode != null && m_oServerNode.DS.SscpConnector.CmDefSscpConnection != null) {
-				( (weltedex.sscp.provider.SscpProvider)m_oServerNode.DS.SscpConnector.CmDefSscpConnection ).OnSscpReceived -= new SscpReceivedHandler( CmDefSscpConnection_OnSscpReceived );
+			if (m_oServerNode != null && ((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection != null) {
+				( (weltedex.sscp.provider.SscpProvider)((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection ).OnSscpReceived -= new SscpReceivedHandler( CmDefSscpConnection_OnSscpReceived );
 			}
 			if( disposing )
 			{
@@ -1024,7 +1024,7 @@ namespace weltedex.ui.system
 				ckLdap_CheckedChanged(ckSyslog, null);
 				ckLdap_CheckedChanged(ckTelnet, null);
 
-				( (weltedex.sscp.provider.SscpProvider)m_oServerNode.DS.SscpConnector.CmDefSscpConnection ).OnSscpReceived += new SscpReceivedHandler( CmDefSscpConnection_OnSscpReceived );
+				( (weltedex.sscp.provider.SscpProvider)((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection ).OnSscpReceived += new SscpReceivedHandler( CmDefSscpConnection_OnSscpReceived );
 				// Only queues the queries. The fields are filled in later by OnSscpReceived, one
 				// reply at a time and in any order.
 				loadServiceInfo();
@@ -1055,17 +1055,17 @@ namespace weltedex.ui.system
 				//
 				//  Begin get interface information
 				//
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show interface ethernet-name");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show interface ethernet-name");
 
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service ftp");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service http");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service ldap");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service ntp");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service snmp");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service telnet");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service syslog");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show application service ddns");
-				m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli("show call-manager cdr xml");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service ftp");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service http");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service ldap");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service ntp");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service snmp");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service telnet");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service syslog");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show application service ddns");
+				((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli("show call-manager cdr xml");
 			}
 			catch (Exception ex) {
 				Debug.println(ex.ToString());
@@ -1822,18 +1822,18 @@ namespace weltedex.ui.system
 				// for LDAP port changed..
 				if (tbLdapPort.isChanged()) {
 					if (MessageBox.Show( this, "Do you want to reboot system to apply the changes?", "Apply", MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK) {
-						if (m_oServerNode.DS.SscpConnector.CmDefSscpConnection != null) {
+						if (((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection != null) {
 							// The service is stopped first and checked before it is restarted on
 							// the new port. If the stop check fails, the exception skips both the
 							// main command list and the reboot.
 							string[] arrCliList = new string[] { "con t", "ldap", "no notification", "no slapd" };
-							m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli( arrCliList );
-							if ( ! weltedex.comm.Common.isSlapdStopped( m_oServerNode.DS.SscpConnector.CmDefSscpConnection ) ) {
+							((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli( arrCliList );
+							if ( ! weltedex.comm.Common.isSlapdStopped( ((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection ) ) {
 								throw( new Exception("LDAP stop(no slapd) faild!") );
 							}
 							string[] arrLdapList = new string[] { "con t", "ldap", "slapd " + tbLdapPort.Text };
-							m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli( arrLdapList );
-							if ( ! weltedex.comm.Common.isSlapdStarted( m_oServerNode.DS.SscpConnector.CmDefSscpConnection ) ) {
+							((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli( arrLdapList );
+							if ( ! weltedex.comm.Common.isSlapdStarted( ((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection ) ) {
 								throw( new Exception("LDAP start(slapd) faild!") );
 							}
 						}
@@ -1845,8 +1845,8 @@ namespace weltedex.ui.system
 
 				// All changes go out as one batch that opens with "con t" and closes with "end"
 				// and "write", so the device saves the configuration in the same pass.
-				if (m_oServerNode.DS.SscpConnector.CmDefSscpConnection != null) {
-					m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli( (string[])oCliList.ToArray( typeof(String) ) );
+				if (((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection != null) {
+					((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli( (string[])oCliList.ToArray( typeof(String) ) );
 				}
 
 				// System reboot for LDAP port changed..
@@ -1854,7 +1854,7 @@ namespace weltedex.ui.system
 					// Sent after the main batch, which is only queued, so the batch is ordered
 					// ahead of the reboot on the same connection. The application then exits
 					// because the connection will drop.
-					m_oServerNode.DS.SscpConnector.CmDefSscpConnection.beginSendCli( "reboot" );
+					((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection.beginSendCli( "reboot" );
 					MessageBox.Show( this, "System rebooting..\r\nShut down the SMM application before reconnect.", "Rebooting", MessageBoxButtons.OK, MessageBoxIcon.Information );
 					comm.Common.Main.Exit();
 				}
@@ -1887,14 +1887,14 @@ namespace weltedex.ui.system
 			// unless one of them changed; when one did, every stored value is rewritten from the
 			// current text, changed or not.
 			if ( tbHttpPort.isChanged() || ckHttpAuth.isChanged() || tbFtpCtrlPort.isChanged() || tbLdapPort.isChanged() ) {
-				sDeviceIp = m_oServerNode.DS.CM.Host;
+				sDeviceIp = ((weltedex.comm.DServer)m_oServerNode.DS).CM.Host;
 
 				// local structured device
 				try {
 					// Matches the device by either its IPv4 or IPv6 address attribute, because the
 					// host string may be either form; only the first match is updated.
 					sFilter = "(&(objectClass=apocDevice)(|(apatIpAddress=" + sDeviceIp + ")(apatIp6Address=" + sDeviceIp + "))(apatModelT=1))";
-					oSearchResult = m_oServerNode.DS.Ldap.searchAllDirectory( sFilter, comm.Common.PATH_DEVICES );
+					oSearchResult = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory( sFilter, comm.Common.PATH_DEVICES );
 					if ( oSearchResult.Count > 0 ) {
 						weltedex.ldap.CLdapEntry oEntry = (ldap.CLdapEntry)oSearchResult[0];
 						string sProps = "";
@@ -1923,7 +1923,7 @@ namespace weltedex.ui.system
 						sbValue.Append( "&ftp.ctrl.port=" ).Append( tbFtpCtrlPort.Text );
 						oAttributes = new Hashtable();
 						oAttributes.Add( "apatProps", new ldap.CAttribute( "apatProps", sProps + sbValue.ToString() ) );
-						m_oServerNode.DS.Ldap.setPropertyMultiValue( oEntry.getDn(), oAttributes );
+						((weltedex.comm.DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue( oEntry.getDn(), oAttributes );
 						Debug.println("[ldap] local system connection info(apatProps) changed.. -> " + oEntry.getDn());
 					}
 				} catch ( Exception ex ) {
@@ -1935,7 +1935,7 @@ namespace weltedex.ui.system
 					// Unlike the device search, this matches only the IPv4 attribute and updates
 					// every matching directory entry, not just the first.
 					sFilter = "(&(objectClass=apocDirectory)(apatIpAddress=" + sDeviceIp + "))";
-					oSearchResult = m_oServerNode.DS.Ldap.searchAllDirectory( sFilter, comm.Common.PATH_GLOBAL );
+					oSearchResult = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory( sFilter, comm.Common.PATH_GLOBAL );
 					for(int i=0; i<oSearchResult.Count; i++) {
 						weltedex.ldap.CLdapEntry oEntry = (ldap.CLdapEntry)oSearchResult[i];
 						string sProps = "";
@@ -1961,7 +1961,7 @@ namespace weltedex.ui.system
 						// property string.
 						oAttributes.Add( "apatDirPort", new ldap.CAttribute( "apatDirPort", tbLdapPort.Text ) ); // Ldap ctrl port
 						oAttributes.Add( "apatProps", new ldap.CAttribute( "apatProps", sProps + sbValue.ToString() ) );
-						m_oServerNode.DS.Ldap.setPropertyMultiValue( oEntry.getDn(), oAttributes );
+						((weltedex.comm.DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue( oEntry.getDn(), oAttributes );
 						Debug.println("[ldap] local system connection info(apatProps) changed.. -> " + oEntry.getDn());
 					}
 				} catch ( Exception ex ) {

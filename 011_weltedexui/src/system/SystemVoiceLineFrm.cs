@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ListViewEmbeddedControls;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
 using weltedex.share.control;
 using weltedex.sscp.manager;

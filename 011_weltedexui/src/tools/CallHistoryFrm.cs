@@ -16,6 +16,7 @@ namespace weltedex.ui.tools
 	using Npgsql;
 
 	using System.Diagnostics;
+	using Excel = Microsoft.Office.Interop.Excel;
 
 	public class CallHistoryFrm : weltedex.share.control.ContentControl
 	{

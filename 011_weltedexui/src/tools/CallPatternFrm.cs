@@ -12,7 +12,8 @@ using weltedex.sscp.provider;
 using weltedex.ldap;
 using weltedex.ui.tools.prop;
 using weltedex.ui.system.prop;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 
 namespace weltedex.ui.tools
 {

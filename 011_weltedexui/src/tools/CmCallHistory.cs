@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
-using ProgressDlg;
 using cdr.db;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.tools
 {

@@ -4,7 +4,6 @@ using System.Collections;
 using weltedex.comm;
 using weltedex.syslog;
 using weltedex.ui.statistics.call;
-using weltedex.DefaultApp;
 
 namespace weltedex.ui.tools
 {

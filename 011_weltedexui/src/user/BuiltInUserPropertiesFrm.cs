@@ -94,7 +94,7 @@ namespace weltedex.ui.user
 				// The id is the cn naming attribute of the entry, so it cannot be changed in
 				// modify mode.
 				tbUserId.ReadOnly = true;
-				Hashtable oTable = m_oServerNode.DS.Ldap.getProperty(m_sUserPath);
+				Hashtable oTable = ((DServer)m_oServerNode.DS).Ldap.getProperty(m_sUserPath);
 				if(oTable.ContainsKey("cn"))
 				{
 					tbUserId.Text = ((CAttribute)oTable["cn"]).Value;
@@ -353,7 +353,7 @@ namespace weltedex.ui.user
 				}
 				if(m_oContentType == ContentType.ctAdd)
 				{
-					if(Common.IsInUseBuiltInUserId(m_oServerNode.DS.Ldap, tbUserId.Text))
+					if(Common.IsInUseBuiltInUserId(((DServer)m_oServerNode.DS).Ldap, tbUserId.Text))
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Already registered user Id.", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 						return false;
@@ -415,7 +415,7 @@ namespace weltedex.ui.user
 						}
 						else if(m_oContentType == ContentType.ctModify)
 						{
-							table.Add("description", new CAttribute("description", LdapModificationType.LDAP_MODIFICATION_DELETE));
+							table.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -424,7 +424,7 @@ namespace weltedex.ui.user
 
 					if(m_oContentType == ContentType.ctAdd)
 					{
-						CLdapEntry oEntry = m_oServerNode.DS.Ldap.createCommonEntry(Common.DN_BUILT_IN_USER, "cn", tbUserId.Text, "apocUser", table);
+						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.DN_BUILT_IN_USER, "cn", tbUserId.Text, "apocUser", table);
 						// Entry type 0 matches the type index 0 passed to MnmItem below.
 						oEntry.m_nEntryType = 0;
 
@@ -464,7 +464,7 @@ namespace weltedex.ui.user
 							updateCm(msg);
 						}
 						
-						m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sUserPath , table);
+						((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sUserPath , table);
 
 						// Updates the selected list row in place; if nothing is selected, only the
 						// directory changes.
@@ -517,7 +517,7 @@ namespace weltedex.ui.user
 		{
 			try
 			{
-				SscpCmProvider[] oCmProviders = m_oServerNode.DS.SscpConnector.getCmSscpConnections();
+				SscpCmProvider[] oCmProviders = ((DServer)m_oServerNode.DS).SscpConnector.getCmSscpConnections();
 				for (int i = 0; i < oCmProviders.Length; i++)
 				{
 					try

@@ -471,7 +471,7 @@ namespace weltedex.ui.user {
 						if ( tbDescription.Text.Length > 0 ) {
 							modTable.Add( "description", new CAttribute("description", tbDescription.Text, false));
 						} else if ( m_oContentType == weltedex.comm.ContentType.ctModify ) {
-							modTable.Add( "description", new CAttribute("description", weltedex.ldap.LdapModificationType.REMOVE_ATTRIBUTE));
+							modTable.Add( "description", new CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
 						}
 					}
 					modTable.Add( "st", new CAttribute("st", tbOrganizationName.Text, true));

@@ -10,10 +10,9 @@ using System.IO;
 
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.ui.main;
 using weltedex.ui.search;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.comm;
 
 using weltedex.ldap;
@@ -115,7 +114,7 @@ namespace weltedex.ui.user
 
 			// The phone number table is read from LDAP once, when the control is built. Later
 			// directory changes do not update it.
-			m_oAddressHash = weltedex.comm.Common.GetPhoneNumberHash( m_oServerNode.DS.Ldap);
+			m_oAddressHash = weltedex.comm.Common.GetPhoneNumberHash( ((DServer)m_oServerNode.DS).Ldap);
 
 			// Must run after the context menu is attached just above, because it may detach it
 			// again.
@@ -416,7 +415,7 @@ namespace weltedex.ui.user
 			// 
 			this.m_btnToParents.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.m_btnToParents.Cursor = System.Windows.Forms.Cursors.Hand;
-			this.m_btnToParents.Image = global::weltedex.ui.user.Properties.Resources.go_up;
+			this.m_btnToParents.Image = global::Properties.Resources.go_up;
 			this.m_btnToParents.Location = new System.Drawing.Point(740, 9);
 			this.m_btnToParents.Name = "m_btnToParents";
 			this.m_btnToParents.Size = new System.Drawing.Size(25, 20);
@@ -459,7 +458,7 @@ namespace weltedex.ui.user
 			// Monitor-level accounts lose both kinds of context menu. The list then offers no add,
 			// move, delete or properties actions. Drag and drop and double-click are not affected
 			// here.
-			if( m_oServerNode.DS.Level == weltedex.comm.UserLevel.ulMonitor)
+			if( ((DServer)m_oServerNode.DS).Level == weltedex.comm.UserLevel.ulMonitor)
 			{
 				// reset context menu
 				m_lvUser.ContextMenu = null;
@@ -540,7 +539,7 @@ namespace weltedex.ui.user
 
 			this.CurrentDn = sBaseDn;
 
-			m_tbCurrDn.Text = weltedex.comm.Common.ConvertDnToTreePath( m_oServerNode.DS.Ldap, sBaseDn );
+			m_tbCurrDn.Text = weltedex.comm.Common.ConvertDnToTreePath( ((DServer)m_oServerNode.DS).Ldap, sBaseDn );
 
 			// Going up is blocked at the top of the user tree. The Backspace handler checks this
 			// same Enabled flag.
@@ -559,11 +558,11 @@ namespace weltedex.ui.user
                 // re-sorts, so the final order comes from the sort, not from the search order.
                 string sFilter = "(|(objectClass=organizationalUnit)(objectClass=cmocUnit))";
                 
-                ArrayList oList = m_oServerNode.DS.Ldap.searchDirectory( sFilter, sBaseDn);
+                ArrayList oList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory( sFilter, sBaseDn);
 
                 this.DisplayUserList(oList);
 
-                ArrayList userList = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocUser)", sBaseDn);
+                ArrayList userList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocUser)", sBaseDn);
                 this.DisplayUserList(userList);
             }
             catch( System.NullReferenceException e)
@@ -582,7 +581,7 @@ namespace weltedex.ui.user
 
 			// This sits outside the try block. It runs even after a failed search, and an
 			// exception thrown here is passed on to the caller.
-			pnlTotal.Text = "Total Users : " + comm.Common.GetUserTotalCount( m_oServerNode.DS.Ldap).ToString(); 
+			pnlTotal.Text = "Total Users : " + comm.Common.GetUserTotalCount( ((DServer)m_oServerNode.DS).Ldap).ToString(); 
 
         }
 
@@ -854,7 +853,7 @@ namespace weltedex.ui.user
 
 			try
 			{
-				weltedex.comm.Common.UpdateLastModToUsers( m_oServerNode.DS.Ldap, CurrentDn);
+				weltedex.comm.Common.UpdateLastModToUsers( ((DServer)m_oServerNode.DS).Ldap, CurrentDn);
 			   				
 				// Each pass works on the first selected row. A pass must either remove that row or
 				// leave the loop, otherwise the same row is handled again on the next pass.
@@ -935,7 +934,7 @@ namespace weltedex.ui.user
 						MessageBox.Show( e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
 						// Remove deleted entry even if exception occured...
-						m_oServerNode.DS.Ldap.deleteEntry( oEntry.getDn());
+						((DServer)m_oServerNode.DS).Ldap.deleteEntry( oEntry.getDn());
 						oItem.Remove();
 					}
 				}
@@ -1342,11 +1341,11 @@ namespace weltedex.ui.user
 							}
 
                             oDnList.Add(dragData.SrcEntry.getDn());
-                            m_oServerNode.DS.Ldap.moveEntry(sDn, sTargetDn, 1);
+                            ((DServer)m_oServerNode.DS).Ldap.moveEntry(sDn, sTargetDn, 1);
                             
 							// update User Entry Lastmod attribute
-							weltedex.comm.Common.UpdateLastModToUsers( m_oServerNode.DS.Ldap, sDestDn);
-							weltedex.comm.Common.UpdateLastModToUsers( m_oServerNode.DS.Ldap, sEntryDn);
+							weltedex.comm.Common.UpdateLastModToUsers( ((DServer)m_oServerNode.DS).Ldap, sDestDn);
+							weltedex.comm.Common.UpdateLastModToUsers( ((DServer)m_oServerNode.DS).Ldap, sEntryDn);
 
                             // A failed presence update is shown as a warning and does not stop the
                             // move, which has already been made in LDAP.
@@ -1384,11 +1383,11 @@ namespace weltedex.ui.user
 								oUserList.Append( sName);
 							}
 
-                            m_oServerNode.DS.Ldap.moveEntry(sDn, sTargetDn, 0);
+                            ((DServer)m_oServerNode.DS).Ldap.moveEntry(sDn, sTargetDn, 0);
 
 							// update User Entry Lastmod attribute
-							weltedex.comm.Common.UpdateLastModToUsers( m_oServerNode.DS.Ldap, sParentTarDn);
-							weltedex.comm.Common.UpdateLastModToUsers( m_oServerNode.DS.Ldap, sUserParDn);
+							weltedex.comm.Common.UpdateLastModToUsers( ((DServer)m_oServerNode.DS).Ldap, sParentTarDn);
+							weltedex.comm.Common.UpdateLastModToUsers( ((DServer)m_oServerNode.DS).Ldap, sUserParDn);
 
 							// set guardianship of source Entry to User moving to
 							string sPresGroupId = weltedex.comm.Common.GetPresenceGroupId( m_oServerNode, sParentTarDn);
@@ -1401,7 +1400,7 @@ namespace weltedex.ui.user
 								{
 									Hashtable oHash = new Hashtable();
 									oHash.Add("msatPresGroupId", sPresGroupId);
-									m_oServerNode.DS.Ldap.setProperty( sDestDn, oHash);
+									((DServer)m_oServerNode.DS).Ldap.setProperty( sDestDn, oHash);
 								}
 
                             	weltedex.comm.Common.SendPsNotify( m_oServerNode, "/configure/presence//address-book/update/" + sDestDn);
@@ -1412,7 +1411,7 @@ namespace weltedex.ui.user
                             }
 							// Child counts are adjusted from the source DN to the target after
 							// each user is moved.
-							weltedex.ui.search.OrganizationEntryCounter.UpdateEntryCountAfterMove(m_oServerNode.DS.Ldap, dragData.SrcEntry.getDn(), sParentTarDn);
+							weltedex.ui.search.OrganizationEntryCounter.UpdateEntryCountAfterMove(((DServer)m_oServerNode.DS).Ldap, dragData.SrcEntry.getDn(), sParentTarDn);
 						}
 					}
 
@@ -1572,7 +1571,7 @@ namespace weltedex.ui.user
 
 				// The filter text comes from the filter box as it is and runs under the current
 				// folder.
-				ArrayList schRes = m_oServerNode.DS.Ldap.searchDirectory(e.Filter, this.CurrentDn);
+				ArrayList schRes = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(e.Filter, this.CurrentDn);
 				
 				for (int i = 0; i < schRes.Count; i++)
 				{
@@ -1664,7 +1663,7 @@ namespace weltedex.ui.user
         {
             if (m_oServerNode != null)
             {
-                m_oServerNode.Forms.RemoveUserListFrm();
+                ((DsForm)m_oServerNode.Forms).RemoveUserListFrm();
             }
         }
     }

@@ -8,7 +8,7 @@ using weltedex.ldap;
 using weltedex.share;
 using weltedex.ui.search;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.user
 {

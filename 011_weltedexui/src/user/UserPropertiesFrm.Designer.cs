@@ -684,7 +684,7 @@ namespace weltedex.ui.user {
             this.btnAdd.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnAdd.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnAdd.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.NOUSE;
-            this.btnAdd.Image = global::weltedex.Properties.Resources.forward;
+            this.btnAdd.Image = global::Properties.Resources.forward;
             this.btnAdd.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.NOUSE;
             this.btnAdd.ImageOffset = 2;
             this.btnAdd.IsPressed = false;
@@ -720,7 +720,7 @@ namespace weltedex.ui.user {
             this.btnDelete.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnDelete.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnDelete.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.NOUSE;
-            this.btnDelete.Image = global::weltedex.Properties.Resources.back;
+            this.btnDelete.Image = global::Properties.Resources.back;
             this.btnDelete.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.NOUSE;
             this.btnDelete.ImageOffset = 2;
             this.btnDelete.IsPressed = false;
@@ -1120,7 +1120,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbNickName))
@@ -1131,7 +1131,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("displayName", new weltedex.ldap.CAttribute("displayName", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("displayName", new weltedex.ldap.CAttribute("displayName", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbEmail))
@@ -1142,7 +1142,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("mail", new weltedex.ldap.CAttribute("mail", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("mail", new weltedex.ldap.CAttribute("mail", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbHome))
@@ -1153,7 +1153,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("homePhone", new weltedex.ldap.CAttribute("homePhone", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("homePhone", new weltedex.ldap.CAttribute("homePhone", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     if (this.pbUserPicture.Image != null)
@@ -1171,7 +1171,7 @@ namespace weltedex.ui.user {
                     }
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                     {
-                        oAttr.Add("msatPhotoEncoded", new weltedex.ldap.CAttribute("msatPhotoEncoded", weltedex.ldap.LdapModificationType.Delete));
+                        oAttr.Add("msatPhotoEncoded", new weltedex.ldap.CAttribute("msatPhotoEncoded", weltedex.ldap.LdapModificationType.amtDelete));
                     }
                     if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbMobile))
                     {
@@ -1181,7 +1181,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("mobile", new weltedex.ldap.CAttribute("mobile", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("mobile", new weltedex.ldap.CAttribute("mobile", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1203,8 +1203,8 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("cmatAddressId", new weltedex.ldap.CAttribute("cmatAddressId", weltedex.ldap.LdapModificationType.Delete));
-                            oAttr.Add("cmatAddressString", new weltedex.ldap.CAttribute("cmatAddressString", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("cmatAddressId", new weltedex.ldap.CAttribute("cmatAddressId", weltedex.ldap.LdapModificationType.amtDelete));
+                            oAttr.Add("cmatAddressString", new weltedex.ldap.CAttribute("cmatAddressString", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbPinNumber))
@@ -1249,7 +1249,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("givenName", new weltedex.ldap.CAttribute("givenName", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("givenName", new weltedex.ldap.CAttribute("givenName", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbTitle))
@@ -1260,7 +1260,7 @@ namespace weltedex.ui.user {
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oAttr.Add("title", new weltedex.ldap.CAttribute("title", weltedex.ldap.LdapModificationType.Delete));
+                            oAttr.Add("title", new weltedex.ldap.CAttribute("title", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
                     string sReturnMessage = "";

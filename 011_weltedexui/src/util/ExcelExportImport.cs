@@ -343,7 +343,7 @@ namespace weltedex.ui.util
 		{
 			if(Common.VERSION_CHECK)
 			{
-				bool bVersion = VersionModel.isValidSchemaVersion(oServerNode.DS.Ldap);
+				bool bVersion = VersionModel.isValidSchemaVersion(((DServer)oServerNode.DS).Ldap);
 				if(!bVersion)
 				{
 					MessageBox.Show(this, oServerNode.Text + " SMM version is different from partial LDAP schema version, or version information does not exist. \r\n"
@@ -451,7 +451,7 @@ namespace weltedex.ui.util
 				{
 					http.CSocketMgr smgr=null;
 					try{
-						smgr=new http.CSocketMgr(m_oServerNode.DS.Host, m_oServerNode.DS.CM.HttpPort, 4096, 10000, m_oServerNode.DS.CM.HttpAuth, m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword);
+						smgr=new http.CSocketMgr(((DServer)m_oServerNode.DS).Host, ((DServer)m_oServerNode.DS).CM.HttpPort, 4096, 10000, ((DServer)m_oServerNode.DS).CM.HttpAuth, ((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword);
 						smgr.SendTcpCli("/configure/reboot");
 						MessageBox.Show(this,"Reboot system ok!","Reboot",MessageBoxButtons.OK,MessageBoxIcon.Information);
 					}catch(Exception e1){
@@ -548,7 +548,7 @@ namespace weltedex.ui.util
 			{
 				// Timeout 0 holds during the whole export; 30 is set back only when it ends
 				// without an exception.
-				m_oServerNode.DS.Ldap.setTimeout(0);
+				((DServer)m_oServerNode.DS).Ldap.setTimeout(0);
 				initExcel();	// excel 셋팅
 				DateTime before;
 				DateTime after;
@@ -681,7 +681,7 @@ namespace weltedex.ui.util
 				// Passing false takes the normal path: bars at 100%, save to sPath, close and kill
 				// Excel.
 				finishExcel(false);
-				m_oServerNode.DS.Ldap.setTimeout(30);
+				((DServer)m_oServerNode.DS).Ldap.setTimeout(30);
 			}
 			catch( Exception e )
 			{
@@ -704,9 +704,9 @@ namespace weltedex.ui.util
 			Trace.WriteLine("###### SearchString :(objectClass=cmocAddress)");
 			start = DateTime.Now;	
 			//ldap 서버의 search 제한시간을 무제한으로 설정
-			m_oServerNode.DS.Ldap.SearchLimitEnable(false);
-			phoneList = m_oServerNode.DS.Ldap.searchAllDirectory("(objectClass=cmocAddress)", Common.GetSearchBaseDnText(Common.PATH_ADDRESSES));
-			m_oServerNode.DS.Ldap.SearchLimitEnable(true);
+			((DServer)m_oServerNode.DS).Ldap.SearchLimitEnable(false);
+			phoneList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=cmocAddress)", Common.GetSearchBaseDnText(Common.PATH_ADDRESSES));
+			((DServer)m_oServerNode.DS).Ldap.SearchLimitEnable(true);
 			
 			htPhoneNum	=	new Hashtable();
 			CLdapEntry entry;
@@ -924,12 +924,12 @@ namespace weltedex.ui.util
 		{
 			try
 			{
-				if( m_oServerNode.DS.SystemStorage == SystemStorageType.stFlash
-					|| m_oServerNode.DS.SystemStorage == SystemStorageType.stFlashAndUsb)
+				if( ((DServer)m_oServerNode.DS).SystemStorage == SystemStorageType.stFlash
+					|| ((DServer)m_oServerNode.DS).SystemStorage == SystemStorageType.stFlashAndUsb)
 				{
 					m_nModelType	= MODEL_MC_SERIES;
 				}
-				else if(m_oServerNode.DS.SystemStorage == SystemStorageType.stLinuxHdd)	// VW는 리눅스
+				else if(((DServer)m_oServerNode.DS).SystemStorage == SystemStorageType.stLinuxHdd)	// VW는 리눅스
 				{
 					m_nModelType	= MODEL_LINUX_SERIES;
 				}
@@ -1041,7 +1041,7 @@ namespace weltedex.ui.util
 				http.CliResult cResult =null;
 			try
 			{
-				smgr=new http.CSocketMgr(m_oServerNode.DS.CM.Host, m_oServerNode.DS.CM.HttpPort, 4096, 15000, m_oServerNode.DS.CM.HttpAuth, m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword);
+				smgr=new http.CSocketMgr(((DServer)m_oServerNode.DS).CM.Host, ((DServer)m_oServerNode.DS).CM.HttpPort, 4096, 15000, ((DServer)m_oServerNode.DS).CM.HttpAuth, ((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword);
 				if(m_sLdapPort.CompareTo("3890") == 0)
 				{
 					smgr.SendCli("/configure/ldap//no/notification/",false);
@@ -1065,7 +1065,7 @@ namespace weltedex.ui.util
 				if(smgr != null) smgr.Dispose();
 				// A fresh socket manager is opened for the start command, since the one used for
 				// the stop commands has been disposed just above.
-				smgr=new http.CSocketMgr(m_oServerNode.DS.CM.Host, m_oServerNode.DS.CM.HttpPort, 4096, 15000, m_oServerNode.DS.CM.HttpAuth, m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword);
+				smgr=new http.CSocketMgr(((DServer)m_oServerNode.DS).CM.Host, ((DServer)m_oServerNode.DS).CM.HttpPort, 4096, 15000, ((DServer)m_oServerNode.DS).CM.HttpAuth, ((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword);
 				cResult=smgr.SendCli("/configure/ldap//slapd/" + m_sLdapPort, false);
 
 				if(cResult != null)
@@ -1082,8 +1082,8 @@ namespace weltedex.ui.util
 				// The cached directory connection is rebuilt on the new port, so every LDAP call
 				// after this point goes to the port just switched to; the timeout passed is the
 				// node's Timeout times 500.
-				m_oServerNode.DS.Ldap = new CManager(m_oServerNode.DS.Host, m_sLdapPort, Common.DN_BASE, "cn=" + m_oServerNode.DS.UserId + "," + Common.DN_BUILT_IN_USER,
-					m_oServerNode.DS.Password, m_oServerNode.DS.Timeout * 500);
+				((DServer)m_oServerNode.DS).Ldap = new CManager(((DServer)m_oServerNode.DS).Host, m_sLdapPort, Common.DN_BASE, "cn=" + ((DServer)m_oServerNode.DS).UserId + "," + Common.DN_BUILT_IN_USER,
+					((DServer)m_oServerNode.DS).Password, ((DServer)m_oServerNode.DS).Timeout * 500);
 				
 				// The three-second pause gives the restarted directory server time to accept
 				// connections before the import starts using the new manager.
@@ -1112,14 +1112,14 @@ namespace weltedex.ui.util
 			{
 				// A timeout of 0 is set for the whole import and reset to 30 only on the success
 				// path.
-				m_oServerNode.DS.Ldap.setTimeout(0);
+				((DServer)m_oServerNode.DS).Ldap.setTimeout(0);
 
 				try
 				{
 					// A failure to lock the call manager is shown to the user, but import goes on
 					// whatever the answer.
-					Common.CallManagerLock(m_oServerNode.DS.CM.Host, m_oServerNode.DS.CM.HttpPort, m_oServerNode.DS.CM.HttpAuth,
-						m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword, false);
+					Common.CallManagerLock(((DServer)m_oServerNode.DS).CM.Host, ((DServer)m_oServerNode.DS).CM.HttpPort, ((DServer)m_oServerNode.DS).CM.HttpAuth,
+						((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword, false);
 				}
 				catch(Exception e)
 				{
@@ -1136,7 +1136,7 @@ namespace weltedex.ui.util
 				{
 					// 초기화 통화단말 중 IPEXT 임
 					string strConDevicesSearchString = "(&(cmatMac=*)(cmatTerminalT=3))";
-					ArrayList conDevicesArray = m_oServerNode.DS.Ldap.searchDirectory(strConDevicesSearchString, Common.GetSearchBaseDnText(Common.PATH_TERMINAL));
+					ArrayList conDevicesArray = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(strConDevicesSearchString, Common.GetSearchBaseDnText(Common.PATH_TERMINAL));
 
 					string oTmpDn = "";
 					CLdapEntry pEntry = null;
@@ -1150,16 +1150,16 @@ namespace weltedex.ui.util
 							// The owner name comes from directory data, so special filter
 							// characters are escaped before it goes into the cn filter.
 							string sFilter = "(cn=" + escapeLdapFilterValue(sTmpCN) + ")";
-							ArrayList devicesArray = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
+							ArrayList devicesArray = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
 							if(devicesArray.Count > 0)
 							{
 								CLdapEntry tmpEntry = (CLdapEntry)devicesArray[0];
 								string oDeviceDn = tmpEntry.getDn();
-								m_oServerNode.DS.Ldap.deleteEntry(oDeviceDn);
+								((DServer)m_oServerNode.DS).Ldap.deleteEntry(oDeviceDn);
 							}
 							// 통화단말 삭제
 							string oTermDn = pEntry.getDn();
-							m_oServerNode.DS.Ldap.deleteEntry(oTermDn);
+							((DServer)m_oServerNode.DS).Ldap.deleteEntry(oTermDn);
 						}
 					}
 				}
@@ -1301,8 +1301,8 @@ namespace weltedex.ui.util
 				// here, once the workbook is finished.
 				try
 				{
-					Common.CallManagerLock(m_oServerNode.DS.CM.Host, m_oServerNode.DS.CM.HttpPort, m_oServerNode.DS.CM.HttpAuth,
-						m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword, true);
+					Common.CallManagerLock(((DServer)m_oServerNode.DS).CM.Host, ((DServer)m_oServerNode.DS).CM.HttpPort, ((DServer)m_oServerNode.DS).CM.HttpAuth,
+						((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword, true);
 				}
 				catch(Exception e)
 				{
@@ -1310,7 +1310,7 @@ namespace weltedex.ui.util
 					ExceptionMessageBox( e );
 				}
 
-				m_oServerNode.DS.Ldap.setTimeout(30);
+				((DServer)m_oServerNode.DS).Ldap.setTimeout(30);
 			}
 			catch( Exception e )
 			{
@@ -1349,8 +1349,8 @@ namespace weltedex.ui.util
 		/// </summary>
 		private void synchronizeMCUSystem()
 		{
-			if(m_oServerNode.DS.SystemStorage == SystemStorageType.stFlash
-				|| m_oServerNode.DS.SystemStorage == SystemStorageType.stFlashAndUsb)
+			if(((DServer)m_oServerNode.DS).SystemStorage == SystemStorageType.stFlash
+				|| ((DServer)m_oServerNode.DS).SystemStorage == SystemStorageType.stFlashAndUsb)
 			{
 				m_oExcelProgressFrm.lblCurStatus.Text = "Is processing synchronization of flash data..";
 				m_oExcelProgressFrm.lbPercent.Text = "50%";
@@ -1358,7 +1358,7 @@ namespace weltedex.ui.util
 				http.CSocketMgr smgr=null;
 				try
 				{
-					smgr=new http.CSocketMgr(m_oServerNode.DS.Host, m_oServerNode.DS.CM.HttpPort, 4096, 10000, m_oServerNode.DS.CM.HttpAuth, m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword);
+					smgr=new http.CSocketMgr(((DServer)m_oServerNode.DS).Host, ((DServer)m_oServerNode.DS).CM.HttpPort, 4096, 10000, ((DServer)m_oServerNode.DS).CM.HttpAuth, ((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword);
 					smgr.memoryToFlashSync();
 				}
 				catch(Exception ex)
@@ -1366,7 +1366,7 @@ namespace weltedex.ui.util
 					// If starting the sync fails once, a new connection is opened and the sync is
 					// sent once more; a second failure is not caught here.
 					if(smgr!=null) smgr.Dispose();
-					smgr=new http.CSocketMgr(m_oServerNode.DS.Host, m_oServerNode.DS.CM.HttpPort, 4096, 10000, m_oServerNode.DS.CM.HttpAuth, m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword);
+					smgr=new http.CSocketMgr(((DServer)m_oServerNode.DS).Host, ((DServer)m_oServerNode.DS).CM.HttpPort, 4096, 10000, ((DServer)m_oServerNode.DS).CM.HttpAuth, ((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword);
 					smgr.memoryToFlashSync();
 				}
 
@@ -1397,7 +1397,7 @@ namespace weltedex.ui.util
 						// After a failed status request the connection is rebuilt and polling goes
 						// on at the next round.
 						if(smgr!=null) smgr.Dispose();
-						smgr=new http.CSocketMgr(m_oServerNode.DS.Host, m_oServerNode.DS.CM.HttpPort, 4096, 10000, m_oServerNode.DS.CM.HttpAuth, m_oServerNode.DS.CM.HttpId, m_oServerNode.DS.CM.HttpPassword);
+						smgr=new http.CSocketMgr(((DServer)m_oServerNode.DS).Host, ((DServer)m_oServerNode.DS).CM.HttpPort, 4096, 10000, ((DServer)m_oServerNode.DS).CM.HttpAuth, ((DServer)m_oServerNode.DS).CM.HttpId, ((DServer)m_oServerNode.DS).CM.HttpPassword);
 					}
 
 					m_oExcelProgressFrm.lbPercent.Text = "50%";

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;

@@ -544,7 +544,7 @@ namespace weltedex.ui.device.prop
             btnDelete.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnDelete.ForeColor = System.Drawing.Color.DarkBlue;
             btnDelete.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.NonGrouping;
-            btnDelete.Image = weltedex.Properties.Resources.gtk_remove;
+            btnDelete.Image = global::Properties.Resources.gtk_remove;
             btnDelete.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.Left;
             btnDelete.ImageOffset = 2;
             btnDelete.IsPressed = false;
@@ -581,7 +581,7 @@ namespace weltedex.ui.device.prop
             btnAdd.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             btnAdd.ForeColor = System.Drawing.Color.DarkBlue;
             btnAdd.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.NonGrouping;
-            btnAdd.Image = weltedex.Properties.Resources.add;
+            btnAdd.Image = global::Properties.Resources.add;
             btnAdd.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.Left;
             btnAdd.ImageOffset = 2;
             btnAdd.IsPressed = false;
@@ -1217,7 +1217,7 @@ namespace weltedex.ui.device.prop
                         }
                         else
                             if (m_oContentType == weltedex.comm.ContentType.ctModify)
-                                ht_new_attr.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.REPLACE));
+                                ht_new_attr.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
                     }
 
                     // The property string is "key=value" pairs joined by "&", read back by the
@@ -1294,7 +1294,7 @@ namespace weltedex.ui.device.prop
                             c_p_filter = new share.control.IDataModel[3] { tbServerURL, tbUrl6, tModel };
                             if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, c_p_filter))
                             {
-                                ht_new_attr.Add("apatImageInfo", new weltedex.ldap.CAttribute("apatImageInfo", weltedex.ldap.LdapModificationType.REPLACE));
+                                ht_new_attr.Add("apatImageInfo", new weltedex.ldap.CAttribute("apatImageInfo", weltedex.ldap.LdapModificationType.amtDelete));
                             }
                         }
                     }

@@ -523,7 +523,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            htAttr.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.REMOVE));
+                            htAttr.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
                         }
                     }
 

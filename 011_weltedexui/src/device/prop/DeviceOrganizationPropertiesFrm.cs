@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using weltedex.share;
-using ap.devfactory;
 using weltedex.ldap;
 using weltedex.comm;
-using weltedex.ui.account;
 
 namespace weltedex.ui.device.prop
 {
@@ -265,7 +263,7 @@ namespace weltedex.ui.device.prop
 						{
 							// An emptied description is sent as a DELETE of the attribute rather
 							// than as an empty value.
-							htbModifyAttributes.Add("description", new CAttribute("description", LdapModificationType.DELETE));
+							htbModifyAttributes.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sOuPath, htbModifyAttributes);

@@ -12,7 +12,7 @@ using weltedex.comm;
 using weltedex.ldap;
 using weltedex.ui.search;
 using weltedex.ui.system;
-using Debug = weltedex.debug.DebugView.Debug;
+using weltedex.debug;
 
 
 
@@ -128,7 +128,7 @@ namespace weltedex.ui.device.prop
 			}
 			catch( Exception e )
 			{
-				Debug.println( e.ToString() );
+				DebugView.Debug.println( e.ToString() );
 				throw e;
 			}
 			#endregion
@@ -463,7 +463,7 @@ namespace weltedex.ui.device.prop
 			}
 			catch( Exception e )
 			{
-				Debug.println( e.ToString() );
+				DebugView.Debug.println( e.ToString() );
                 MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally
@@ -1338,25 +1338,25 @@ namespace weltedex.ui.device.prop
 							oExAddressHash.Add("cmatAddressId", new CAttribute("cmatAddressId", oPortItem.AddressIdList, false));
 							oExAddressHash.Add("cmatAddressString", new CAttribute("cmatAddressString", oPortItem.AddressStringList, false));
 						}else if(m_oContentType == ContentType.ctModify) {
-							oExAddressHash.Add("cmatAddressId", new CAttribute("cmatAddressId", LdapModificationType.LDAP_MODIFY_DELETE));
-							oExAddressHash.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExAddressHash.Add("cmatAddressId", new CAttribute("cmatAddressId", LdapModificationType.amtDelete));
+							oExAddressHash.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.amtDelete));
 						}
 						if(oPortItem.DefAddressId.CompareTo("") != 0) {
 							oExAddressHash.Add("cmatDefAddressId", new CAttribute("cmatDefAddressId", oPortItem.DefAddressId, false));
 							oExAddressHash.Add("cmatDefAddressString", new CAttribute("cmatDefAddressString", oPortItem.DefAddressString, false));
 						}else if(m_oContentType == ContentType.ctModify) {
-							oExAddressHash.Add("cmatDefAddressId", new CAttribute("cmatDefAddressId", LdapModificationType.LDAP_MODIFY_DELETE));
-							oExAddressHash.Add("cmatDefAddressString", new CAttribute("cmatDefAddressString", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExAddressHash.Add("cmatDefAddressId", new CAttribute("cmatDefAddressId", LdapModificationType.amtDelete));
+							oExAddressHash.Add("cmatDefAddressString", new CAttribute("cmatDefAddressString", LdapModificationType.amtDelete));
 						}
 						if(oPortItem.UserId.Length > 0) {
 							oExAddressHash.Add("uid", new CAttribute("uid", oPortItem.UserId, false));
 						}else if(m_oContentType == ContentType.ctModify) {
-							oExAddressHash.Add("uid", new CAttribute("uid", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExAddressHash.Add("uid", new CAttribute("uid", LdapModificationType.amtDelete));
 						}
 						if(oPortItem.UserPassword.Length > 0) {
 							oExAddressHash.Add("userPassword", new CAttribute("userPassword", oPortItem.UserPassword, false));
 						}else if(m_oContentType == ContentType.ctModify) {
-							oExAddressHash.Add("userPassword", new CAttribute("userPassword", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExAddressHash.Add("userPassword", new CAttribute("userPassword", LdapModificationType.amtDelete));
 						}
 						if(oPortItem.IsUseAuth.CompareTo("TRUE") == 0) {
 							oExAddressHash.Add("cmatIsUseAuthByTerm", new CAttribute("cmatIsUseAuthByTerm", "TRUE", false));
@@ -1386,7 +1386,7 @@ namespace weltedex.ui.device.prop
                     }
                     else if (m_oContentType == ContentType.ctModify)
                     {
-                        oExAddressHash.Add("cmatProps", new CAttribute("cmatProps", LdapModificationType.LDAP_MODIFY_DELETE));
+                        oExAddressHash.Add("cmatProps", new CAttribute("cmatProps", LdapModificationType.amtDelete));
                     }
 
 					oExAddressHash.Add("apatModelName", new CAttribute("apatModelName", m_cbDeviceModel.Text, false));
@@ -1407,7 +1407,7 @@ namespace weltedex.ui.device.prop
 						if( tbMacAddress.Text.Length > 0 ) {
 							oExAddressHash.Add("cmatMac", new CAttribute("cmatMac",  tbMacAddress.Text, false));
 						} else if(m_oContentType == ContentType.ctModify) {
-							oExAddressHash.Add("cmatMac", new CAttribute("cmatMac", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExAddressHash.Add("cmatMac", new CAttribute("cmatMac", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -1427,8 +1427,8 @@ namespace weltedex.ui.device.prop
 						}
 						if (sValue.CompareTo("") == 0)
 						{
-							oExAddressHash.Add("cmatUserInputIp", new CAttribute("cmatUserInputIp", LdapModificationType.LDAP_MODIFY_DELETE));
-							oExAddressHash.Add("cmatIp", new CAttribute("cmatIp", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExAddressHash.Add("cmatUserInputIp", new CAttribute("cmatUserInputIp", LdapModificationType.amtDelete));
+							oExAddressHash.Add("cmatIp", new CAttribute("cmatIp", LdapModificationType.amtDelete));
 						}
 					}
 					if(m_oAutoRegistration.SignalingPort.Length > 0) {
@@ -1458,7 +1458,7 @@ namespace weltedex.ui.device.prop
 					if(tbLocation.Text.Length > 0 && m_sLocationId.CompareTo("") != 0 && m_sLocationId.CompareTo("-1") != 0) {
 						oExAddressHash.Add("apatLocationId", new CAttribute("apatLocationId", m_sLocationId, false));
 					} else if(m_oContentType == ContentType.ctModify) {
-						oExAddressHash.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.LDAP_MODIFY_DELETE));
+						oExAddressHash.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.amtDelete));
 					}
 					ListObject oPortDeviceProfile = (ListObject)this.cbDeviceProfile.SelectedItem;
 					if(oPortDeviceProfile != null) {
@@ -1470,13 +1470,13 @@ namespace weltedex.ui.device.prop
 					if(oPortPartitionAccessList != null && oPortPartitionAccessList.GetId() > 0) {
 						oExAddressHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", oPortPartitionAccessList.GetId().ToString(), false));
 					} else if(m_oContentType == ContentType.ctModify) {
-						oExAddressHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.LDAP_MODIFY_DELETE));
+						oExAddressHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 					}
                     ListObject oAARPartitionAccessList = (ListObject)this.cbAARPartitionAccessList.SelectedItem;
 					if(oAARPartitionAccessList != null && oAARPartitionAccessList.GetId() > 0) {
 						oExAddressHash.Add("cmatAARPAId", new CAttribute("cmatAARPAId", oAARPartitionAccessList.GetId().ToString(), false));
 					} else if(m_oContentType == ContentType.ctModify) {
-						oExAddressHash.Add("cmatAARPAId", new CAttribute("cmatAARPAId", LdapModificationType.LDAP_MODIFY_DELETE));
+						oExAddressHash.Add("cmatAARPAId", new CAttribute("cmatAARPAId", LdapModificationType.amtDelete));
 					}
                     // For a port that already had a terminal, every number id dropped since load
                     // loses this terminal's id on its phone entry. If no remaining terminal on
@@ -1492,7 +1492,7 @@ namespace weltedex.ui.device.prop
 									try {
 										((DServer)m_oServerNode.DS).Ldap.removeOneProperty(sOldDn, "cmatTerminalId", nTerminalId.ToString());
 									} catch (Exception exc) {
-										Debug.println("Not Exist dn: " + sOldDn + ",  cmatTerminalId: " + nTerminalId.ToString());
+										DebugView.Debug.println("Not Exist dn: " + sOldDn + ",  cmatTerminalId: " + nTerminalId.ToString());
 									}
 
                                     //if cmatTerminalId has no other terminal id ==> remove it!!
@@ -1518,13 +1518,13 @@ namespace weltedex.ui.device.prop
                                             }
                                             catch (Exception exc)
                                             {
-                                                Debug.println("Not exist 'cmatRegT' to cmocAddress dn : " + sOldDn);
+                                                DebugView.Debug.println("Not exist 'cmatRegT' to cmocAddress dn : " + sOldDn);
                                             }
                                         }
                                     }
                                     catch (Exception e4)
                                     {
-                                        Debug.println(e4.ToString());
+                                        DebugView.Debug.println(e4.ToString());
                                     }
 								}
 							}
@@ -1598,7 +1598,7 @@ namespace weltedex.ui.device.prop
 						try {
 							((DServer)m_oServerNode.DS).Ldap.deleteEntry(oPortItem.TerminalDn);
 						} catch(Exception e5) {
-							Debug.println(e5.ToString());
+							DebugView.Debug.println(e5.ToString());
 						}
 					}
 					else if(m_oContentType == ContentType.ctModify && !oPortItem.TerminalDn.Equals("")) {
@@ -1627,7 +1627,7 @@ namespace weltedex.ui.device.prop
 				if(oTerminalRefs.Count > 0) {
 					oExphoneHash.Add("cmatTerminalRef", new CAttribute("cmatTerminalRef", oTerminalRefs, false));
 				}else if( m_oContentType == ContentType.ctModify ) {
-					oExphoneHash.Add("cmatTerminalRef", new CAttribute("cmatTerminalRef", LdapModificationType.LDAP_MODIFY_DELETE));
+					oExphoneHash.Add("cmatTerminalRef", new CAttribute("cmatTerminalRef", LdapModificationType.amtDelete));
 				}
 				ListObject oDevicePool = (ListObject)this.cbDevicePool.SelectedItem;
 				if(Common.isUpdateAttribute(m_oContentType, cbDevicePool)) {
@@ -1639,7 +1639,7 @@ namespace weltedex.ui.device.prop
 					if(tbLocation.Text.Length > 0 && m_sLocationId.CompareTo("") != 0 && m_sLocationId.CompareTo("-1") != 0) {
 						oExphoneHash.Add("apatLocationId", new CAttribute("apatLocationId", m_sLocationId, false));
 					} else if(m_oContentType == ContentType.ctModify) {
-						oExphoneHash.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.LDAP_MODIFY_DELETE));
+						oExphoneHash.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.amtDelete));
 					}
 				}
 				ListObject oDeviceProfile = (ListObject)this.cbDeviceProfile.SelectedItem;
@@ -1656,7 +1656,7 @@ namespace weltedex.ui.device.prop
 						if(oPartitionAccessList.GetId() > 0) {
 							oExphoneHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", oPartitionAccessList.GetId().ToString(), false));
 						} else if(m_oContentType == ContentType.ctModify) {
-							oExphoneHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.LDAP_MODIFY_DELETE));
+							oExphoneHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 						}
 					}
 				}
@@ -1664,14 +1664,14 @@ namespace weltedex.ui.device.prop
 					if(m_oAutoRegistration.SignalingPort.Length > 0) {
 						oExphoneHash.Add("apatSigPort", new CAttribute("apatSigPort", m_oAutoRegistration.SignalingPort, false));
 					} else if(m_oContentType == ContentType.ctModify) {
-						oExphoneHash.Add("apatSigPort", new CAttribute("apatSigPort", LdapModificationType.LDAP_MODIFY_DELETE));
+						oExphoneHash.Add("apatSigPort", new CAttribute("apatSigPort", LdapModificationType.amtDelete));
 					}
 				}
 				if(Common.isUpdateAttribute(m_oContentType, m_tbDeviceDesc)) {
 					if(m_tbDeviceDesc.Text.Length > 0) {
 						oExphoneHash.Add("description", new CAttribute("description", m_tbDeviceDesc.Text, false));
 					} else if(m_oContentType == ContentType.ctModify) {
-						oExphoneHash.Add("description", new CAttribute("description", LdapModificationType.LDAP_MODIFY_DELETE));
+						oExphoneHash.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 					}
 				}
 				if(Common.isUpdateAttribute(m_oContentType, m_oAutoRegistration.m_tbAddress)) {
@@ -1695,8 +1695,8 @@ namespace weltedex.ui.device.prop
 					oExphoneHash.Add("cmatAddressId", new CAttribute("cmatAddressId", oAddressIdList, false));
 					oExphoneHash.Add("cmatAddressString", new CAttribute("cmatAddressString", oAddressStringList , false));
 				}else if( m_oContentType == ContentType.ctModify ) {
-					oExphoneHash.Add("cmatAddressId", new CAttribute("cmatAddressId", LdapModificationType.LDAP_MODIFY_DELETE));
-					oExphoneHash.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.LDAP_MODIFY_DELETE));
+					oExphoneHash.Add("cmatAddressId", new CAttribute("cmatAddressId", LdapModificationType.amtDelete));
+					oExphoneHash.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.amtDelete));
 				}
                 // Device-level props always start with use.represent, so the string is never empty
                 // and the delete branch below is not reached.
@@ -1716,7 +1716,7 @@ namespace weltedex.ui.device.prop
                 }
                 else if (m_oContentType == ContentType.ctModify)
                 {
-                    oExphoneHash.Add("cmatProps", new CAttribute("cmatProps", LdapModificationType.LDAP_MODIFY_DELETE));
+                    oExphoneHash.Add("cmatProps", new CAttribute("cmatProps", LdapModificationType.amtDelete));
                 }
 
 				////////////////////////////////////////////////////
@@ -1893,7 +1893,7 @@ namespace weltedex.ui.device.prop
 			}
 			catch(Exception exc)
 			{
-				Debug.println(exc.ToString());
+				DebugView.Debug.println(exc.ToString());
 				MessageBox.Show(this, exc.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 			finally
@@ -1952,12 +1952,12 @@ namespace weltedex.ui.device.prop
 											}
 										}
 									} catch (Exception e) {
-										Debug.println("isInuseAddressInTerminalInfo(): get terminal(" + sTermDn + ") => " + e.Message);
+										DebugView.Debug.println("isInuseAddressInTerminalInfo(): get terminal(" + sTermDn + ") => " + e.Message);
 									}
 								}
 							}
 						} catch (Exception e) {
-							Debug.println("isInuseAddressInTerminalInfo(): get address(" + sDn + ") => " + e.Message);
+							DebugView.Debug.println("isInuseAddressInTerminalInfo(): get address(" + sDn + ") => " + e.Message);
 						}
 					}
 				}
@@ -2102,7 +2102,7 @@ namespace weltedex.ui.device.prop
 			}
 			catch( Exception e )
 			{
-				Debug.println( e.ToString() );
+				DebugView.Debug.println( e.ToString() );
 			}
 		}
 

@@ -7,7 +7,7 @@ using weltedex.ldap;
 using weltedex.ui.search;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using http;
 using weltedex.ui.device;
 using weltedex.comm;
@@ -2531,22 +2531,22 @@ namespace weltedex.ui.device.prop
 				if(m_sOldTranslation.CompareTo(strTemp2.ToString()) != 0 && lstTrans.Count == 0)
 				{
 					if(!oMemberTer.ContainsKey("cmatTranslation"))
-						oMemberTer.Add("cmatTranslation", new CAttribute("cmatTranslation", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatTranslation", new CAttribute("cmatTranslation", LdapModificationType.amtDelete));
 				}
 
 				// garbage removed..
 				if ( this.m_nOldRouteGroupsCount > 0 && this.m_oRoutingPatternList.RoutingPatternList.Items.Count == 0 )
 				{
 					if(!oMemberTer.ContainsKey("cmatAddressId"))
-						oMemberTer.Add("cmatAddressId", new CAttribute("cmatAddressId", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatAddressId", new CAttribute("cmatAddressId", LdapModificationType.amtDelete));
 					if(!oMemberTer.ContainsKey("cmatAddressString"))
-						oMemberTer.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.amtDelete));
 				}
 
 				if (   this.tbLocation.isChanged() && this.m_sLocationId.CompareTo("-1") == 0 )
 				{
 					if(!oMemberTer.ContainsKey("apatLocationId"))
-						oMemberTer.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.DELETE));
+						oMemberTer.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.amtDelete));
 				}
 
 				// This uses the combo's isChanged, so an id that was never touched is left as it
@@ -2555,27 +2555,27 @@ namespace weltedex.ui.device.prop
 				if (   this.cbPartitionAccessList.isChanged() && partitionAccessList.GetId() <= 0 )
 				{
 					if(!oMemberTer.ContainsKey("cmatCallClassId"))
-						oMemberTer.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 				}
 
 				if (   this.cbInboundAccessRule.isChanged() && inboundAccessRule.GetId() <= 0 )
 				{
 					if(!oMemberTer.ContainsKey("cmatAccessRuleId"))
-						oMemberTer.Add("cmatAccessRuleId", new CAttribute("cmatAccessRuleId", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatAccessRuleId", new CAttribute("cmatAccessRuleId", LdapModificationType.amtDelete));
 				}
 
 				if ( m_lvAliases.isChanged() && this.m_lvAliases.Items.Count <= 0 )
 				{
 					if(!oMemberTer.ContainsKey("cmatH323Alias"))
-						oMemberTer.Add("cmatH323Alias", new CAttribute("cmatH323Alias", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatH323Alias", new CAttribute("cmatH323Alias", LdapModificationType.amtDelete));
 					if(!oMemberTer.ContainsKey("cmatRegAddressRef"))
-						oMemberTer.Add("cmatRegAddressRef", new CAttribute("cmatRegAddressRef", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatRegAddressRef", new CAttribute("cmatRegAddressRef", LdapModificationType.amtDelete));
 				}
 
 				if (   this.tbCID.isChanged() && this.tbCID.Text.Length == 0 )
 				{
 					if(!oMemberTer.ContainsKey("cmatMyCID"))
-						oMemberTer.Add("cmatMyCID", new CAttribute("cmatMyCID", LdapModificationType.DELETE));
+						oMemberTer.Add("cmatMyCID", new CAttribute("cmatMyCID", LdapModificationType.amtDelete));
 				}
 
 				// On modify, the terminal entry is written only when a terminal reference was
@@ -2686,19 +2686,19 @@ namespace weltedex.ui.device.prop
 				if (this.tbLocation.isChanged() && m_sLocationId.CompareTo("-1") == 0 )
 				{
 					if ( member2.ContainsKey("apatLocationId") == false )
-						member2.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.DELETE));
+						member2.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.amtDelete));
 				}
 				if (   this.cbPartitionAccessList.isChanged() && partitionAccessList.GetId() <= 0 )
 				{
 					if(!member2.ContainsKey("cmatCallClassId"))
-						member2.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.DELETE));
+						member2.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 				}
 				// An empty description on modify removes the attribute instead of storing an empty
 				// value.
 				if ( this.m_tbDeviceDesc.Text.Length == 0 )
 				{
 					if(!member2.ContainsKey("description"))
-						member2.Add("description", new CAttribute("description", LdapModificationType.DELETE));
+						member2.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 				}
 				((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sDevicePath, member2);
 

@@ -105,7 +105,7 @@ namespace weltedex.ui.device.prop
 
                 this.Text = "Presence Server Properties";
 
-                Hashtable prop = m_oServerNode.DS.Ldap.getProperty(m_sCurrentPath);
+                Hashtable prop = ((DServer)m_oServerNode.DS).Ldap.getProperty(m_sCurrentPath);
 
                 if (prop.ContainsKey("cn"))
                 {
@@ -584,7 +584,7 @@ namespace weltedex.ui.device.prop
                 // Only models whose apatModelT is 11 are listed. The same 11 is written as
                 // apatModelT and as the list item type when saving.
                 string sFilter = "(&(objectClass=apocModel)(apatModelT=" + 11 + "))";
-                ArrayList oList = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
+                ArrayList oList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
 
                 // A SortedList orders the models by cn. Two models with the same cn make Add
                 // throw, which aborts loading the list.
@@ -623,7 +623,7 @@ namespace weltedex.ui.device.prop
         /// </summary>
         private void LoadDevicePool()
         {
-            ArrayList list = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocDevicePool)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_POOL));
+            ArrayList list = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocDevicePool)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_POOL));
 
             for (int i = 0; i < list.Count; ++i)
             {
@@ -653,7 +653,7 @@ namespace weltedex.ui.device.prop
         {
             this.cbNetworkDomain.Items.Clear();
 
-            ArrayList oList = Common.GetNetworkDomainList(m_oServerNode.DS, m_oServerNode.DS.Host);
+            ArrayList oList = DeviceFactory.GetNetworkDomainList((DServer)m_oServerNode.DS, ((DServer)m_oServerNode.DS).Host);
 
             for (int i = 0; i < oList.Count; ++i)
             {
@@ -699,7 +699,7 @@ namespace weltedex.ui.device.prop
                 return false;
             }
             else if (m_sOldName.CompareTo(tbName.Text) != 0 &&
-                     Common.IsDuplicateName(m_oServerNode.DS.Ldap, Common.PATH_DEVICES, "cn", this.tbName.Text))
+                     Common.IsDuplicateName(((DServer)m_oServerNode.DS).Ldap, Common.PATH_DEVICES, "cn", this.tbName.Text))
             {
                 MessageBox.Show(this, "Already exist same name '" + tbName.Text + "'.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 tbName.Focus();
@@ -778,7 +778,7 @@ namespace weltedex.ui.device.prop
                     }
                     if (this.tbIpv6Address.Text.CompareTo("") != 0)
                     {
-                        entryInfo.Add("apatIp6Address", new CAttribute("apatIp6Address", Common.getFullFormat(this.tbIpv6Address.Text), false));
+                        entryInfo.Add("apatIp6Address", new CAttribute("apatIp6Address", Common.expandIpv6Addr(this.tbIpv6Address.Text), false));
                     }
 
                     ListObject objDevicePool = this.cbDevicePool.SelectedItem as ListObject;
@@ -845,7 +845,7 @@ namespace weltedex.ui.device.prop
 
                         entryInfo.Add("apatTag", new CAttribute("apatTag", sTag, true));
 
-                        CLdapEntry entry = m_oServerNode.DS.Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES),
+                        CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES),
                                                                                     "apatTag", sTag, "apocDevice", entryInfo);
 
                         oec.UpdateCountInfo();
@@ -884,10 +884,10 @@ namespace weltedex.ui.device.prop
                         }
                         if (oRmList.Count > 0)
                         {
-                            m_oServerNode.DS.Ldap.removeProperties(m_sCurrentPath, oRmList);                            
+                            ((DServer)m_oServerNode.DS).Ldap.removeProperties(m_sCurrentPath, oRmList);                            
                         }
 
-                        m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sCurrentPath, entryInfo);
+                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, entryInfo);
 
                         if (m_oFrame != null)
                         {

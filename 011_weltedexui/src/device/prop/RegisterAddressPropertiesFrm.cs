@@ -207,7 +207,7 @@ namespace weltedex.ui.device.prop
 						// empty value.
 						if(tbUserName.Text.CompareTo("") == 0)
 						{
-                            attrsMap.Add("cmatRegUserId", new weltedex.ldap.CAttribute("cmatRegUserId",weltedex.ldap.LdapModificationType.REMOVE));
+                            attrsMap.Add("cmatRegUserId", new weltedex.ldap.CAttribute("cmatRegUserId",weltedex.ldap.LdapModificationType.amtDelete));
 						}
 						else
 						{
@@ -219,7 +219,7 @@ namespace weltedex.ui.device.prop
 					{
 						if(tbPassword.Text.CompareTo("") == 0)
 						{
-                            attrsMap.Add("cmatRegUserPass", new weltedex.ldap.CAttribute("cmatRegUserPass",weltedex.ldap.LdapModificationType.REMOVE));
+                            attrsMap.Add("cmatRegUserPass", new weltedex.ldap.CAttribute("cmatRegUserPass",weltedex.ldap.LdapModificationType.amtDelete));
 						}
 						else
 						{	

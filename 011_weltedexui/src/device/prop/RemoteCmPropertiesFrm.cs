@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using System.Text;
 
-using weltedex.share.crypt;
-using weltedex.ui.management;
-using weltedex.ui.tmn;
 using weltedex.ui.search;
 using weltedex.share;
 using weltedex.comm;
@@ -676,7 +673,7 @@ namespace weltedex.ui.device.prop
 					}
 					else if(nIpVersion == 6)
 					{
-						htProperty.Add("apatIpAddress", new CAttribute("apatIpAddress", weltedex.comm.Common.getFullFormat(tbIpAddress.Text), false));
+						htProperty.Add("apatIpAddress", new CAttribute("apatIpAddress", weltedex.comm.Common.expandIpv6Addr(tbIpAddress.Text), false));
 					}
 
 					// device pool

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;

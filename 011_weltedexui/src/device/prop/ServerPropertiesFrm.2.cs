@@ -2,12 +2,7 @@ using System;
 using Npgsql;
 using System.Drawing;
 using System.Windows.Forms;
-using weltedex.trc;
-using weltedex.rs;
 using weltedex.share.control;
-using weltedex.var;
-using weltedex.@event;
-using weltedex.util;
 using weltedex.share;
 
 namespace weltedex.ui.device.prop

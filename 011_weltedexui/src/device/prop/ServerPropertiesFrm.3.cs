@@ -18,7 +18,6 @@ namespace weltedex.ui.device.prop
 	public partial class ServerPropertiesFrm : System.Windows.Forms.Form
 	{
 		#region private members
-		private System.ComponentModel.IContainer components = null;
 		
 		private weltedex.share.MenuNode m_oServerNode = null;
 		private weltedex.comm.ContentType m_oContentType = weltedex.comm.ContentType.ctModify;

@@ -16,8 +16,6 @@ namespace weltedex.ui.device.prop
 {
     public partial class ServerPropertiesFrm : System.Windows.Forms.Form
     {
-        private SscpProvider m_oProvider;
-
         #region loadCmProfile
         /// <summary>
         /// Fills the call control tab from the directory entry at sDn. Any exception stops loading

@@ -409,7 +409,7 @@ namespace weltedex.ui.device.prop
                 MessageBox.Show(this, "Invalid sscp packet size limit!(800-1472 allowed)", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
-            else if (tbServerName.isChanged() && Common.IsDuplicateName(m_oServerNode.DS.Ldap, Common.PATH_DEVICES, "cn", tbServerName.Text))
+            else if (tbServerName.isChanged() && Common.IsDuplicateName(((DServer)m_oServerNode.DS).Ldap, Common.PATH_DEVICES, "cn", tbServerName.Text))
             { 
                 // Only the outer General tab is selected here, because the name field has no inner
                 // tab to open. The message is shown before Focus is called, which is the reverse

@@ -11,9 +11,9 @@ using weltedex.session;
 using weltedex.sscp.provider;
 using weltedex.ui;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using ListViewEmbeddedControls;
-using PhoneModel.Controller;
 
 namespace weltedex.ui.device.prop
 {
@@ -52,7 +52,7 @@ namespace weltedex.ui.device.prop
 					}
 					else if (m_oContentType == ContentType.ctModify)
 					{
-						hash.Add(@"description", new CAttribute(@"description", LdapModificationType.LDAP_MOD_DELETE));
+						hash.Add(@"description", new CAttribute(@"description", LdapModificationType.amtDelete));
 					}
 				}
 				if (Common.isUpdateAttribute(m_oContentType, this.cbDevicePool))
@@ -236,13 +236,13 @@ namespace weltedex.ui.device.prop
 						if (nClusterIpType == Common.IP_IPv4)
 						{
 							hash.Add("apatIpAddress", new weltedex.ldap.CAttribute("apatIpAddress", sClusterIp));
-							hash.Add("apatIp6Address", new weltedex.ldap.CAttribute("apatIp6Address", LdapModificationType.LDAP_MOD_DELETE));
+							hash.Add("apatIp6Address", new weltedex.ldap.CAttribute("apatIp6Address", LdapModificationType.amtDelete));
 						} 
 						
 						if (nClusterIpType == Common.IP_IPv6) 
 						{
 							hash.Add("apatIp6Address", new weltedex.ldap.CAttribute("apatIp6Address", sClusterIp));
-							hash.Add("apatIpAddress", new weltedex.ldap.CAttribute("apatIpAddress", LdapModificationType.LDAP_MOD_DELETE));
+							hash.Add("apatIpAddress", new weltedex.ldap.CAttribute("apatIpAddress", LdapModificationType.amtDelete));
 						}
 					}
 				}

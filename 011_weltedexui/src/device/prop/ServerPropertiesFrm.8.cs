@@ -4,7 +4,7 @@ using System.Collections;
 using System.Text;
 
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;
@@ -44,14 +44,14 @@ namespace weltedex.ui.device.prop
 				// unchanged form makes no write.
 				if (ht.Count > 0)
 				{
-					m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sMediaProfileDn, ht);
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sMediaProfileDn, ht);
 				}
 
 				// Call managers are told only when the enable box changed. A port change alone is
 				// saved to the directory without notifying them.
 				if (ckEnableMediaService.isChanged())
 				{
-					SscpCmProvider[] oProviders = m_oServerNode.DS.SscpConnector.getCmSscpConnections();
+					SscpCmProvider[] oProviders = ((DServer)m_oServerNode.DS).SscpConnector.getCmSscpConnections();
 					for (int i = 0; i < oProviders.Length; i++)
 					{
 						String[] sCommand = 
@@ -121,12 +121,12 @@ namespace weltedex.ui.device.prop
 
 				if (ht.Count > 0)
 				{
-					m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sUmsProfileDn, ht);
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sUmsProfileDn, ht);
 				}
 
 				if (ckEnableUmsService.isChanged())
 				{
-					SscpCmProvider[] oProviders = m_oServerNode.DS.SscpConnector.getCmSscpConnections();
+					SscpCmProvider[] oProviders = ((DServer)m_oServerNode.DS).SscpConnector.getCmSscpConnections();
 					for (int i = 0; i < oProviders.Length; i++)
 					{
 						String[] sCommand = 
@@ -146,7 +146,7 @@ namespace weltedex.ui.device.prop
 				}
 
 				// 추가 적으로 UMS 프로세스에의 Config를 변경한다.
-				SscpUmsProvider oUmsProvider = m_oServerNode.DS.SscpConnector.getUmsSscpConnection(getDefHost());
+				SscpUmsProvider oUmsProvider = ((DServer)m_oServerNode.DS).SscpConnector.getUmsSscpConnection(getDefHost());
 				// The UMS process is updated even when no attribute changed, and only if a UMS
 				// connection exists for the default host.
 				if (oUmsProvider != null)
@@ -224,13 +224,13 @@ namespace weltedex.ui.device.prop
 					else if (m_oContentType == ContentType.ctModify)
 					{
 						// clear!
-						ht.Add("rpatNetDomainConf", new CAttribute("rpatNetDomainConf", weltedex.ldap.LdapModificationType.Delete));
+						ht.Add("rpatNetDomainConf", new CAttribute("rpatNetDomainConf", weltedex.ldap.LdapModificationType.amtDelete));
 					}
 				}
 
 				if (ht.Count > 0)
 				{
-					m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sRtpProxyProfileDn, ht);
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sRtpProxyProfileDn, ht);
 				}
 			}
 			catch (Exception ex)
@@ -262,7 +262,7 @@ namespace weltedex.ui.device.prop
 
 				if (ht.Count > 0)
 				{
-					m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sRecordingProfileDn, ht);
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sRecordingProfileDn, ht);
 				}
 			}
 			catch (Exception ex)
@@ -294,7 +294,7 @@ namespace weltedex.ui.device.prop
 
 				if (ht.Count > 0)
 				{
-					m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sIvrProfileDn, ht);
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sIvrProfileDn, ht);
 				}
 			}
 			catch (Exception ex)
@@ -328,7 +328,7 @@ namespace weltedex.ui.device.prop
 
 				if (ht.Count > 0)
 				{
-					m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sTransProfileDn, ht);
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sTransProfileDn, ht);
 				}
 			}
 			catch (Exception ex)

@@ -3,11 +3,7 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 
 using weltedex.share;
-using weltedex.share.parser;
 using weltedex.share.control;
-using weltedex.share.enums;
-using weltedex.share.network;
-using ap.util;
 
 namespace weltedex.ui.device.prop
 {

@@ -12,7 +12,7 @@ using weltedex.share;
 using weltedex.share.control;
 using weltedex.ldap;
 using weltedex.ui.search;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 using weltedex.ui.component;
 
@@ -1649,7 +1649,7 @@ namespace weltedex.ui.device.prop
 					}
 					else if(m_oContentType == ContentType.ctModify)
 					{
-						htTerminal.Add("cmatMac", new CAttribute("cmatMac", LdapModificationType.Delete));
+						htTerminal.Add("cmatMac", new CAttribute("cmatMac", LdapModificationType.amtDelete));
 					}
 
 					if(m_oContentType == ContentType.ctAdd)
@@ -1695,7 +1695,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            htTerminal.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.Delete));
+                            htTerminal.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.amtDelete));
                         }
                     }
 				
@@ -1764,7 +1764,7 @@ namespace weltedex.ui.device.prop
                             }
                             else if (m_oContentType == ContentType.ctModify)
                             {
-                                htDevice.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.Delete));
+                                htDevice.Add("apatLocationId", new CAttribute("apatLocationId", LdapModificationType.amtDelete));
                             }
                         }
                     }
@@ -1835,7 +1835,7 @@ namespace weltedex.ui.device.prop
 						}
 						else if(m_oContentType == ContentType.ctModify)
 						{
-							htPhoneNumber.Add("cmatMyCID", new CAttribute("cmatMyCID", LdapModificationType.Delete));
+							htPhoneNumber.Add("cmatMyCID", new CAttribute("cmatMyCID", LdapModificationType.amtDelete));
 						}
 					}
 				
@@ -1907,7 +1907,7 @@ namespace weltedex.ui.device.prop
 						}
 						else if(m_oContentType == ContentType.ctModify)
 						{
-							htUser.Add("description",      new CAttribute("description", LdapModificationType.Delete));
+							htUser.Add("description",      new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 					if(Common.isUpdateAttribute(m_oContentType, tbVoiceMailPassword))

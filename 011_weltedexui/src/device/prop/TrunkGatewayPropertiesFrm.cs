@@ -1649,7 +1649,7 @@ namespace weltedex.ui.device.prop
                     if(oTranslationArray.Count > 0)
                         oTerminalValueHash.Add("cmatTranslation", new weltedex.ldap.CAttribute("cmatTranslation", oTranslationArray, false));
                     else if(m_oContentType == weltedex.comm.ContentType.ctModify)
-                        oTerminalValueHash.Add("cmatTranslation", new weltedex.ldap.CAttribute("cmatTranslation", LdapModificationType.LDAP_MODIFY_DELETE));
+                        oTerminalValueHash.Add("cmatTranslation", new weltedex.ldap.CAttribute("cmatTranslation", LdapModificationType.amtDelete));
 
                     if(m_oContentType == weltedex.comm.ContentType.ctAdd)
                         oTerminalValueHash.Add("cmatTag", new weltedex.ldap.CAttribute("cmatTag", sTerminalId, true));
@@ -1683,7 +1683,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oTerminalValueHash.Add("apatModelName", new weltedex.ldap.CAttribute("apatModelName", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oTerminalValueHash.Add("apatModelName", new weltedex.ldap.CAttribute("apatModelName", LdapModificationType.amtDelete));
                         }
                     }
                     if(weltedex.comm.Common.isUpdateAttribute(m_oContentType, this.ckUseMusicOnHold))
@@ -1741,7 +1741,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oTerminalValueHash.Add("apatLocationId", new weltedex.ldap.CAttribute("apatLocationId", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oTerminalValueHash.Add("apatLocationId", new weltedex.ldap.CAttribute("apatLocationId", LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1764,7 +1764,7 @@ namespace weltedex.ui.device.prop
                             }
                             else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                             {
-                                oTerminalValueHash.Add("cmatCallClassId", new weltedex.ldap.CAttribute("cmatCallClassId", LdapModificationType.LDAP_MODIFY_DELETE));
+                                oTerminalValueHash.Add("cmatCallClassId", new weltedex.ldap.CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
                             }
                         }
                     }
@@ -1786,7 +1786,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oTerminalValueHash.Add("cmatMyCID", new weltedex.ldap.CAttribute("cmatMyCID", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oTerminalValueHash.Add("cmatMyCID", new weltedex.ldap.CAttribute("cmatMyCID", LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1801,7 +1801,7 @@ namespace weltedex.ui.device.prop
                             }
                             else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                             {
-                                oTerminalValueHash.Add("cmatAARPAId", new weltedex.ldap.CAttribute("cmatAARPAId", LdapModificationType.LDAP_MODIFY_DELETE));
+                                oTerminalValueHash.Add("cmatAARPAId", new weltedex.ldap.CAttribute("cmatAARPAId", LdapModificationType.amtDelete));
                             }
                         }
                     }
@@ -1815,7 +1815,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oTerminalValueHash.Add("cmatAccessRuleId", new weltedex.ldap.CAttribute("cmatAccessRuleId", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oTerminalValueHash.Add("cmatAccessRuleId", new weltedex.ldap.CAttribute("cmatAccessRuleId", LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1828,7 +1828,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oTerminalValueHash.Add("cmatMaliciousCallFilterId", new weltedex.ldap.CAttribute("cmatMaliciousCallFilterId", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oTerminalValueHash.Add("cmatMaliciousCallFilterId", new weltedex.ldap.CAttribute("cmatMaliciousCallFilterId", LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1914,7 +1914,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oKeyValueHash.Add("description", new weltedex.ldap.CAttribute("description", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oKeyValueHash.Add("description", new weltedex.ldap.CAttribute("description", LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1937,7 +1937,7 @@ namespace weltedex.ui.device.prop
                         }
                         else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                         {
-                            oKeyValueHash.Add("apatLocationId", new weltedex.ldap.CAttribute("apatLocationId", LdapModificationType.LDAP_MODIFY_DELETE));
+                            oKeyValueHash.Add("apatLocationId", new weltedex.ldap.CAttribute("apatLocationId", LdapModificationType.amtDelete));
                         }
                     }
 
@@ -1951,7 +1951,7 @@ namespace weltedex.ui.device.prop
                             }
                             else if(m_oContentType == weltedex.comm.ContentType.ctModify)
                             {
-                                oKeyValueHash.Add("cmatCallClassId", new weltedex.ldap.CAttribute("cmatCallClassId", LdapModificationType.LDAP_MODIFY_DELETE));
+                                oKeyValueHash.Add("cmatCallClassId", new weltedex.ldap.CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
                             }
                         }
                     }

@@ -7,7 +7,7 @@ using System.Diagnostics;
 using weltedex.ldap;
 using weltedex.comm;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.device.prop
 {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using SmoothProgressBar;
 
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 using System.Threading;
 

@@ -6,12 +6,11 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using XPTable.Editors;
-using weltedex.common.io;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share.control;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.directory.prop
 {
@@ -903,7 +902,7 @@ namespace weltedex.ui.directory.prop
 					}
 					else if( this.m_oContentType == ContentType.ctModify )
 					{
-						htValue.Add( "description",  new CAttribute( "description", LdapModificationType.Delete ) );
+						htValue.Add( "description",  new CAttribute( "description", LdapModificationType.amtDelete ) );
 					}
 				}
 

@@ -9,7 +9,7 @@ using weltedex.share;
 using weltedex.share.control;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.directory.prop
 {

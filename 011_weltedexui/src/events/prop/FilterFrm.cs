@@ -6,10 +6,8 @@ namespace weltedex.ui.events.prop
 	using System.Windows.Forms;
 	using System.Diagnostics;
 	using System.Xml;
-	using weltedex.share.function;
 	using weltedex.syslog;
 	using weltedex.share.control;
-	using weltedex.ui.tree.prop;
 
 	/// <summary>
 	/// Modal filter dialog for the event view. It reads the view's category, severity and source

@@ -198,7 +198,7 @@ namespace weltedex.ui.media.announcement
             // panel5
             // 
             this.panel5.BackColor = System.Drawing.Color.MidnightBlue;
-            this.panel5.BackgroundImage = global::Media.Properties.Resources.PanelBackgroundImage;
+            this.panel5.BackgroundImage = global::Properties.Resources.PanelBackgroundImage;
             this.panel5.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.panel5.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.panel5.Controls.Add(this.label7);

@@ -73,7 +73,7 @@ namespace weltedex.ui.media.announcement
         {
             // Monitor-level users lose the context menu, so Properties and Schedule cannot be
             // opened. Double-click is still wired to the properties dialog.
-            if (m_oServerNode.DS.Level == UserLevel.ulMonitor)
+            if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 tAnnouncementList.ContextMenuStrip = null;
             }
@@ -133,7 +133,7 @@ namespace weltedex.ui.media.announcement
 
             try
             {
-                ArrayList prefList = m_oServerNode.DS.Ldap.searchAllDirectory("(objectClass=mdocMediaCluster)",
+                ArrayList prefList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=mdocMediaCluster)",
                     Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE));
 
                 if (prefList.Count > 0)
@@ -193,7 +193,7 @@ namespace weltedex.ui.media.announcement
                     "(&(cmatMediaClusterId=" + sPrefId + ")" +
                     "(objectClass=mdocPackage))";
 
-                ArrayList arLanguages = m_oServerNode.DS.Ldap.searchAllDirectory(sSearchFilter,
+                ArrayList arLanguages = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sSearchFilter,
                     Common.GetSearchBaseDnText(Common.PATH_MEDIA_PACKAGE));
 
                 //Language List
@@ -255,7 +255,7 @@ namespace weltedex.ui.media.announcement
                     "(&(cmatMediaClusterId=" + GetPrefId() + ")" +
                     "(mdatLang=" + GetLangId() + "))";
 
-                ArrayList arPackages = m_oServerNode.DS.Ldap.searchAllDirectory(sSearchFilter,
+                ArrayList arPackages = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sSearchFilter,
                     Common.GetSearchBaseDnText(Common.PATH_MEDIA_PACKAGE));
 
                 for (int i = 0; i < arPackages.Count; i++)
@@ -344,7 +344,7 @@ namespace weltedex.ui.media.announcement
                     "(&(cmatMediaClusterId=" + GetPrefId() + ")" +
                     "(mdatLang=" + GetLangId() + "))";
 
-                ArrayList arAnnouncements = m_oServerNode.DS.Ldap.searchAllDirectory(sSearchFilter,
+                ArrayList arAnnouncements = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sSearchFilter,
                     Common.GetSearchBaseDnText(Common.PATH_MEDIA_ANNOUNCEMENT));
 
                 for (int i = 0; i < arAnnouncements.Count; i++)
@@ -501,7 +501,7 @@ namespace weltedex.ui.media.announcement
             if (m_oServerNode != null)
             {
                 //closed 할경우 메뉴의 복사본을 지운다.
-                m_oServerNode.Forms.RemoveAnnouncementSettingFrm();
+                ((DsForm)m_oServerNode.Forms).RemoveAnnouncementSettingFrm();
             }
         }
                 
@@ -785,7 +785,7 @@ namespace weltedex.ui.media.announcement
 
                         oAttributes.Add("mdatAnnouncement", new weltedex.ldap.CAttribute("mdatAnnouncement", arLdapString, false));
 
-                        m_oServerNode.DS.Ldap.setPropertyMultiValue(
+                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(
                             Common.GetSearchBaseDnText(sParentPath), oAttributes);
                     }
 

@@ -13,7 +13,7 @@ using weltedex.sscp.manager;
 using weltedex.sscp.provider;
 using weltedex.share.control;
 using XPTable.Models;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using System.Diagnostics;
 using weltedex.ui.ums.service;
 using weltedex.ui.media.announcement.Prop;
@@ -661,7 +661,7 @@ namespace weltedex.ui.media.announcement
 
 				switch (cmd)
 				{
-					case (int)Cmds.SSCP_DELETED_MS_FILE:
+					case (int)Cmds.SSCP_DeleteMediaServiceFile:
 						Event_SSCP_DeleteMSFile(arg, sSessionIp);
 						break;
 					default:

@@ -4,7 +4,6 @@ using System.Diagnostics;
 
 using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 using weltedex.ui.media.announcement.Prop;
 
 namespace weltedex.ui.media.announcement

@@ -1,4 +1,3 @@
-using weltedex.ui.media.utils;
 using System.Windows.Forms;
 
 namespace weltedex.ui.media.channel

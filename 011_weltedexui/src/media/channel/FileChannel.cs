@@ -1,6 +1,5 @@
 namespace weltedex.ui.media.channel
 {
-	using weltedex.ui.media.utils;
 	using System.IO;
 	using System.Windows.Forms;
 	using weltedex.ui.media.channel;

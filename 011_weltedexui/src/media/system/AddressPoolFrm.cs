@@ -9,19 +9,8 @@ using weltedex.share;
 using weltedex.comm;
 using XPTable;
 using System.Collections.Generic;
-using weltedex.media.title;
-using weltedex.pfm.scheduler;
-using weltedex.media.exportsrc;
-using weltedex.ui.mam;
-using weltedex.ui.data;
-using weltedex.ui.media.eventlist;
-using weltedex.ui.media.title;
-using weltedex.media.crawl.dcd;
 
 using weltedex.ldap;
-using weltedex.log.message;
-using weltedex.ui.scheduler.diskLibrary;
-using weltedex.ldap.action;
 using weltedex.share.control;
 using weltedex.ui.services;
 

@@ -9,18 +9,16 @@ using weltedex.comm;
 using weltedex.ui;
 using weltedex.ui.media.system;
 using weltedex.ui.device.prop;
-using weltedex.ui.resource;
 using weltedex.ldap;
 
 using System.ComponentModel;
 
-using weltedex.debug.DebugView;
-using Debug = weltedex.debug.DebugView.Debug;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 
 using weltedex.sscp;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
-using weltedex.sscp.CDR;
 
 
 namespace weltedex.ui.media.system
@@ -462,10 +460,10 @@ namespace weltedex.ui.media.system
 				}
 			}catch(NullReferenceException e)
 			{
-				Debug.println(e.ToString());
+				DebugView.Debug.println(e.ToString());
 			}catch (Exception e) 
 			{
-				Debug.println(e.ToString());
+				DebugView.Debug.println(e.ToString());
 
 				MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				// Any other failure while loading is shown to the user and then passed to

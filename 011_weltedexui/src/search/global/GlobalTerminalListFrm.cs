@@ -4,13 +4,11 @@ using System.Collections;
 using System.Windows.Forms;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.ui.chat;
 using weltedex.ui.device;
 using weltedex.ui.device.prop;
-using weltedex.ui.neighborzone.interview;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 namespace weltedex.ui.search.global
 {
 	/// <summary>

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.services.conference.process;
 
 namespace weltedex.ui.services.conference

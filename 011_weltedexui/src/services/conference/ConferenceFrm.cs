@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using weltedex.share;
 using weltedex.comm;
-using ap.ilm;
 using weltedex.ldap;
 using weltedex.debug;
 using weltedex.share.control;
@@ -224,7 +223,7 @@ namespace weltedex.ui.services.conference
         /// </summary>
         public void levelControl()
         {
-            if (m_oServerNode.DS.Level == UserLevel.ulMonitor)
+            if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 m_lvConference.ContextMenu = null;
                 m_lvConference.ContextMenuStrip = null;
@@ -300,7 +299,7 @@ namespace weltedex.ui.services.conference
             {
                 string sFilter = "(|(cmatH323Alias=" + EscapeFilterValue(sAddressString) + ")(cmatRegAddressRef="
                     + EscapeFilterValue(sDn) + "))";
-                CArray oData = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
+                CArray oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
                 if (oData.Count > 0)
                 {
                     DebugView.Debug.println(DebugView.DEBUG, "IsConferenceAddressInuse(): terminal Inuse..");
@@ -323,7 +322,7 @@ namespace weltedex.ui.services.conference
             try
             {
                 string sFilter = "(&(confatConfRoomId=" + EscapeFilterValue(sId) + ")(objectClass=confocSchedule))";
-                CArray oData = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_SCHEDULE);
+                CArray oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_SCHEDULE);
                 if (oData.Count > 0)
                     return true;
             }
@@ -425,7 +424,7 @@ namespace weltedex.ui.services.conference
                                     // deleted.
                                     string sFilter = "(|(cmatH323Alias=" + EscapeFilterValue(sCfAddressString) + ")(cmatRegAddressRef="
                                         + EscapeFilterValue(oItem.Entry.getDn()) + "))";
-                                    CArray oData = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
+                                    CArray oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
                                     for (int i = 0; i < oData.Count; i++)
                                     {
                                         CLdapEntry oEntry = (CLdapEntry)oData[i];
@@ -441,32 +440,32 @@ namespace weltedex.ui.services.conference
                                         if (type == (int)Common.TerminalType.TERMINAL)
                                         {
                                             // H.323 Address 지우기
-                                            m_oServerNode.DS.Ldap.removeOneProperty(oEntry.getDn(), "cmatH323Alias", sCfAddressString);
+                                            ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oEntry.getDn(), "cmatH323Alias", sCfAddressString);
                                         }
                                         else if (type == (int)Common.TerminalType.DIGITAL_TELEPHONE)
                                         {
                                             // Register Address Member Ref
-                                            m_oServerNode.DS.Ldap.removeOneProperty(oEntry.getDn(), "cmatRegAddressRef", oItem.Entry.getDn());
+                                            ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oEntry.getDn(), "cmatRegAddressRef", oItem.Entry.getDn());
                                         }
                                     }
                                     // The last-modified marker is touched only when something
                                     // under the terminals path changed.
-                                    if (oData.Count > 0) Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_TERMINALS);
+                                    if (oData.Count > 0) Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_TERMINALS);
 
                                     // Schedule 제거
                                     sFilter = "(&(confatConfRoomId=" + EscapeFilterValue(sCfRoomId) + ")(objectClass=confocSchedule))";
-                                    oData = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_SCHEDULE);
+                                    oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_SCHEDULE);
                                     for (int i = 0; i < oData.Count; i++)
                                     {
                                         CLdapEntry oEntry = (CLdapEntry)oData[i];
-                                        m_oServerNode.DS.Ldap.deleteEntry(oEntry.getDn());
+                                        ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oEntry.getDn());
                                     }
-                                    if (oData.Count > 0) Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_SCHEDULE);
+                                    if (oData.Count > 0) Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_SCHEDULE);
 
                                     // Address & Room 제거
-                                    m_oServerNode.DS.Ldap.deleteEntry("cmatTag=" + sCfAddressId + "," + Common.PATH_CONFERENCE_ADDRESS);
-                                    m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
-                                    Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_CONFERENCE_ADDRESS);
+                                    ((DServer)m_oServerNode.DS).Ldap.deleteEntry("cmatTag=" + sCfAddressId + "," + Common.PATH_CONFERENCE_ADDRESS);
+                                    ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
+                                    Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_CONFERENCE_ADDRESS);
                                 }
                                 else
                                     return;
@@ -482,10 +481,10 @@ namespace weltedex.ui.services.conference
                                 // room entry is deleted.
                                 if (sCfAddressId.CompareTo("") != 0)
                                 {
-                                    m_oServerNode.DS.Ldap.deleteEntry("cmatTag=" + sCfAddressId + "," + Common.PATH_CONFERENCE_ADDRESS);
+                                    ((DServer)m_oServerNode.DS).Ldap.deleteEntry("cmatTag=" + sCfAddressId + "," + Common.PATH_CONFERENCE_ADDRESS);
                                 }
-                                m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
-                                Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_CONFERENCE_ADDRESS);
+                                ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
+                                Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_CONFERENCE_ADDRESS);
                             }
                             else
                                 return;
@@ -536,11 +535,11 @@ namespace weltedex.ui.services.conference
                 "Conference",
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                CSocketMgr http = new CSocketMgr(m_oServerNode.DS.CM.Host,
-                    m_oServerNode.DS.CM.HttpPort,
-                    m_oServerNode.DS.CM.HttpAuth,
-                    m_oServerNode.DS.CM.HttpId,
-                    m_oServerNode.DS.CM.HttpPassword);
+                CSocketMgr http = new CSocketMgr(((DServer)m_oServerNode.DS).CM.Host,
+                    ((DServer)m_oServerNode.DS).CM.HttpPort,
+                    ((DServer)m_oServerNode.DS).CM.HttpAuth,
+                    ((DServer)m_oServerNode.DS).CM.HttpId,
+                    ((DServer)m_oServerNode.DS).CM.HttpPassword);
 
                 try
                 {
@@ -610,11 +609,11 @@ namespace weltedex.ui.services.conference
                 "Conference",
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                CSocketMgr http = new CSocketMgr(m_oServerNode.DS.CM.Host,
-                m_oServerNode.DS.CM.HttpPort,
-                m_oServerNode.DS.CM.HttpAuth,
-                m_oServerNode.DS.CM.HttpId,
-                m_oServerNode.DS.CM.HttpPassword);
+                CSocketMgr http = new CSocketMgr(((DServer)m_oServerNode.DS).CM.Host,
+                ((DServer)m_oServerNode.DS).CM.HttpPort,
+                ((DServer)m_oServerNode.DS).CM.HttpAuth,
+                ((DServer)m_oServerNode.DS).CM.HttpId,
+                ((DServer)m_oServerNode.DS).CM.HttpPassword);
 
                 try
                 {
@@ -729,7 +728,7 @@ namespace weltedex.ui.services.conference
                 Hashtable oConferenceAddressList = new Hashtable();
                 string sId = "", sPath = "";
 
-                CArray oPartitions = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocPartition)", Common.PATH_PARTITIONS);
+                CArray oPartitions = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocPartition)", Common.PATH_PARTITIONS);
                 for (int i = 0; i < oPartitions.Count; i++)
                 {
                     CLdapEntry oEntry = (CLdapEntry)oPartitions[i];
@@ -754,7 +753,7 @@ namespace weltedex.ui.services.conference
                 }
 
                 // conference address
-                CArray oConferenceAddresses = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocConfAddress)", Common.PATH_CONFERENCE_ADDRESS);
+                CArray oConferenceAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConfAddress)", Common.PATH_CONFERENCE_ADDRESS);
                 for (int i = 0; i < oConferenceAddresses.Count; i++)
                 {
                     CLdapEntry oEntry = (CLdapEntry)oConferenceAddresses[i];
@@ -782,7 +781,7 @@ namespace weltedex.ui.services.conference
                 string sAId = "", sPartitionId = "", sCfAddressId = "";
                 m_lvConference.Items.Clear();
 
-                CArray oConferences = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocConference)", Common.PATH_CONFERENCE_ROOMS);
+                CArray oConferences = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConference)", Common.PATH_CONFERENCE_ROOMS);
                 weltedex.debug.DebugView.Debug.println("# conf address :  " + oConferenceAddresses.Count + ", room: " + oConferences.Count);
 
                 for (int i = 0; i < oConferences.Count; i++)
@@ -883,7 +882,7 @@ namespace weltedex.ui.services.conference
                 terminalProperties.Add(nState.ToString() + "");
                 hash.Add("cmatConferenceState", new CAttribute("cmatConferenceState", terminalProperties, false));
 
-                m_oServerNode.DS.Ldap.setPropertyMultiValue(sPath, hash);
+                ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(sPath, hash);
             }
             catch (Exception ex)
             {
@@ -902,7 +901,7 @@ namespace weltedex.ui.services.conference
         {
             if (m_oServerNode != null)
             {
-                m_oServerNode.Forms.RemoveConferenceFrm();
+                ((DsForm)m_oServerNode.Forms).RemoveConferenceFrm();
             }
         }
 

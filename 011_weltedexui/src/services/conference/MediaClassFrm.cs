@@ -226,7 +226,7 @@ namespace weltedex.ui.services.conference
         {
             // Monitor-level users get no context menu, so add, delete and properties cannot be
             // reached. A double-click still opens the properties dialog.
-            if( m_oServerNode.DS.Level == weltedex.comm.UserLevel.ulMonitor ) 
+            if( ((weltedex.comm.DServer)m_oServerNode.DS).Level == weltedex.comm.UserLevel.ulMonitor ) 
             {
                 lvMediaClass.ContextMenu = null;
                 lvMediaClass.ContextMenuStrip = null;
@@ -242,7 +242,7 @@ namespace weltedex.ui.services.conference
                 // duplicates.
                 lvMediaClass.Items.Clear();
 
-                ArrayList entries = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=confocMediaClass)",
+                ArrayList entries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=confocMediaClass)",
                     weltedex.comm.Common.PATH_MEDIA_CLASS);
                 for (int i = 0; i < entries.Count; i++)
                 {
@@ -496,7 +496,7 @@ namespace weltedex.ui.services.conference
                                     // moved to class id "1" first. This happens before the
                                     // participant pass below, so sIdUsed picks up the new value.
                                     string sInuse = "(&(confatMediaClassId=" + EscapeLdapFilterValue(sId) + ")(objectClass=cmocConference))";
-                                    ArrayList entries = m_oServerNode.DS.Ldap.searchDirectory(sInuse,
+                                    ArrayList entries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory(sInuse,
                                         weltedex.comm.Common.PATH_CONFERENCE_ROOMS);
                                     for (int inuse = 0; inuse < entries.Count; inuse++)
                                     {
@@ -510,7 +510,7 @@ namespace weltedex.ui.services.conference
                                             System.Collections.Hashtable props = new Hashtable();
                                             props.Add("confatMediaClassId", "1");
 
-                                            m_oServerNode.DS.Ldap.setProperty(entryInuse.getDn(), props);
+                                            ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.setProperty(entryInuse.getDn(), props);
                                         }
                                         catch (Exception exInuse)
                                         {
@@ -519,7 +519,7 @@ namespace weltedex.ui.services.conference
                                     }
 
                                     // replace value in participant attributes
-                                    entries = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocConference)",
+                                    entries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConference)",
                                         weltedex.comm.Common.PATH_CONFERENCE_ROOMS);
                                     for (int inuse = 0; inuse < entries.Count; inuse++)
                                     {
@@ -597,12 +597,12 @@ namespace weltedex.ui.services.conference
                                         // Only conferences with at least one changed or
                                         // carried-over attribute are written.
                                         if (props.Count > 0)
-                                            m_oServerNode.DS.Ldap.setPropertyMultiValue(entryInuse.getDn(), props);
+                                            ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(entryInuse.getDn(), props);
                                     }
 
                                     // The class entry itself is deleted only after all referencing
                                     // conferences have been rewritten.
-                                    m_oServerNode.DS.Ldap.deleteEntry(item.Entry.getDn());
+                                    ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.deleteEntry(item.Entry.getDn());
                                 }
                                 else
                                     return;
@@ -613,7 +613,7 @@ namespace weltedex.ui.services.conference
                         else
                         {
                             if (item != null)
-                                m_oServerNode.DS.Ldap.deleteEntry(item.Entry.getDn());
+                                ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.deleteEntry(item.Entry.getDn());
                             else
                                 return;
                         }
@@ -646,12 +646,12 @@ namespace weltedex.ui.services.conference
                 // The id is escaped before going into the filter so that characters such as '*',
                 // '(' or ')' in a tag cannot change the query.
                 string filter = "(&(confatMediaClassId=" + EscapeLdapFilterValue(sId) + ")(objectClass=cmocConference))";
-                ArrayList entries = m_oServerNode.DS.Ldap.searchDirectory(filter, weltedex.comm.Common.PATH_CONFERENCE_ROOMS);
+                ArrayList entries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory(filter, weltedex.comm.Common.PATH_CONFERENCE_ROOMS);
                 if (entries.Count > 0)
                     return true;
 
                 // check for participant info
-                entries = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocConference)", 
+                entries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConference)", 
                     weltedex.comm.Common.PATH_CONFERENCE_ROOMS);
                 for (int i = 0; i < entries.Count; i++)
                 {
@@ -737,7 +737,7 @@ namespace weltedex.ui.services.conference
         {
             if (m_oServerNode != null)
             {
-                m_oServerNode.Forms.RemoveMediaClassFrm();
+                ((weltedex.comm.DsForm)m_oServerNode.Forms).RemoveMediaClassFrm();
             }
         }
 	}

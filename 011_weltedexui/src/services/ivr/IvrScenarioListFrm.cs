@@ -100,7 +100,7 @@ namespace weltedex.ui.services.ivr
 			tabControl.TabPages.Clear();
 
 			string sCondition = "(objectClass=apocPreference)";
-			ArrayList s = m_oServerNode.DS.Ldap.searchDirectory(sCondition, Common.PATH_IVR_CLUSTER);
+			ArrayList s = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sCondition, Common.PATH_IVR_CLUSTER);
 			
 			for(int i=0; i<s.Count; i++)
 			{
@@ -144,7 +144,7 @@ namespace weltedex.ui.services.ivr
 		private void IvrScenarioListFrm_Closed(object sender, System.EventArgs e)
 		{
 			if(m_oServerNode!=null)
-				m_oServerNode.Forms.RemoveIvrScenarioListFrm();
+				((DsForm)m_oServerNode.Forms).RemoveIvrScenarioListFrm();
 		}
 	
 	}

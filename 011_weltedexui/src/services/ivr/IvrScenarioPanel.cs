@@ -7,15 +7,12 @@ namespace weltedex.ui.services.ivr
 	using System.Windows.Forms;
 	using System.Xml;
 	
-	using weltedex.debug.DebugView;
+	using static weltedex.debug.DebugView;
 	using weltedex.share;
 	using weltedex.comm;
-	using weltedex.comm.DeviceInfo;
-	using weltedex.comm.soap;
 	using weltedex.sscp.manager;
 	using weltedex.sscp.msg.ivr;
 	using weltedex.sscp.provider;
-	using ap.resource;
 	
 	/// <summary>
 	/// Lists scenarios reported by every server address given, and shows for each one the directory

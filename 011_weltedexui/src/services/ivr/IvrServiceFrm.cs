@@ -227,7 +227,7 @@ namespace weltedex.ui.services.ivr
 		{
 			// Monitor users lose both menu kinds, so double-click still opens properties but add,
 			// delete and schedule are unreachable.
-			if(m_oServerNode.DS.Level == UserLevel.ulMonitor)
+			if(((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
 			{
 				lvIvrService.ContextMenu=null;
 				lvIvrService.ContextMenuStrip=null;
@@ -248,12 +248,12 @@ namespace weltedex.ui.services.ivr
 				try
 				{
 					ftpClient = new weltedex.share.FtpClient();
-					ftpClient.Host = m_oServerNode.DS.CM.Host;;
-					ftpClient.Username = m_oServerNode.DS.CM.FtpId;
-					ftpClient.Password = m_oServerNode.DS.CM.FtpPassword;
-					ftpClient.Port = m_oServerNode.DS.CM.FtpCtrlPort;
+					ftpClient.Host = ((DServer)m_oServerNode.DS).CM.Host;;
+					ftpClient.Username = ((DServer)m_oServerNode.DS).CM.FtpId;
+					ftpClient.Password = ((DServer)m_oServerNode.DS).CM.FtpPassword;
+					ftpClient.Port = ((DServer)m_oServerNode.DS).CM.FtpCtrlPort;
 					ftpClient.Timeout = 3;
-					ftpClient.Passive = m_oServerNode.DS.CM.Passive;
+					ftpClient.Passive = ((DServer)m_oServerNode.DS).CM.Passive;
 				
 					DebugView.Debug.println("[ftp] ip: "+ftpClient.Host+", port: "+ftpClient.Port+", connecting..");
 					ftpClient.Connect();
@@ -266,7 +266,7 @@ namespace weltedex.ui.services.ivr
 				}
 				catch (Exception ex)
 				{
-					DebugView.Debug.println("["+m_oServerNode.DS.CM.Host+"] : "+ex.ToString());
+					DebugView.Debug.println("["+((DServer)m_oServerNode.DS).CM.Host+"] : "+ex.ToString());
 					// Rethrowing here skips the parse step; the outer catch only logs, so the
 					// scenario list stays as it was and callers see no error.
 					throw new Exception(ex.ToString());
@@ -330,7 +330,7 @@ namespace weltedex.ui.services.ivr
 				lvIvrService.Items.Clear();
 				int nLeaf=0;
 				string sCondition = "(&(cmatAddressT=4)(objectClass=cmocAddress))";
-				ArrayList s = m_oServerNode.DS.Ldap.searchDirectory(sCondition, Common.PATH_SERVICE);
+				ArrayList s = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sCondition, Common.PATH_SERVICE);
 				for(int i=0; i<s.Count; i++)
 				{
 					weltedex.ldap.CLdapEntry ldapEntry = (weltedex.ldap.CLdapEntry)s[i];
@@ -488,7 +488,7 @@ namespace weltedex.ui.services.ivr
 		private void IvrServiceFrm_Closed(object sender, System.EventArgs e)
 		{
 			if(m_oServerNode!=null)
-				m_oServerNode.Forms.RemoveIvrServiceFrm();
+				((DsForm)m_oServerNode.Forms).RemoveIvrServiceFrm();
 		}
 	
 		/// <summary>
@@ -526,7 +526,7 @@ namespace weltedex.ui.services.ivr
 					while(lvIvrService.SelectedItems.Count>0)
 					{
 						MnmItem item=(MnmItem)lvIvrService.SelectedItems[0];
-						m_oServerNode.DS.Ldap.deleteEntry(item.Entry.getDn());
+						((DServer)m_oServerNode.DS).Ldap.deleteEntry(item.Entry.getDn());
 						lvIvrService.Items.Remove(item);
 					}
 				} 

@@ -58,7 +58,7 @@ namespace weltedex.ui.services.messenger
         {
             // Monitor-level users get no context menu, so refresh, telnet and properties are
             // unreachable by right-click; the double-click handler to properties stays wired.
-            if (m_oServerNode.DS.Level == UserLevel.ulMonitor)
+            if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 this.lvServer.ContextMenu = null;
                 this.lvServer.ContextMenuStrip = null;
@@ -73,7 +73,7 @@ namespace weltedex.ui.services.messenger
             {
                 // Lets the owning node drop its reference to this view so a later request can
                 // create a fresh one.
-                m_oServerNode.Forms.RemovePresenceServerFrm();
+                ((DsForm)m_oServerNode.Forms).RemovePresenceServerFrm();
             }
         }
 
@@ -94,12 +94,12 @@ namespace weltedex.ui.services.messenger
                 // Cleared before the search, so if the search throws the list stays empty.
                 this.lvServer.Items.Clear();
 
-                Hashtable htDevicePools = Common.GetDevicePoolList(m_oServerNode.DS.Ldap);
+                Hashtable htDevicePools = Common.GetDevicePoolList(((DServer)m_oServerNode.DS).Ldap);
 
                 // Model type 11 is the same value passed to GetServerStatus below; change both
                 // together.
                 sFilter = "(&(apatModelT=" + 11 + ")(objectClass=apocDevice))";
-                ArrayList entryList = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
+                ArrayList entryList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 
                 for (int i = 0; i < entryList.Count; i++)
                 {
@@ -155,7 +155,7 @@ namespace weltedex.ui.services.messenger
                     if (entry.Attributes.ContainsKey("psatProfileRef"))
                     {
                         string sProfileRef = ((CAttribute)entry.Attributes["psatProfileRef"]).Value;
-                        Hashtable htAttributes = m_oServerNode.DS.Ldap.getProperty(sProfileRef);
+                        Hashtable htAttributes = ((DServer)m_oServerNode.DS).Ldap.getProperty(sProfileRef);
                         if (htAttributes.ContainsKey("apatServiceEnable"))
                         {
                             // Only the exact upper-case string "FALSE" counts as disabled; any

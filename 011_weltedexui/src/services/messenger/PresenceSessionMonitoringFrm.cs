@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using weltedex.share;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.services.messenger.monitoring;
 using weltedex.ldap;
 

@@ -5,7 +5,6 @@ using System.Collections;
 
 using weltedex.comm;
 using weltedex.debug;
-using ap.log;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;

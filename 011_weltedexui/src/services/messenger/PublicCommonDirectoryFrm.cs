@@ -6,7 +6,7 @@ using weltedex.ldap;
 using weltedex.comm;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.messenger
 {

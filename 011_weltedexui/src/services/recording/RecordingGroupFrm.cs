@@ -6,7 +6,7 @@ using weltedex.share;
 using weltedex.share.control;
 using weltedex.comm;
 using weltedex.ui.services.recording.prop;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.recording
 {

@@ -4,7 +4,7 @@ using System.Collections;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.recording
 {
@@ -198,7 +198,7 @@ namespace weltedex.ui.services.recording
 			// set null to preference form in menunode's dsform.
 			if (m_oServerNode != null)
 			{
-				m_oServerNode.Forms.RemoveRecordingPreferenceFrm();
+				((DsForm)m_oServerNode.Forms).RemoveRecordingPreferenceFrm();
 			}
 		
 		}

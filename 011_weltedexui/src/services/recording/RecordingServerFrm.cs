@@ -12,7 +12,7 @@ using weltedex.comm;
 using weltedex.ldap;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.recording
 {

@@ -4,12 +4,12 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Diagnostics;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;
 using weltedex.ui.device.prop;
-using Debug = weltedex.debug.DebugView.Debug;
+using weltedex.debug;
 
 namespace weltedex.ui.services.rtpproxy
 {
@@ -59,7 +59,7 @@ namespace weltedex.ui.services.rtpproxy
         {
             // Monitor-level users lose both menu kinds, so Telnet, Refresh and Properties are
             // unreachable from the right-click menu for them.
-            if (m_oServerNode.DS.Level == UserLevel.ulMonitor)
+            if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 this.lvServer.ContextMenu = null;
                 this.lvServer.ContextMenuStrip = null;
@@ -101,13 +101,13 @@ namespace weltedex.ui.services.rtpproxy
                 lvServer.Items.Clear();
 
                 //Build the device pool name list
-                Hashtable h = Common.GetDevicePoolList(m_oServerNode.DS.Ldap);
+                Hashtable h = Common.GetDevicePoolList(((DServer)m_oServerNode.DS).Ldap);
 
                 //Build the search filter
                 filter = "(&(apatModelT=" + 14 + ")(objectClass=apocDevice))";
 
                 //Retrieve the list of RTP proxy servers
-                ArrayList servers = m_oServerNode.DS.Ldap.searchAllDirectory(filter, Common.PATH_DEVICES);
+                ArrayList servers = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(filter, Common.PATH_DEVICES);
                 // Each LDAP entry becomes one row whose cells follow the column order set in
                 // InitializeComponent.
                 for (int i = 0; i < servers.Count; i++)
@@ -165,7 +165,7 @@ namespace weltedex.ui.services.rtpproxy
                         string profile = ((CAttribute)entry.Attributes["rpatProfileRef"]).Value;
 
                         //get profile
-                        Hashtable p = m_oServerNode.DS.Ldap.getProperty(profile);
+                        Hashtable p = ((DServer)m_oServerNode.DS).Ldap.getProperty(profile);
                         if (p.ContainsKey("apatServiceEnable"))
                         {
                             //Disabled
@@ -229,11 +229,11 @@ namespace weltedex.ui.services.rtpproxy
             {
                 // A NullReferenceException is only logged, with no message box; rows added before
                 // the failure stay in the list.
-                Debug.println(ex.ToString());
+                DebugView.Debug.println(ex.ToString());
             }
             catch (System.Exception ex)
             {
-                Debug.println(ex.ToString());
+                DebugView.Debug.println(ex.ToString());
                 // Any other failure is logged and also shown to the user.
                 MessageBox.Show(this, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -246,7 +246,7 @@ namespace weltedex.ui.services.rtpproxy
             if (m_oServerNode != null)
             {
                 // This tells the owning node that this screen has closed.
-                this.m_oServerNode.Forms.RemoveRTPProxyServerFrm();
+                ((DsForm)this.m_oServerNode.Forms).RemoveRTPProxyServerFrm();
             }
         }
 

@@ -1,7 +1,8 @@
 namespace weltedex.ui.services.transcoding
 {
     using weltedex.comm;
-    using weltedex.debug.DebugView;
+    using static weltedex.debug.DebugView;
+    using weltedex.debug;
     using weltedex.ldap;
     using weltedex.share;
     using weltedex.share.control;

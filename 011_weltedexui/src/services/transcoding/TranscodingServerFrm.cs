@@ -8,9 +8,8 @@ using System.Net;
 
 using weltedex.comm;
 using weltedex.share;
-using ap.icons;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.transcoding
 {

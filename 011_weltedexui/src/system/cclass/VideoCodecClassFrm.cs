@@ -4,12 +4,11 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.share.protocol;
-using weltedex.ui.controls;
 using weltedex.ui.services;
 using weltedex.ui.system.cclass.prop;
 using ListViewEmbeddedControls;
@@ -176,7 +175,7 @@ namespace weltedex.ui.system.cclass
 		{
 			// Monitor-level users get neither menu type, so they have no way to add, delete or
 			// edit from this view.
-			if(m_oServerNode.DS.Level == UserLevel.ulMonitor)
+			if(((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
 			{
 				lvCodecClass.ContextMenu = null;
 				lvCodecClass.ContextMenuStrip = null;
@@ -191,7 +190,7 @@ namespace weltedex.ui.system.cclass
 				string sDescription = "";
 
 				lvCodecClass.Items.Clear();
-				ArrayList arrAll = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocCClass)", Common.PATH_VIDEO_CCLASS);
+				ArrayList arrAll = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocCClass)", Common.PATH_VIDEO_CCLASS);
 
 				for (int i=0; i<arrAll.Count; i++)
 				{
@@ -408,7 +407,7 @@ namespace weltedex.ui.system.cclass
 								{
 									// Searches again for every in-use class, so policies already
 									// cleared for an earlier class in this loop are read fresh.
-									ArrayList arReceiving = m_oServerNode.DS.Ldap.searchAllDirectory("(objectClass=cmocRCodecPolicy)",
+									ArrayList arReceiving = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=cmocRCodecPolicy)",
 										Common.PATH_RCODEC_POLICY);
 
 
@@ -442,12 +441,12 @@ namespace weltedex.ui.system.cclass
 												entryAttribs["apatProps"] = new CAttribute("apatProps",
 													sReceiving.Replace("vdo.cclass=" + sId, "vdo.cclass="), false);
 
-												m_oServerNode.DS.Ldap.setPropertyMultiValue(entry.getDn(), entryAttribs);
+												((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(entry.getDn(), entryAttribs);
 											}
 										}
 									}
 								
-									m_oServerNode.DS.Ldap.deleteEntry(selectedItem.Entry.getDn());
+									((DServer)m_oServerNode.DS).Ldap.deleteEntry(selectedItem.Entry.getDn());
 								}
 								else return;
 							}
@@ -457,14 +456,14 @@ namespace weltedex.ui.system.cclass
 						{
 							if (selectedItem != null)
 							{
-								m_oServerNode.DS.Ldap.deleteEntry(selectedItem.Entry.getDn());
+								((DServer)m_oServerNode.DS).Ldap.deleteEntry(selectedItem.Entry.getDn());
 							}
 							else return;
 						}
 						// Updates the last-modified attribute on the class container after each
 						// deletion, so a failure partway still leaves that attribute current for
 						// the deletions already made.
-						Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_VIDEO_CCLASS);
+						Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_VIDEO_CCLASS);
 						// Runs only once this item is deleted or skipped as unused. Removing
 						// SelectedItems[j] shrinks the selection, so the loop walks from the last
 						// index down and the lower indexes stay valid.
@@ -493,7 +492,7 @@ namespace weltedex.ui.system.cclass
 		{
 			try
 			{
-				ArrayList arReceiving = m_oServerNode.DS.Ldap.searchAllDirectory("(objectClass=cmocRCodecPolicy)",
+				ArrayList arReceiving = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=cmocRCodecPolicy)",
 					Common.PATH_RCODEC_POLICY);
 			
 				string sProps = "";

@@ -1308,7 +1308,7 @@ namespace	weltedex.ui.system.prop
 						{
 							if(m_oContentType == weltedex.comm.ContentType.ctModify)
 							{
-								oHasht.Add("description", new CAttribute("description", weltedex.ldap.LdapModificationType.Delete));
+								oHasht.Add("description", new CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
 							}
 						}
 					}

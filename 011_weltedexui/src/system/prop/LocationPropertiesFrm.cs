@@ -961,7 +961,7 @@ namespace weltedex.ui.system.prop
 						}
 						else if(this.m_oContentType == weltedex.comm.ContentType.ctModify)
 						{
-							oHashAttrs.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.Remove));
+							oHashAttrs.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
 						}
 					}
 
@@ -1000,7 +1000,7 @@ namespace weltedex.ui.system.prop
 						}
 						else if(this.m_oContentType == weltedex.comm.ContentType.ctModify)
 						{
-							oHashAttrs.Add("apatLocationGroupId", new weltedex.ldap.CAttribute("apatLocationGroupId", weltedex.ldap.LdapModificationType.Remove));
+							oHashAttrs.Add("apatLocationGroupId", new weltedex.ldap.CAttribute("apatLocationGroupId", weltedex.ldap.LdapModificationType.amtDelete));
 						}
 					}
 

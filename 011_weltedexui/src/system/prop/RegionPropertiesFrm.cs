@@ -1295,7 +1295,7 @@ namespace weltedex.ui.system.prop
 						}
 						else if (m_oContentType == weltedex.comm.ContentType.ctModify)
 						{
-							oHashList.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.LDAP_MOD_DELETE));
+							oHashList.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
 						}
 					}
 					// m_sTag must be assigned here before the policy and device pool writes below,

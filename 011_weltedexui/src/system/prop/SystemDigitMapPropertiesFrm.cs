@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.system.prop
 {

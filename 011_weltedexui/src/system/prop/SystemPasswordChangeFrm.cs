@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using weltedex.sscp.manager;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using weltedex.comm;
 using weltedex.share;
 

@@ -6,7 +6,7 @@ using weltedex.share;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.system.prop
 {
@@ -61,7 +61,7 @@ namespace weltedex.ui.system.prop
 			{
 				switch (nCommandId)
 				{
-					case (int)Cmds.CM_CLI_CMD:
+					case (int)Cmds.SSCP_CLI:
 	                    SscpCliResult oResult = (SscpCliResult)arg;
 	                    // Undoes the wait cursor from btnEdit_Click on every CLI reply, including
 	                    // errors.

@@ -360,7 +360,7 @@ namespace weltedex.ui.tools.prop
 					}
 					else if(m_oContentType == weltedex.comm.ContentType.ctModify)
 					{
-						oAttributeAll.Add("cn",new weltedex.ldap.CAttribute("cn",weltedex.ldap.LdapModificationType.REPLACE));
+						oAttributeAll.Add("cn",new weltedex.ldap.CAttribute("cn",weltedex.ldap.LdapModificationType.amtDelete));
 					}
 				}
 				if(weltedex.comm.Common.isUpdateAttribute(m_oContentType , tbCallPatternDesc))
@@ -371,7 +371,7 @@ namespace weltedex.ui.tools.prop
 					}
 					else if(m_oContentType == weltedex.comm.ContentType.ctModify)
 					{
-						oAttributeAll.Add("description",new weltedex.ldap.CAttribute("description",weltedex.ldap.LdapModificationType.REPLACE));
+						oAttributeAll.Add("description",new weltedex.ldap.CAttribute("description",weltedex.ldap.LdapModificationType.amtDelete));
 					}
 				}
 
@@ -395,7 +395,7 @@ namespace weltedex.ui.tools.prop
 				}
 				else if(m_oContentType == weltedex.comm.ContentType.ctModify)
 				{
-					oAttributeAll.Add("apatCPattern",new weltedex.ldap.CAttribute("apatCPattern",weltedex.ldap.LdapModificationType.REPLACE));
+					oAttributeAll.Add("apatCPattern",new weltedex.ldap.CAttribute("apatCPattern",weltedex.ldap.LdapModificationType.amtDelete));
 				}
 				
 				if(m_nContentType == CT_ADD)

@@ -12,7 +12,6 @@ using System.Xml;
 
 using weltedex.syslog;
 using weltedex.share.control;
-using weltedex.share.utilit;
 
 namespace weltedex.ui.tools.prop
 {

@@ -5,9 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share.control;
-using weltedex.share.util;
 using weltedex.share;
 
 using weltedex.sscp.manager;

@@ -12,7 +12,7 @@ using XPTable.Renderers;
 using XPTable.Editors;
 using System.Threading;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.comm;
 using weltedex.ui;
 using weltedex.ui.ums;
@@ -307,7 +307,7 @@ namespace weltedex.ui.ums.session_monitoring
 		}
 		
 		/// <summary>
-		/// Receives every event the provider raises and acts only on CM_GETUMSSESSIONINFO. Any
+		/// Receives every event the provider raises and acts only on SSCP_GetMediaSessionInfo. Any
 		/// exception is traced and then rethrown to whoever raised the event.
 		/// </summary>
 		public void SSCPSessionEvent(int cmd, int cmdType, UInt32 target, 
@@ -333,7 +333,7 @@ namespace weltedex.ui.ums.session_monitoring
 
 				switch( cmd )
 				{
-					case (int)Cmds.CM_GETUMSSESSIONINFO:
+					case (int)Cmds.SSCP_GetMediaSessionInfo:
                         Event_SSCP_GetMediaSessionInfo(arg, sSessionIp);
 						break;
 				}

@@ -4,7 +4,7 @@ using System.Collections;
 using System.Windows.Forms;
 using System.Text;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using System.Security.Cryptography;
 using weltedex.ldap;
 using weltedex.share;

@@ -10,11 +10,10 @@ using weltedex.share;
 using weltedex.share.control;
 using weltedex.comm;
 using weltedex.ui;
-using weltedex.ui.dialog;
 using weltedex.ldap;
 using weltedex.sscp.provider;
 using weltedex.sscp.manager;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using System.Text;
 using System.Diagnostics;
 
@@ -243,7 +242,7 @@ namespace weltedex.ui.ums.system
 		{
 			// Monitor-level users lose the whole context menu, so refresh, telnet, properties and
 			// log deletion are unreachable for them by right-click.
-			if(m_oServerNode.DS.Level == UserLevel.ulMonitor)
+			if(((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
 			{
 				m_lvUMS.ContextMenu = null;
 				m_lvUMS.ContextMenuStrip = null;
@@ -275,7 +274,7 @@ namespace weltedex.ui.ums.system
 
 				switch(cmd)
 				{
-					case (int)Cmds.SSCMD_GETSYSTEM_INFO :
+					case (int)Cmds.SSCP_GetSystemInfo :
 						Event_SSCP_GetSystemInfo(arg, sSessionIp);
 						break;
 				}
@@ -337,7 +336,7 @@ namespace weltedex.ui.ums.system
 				// The filter matches only directory devices whose apatModelT is 13, the same model
 				// value passed to Common.GetServerStatus below.
 				oFilter.AppendFormat("(&(apatModelT={0})(objectClass=apocDevice))", 13);
-				ArrayList oServers = m_oServerNode.DS.Ldap.searchDirectory(oFilter.ToString(), Common.GetSearchBaseDnText(Common.PATH_DEVICES));
+				ArrayList oServers = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(oFilter.ToString(), Common.GetSearchBaseDnText(Common.PATH_DEVICES));
 
 				oFilter = null;
 
@@ -404,7 +403,7 @@ namespace weltedex.ui.ums.system
 					if(oEntry.Attributes.ContainsKey("umatProfileRef"))
 					{
 						string sPerformance = ((CAttribute)oEntry.Attributes["umatProfileRef"]).Value;
-						Hashtable htTemp = m_oServerNode.DS.Ldap.getProperty(sPerformance);
+						Hashtable htTemp = ((DServer)m_oServerNode.DS).Ldap.getProperty(sPerformance);
 						if(htTemp.ContainsKey("apatServiceEnable"))
 						{
 							// Only the exact upper-case text "FALSE" counts as disabled; any other
@@ -464,7 +463,7 @@ namespace weltedex.ui.ums.system
 
 				// Only servers with an existing SSCP connection are asked; rows without one are
 				// skipped with no status change.
-				SscpUmsProvider xTempProvider = m_oServerNode.DS.SscpConnector.getUmsSscpConnection(sIp);
+				SscpUmsProvider xTempProvider = ((DServer)m_oServerNode.DS).SscpConnector.getUmsSscpConnection(sIp);
 				if(xTempProvider != null)
 				{
 					SscpProvider xProvider = xTempProvider;
@@ -562,7 +561,7 @@ namespace weltedex.ui.ums.system
 					MnmItem oUMS = (MnmItem)m_lvUMS.SelectedItems[nIndex];
 					string sIp = oUMS.SubItems[3].Text;				
 
-					SscpUmsProvider xProvider = m_oServerNode.DS.SscpConnector.getUmsSscpConnection(sIp);
+					SscpUmsProvider xProvider = ((DServer)m_oServerNode.DS).SscpConnector.getUmsSscpConnection(sIp);
 					if(xProvider != null)
 					{
 						// The handler is attached before sending so the reply cannot arrive
@@ -598,7 +597,7 @@ namespace weltedex.ui.ums.system
 			{
 				switch(nCommandId)
 				{
-					case (int)Cmds.SSCMD_CLI :
+					case (int)Cmds.SSCP_CLI :
 						SscpCliResult result = (SscpCliResult)arg;
 						this.Cursor = Cursors.Default;
 							

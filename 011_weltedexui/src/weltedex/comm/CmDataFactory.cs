@@ -4,7 +4,7 @@ using System.Text;
 
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 using weltedex.ldap;
 

@@ -6,36 +6,19 @@ using XPTable.Models;
 
 using weltedex.share;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.comm
 {
 	/// <summary>
 	/// 후처리 기능을 하는 Common 함수들 정의
 	/// </summary>
-	public class Common
+	public partial class Common
 	{
-		public const string UNKNOWN_MODEL_TYPE = "Unknown";
 
-		/// <summary>
-		/// 빌딩 DN
-		/// </summary>
-		public static string PATH_BUILTIN_USER = null;
 
-		/// <summary>
-		/// 사용자 DN
-		/// </summary>
-		public static string PATH_USERS = null;
 
-		/// <summary>
-		/// Trunk Terminal DN
-		/// </summary>
-		public static string PATH_TRUNK_TERMINAL = null;
 
-		/// <summary>
-		/// 주소관리 디비 DN
-		/// </summary>
-		public static string PATH_ADDRESSES = null;
 
         /// <summary>
         /// PMA 재생기 실행파일 경로
@@ -1216,34 +1199,6 @@ namespace weltedex.comm
 			}
 		}
 
-		/// <summary>
-		/// LDAP 필터 값에 들어가는 특수문자를 이스케이프
-		/// </summary>
-		/// <param name="sValue"></param>
-		/// <returns></returns>
-		private static string EscapeLdapFilterValue(string sValue)
-		{
-			// Escapes the characters that are special in LDAP filter values (RFC 4515 hex
-			// escapes), so a user id cannot change the filter structure. A null value is returned
-			// as is.
-			if (sValue == null)
-				return sValue;
-
-			StringBuilder sb = new StringBuilder();
-			foreach (char ch in sValue)
-			{
-				switch (ch)
-				{
-					case '\\': sb.Append("\\5c"); break;
-					case '*': sb.Append("\\2a"); break;
-					case '(': sb.Append("\\28"); break;
-					case ')': sb.Append("\\29"); break;
-					case '\0': sb.Append("\\00"); break;
-					default: sb.Append(ch); break;
-				}
-			}
-			return sb.ToString();
-		}
 
 
         /// <summary>

@@ -111,7 +111,7 @@ namespace weltedex.comm
 		/// equals sType plus "\n". Returns false once the counter passes 120000, which is about two
 		/// minutes of one-second sleeps. This blocks the calling thread for that whole time.
 		/// </summary>
-		public static bool CheckSlapdStatus(weltedex.http.CSocketMgr oSocket, String sType)
+		public static bool CheckSlapdStatus(http.CSocketMgr oSocket, String sType)
 		{
 			try
 			{
@@ -215,7 +215,7 @@ namespace weltedex.comm
 		/// Same polling as CheckSlapdStatus, but for the slurpd status path, with the same limit of
 		/// about two minutes.
 		/// </summary>
-		public static bool CheckSlurpdStatus(weltedex.http.CSocketMgr oSocket, String sType)
+		public static bool CheckSlurpdStatus(http.CSocketMgr oSocket, String sType)
 		{
 			try
 			{
@@ -1091,24 +1091,5 @@ namespace weltedex.comm
 			return phoneHash;
 		}
 
-		// LDAP 필터 값의 특수문자를 이스케이프한다.
-		private static string EscapeLdapFilterValue(string sValue)
-		{
-			if(sValue == null) return "";
-			StringBuilder sEscaped = new StringBuilder();
-			foreach(char c in sValue)
-			{
-				switch(c)
-				{
-					case '\\': sEscaped.Append("\\5c"); break;
-					case '*': sEscaped.Append("\\2a"); break;
-					case '(': sEscaped.Append("\\28"); break;
-					case ')': sEscaped.Append("\\29"); break;
-					case '\0': sEscaped.Append("\\00"); break;
-					default: sEscaped.Append(c); break;
-				}
-			}
-			return sEscaped.ToString();
-		}
 	}
 }

@@ -4,24 +4,16 @@ using System.Text;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-using weltedex.conn;
 using weltedex.ldap;
 using weltedex.ui;
 using weltedex.sscp;
 using weltedex.sscp.provider;
-using weltedex.http;
-using weltedex.sscp.message;
-using weltedex.sscp.message.ims;
-using weltedex.sscp.message.media;
-using weltedex.sscp.message.router;
-using weltedex.sscp.message.system;
-using weltedex.sscp.message.conference;
-using weltedex.sscp.message.route;
+using http;
 
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using XPTable.Models;
-using Debug = weltedex.debug.DebugView.Debug;
+using weltedex.debug;
 
 namespace weltedex.comm
 {
@@ -69,7 +61,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 				return null;
 			}
 		}
@@ -92,7 +84,7 @@ namespace weltedex.comm
 				}
 				catch (Exception ex)
 				{
-					Debug.println(ex.ToString());
+					DebugView.Debug.println(ex.ToString());
 					return oUserOuHash;
 				}
 
@@ -125,7 +117,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 				return null;
 			}
 		}
@@ -153,7 +145,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oAddressPoolList;
 		}
@@ -189,7 +181,7 @@ namespace weltedex.comm
 				}
 				catch(Exception ex)
 				{
-					Debug.println(ex.ToString());
+					DebugView.Debug.println(ex.ToString());
 				}
 
 			}
@@ -218,7 +210,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oAddressList;
 		}
@@ -242,7 +234,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oAddressList;
 		}
@@ -265,7 +257,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oPartitionList;
 		}
@@ -288,7 +280,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oPartitionList;
 		}
@@ -311,7 +303,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oPartitionList;
 		}
@@ -334,7 +326,7 @@ namespace weltedex.comm
 			}
 			catch (Exception ex)
 			{
-				Debug.println(ex.ToString());
+				DebugView.Debug.println(ex.ToString());
 			}
 			return oGroupList;
 		}
@@ -756,32 +748,6 @@ namespace weltedex.comm
 			}
 		}
 
-		/// <summary>
-		/// Escapes the characters that are special in an LDAP filter value so a preference name
-		/// matches literally, e.g. "a*(b)" becomes "a\2a\28b\29". Null is returned unchanged.
-		/// </summary>
-		private static string EscapeLdapFilterValue(string sValue)
-		{
-			if (sValue == null)
-			{
-				return sValue;
-			}
-
-			StringBuilder sbValue = new StringBuilder();
-			foreach (char c in sValue)
-			{
-				switch (c)
-				{
-					case '\\': sbValue.Append("\\5c"); break;
-					case '*':  sbValue.Append("\\2a"); break;
-					case '(':  sbValue.Append("\\28"); break;
-					case ')':  sbValue.Append("\\29"); break;
-					case '\0': sbValue.Append("\\00"); break;
-					default:   sbValue.Append(c); break;
-				}
-			}
-			return sbValue.ToString();
-		}
 
 		/// <summary>
 		/// 재생 서버 연결정보 파악

@@ -7,17 +7,13 @@ using weltedex.share;
 using weltedex.comm;
 using weltedex.sscp;
 using weltedex.sscp.provider;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using http;
 
 namespace weltedex.comm
 {
-    public class Common
+    public partial class Common
     {
-        public static String PATH_DEVICES;
-        public static String PATH_MEDIA_PREFERENCE;
-        public static String PATH_MEDIA_ADDRESSPOOL;
-        public static String PATH_UMS_PREFERENCE;
 
         /// <summary>
         /// Escapes a value before it is put inside an LDAP search filter, so names from the

@@ -7,7 +7,6 @@ using System.Xml;
 using System.Diagnostics;
 using weltedex.io;
 using weltedex.share;
-using weltedex.share.Images;
 using weltedex.comm;
 using weltedex.ldap;
 using DebugView = weltedex.debug.DebugView;
@@ -782,29 +781,6 @@ namespace weltedex.comm {
             return false;
         }
 
-        /// <summary>
-        /// Escapes the characters that are special in LDAP filter values (RFC 4515). For example,
-        /// "a*(b)" becomes "a\2a\28b\29". A null value becomes an empty string.
-        /// </summary>
-        private static String EscapeLdapFilterValue(String sValue) {
-            if (sValue == null) {
-                return String.Empty;
-            }
-
-            StringBuilder sb = new StringBuilder(sValue.Length);
-            foreach (char c in sValue) {
-                switch (c) {
-                    case '\\': sb.Append("\\5c"); break;
-                    case '*': sb.Append("\\2a"); break;
-                    case '(': sb.Append("\\28"); break;
-                    case ')': sb.Append("\\29"); break;
-                    case '\0': sb.Append("\\00"); break;
-                    default: sb.Append(c); break;
-                }
-            }
-
-            return sb.ToString();
-        }
 
         /// <summary>
         /// Sends the CLI command that enables or disables LDAP sync on a call manager, using a 4096

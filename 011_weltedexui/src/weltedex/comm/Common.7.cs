@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.share;
 using weltedex.share.control;
-using Debug = weltedex.debug.DebugView.Debug;
+using weltedex.debug;
 using weltedex.ldap;
 
 namespace weltedex.comm
@@ -68,7 +68,7 @@ namespace weltedex.comm
 			}
 			catch(Exception e)
 			{
-				Debug.println(e.ToString());
+				DebugView.Debug.println(e.ToString());
 			}
 			finally
 			{
@@ -125,7 +125,7 @@ namespace weltedex.comm
 			}
 			catch(Exception e)
 			{
-				Debug.println(e.ToString());
+				DebugView.Debug.println(e.ToString());
 			}
 		}
 		#endregion  // Presence Code End
@@ -147,7 +147,7 @@ namespace weltedex.comm
 			}
 			catch(Exception e)
 			{
-				Debug.println(e.ToString());
+				DebugView.Debug.println(e.ToString());
 			}
 			return "";
 		}
@@ -205,7 +205,7 @@ namespace weltedex.comm
 			}
 			catch(Exception e)
 			{
-				Debug.println(e.ToString());
+				DebugView.Debug.println(e.ToString());
 			}
 			return "00:00:00";
 		}

@@ -4,15 +4,14 @@ using System.Collections;
 using System.Text;
 
 using weltedex.ldap;
-using weltedex.debug.DebugView;
-using ap.util;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.comm
 {
 	/// <summary>
 	/// Jad common definition
 	/// </summary>
-	public class Common
+	public partial class Common
 	{
 		//****************************************************************************
 		// MODEL TYPE 
@@ -559,12 +558,6 @@ namespace weltedex.comm
     public const int AT_TRANSLATION_INPUTMATCH      = 4; 
     public const int AT_TRANSLATION_SUBSTITUTED     = 5; 
 
-		/// <summary>
-		/// These are set at run time and are empty until assigned. ConvertDnToTreePath depends on
-		/// them.
-		/// </summary>
-		public static string PATH_USERS;
-		public static string PATH_DEVICES;
 
 		public Common()
 		{
@@ -576,15 +569,6 @@ namespace weltedex.comm
 			return dn;
 		}
 		
-		// text : =이 없는 값만 나옴(예: 'ou=235' 가 아니라 '235'만 나옴)
-		public static string GetParsedRdnValue(string sRDn) 
-		{
-			string sText = sRDn;
-			// This returns the text after the last '=' only. For "ou=235" that is "235", and input
-			// without '=' comes back unchanged.
-			string[] sArg = sText.Split( new char[] { '=' } );
-			return sArg[sArg.Length - 1];
-		}
 
 		// text : 헤더 DN만 나옴(예: 'con990=235,ou=112,......,dc=com' 가 아니라 
 		//                       'ou=112,ou=vali1,.......,dc=com' 만 나옴)
@@ -608,22 +592,7 @@ namespace weltedex.comm
 			return returnString.ToString();
 		}
 
-		// text : DN을 ','로 분리 한 첫 단어(예: 'con990=235,ou=112,......,dc=com' 에서 'con990=235')
-		public static string GetRdnText(string dn)
-		{
-			string[] args;
-			System.Text.StringBuilder returnString = new System.Text.StringBuilder();
-			string tempString = dn;
-			args = tempString.Split( new char[] { ',' } );
-			return args[0];
-		}
 
-		// 값 : =이 있는 값 중에서 '=' 부터 '='를 제한 값
-		public static string GetRdnValue(string sDn ) 
-		{
-			// This returns the first RDN's value. For "con990=235,ou=112,dc=com" it gives "235".
-			return GetParsedRdnValue( GetRdnText(sDn) ); 
-		}
 
 		// text :Path 는 다음 예제와 같이 출력됨
 		//			1000/ap_builtInusers_ap/purple

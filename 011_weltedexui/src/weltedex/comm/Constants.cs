@@ -49,6 +49,25 @@ namespace weltedex.comm
         stFlashAndUsb = 5
     }
 
+    /// <summary>
+    /// cmatAddressT values (the Common.CMAT_ADDRT_* numbers) under the names the screens use.
+    /// </summary>
+    public enum AddressType
+    {
+        atHuntGroup = Common.CMAT_ADDRT_PILOT_ADDRESS,
+        atService = Common.CMAT_ADDRT_SERVICE_ADDRESS,
+        atIvrScript = Common.CMAT_ADDRT_SERVICE_ADDRESS,
+        atVoiceMessageR = Common.CMAT_ADDRT_SERVICE_ADDRESS,
+        atPhone = Common.CMAT_ADDRT_PHONE_ADDRESS,
+        atPhoneNumber = Common.CMAT_ADDRT_PHONE_ADDRESS,
+        atRoute = Common.CMAT_ADDRT_ROUTE_ADDRESS,
+        atRoutePattern = Common.CMAT_ADDRT_ROUTE_ADDRESS,
+        atPARK = Common.CMAT_ADDRT_PARK_ADDRESS,
+        atParkingGroup = Common.CMAT_ADDRT_PARK_ADDRESS,
+        atTransformPattern = Common.CMAT_ADDRT_TRANSLATION_PATTERN_ADDRESS,
+        atConference = Common.CONFERENCE_ADDRESS
+    }
+
     public enum ContentType
     {
         ctAdd,

@@ -2628,26 +2628,26 @@ namespace weltedex.comm
 							string szStrInfo = ((CAttribute)entryInfo.Attributes[Common.APAT_PROPERTY]).Value;
 							CAttributeToken oTokens = new CAttributeToken(szStrInfo);
 							ConnectInfo oConnectInfo = new ConnectInfo();
-							if(oTokens.Name.ContainsKey(weltedex.share.Common.HTTP_ID))
+							if(oTokens.Name.ContainsKey(Common.HTTP_ID))
 							{
-								oConnectInfo.HttpId =  oTokens.Name[weltedex.share.Common.HTTP_ID].ToString();
+								oConnectInfo.HttpId =  oTokens.Name[Common.HTTP_ID].ToString();
 							}
-							if(oTokens.Name.ContainsKey(weltedex.share.Common.HTTP_PWD))
+							if(oTokens.Name.ContainsKey(Common.HTTP_PWD))
 							{
-								oConnectInfo.HttpPassword =  oTokens.Name[weltedex.share.Common.HTTP_PWD].ToString();
+								oConnectInfo.HttpPassword =  oTokens.Name[Common.HTTP_PWD].ToString();
 							}
-							if(oTokens.Name.ContainsKey(weltedex.share.Common.HTTP_PORT))
+							if(oTokens.Name.ContainsKey(Common.HTTP_PORT))
 							{
 								// int.Parse throws on a non-numeric port. That also ends the loop
 								// through the outer catch.
-								oConnectInfo.HttpPort =  int.Parse(oTokens.Name[weltedex.share.Common.HTTP_PORT].ToString());
+								oConnectInfo.HttpPort =  int.Parse(oTokens.Name[Common.HTTP_PORT].ToString());
 							}
                             // Only a value equal to STR_FALSE after upper-casing turns
                             // authentication off. Any other present value turns it on, and a
                             // missing key leaves the ConnectInfo default.
-                            if (oTokens.Name.ContainsKey(weltedex.share.Common.HTTP_AUTH))
+                            if (oTokens.Name.ContainsKey(Common.HTTP_AUTH))
                             {
-                                if (oTokens.Name[weltedex.share.Common.HTTP_AUTH].ToString().ToUpper().CompareTo(weltedex.share.Common.STR_FALSE) == 0)
+                                if (oTokens.Name[Common.HTTP_AUTH].ToString().ToUpper().CompareTo(Common.STR_FALSE) == 0)
                                 {
                                     oConnectInfo.HttpAuth = false;
                                 }
@@ -2656,15 +2656,15 @@ namespace weltedex.comm
                                     oConnectInfo.HttpAuth = true;
                                 }
                             }
-							if(oTokens.Name.ContainsKey(weltedex.share.Common.FTP_CTRL_PORT))
+							if(oTokens.Name.ContainsKey(Common.FTP_CTRL_PORT))
 							{
-								oConnectInfo.FtpCtrlPort =  int.Parse(oTokens.Name[weltedex.share.Common.FTP_CTRL_PORT].ToString());
+								oConnectInfo.FtpCtrlPort =  int.Parse(oTokens.Name[Common.FTP_CTRL_PORT].ToString());
 							}
 							// Passive mode follows the same rule as authentication: STR_FALSE
 							// after upper-casing means off, any other present value means on.
-							if(oTokens.Name.ContainsKey(weltedex.share.Common.FTP_PASSIVE))
+							if(oTokens.Name.ContainsKey(Common.FTP_PASSIVE))
 							{
-								if(oTokens.Name[weltedex.share.Common.FTP_PASSIVE].ToString().ToUpper().CompareTo(weltedex.share.Common.STR_FALSE)==0)
+								if(oTokens.Name[Common.FTP_PASSIVE].ToString().ToUpper().CompareTo(Common.STR_FALSE)==0)
 								{
 									oConnectInfo.Passive = false;
 								}

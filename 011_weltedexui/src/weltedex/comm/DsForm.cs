@@ -389,5 +389,15 @@ namespace weltedex.comm
         public void CloseAllMonitoringFrm()
         {
         }
+
+        // Windows whose Closed handlers clear a slot that had no field here
+        public weltedex.ui.services.cm.dialplan.GlobalRouteAddressFrm    m_oGlobalRouteAddressFrm;
+        public weltedex.ui.device.RemoteCmFrm                             m_oRemoteCmFrm;
+        public weltedex.ui.services.rtpproxy.RtpProxyListFrm             m_oRtpProxyListFrm;
+        public weltedex.ui.device.ServerListFrm                           m_oServerListFrm;
+        public void RemoveGlobalRouteAddressFrm() { m_oGlobalRouteAddressFrm = null; }
+        public void RemoveRemoteCmFrm() { m_oRemoteCmFrm = null; }
+        public void RemoveRtpProxyListFrm() { m_oRtpProxyListFrm = null; }
+        public void RemoveServerListFrm() { m_oServerListFrm = null; }
 	}
 }

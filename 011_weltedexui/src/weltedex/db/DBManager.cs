@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using Npgsql;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.db
 {
@@ -50,7 +50,7 @@ namespace weltedex.db
 			{
 				// Values are concatenated as given, so a value containing ';' or '=' changes the
 				// meaning of the connection string.
-				string sConnectionStr = "DATABASE=" + m_sDatabaseName + ";SERVER=" + m_sIp + ";PORT="+ m_nPort + ";UID=" + m_sId + ";PWD=" + m_sPwd+";ENCODING=UNICODE";
+				string sConnectionStr = "DATABASE=" + m_sDatabaseName + ";SERVER=" + m_sIp + ";PORT="+ m_nPort + ";UID=" + m_sId + ";PWD=" + m_sPwd;
 				m_oConnection = new NpgsqlConnection(sConnectionStr);
 
 				// The constructor opens the connection immediately, so creating a DBManager throws
@@ -118,7 +118,7 @@ namespace weltedex.db
             catch (NpgsqlException e) 
             {
                 //Connection Broken.. Retry
-                if (e.BaseMessage.CompareTo("Connection Broken") == 0)
+                if (m_oConnection.FullState == System.Data.ConnectionState.Broken)
                 {
                     try
                     {
@@ -173,7 +173,7 @@ namespace weltedex.db
             catch (NpgsqlException e) 
             {
                 //Connection Broken.. Retry
-                if (e.BaseMessage.CompareTo("Connection Broken") == 0)
+                if (m_oConnection.FullState == System.Data.ConnectionState.Broken)
                 {
                     try
                     {

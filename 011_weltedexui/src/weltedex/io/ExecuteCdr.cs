@@ -29,19 +29,19 @@ namespace weltedex.io
         private string m_sldapUser = "root";
         private string m_sLdapPwd = "<ldap-password>";
 
-        private DatabaseType m_oDbType = DatabaseType.POSTGRES;
+        private DatabaseType m_oDbType = DatabaseType.dtPostgres;
         private string m_sDbHost = "127.0.0.1";
         private string m_sDbPort = "5432";
         private string m_sDbUser = "postgres";
         private string m_sDbPwd = "<db-password>";
 
-        private FormType m_oFrmType = FormType.CALL;
+        private FormType m_oFrmType = FormType.frmCallUsage;
 
         // For Statistics : Call 
-        private CallDirection m_oDirection = CallDirection.INBOUND;
+        private CallDirection m_oDirection = CallDirection.cdInbound;
 
         // For Statistics : Device
-        private ItemType m_oItemType = ItemType.NONE;
+        private ItemType m_oItemType = ItemType.itNone;
         private string m_sItemName = "";
         private string m_sItemId = "";
 
@@ -147,7 +147,7 @@ namespace weltedex.io
             oLdap.Attributes.Append(oAttrib);
 
             // Database 연결에 대한 정보
-            if (m_oDbType == DatabaseType.POSTGRES)
+            if (m_oDbType == DatabaseType.dtPostgres)
             {
                 // Postgres 선택시 연결에 필요한 정보
                 oAttrib = oXmlDoc.CreateAttribute("type");
@@ -183,8 +183,8 @@ namespace weltedex.io
             oAction.Attributes.Append(oAttrib);
 
             oAttrib = oXmlDoc.CreateAttribute("direction");
-            // Any direction other than INBOUND is written as "outbound".
-            if (m_oDirection == CallDirection.INBOUND)
+            // Any direction other than cdInbound is written as "outbound".
+            if (m_oDirection == CallDirection.cdInbound)
             {
                 oAttrib.Value = "inbound";
             }
@@ -216,7 +216,7 @@ namespace weltedex.io
             {
                 // Save overwrites the previous file, so only the most recent request's settings
                 // remain.
-                oXmlDoc.Save(Common.CDR_CONN_FILE);
+                oXmlDoc.Save(weltedex.comm.Common.CDR_CONN_FILE);
             }
             catch(Exception ex)
             {
@@ -230,7 +230,7 @@ namespace weltedex.io
             {
                 // Launch failures are shown to the user rather than thrown. The process is not
                 // awaited, and its handle is dropped.
-                ProcessStartInfo oProcStart = new ProcessStartInfo(Common.CDR_FOLDER + @"\cdr.exe");
+                ProcessStartInfo oProcStart = new ProcessStartInfo(weltedex.comm.Common.CDR_FOLDER + @"\cdr.exe");
                 oProcStart.UseShellExecute = true;
 
                 Process oProcess = Process.Start(oProcStart);

@@ -37,8 +37,8 @@ namespace weltedex.session
         public sscp.provider.SscpCmProvider  CmDefSscpConnection
         {
             get {
-                if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtCallManager+"_"+((comm.DServer)m_oServerNode.DS).CM.Host)) {
-                    return (sscp.provider.SscpCmProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtCallManager+"_"+((comm.DServer)m_oServerNode.DS).CM.Host];
+                if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtCallManager)+"_"+((comm.DServer)m_oServerNode.DS).CM.Host)) {
+                    return (sscp.provider.SscpCmProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtCallManager)+"_"+((comm.DServer)m_oServerNode.DS).CM.Host];
                 }
                 else {
                     // If that host has no entry, this falls back to the first call manager
@@ -61,8 +61,8 @@ namespace weltedex.session
         /// </summary>
         public sscp.provider.SscpCmProvider  getCmSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtCallManager+"_"+sIpAddr)) {
-                return (sscp.provider.SscpCmProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtCallManager+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtCallManager)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpCmProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtCallManager)+"_"+sIpAddr];
             }
             else return null;
         }
@@ -194,64 +194,64 @@ namespace weltedex.session
         /// </summary>
         public sscp.provider.SscpMcuProvider  getMcuSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtMcu+"_"+sIpAddr)) {
-                return (sscp.provider.SscpMcuProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtMcu+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtMcu)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpMcuProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtMcu)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpPresenceProvider  getPsSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtPresence+"_"+sIpAddr)) {
-                return (sscp.provider.SscpPresenceProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtPresence+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtPresence)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpPresenceProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtPresence)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpMediaProvider  getRbtSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtMedia+"_"+sIpAddr)) {
-                return (sscp.provider.SscpMediaProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtMedia+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtMedia)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpMediaProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtMedia)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpUmsProvider  getUmsSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtUms+"_"+sIpAddr)) {
-                return (sscp.provider.SscpUmsProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtUms+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtUms)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpUmsProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtUms)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpRtpProxyProvider  getRtpProxySscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtRtpProxy+"_"+sIpAddr)) {
-                return (sscp.provider.SscpRtpProxyProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtRtpProxy+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtRtpProxy)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpRtpProxyProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtRtpProxy)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpRecordingProvider  getRecSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtRecording+"_"+sIpAddr)) {
-                return (sscp.provider.SscpRecordingProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtRecording+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtRecording)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpRecordingProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtRecording)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpIvrProvider  getIvrSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtIvr+"_"+sIpAddr)) {
-                return (sscp.provider.SscpIvrProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtIvr+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtIvr)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpIvrProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtIvr)+"_"+sIpAddr];
             }
             else return null;
         }
 
         public sscp.provider.SscpTranscodingProvider  getTranscodingSscpConnection(string sIpAddr)
         {
-            if(m_oSscpConnectionHash.ContainsKey((int)comm.ModelType.mtTranscoding+"_"+sIpAddr)) {
-                return (sscp.provider.SscpTranscodingProvider)m_oSscpConnectionHash[(int)comm.ModelType.mtTranscoding+"_"+sIpAddr];
+            if(m_oSscpConnectionHash.ContainsKey(comm.DeviceFactory.getModelTypeId(comm.ModelType.mtTranscoding)+"_"+sIpAddr)) {
+                return (sscp.provider.SscpTranscodingProvider)m_oSscpConnectionHash[comm.DeviceFactory.getModelTypeId(comm.ModelType.mtTranscoding)+"_"+sIpAddr];
             }
             else return null;
         }

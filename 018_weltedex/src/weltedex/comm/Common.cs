@@ -3,10 +3,8 @@ using weltedex.ldap;
 using weltedex.share;
 
 namespace weltedex.comm {
-	internal class Common
+	public partial class Common
 	{
-		public Common()
-		{}
 		
 
 		/// <summary>
@@ -116,66 +114,11 @@ namespace weltedex.comm {
 		public static string PATH_MEDIA_PROFILES = "ou=media_profiles," + PATH_PROFILES;
 		public static string PATH_UMS_PROFILES = "ou=ums_profiles," + PATH_PROFILES;
 		public static string PATH_RTPPROXY_PROFILES = "ou=rtpproxy_profiles," + PATH_PROFILES;
-		//모델정보
-		public const int AP_MODEL_CM = 1;
-		public const int AP_MODEL_MCU = 2;
-		public const int AP_MODEL_IPPHONE = 3;
-		public const int AP_MODEL_GATEWAY = 4;
-		public const int AP_MODEL_GATE_KEEPER = 5;
-		public const int AP_MODEL_PROXY_SERVER = 6;
-		public const int AP_MODEL_GENERAL_IPPHONE = 7;
-		public const int AP_MODEL_GENERAL_GATEWAY = 8;
-		public const int AP_MODEL_AUTO_UPGRADE_SERVER = 9;
-		public const int AP_MODEL_BROADCASTING_SERVER = 10;
-		public const int AP_MODEL_PRESENCE_SERVER = 11;
-		public const int AP_MODEL_MEDIA_SERVER = 12;
-		public const int AP_MODEL_TRUNK = 99;
-		public const int AP_MODEL_UMS_SERVER =13;
-		public const int AP_MODEL_RTP_PROXY = 14;
 
-		//주소 타입정보
-		public const int CMAT_ADDRT_UNKNOWN_ADDRESS = 1;
-		public const int CMAT_ADDRT_MEDIA_ADDRESS = 2;
-		public const int CMAT_ADDRT_PILOT_ADDRESS = 3;
-		public const int CMAT_ADDRT_SERVICE_ADDRESS = 4;
-		public const int CMAT_ADDRT_PHONE_ADDRESS = 5;
-		public const int CMAT_ADDRT_ROUTE_ADDRESS = 6;
-		public const int CMAT_ADDRT_PARK_ADDRESS = 7;
-		public const int CMAT_ADDRT_TRANSLATION_PATTERN_ADDRESS  = 8;
-		public const int CMAT_ADDRT_PHONENUMBER_DIGITMAP = 9;
-		public const int CONFERENCE_ADDRESS = 100;
-		public const int PICKUPGROUP_ADDRESS = 101;
 	
-		//단말타입정보
-		public const int CMAT_TERT_UNKNOWN = 1;
-		public const int CMAT_TERT_PHONE = 2;
-		public const int CMAT_TERT_IPPHONE = 3;
-		public const int CMAT_TERT_MEDIA = 4;
-		public const int CMAT_TERT_GATEWAY = 5;
-		public const int CMAT_TERT_CM = 7;
-		public const int CMAT_TERT_MCU = 8;
-		public const int CMAT_TERT_GATE_KEEPER = 9;
-		public const int CMAT_TERT_PROXY_SERVER = 10;
-		public const int CMAT_TERT_GENERAL_IPPHONE = 11;
-		public const int CMAT_TERT_GENERAL_GATEWAY = 12;
 
-		//등록타입정보
-		public const int CMAT_REGT_STATIC_REGISTRATION = 1;
-		public const int CMAT_REGT_DYNAMIC_REGISTRATION= 2;
 
-		//장비 상태정보
-		public const int TERMINAL_STATE_IN_SERVICE		= 1;   // 전송가능  in_service 
-		public const int TERMINAL_STATE_OUT_OF_SERVICE	= 2;   // 전송불가능 out of service(all)
-		/// <summary>
-		/// UNKNOWN and DISABLE sit at 100 and 101, apart from the in and out of service codes 1 and
-		/// 2.
-		/// </summary>
-		public const int TERMINAL_STATE_UNKNOWN			= 100;
-		public const int TERMINAL_STATE_DISABLE		= 101; // Device Disable Mode 입니다.
 
-		//Tree Node Path
-		public const string RDN_DEVICES = "ou=devices";
-		public const string RDN_USERS = "ou=users";
 
 		/// <summary>
 		/// Returns the text before the first comma, for example "ou=devices,dc=minetor,dc=com"
@@ -207,7 +150,5 @@ namespace weltedex.comm {
 			return sValue[sValue.Length -1];
 		}
 
-		public const string BASE_USERDN = "cn=Manager,dc=minetor,dc=com"; 
-		public const string BASE_USERPW = "<LDAP_MANAGER_PASSWORD>";
 	}
 }

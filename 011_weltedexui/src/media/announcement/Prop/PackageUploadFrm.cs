@@ -15,7 +15,7 @@ using weltedex.sscp.manager;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.media.announcement.Prop
 {
@@ -208,15 +208,15 @@ namespace weltedex.ui.media.announcement.Prop
 
                 switch (cmd)
                 {
-                    case (int)Cmds.SSCP_CMD_READY_SEND_FILE:
+                    case (int)Cmds.SSCP_ReadySendFile:
                         Event_SSCP_ReadySendFile(arg, sSessionIp);
                         break;
 
-                    case (int)weltedex.sscp.manager.Cmds.SSCP_CMD_COMPLETE_SEND_FILE:
+                    case (int)weltedex.sscp.manager.Cmds.SSCP_CompleteSendFile:
                         Event_SSCP_CompleteSendFile(arg, sSessionIp);
                         break;
 
-                    case (int)weltedex.sscp.manager.Cmds.SSCP_CMD_COMPLETE_UPLOAD_NOTIFY:
+                    case (int)weltedex.sscp.manager.Cmds.SSCP_CompleteUploadNotify:
                         Event_SSCP_CompleteUploadNotify(arg, sSessionIp);
                         break;
 

@@ -429,7 +429,7 @@ namespace weltedex.ui.media.system.Prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            oHash.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+                            oHash.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
                         }
                     }
                     // Selecting "N/A" (index 0) removes the cluster reference from an existing
@@ -442,7 +442,7 @@ namespace weltedex.ui.media.system.Prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            oHash.Add("cmatMediaClusterId", new CAttribute("cmatMediaClusterId", LdapModificationType.LDAP_MOD_DELETE));
+                            oHash.Add("cmatMediaClusterId", new CAttribute("cmatMediaClusterId", LdapModificationType.amtDelete));
                         }
                     }
                     if (Common.isUpdateAttribute(m_oContentType, cbUMSPref))
@@ -453,7 +453,7 @@ namespace weltedex.ui.media.system.Prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            oHash.Add("cmatUMSClusterId", new CAttribute("cmatUMSClusterId", LdapModificationType.LDAP_MOD_DELETE));
+                            oHash.Add("cmatUMSClusterId", new CAttribute("cmatUMSClusterId", LdapModificationType.amtDelete));
                         }
                     }
                     if (Common.isUpdateAttribute(m_oContentType, cbRTPProxyPref))
@@ -464,7 +464,7 @@ namespace weltedex.ui.media.system.Prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            oHash.Add("cmatRtpProxyClusterId", new CAttribute("cmatRtpProxyClusterId", LdapModificationType.LDAP_MOD_DELETE));
+                            oHash.Add("cmatRtpProxyClusterId", new CAttribute("cmatRtpProxyClusterId", LdapModificationType.amtDelete));
                         }
                     }
                     

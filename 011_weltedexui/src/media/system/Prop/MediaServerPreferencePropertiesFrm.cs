@@ -11,23 +11,14 @@ using Crownwood.Magic.Docking;
 using System.Windows.Forms;
 using Crownwood.Magic.Menus;
 
-using weltedex.ui.sysLog;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.lpc;
-using weltedex.xml.pqrm;
-using weltedex.nm;
-using weltedex.resource;
-using weltedex.ci;
-using weltedex.pln;
 
 using weltedex.share;
 using weltedex.ldap;
 using weltedex.share.control;
-using weltedex.share.appmsg;
 using weltedex.ui.device.prop;
 
-using sscp;
 
 #endregion Using Directives
 namespace weltedex.ui.media.system.Prop
@@ -656,7 +647,7 @@ namespace weltedex.ui.media.system.Prop
 						if(tbDescription.Text.Length > 0)
 							htAttrs.Add("description", new CAttribute("description", tbDescription.Text, false));
 						else if(m_oContentType == weltedex.comm.ContentType.ctModify)
-							htAttrs.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+							htAttrs.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 					}
 
 					if(m_oContentType == weltedex.comm.ContentType.ctAdd)

@@ -169,7 +169,7 @@ namespace weltedex.ui.services.cm.devices
 		{
 			// Monitor-level users get no context menu at all. This blocks add, delete and
 			// properties through the list.
-			if( m_oServerNode.DS.Level == UserLevel.ulMonitor )
+			if( ((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor )
 			{
 				lvPreference.ContextMenu = null;
 				lvPreference.ContextMenuStrip = null;
@@ -184,7 +184,7 @@ namespace weltedex.ui.services.cm.devices
 			{
 				lvPreference.Items.Clear();
 
-                ArrayList al = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocPrefProfile)", Common.PATH_PREFERENCE_PROFILES);
+                ArrayList al = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocPrefProfile)", Common.PATH_PREFERENCE_PROFILES);
 				for( int i = 0; i < al.Count; i++ )
 				{
 					CLdapEntry oEntry = (CLdapEntry)al[i];
@@ -300,7 +300,7 @@ namespace weltedex.ui.services.cm.devices
 		private void CallManagerPreferenceFrm_Closed(object sender, System.EventArgs e)
 		{
 			if( m_oServerNode!=null)
-				m_oServerNode.Forms.RemovePreferenceProfileFrm();
+				((DsForm)m_oServerNode.Forms).RemovePreferenceProfileFrm();
 		}
 		#endregion
 
@@ -402,14 +402,14 @@ namespace weltedex.ui.services.cm.devices
 									// one IsPreferenceInuse builds, so the pools removed here are
 									// the same ones that triggered the prompt.
 									string sFilter = "(&(cmatPrefProfileId="+EscapeLdapFilter(sId)+")(|(objectClass=cmocDevicePool)(objectClass=apocDevicePool)))";
-									ArrayList al = m_oServerNode.DS.Ldap.searchAllDirectory( sFilter, Common.PATH_DEVICE_POOL );
+									ArrayList al = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory( sFilter, Common.PATH_DEVICE_POOL );
 									for( int j = 0; j < al.Count; j++ )
 									{
 										CLdapEntry oEntry = (CLdapEntry)al[j];
-                                        m_oServerNode.DS.Ldap.removeOneProperty(oEntry.getDn(), "cmatPrefProfileId", sId);
+                                        ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oEntry.getDn(), "cmatPrefProfileId", sId);
 									}
 
-                                    m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
+                                    ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
 								}
 								else
 									return;
@@ -421,7 +421,7 @@ namespace weltedex.ui.services.cm.devices
 						{
 							if( oItem != null )
 							{
-                                m_oServerNode.DS.Ldap.deleteEntry(oItem.Entry.getDn());
+                                ((DServer)m_oServerNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
 							}
 							else
 								return;
@@ -430,7 +430,7 @@ namespace weltedex.ui.services.cm.devices
                         // The last-modified stamp and the row removal happen only after the
                         // directory delete has succeeded. If the delete throws, the outer catch
                         // runs and the row stays in the list.
-                        Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_PREFERENCE_PROFILES);
+                        Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_PREFERENCE_PROFILES);
 						oItem.Remove();
 
 						// A failed notify is shown only as a warning, and the loop goes on with
@@ -461,7 +461,7 @@ namespace weltedex.ui.services.cm.devices
 			try
 			{
 				string sFilter = "(&(cmatPrefProfileId="+EscapeLdapFilter(sId)+")(|(objectClass=cmocDevicePool)(objectClass=apocDevicePool)))";
-				ArrayList al = m_oServerNode.DS.Ldap.searchAllDirectory( sFilter, Common.PATH_DEVICE_POOL );
+				ArrayList al = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory( sFilter, Common.PATH_DEVICE_POOL );
 				if( al.Count > 0 )
 					return true;
 				else

@@ -8,10 +8,8 @@ using weltedex.ldap;
 using weltedex.comm;
 using weltedex.debug;
 using weltedex.share;
-using weltedex.share.dial;
 using weltedex.ui.services.cm.dialplan.prop;
 using weltedex.share.control;
-using weltedex.share.dial.nptel;
 
 namespace weltedex.ui.services.cm.dialplan
 {
@@ -191,7 +189,7 @@ namespace weltedex.ui.services.cm.dialplan
 		/// </summary>
 		public void levelControl()
 		{
-			if (m_oServerNode.DS.Level == UserLevel.ulMonitor)
+			if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
 			{
 				m_lvCallClass.ContextMenu = null;
 				m_lvCallClass.ContextMenuStrip = null;
@@ -300,14 +298,14 @@ namespace weltedex.ui.services.cm.dialplan
 								{
 									// remove info of  using calss - address/ terminal
 									string sFilter = "(&(cmatCallClassId=" + sId + ")(|(objectClass=cmocAddress)(objectClass=cmocRFilter)))";
-									ArrayList aAddresses = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_APCM);
+									ArrayList aAddresses = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_APCM);
 									for (int j = 0; j < aAddresses.Count; j++)
 									{
 										CLdapEntry addEntry = (CLdapEntry)aAddresses[j];
 
 										try
 										{
-											m_oServerNode.DS.Ldap.removeOneProperty(addEntry.getDn(), "cmatCallClassId", sId);
+											((DServer)m_oServerNode.DS).Ldap.removeOneProperty(addEntry.getDn(), "cmatCallClassId", sId);
 										}
 										catch(Exception exc)
 										{
@@ -319,11 +317,11 @@ namespace weltedex.ui.services.cm.dialplan
 									// failure on the device itself is not caught here and ends the
 									// whole delete run.
 									sFilter = "(&(|(objectClass=cmocDevice)(objectClass=apocDevice))(cmatCallClassId=" + sId + "))";
-									ArrayList modifList = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
+									ArrayList modifList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 									for (int j = 0; j < modifList.Count; j++)
 									{
 										CLdapEntry devEntry = (CLdapEntry)modifList[j];
-										m_oServerNode.DS.Ldap.removeOneProperty(devEntry.getDn(), "cmatCallClassId", sId);
+										((DServer)m_oServerNode.DS).Ldap.removeOneProperty(devEntry.getDn(), "cmatCallClassId", sId);
 										if (devEntry.Attributes.ContainsKey("cmatTerminalRef"))
 										{
 											ArrayList terminalDNs = ((CAttribute)devEntry.Attributes["cmatTerminalRef"]).getValues();
@@ -331,7 +329,7 @@ namespace weltedex.ui.services.cm.dialplan
 											{
 												try
 												{
-													m_oServerNode.DS.Ldap.removeOneProperty(terminalDNs[k].ToString(), "cmatCallClassId", sId);
+													((DServer)m_oServerNode.DS).Ldap.removeOneProperty(terminalDNs[k].ToString(), "cmatCallClassId", sId);
 												}
 												catch(System.Exception exc)
 												{
@@ -343,14 +341,14 @@ namespace weltedex.ui.services.cm.dialplan
 									// terminal - aarpa
 									sFilter = "(&(objectClass=cmocTerminal)" +
 										"(cmatAARPAId=" + sId + "))";
-									aAddresses = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_TERMINAL);
+									aAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TERMINAL);
 									for (int j = 0; j < aAddresses.Count; j++)
 									{
 										CLdapEntry addEntry = (CLdapEntry)aAddresses[j];
 
 										try
 										{
-											m_oServerNode.DS.Ldap.removeOneProperty(addEntry.getDn(), "cmatAARPAId", sId);
+											((DServer)m_oServerNode.DS).Ldap.removeOneProperty(addEntry.getDn(), "cmatAARPAId", sId);
 										}
 										catch(Exception exc)
 										{
@@ -362,7 +360,7 @@ namespace weltedex.ui.services.cm.dialplan
 									// token's pal value is compared exactly before it is dropped.
 									sFilter = "(&(objectClass=cmocAccessRule)" +
 										"(cmatInboundAccessRule=*pal=" + sId + "))";
-									aAddresses = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_INBOUND_ACCESS_RULES);
+									aAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_INBOUND_ACCESS_RULES);
 									for (int j = 0; j < aAddresses.Count; j++)
 									{
 										CLdapEntry addEntry = (CLdapEntry)aAddresses[j];
@@ -393,7 +391,7 @@ namespace weltedex.ui.services.cm.dialplan
 											{
 												Hashtable newValues = new Hashtable();
 												newValues.Add("cmatInboundAccessRule", new CAttribute("cmatInboundAccessRule", theAllValues, false)); 
-												m_oServerNode.DS.Ldap.setPropertyMultiValue(addEntry.getDn(), newValues);
+												((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(addEntry.getDn(), newValues);
 											}
 											catch(Exception ex)
 											{
@@ -402,11 +400,11 @@ namespace weltedex.ui.services.cm.dialplan
 										}
 									}
 
-									m_oServerNode.DS.Ldap.deleteEntry(lvItem.Entry.getDn());
+									((DServer)m_oServerNode.DS).Ldap.deleteEntry(lvItem.Entry.getDn());
 									// Both the addresses branch and the list branch get their
 									// last-modified marker bumped, since addresses were edited as
 									// well as the list removed.
-									weltedex.comm.Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_ADDRESSES);
+									weltedex.comm.Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_ADDRESSES);
 								}
 								else
 									return;
@@ -417,7 +415,7 @@ namespace weltedex.ui.services.cm.dialplan
 						else 
 						{
 							if (lvItem != null)
-								m_oServerNode.DS.Ldap.deleteEntry(lvItem.Entry.getDn());
+								((DServer)m_oServerNode.DS).Ldap.deleteEntry(lvItem.Entry.getDn());
 							else
 								return;
 						}
@@ -425,7 +423,7 @@ namespace weltedex.ui.services.cm.dialplan
 						// Runs for both in-use and unused lists, after the entry is deleted and
 						// before the row is removed, so the row disappears only once the directory
 						// delete has gone through.
-						weltedex.comm.Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_CALLCLASSES);
+						weltedex.comm.Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_CALLCLASSES);
 						m_lvCallClass.SelectedItems[i].Remove();
 					}
 					// Renumbers the "No." column from the top because deletions can leave gaps
@@ -480,7 +478,7 @@ namespace weltedex.ui.services.cm.dialplan
 				// missing tag or name is stored as an empty string, and a duplicate key throws
 				// inside the per-entry try, so that entry is logged and skipped.
 				Hashtable aParts = new Hashtable();
-				ArrayList aPartLst = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocPartition)",Common.PATH_PARTITIONS);
+				ArrayList aPartLst = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocPartition)",Common.PATH_PARTITIONS);
 				for(int i = 0; i < aPartLst.Count; i++)
 				{
 					CLdapEntry entry = (CLdapEntry)aPartLst[i];
@@ -505,7 +503,7 @@ namespace weltedex.ui.services.cm.dialplan
 				string lclPart = "";
 				m_lvCallClass.Items.Clear();
 
-				ArrayList classList = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=cmocCallClass)", Common.PATH_CALLCLASSES);
+				ArrayList classList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocCallClass)", Common.PATH_CALLCLASSES);
 				for(int i=0;i<classList.Count;i++)
 				{
 					CLdapEntry entry = (CLdapEntry)classList[i];
@@ -522,7 +520,7 @@ namespace weltedex.ui.services.cm.dialplan
 						string lcls = "";
 						for(int j=0; j < partIds.Count; j++)
 						{
-							Hashtable tags = m_oServerNode.DS.Ldap.getProperty("cmatTag=" + (string)partIds[j] + "," + Common.PATH_PARTITIONS);
+							Hashtable tags = ((DServer)m_oServerNode.DS).Ldap.getProperty("cmatTag=" + (string)partIds[j] + "," + Common.PATH_PARTITIONS);
 							if (tags != null && tags.ContainsKey("cn"))
 								lcls += ((CAttribute)tags["cn"]).Value +", ";
 						}
@@ -567,7 +565,7 @@ namespace weltedex.ui.services.cm.dialplan
 		private void CallClassFrm_Closed(object sender, System.EventArgs e)
 		{
 			if (m_oServerNode != null)
-				m_oServerNode.Forms.RemoveCallClassFrm();
+				((DsForm)m_oServerNode.Forms).RemoveCallClassFrm();
 		}
 
 		private void m_lvCallClass_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -597,7 +595,7 @@ namespace weltedex.ui.services.cm.dialplan
 			try
 			{
 				string sFilter = "(&(cmatCallClassId=" + sId + ")(|(objectClass=cmocAddress)(objectClass=cmocRFilter)))";
-				ArrayList aAddresses = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_APCM);
+				ArrayList aAddresses = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_APCM);
 				if (aAddresses.Count > 0) 
 				{
 					DebugView.Debug.println(DebugView.DEBUG,"IsCallClassInuse(): address Inuse..");
@@ -606,7 +604,7 @@ namespace weltedex.ui.services.cm.dialplan
 
 				// call-class in devices...
 				sFilter = "(&(|(objectClass=apocDevice)(objectClass=cmocDevice))(cmatCallClassId=" + sId + "))";
-				ArrayList unitList = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
+				ArrayList unitList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 				if (unitList.Count > 0) 
 				{
 					return true;
@@ -614,7 +612,7 @@ namespace weltedex.ui.services.cm.dialplan
 
 				// terminal aarpa...
 				sFilter = "(&(objectClass=cmocTerminal)(cmatAARPAId=" + sId + "))";
-				aAddresses = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_TERMINAL);
+				aAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TERMINAL);
 				if (aAddresses.Count > 0) 
 				{
 					return true;
@@ -623,7 +621,7 @@ namespace weltedex.ui.services.cm.dialplan
 				// Same "*pal=<id>" substring filter as the delete path, so a rule whose pal value
 				// only ends with this id also counts as in use here.
 				sFilter = "(&(objectClass=cmocAccessRule)(cmatInboundAccessRule=*pal=" + sId + "))";
-				aAddresses = m_oServerNode.DS.Ldap.searchDirectory(sFilter, Common.PATH_INBOUND_ACCESS_RULES);
+				aAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_INBOUND_ACCESS_RULES);
 				if (aAddresses.Count > 0) 
 				{
 					return true;

@@ -44,7 +44,7 @@ namespace weltedex.ui.services.cm.dialplan
             {
                 // Tells the server node's form registry that this window is gone. The null check
                 // protects only this handler, since the constructor already dereferences the node.
-                this.m_oServerNode.Forms.RemoveGlobalRouteAddressFrm();
+                ((DsForm)this.m_oServerNode.Forms).RemoveGlobalRouteAddressFrm();
             }
         }
 

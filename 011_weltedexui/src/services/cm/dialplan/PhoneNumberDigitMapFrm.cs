@@ -4,7 +4,7 @@ using MRG.Controls.UI;
 
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.comm;
 
 namespace weltedex.ui.services.cm.dialplan

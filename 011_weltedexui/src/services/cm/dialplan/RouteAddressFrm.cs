@@ -5,9 +5,10 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using weltedex.comm;
-using weltedex.comm.Common;
+using static weltedex.comm.Common;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 
 using weltedex.ui.search;
 using weltedex.ui.services.cm.dialplan.prop;
@@ -500,7 +501,7 @@ namespace weltedex.ui.services.cm.dialplan
 		private void RouteAddressFrm_Closed(object sender, System.EventArgs e)
 		{
 			if(m_oServerNode != null){
-				m_oServerNode.Forms.RemoveRouteAddressFrm();
+				((DsForm)m_oServerNode.Forms).RemoveRouteAddressFrm();
 			}
 		}
 
@@ -597,7 +598,7 @@ namespace weltedex.ui.services.cm.dialplan
 		}
 		public void LoadRouteAddressList()
 		{
-			string filter = "(&(cmatAddressT=" + ((int)weltedex.comm.Common.AddressType.atRoutePattern) + ")(objectClass=cmocAddress))";
+			string filter = "(&(cmatAddressT=" + ((int)weltedex.comm.AddressType.atRoutePattern) + ")(objectClass=cmocAddress))";
 
 			LoadRouteAddressList(filter);
 			

@@ -4,18 +4,12 @@ using System.Collections;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using weltedex.ui.services.cm.utilcontrols;
 using weltedex.ui.services.cm.dialplan.prop;
 using weltedex.comm;
 using weltedex.debug;
 using weltedex.ldap;
-using weltedex.ui.services.cm.trunks.wizards;
-using weltedex.ui.services.cm.users.prop;
-using weltedex.ui.services.cm.users.users;
-using weltedex.ui.services.cm.trunks.trunks;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.ui.cm.model;
 
 namespace weltedex.ui.services.cm.dialplan
 {

@@ -12,7 +12,6 @@ using weltedex.share.control;
 using weltedex.ldap;
 using weltedex.comm;
 using weltedex.debug;
-using weltedex.ui.services.cm.feature.common;
 using weltedex.ui.services.cm.feature.prop;
 using weltedex.ui.device;
 using weltedex.ui.ums.service;
@@ -507,7 +506,7 @@ namespace weltedex.ui.services.cm.feature
 
 				switch (cmd)
 				{
-					case (int)Cmds.Cmd_OperateMailBox:
+					case (int)Cmds.SSCP_OperateMailBox:
 						Event_SSCP_OperateMailBox(arg, sSessionIp);
 						break;
 					default:

@@ -6,19 +6,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using SourceGrid2;
 using SourceGrid2.DataGridConditionalModel;
-using MonthCalendar;
 using weltedex.comm;
-using weltedex.comm.Common;
+using static weltedex.comm.Common;
 using weltedex.debug;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.share.Config;
-using weltedex.share.util;
 using weltedex.ui.services.cm.feature.prop;
 using weltedex.ldap;
 using System.Text;
-using weltedex.ui.services.cm.member.prop;
 
 namespace weltedex.ui.services.cm.feature
 {

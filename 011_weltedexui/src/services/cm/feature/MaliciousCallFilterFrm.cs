@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Text;
 using weltedex.ldap;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.comm;
 using weltedex.ui.search;
 using weltedex.ui.services.cm.feature.prop;

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using weltedex.ldap;
 using weltedex.comm;
-using weltedex.share.util;
 using weltedex.share.control;
 using weltedex.share;
 using weltedex.ui.services.cm.feature.prop;

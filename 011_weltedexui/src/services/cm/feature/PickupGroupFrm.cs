@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.ui;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
-using weltedex.db.sqlite;
-using ap.util.LicenceManagement;
 
 namespace weltedex.ui.services.cm.feature
 {

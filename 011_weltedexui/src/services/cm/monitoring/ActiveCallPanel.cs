@@ -5,12 +5,9 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using weltedex.comm;
-using ap.CM.DataBase;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using http;
-using weltedex.comm.Connect;
-using weltedex.ui.window.control;
-using weltedex.share.transaction;
 using XPTable.Events;
 using XPTable.Models;
 using weltedex.ui.services.cm.monitoring;
@@ -454,7 +451,7 @@ namespace weltedex.ui.services.cm.monitoring
                                                           new Cell(oActiveCall.CalledPartyName),
                                                           new Cell(oActiveCall.AudioCodec),
 														  new Cell(oActiveCall.VideoCodec),
-                                                          oActiveCall.Recording == true ? new Cell(	"", (Image)  weltedex.Properties.Resources.no) : new Cell("")
+                                                          oActiveCall.Recording == true ? new Cell(	"", (Image)  global::Properties.Resources.no) : new Cell("")
                                                       };
 
                             RowItem oRowItem			= new RowItem(oCell);
@@ -504,7 +501,7 @@ namespace weltedex.ui.services.cm.monitoring
                                                           new Cell(oActiveCall.CalledPartyName),
                                                           new Cell(oActiveCall.AudioCodec),
 														  new Cell(oActiveCall.VideoCodec),
-                                                          oActiveCall.Recording == true ? new Cell(	"", (Image)  weltedex.Properties.Resources.no) : new Cell("")
+                                                          oActiveCall.Recording == true ? new Cell(	"", (Image)  global::Properties.Resources.no) : new Cell("")
                                                       };
 
                             RowItem oRowItem			= new RowItem(oCell);

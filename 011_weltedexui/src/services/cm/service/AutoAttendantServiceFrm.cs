@@ -735,7 +735,7 @@ namespace weltedex.ui.services.cm.service {
 								// entry; a new entry simply omits it.
 								if(this.m_oContentType == ContentType.ctModify) {
 
-									htEntrySet.Add(CommonEntryAttr.CMAT_PARTITIONID, new CAttribute(CommonEntryAttr.CMAT_PARTITIONID, LdapModificationType.LDAP_MOD_DELETE));
+									htEntrySet.Add(CommonEntryAttr.CMAT_PARTITIONID, new CAttribute(CommonEntryAttr.CMAT_PARTITIONID, LdapModificationType.amtDelete));
 
 								}
 

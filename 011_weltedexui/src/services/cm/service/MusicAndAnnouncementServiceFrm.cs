@@ -9,9 +9,8 @@ using System.Text;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.ui.help;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.cm.service
 {

@@ -12,7 +12,7 @@ using weltedex.share;
 using weltedex.ui.search;
 
 using http;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.services.cm.dialplan.prop;
 
 namespace weltedex.ui.services.cm.service
@@ -938,7 +938,7 @@ namespace weltedex.ui.services.cm.service
                                 // Index 0 means no partition; on an existing entry the attribute
                                 // is removed rather than left holding the old id. On a new entry
                                 // nothing is written.
-                                attrs.Add(Common.ATTR_KEY_PARTITIONID, new CAttribute(Common.ATTR_KEY_PARTITIONID, LdapModificationType.Delete));
+                                attrs.Add(Common.ATTR_KEY_PARTITIONID, new CAttribute(Common.ATTR_KEY_PARTITIONID, LdapModificationType.amtDelete));
                             }
                         }
                         if (Common.isUpdateAttribute(m_oContentType, cbRetrievingPartition))
@@ -949,7 +949,7 @@ namespace weltedex.ui.services.cm.service
                             }
                             else if (m_oContentType == ContentType.ctModify)
                             {
-                                retAttrs.Add(Common.ATTR_KEY_PARTITIONID, new CAttribute(Common.ATTR_KEY_PARTITIONID, LdapModificationType.Delete));
+                                retAttrs.Add(Common.ATTR_KEY_PARTITIONID, new CAttribute(Common.ATTR_KEY_PARTITIONID, LdapModificationType.amtDelete));
                             }
                         }
                         // Unlike the other two partitions, this one is never cleared on modify:

@@ -5,9 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
-using weltedex.share.service;
 using weltedex.ldap;
 using weltedex.comm;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.conference.process
 {

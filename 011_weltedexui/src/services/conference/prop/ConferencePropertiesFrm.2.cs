@@ -2,14 +2,11 @@ using System;
 using System.Drawing;
 using System.Collections;
 using System.Windows.Forms;
-using Minetor.SmartMMC.General.Ldap;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.ui.services.conference;
-using ap.util;
-using weltedex.debug.DebugView;
-using ap.service.services.conference;
+using static weltedex.debug.DebugView;
 using XPTable.Editors;
 using XPTable.Models;
 

@@ -9,18 +9,6 @@ using XPTable.Events;
 using Excel = Microsoft.Office.Interop.Excel;
 
 using weltedex.share.control;
-using ap.services.conference.group;
-using ap.services.conference;
-using ap.services.code;
-using ap.data.user;
-using ap.data;
-using ap.data.partition;
-using ap.control;
-using Debug = ap.utils.debug.Debug;
-using ap.supervise.status;
-using ap.supervise.common;
-using sc21.Xml;
-using ap.res.user;
 
 
 namespace weltedex.ui.services.conference.prop

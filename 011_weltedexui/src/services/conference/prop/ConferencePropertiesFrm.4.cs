@@ -9,15 +9,12 @@ using XPTable.Editors;
 using weltedex.share;
 
 using weltedex.comm;
-using ap.security;
 using weltedex.ldap;
 
 using weltedex.debug;
 using weltedex.share.control;
 
-using ap.mmc.feature;
 
-using weltedex.ui.services.addrbook;
 
 using weltedex.ui.services.conference;
 using weltedex.ui.services.conference.prop;
@@ -222,10 +219,10 @@ namespace weltedex.ui.services.conference.prop
 
             // Models whose name contains one of these strings stop at 4 parties. MC1000 and MC1500
             // stop at 16. Every other model goes up to 64.
-            if (m_oServerNode.DS.SystemModel.IndexOf("VP350") == -1 &&
-                m_oServerNode.DS.SystemModel.IndexOf("VP500") == -1 &&
-                m_oServerNode.DS.SystemModel.IndexOf("VC5000") == -1 &&
-                m_oServerNode.DS.SystemModel.IndexOf("VC2000") == -1)
+            if (((DServer)m_oServerNode.DS).SystemModel.IndexOf("VP350") == -1 &&
+                ((DServer)m_oServerNode.DS).SystemModel.IndexOf("VP500") == -1 &&
+                ((DServer)m_oServerNode.DS).SystemModel.IndexOf("VC5000") == -1 &&
+                ((DServer)m_oServerNode.DS).SystemModel.IndexOf("VC2000") == -1)
             {
                 cbPartyNum.Items.Add(new ListObject(5, "5"));//5
 
@@ -238,8 +235,8 @@ namespace weltedex.ui.services.conference.prop
                 cbPartyNum.Items.Add(new ListObject(12, "12"));//12
                 cbPartyNum.Items.Add(new ListObject(13, "13"));//13
                 cbPartyNum.Items.Add(new ListObject(16, "16"));//16
-                if (m_oServerNode.DS.SystemModel.IndexOf("MC1000") == -1 &&
-                    m_oServerNode.DS.SystemModel.IndexOf("MC1500") == -1)
+                if (((DServer)m_oServerNode.DS).SystemModel.IndexOf("MC1000") == -1 &&
+                    ((DServer)m_oServerNode.DS).SystemModel.IndexOf("MC1500") == -1)
                 {
                     cbPartyNum.Items.Add(new ListObject(17, "17"));//17
                     cbPartyNum.Items.Add(new ListObject(21, "21"));//21
@@ -450,7 +447,7 @@ namespace weltedex.ui.services.conference.prop
                 cbSecondMediaClass.Items.Add(new ListObject(-1, "N/A"));
                 cbThirdMediaClass.Items.Add(new ListObject(-1, "N/A"));
 
-                ArrayList entryList = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=confocMediaClass)", Common.PATH_MEDIA_CLASS);
+                ArrayList entryList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=confocMediaClass)", Common.PATH_MEDIA_CLASS);
                 for (int i = 0; i < entryList.Count; ++i)
                 {
                     CLdapEntry oEntry = (CLdapEntry)entryList[i];
@@ -504,7 +501,7 @@ namespace weltedex.ui.services.conference.prop
             {
                 // Each filter event replaces the whole result list instead of adding to it.
                 m_lvUsers.Items.Clear();
-                ArrayList entryList = m_oServerNode.DS.Ldap.searchAllDirectory(e.Filter, Common.PATH_ADDRESSES);
+                ArrayList entryList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(e.Filter, Common.PATH_ADDRESSES);
                 for (int i = 0; i < entryList.Count; ++i)
                 {
                     CLdapEntry oEntry = (CLdapEntry)entryList[i];
@@ -576,7 +573,7 @@ namespace weltedex.ui.services.conference.prop
 
             // Model type 10 selects the broadcast server devices.
             String searchFilter = "(&(objectClass=apocDevice)(apatModelT=" + 10 + "))";
-            ArrayList entryList = m_oServerNode.DS.Ldap.searchDirectory(searchFilter, Common.PATH_DEVICES);
+            ArrayList entryList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(searchFilter, Common.PATH_DEVICES);
 
             for (int i = 0; i < entryList.Count; i++)
             {

@@ -5,7 +5,7 @@ using weltedex.ldap;
 using weltedex.comm;
 using weltedex.share.control;
 using System.Text.RegularExpressions;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using XPTable.Models;
 
 namespace weltedex.ui.services.conference.prop 

@@ -7,13 +7,7 @@ using System.Windows.Forms;
 using weltedex.share;
 using weltedex.ldap;
 using weltedex.comm;
-using weltedex.debug.DebugView;
-using weltedex.resource;
-using weltedex.share.control.datepicker;
-using weltedex.ui.services.cm.resources;
-using weltedex.ui.@base;
-using weltedex.comm.xml;
-using weltedex.ui.@base.design;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.conference.prop
 {
@@ -40,7 +34,7 @@ namespace weltedex.ui.services.conference.prop
                             // On add the room's directory key comes from getUid over existing
                             // cmatTag values; on modify the tag loaded with the room is reused, so
                             // a room's tag never changes after creation.
-                            strTag = m_oServerNode.DS.Ldap.getUid(Common.PATH_CONFERENCE_ROOMS, "(cmatTag=*)", "cmatTag");
+                            strTag = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.PATH_CONFERENCE_ROOMS, "(cmatTag=*)", "cmatTag");
                             confAddrCounter = new weltedex.ui.search.OrganizationEntryCounter(m_oServerNode, weltedex.ui.search.Function.fAddress,
                                 weltedex.ui.search.OperationMode.omAdd, Common.PATH_ADDRESSES, true);
                             // The conference address id is one above the highest id the counter
@@ -73,7 +67,7 @@ namespace weltedex.ui.services.conference.prop
                             else if (m_oContentType.Equals(ContentType.ctModify))
                             {
                                 htAttrs.Add("description", new CAttribute("description", 
-                                    LdapModificationType.LDAP_MOD_DELETE));
+                                    LdapModificationType.amtDelete));
                             }
                         }
 
@@ -144,7 +138,7 @@ namespace weltedex.ui.services.conference.prop
                             }
                             else if (m_oContentType.Equals(ContentType.ctModify))
                             {
-                                htAttrs.Add("cmatProps", new CAttribute("cmatProps", LdapModificationType.LDAP_MOD_DELETE));
+                                htAttrs.Add("cmatProps", new CAttribute("cmatProps", LdapModificationType.amtDelete));
                             }
                         }
                                                 
@@ -205,7 +199,7 @@ namespace weltedex.ui.services.conference.prop
                             }
                             else if (m_oContentType.Equals(ContentType.ctModify))
                             {
-                                htAttrs.Add("confatParticipantInfo", new CAttribute("confatParticipantInfo", LdapModificationType.LDAP_MOD_DELETE));
+                                htAttrs.Add("confatParticipantInfo", new CAttribute("confatParticipantInfo", LdapModificationType.amtDelete));
                             }
                         }
 
@@ -242,7 +236,7 @@ namespace weltedex.ui.services.conference.prop
                             }
                             else if (m_oContentType.Equals(ContentType.ctModify))
                             {
-                                htAttrs.Add("confatVitualAudienceInfo", new CAttribute("confatVitualAudienceInfo", LdapModificationType.LDAP_MOD_DELETE));
+                                htAttrs.Add("confatVitualAudienceInfo", new CAttribute("confatVitualAudienceInfo", LdapModificationType.amtDelete));
                             }
                         }
 
@@ -456,7 +450,7 @@ namespace weltedex.ui.services.conference.prop
                             }
                             else if (m_oContentType.Equals(ContentType.ctModify))
                             {
-                                htAttrs.Add("confatPartyInfo", new CAttribute("confatPartyInfo", LdapModificationType.LDAP_MOD_DELETE));
+                                htAttrs.Add("confatPartyInfo", new CAttribute("confatPartyInfo", LdapModificationType.amtDelete));
                             }
                         }
                                                 
@@ -469,7 +463,7 @@ namespace weltedex.ui.services.conference.prop
                             vlsTag.Add(int.Parse(strTag));
                             htAttrs.Add("cmatTag", new CAttribute("cmatTag", vlsTag, true));
                             
-                            CLdapEntry entry = m_oServerNode.DS.Ldap.createCommonEntry(Common.PATH_CONFERENCE_ROOMS, 
+                            CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_CONFERENCE_ROOMS, 
                                 "cmatTag", strTag, "cmocConference", htAttrs);
 
                             string[] Items = new string[7];
@@ -489,7 +483,7 @@ namespace weltedex.ui.services.conference.prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sCurrentPath, htAttrs);
+                            ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, htAttrs);
 
                             // On modify the list row being edited is taken to be the first
                             // selected item in the frame's list.
@@ -530,7 +524,7 @@ namespace weltedex.ui.services.conference.prop
                                 }
                                 else if (m_oContentType.Equals(ContentType.ctModify))
                                 {
-                                    htAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+                                    htAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
                                 }
                             }
 
@@ -540,7 +534,7 @@ namespace weltedex.ui.services.conference.prop
                             if (m_oContentType == ContentType.ctAdd)
                             {
                                 htAttrs.Add("cmatTag", new CAttribute("cmatTag", strConfAddressId, true));
-                                m_oServerNode.DS.Ldap.createCommonEntry(Common.PATH_CONFERENCE_ADDRESS, "cmatTag", 
+                                ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_CONFERENCE_ADDRESS, "cmatTag", 
                                     strConfAddressId, "cmocConfAddress", htAttrs);
                                 if (confAddrCounter != null)
                                 {
@@ -550,12 +544,12 @@ namespace weltedex.ui.services.conference.prop
                             else if (htAttrs.Count > 0)
                             {
                                 string strDn = "cmatTag=" + m_sOldConfAddressId + "," + Common.PATH_CONFERENCE_ADDRESS;
-                                m_oServerNode.DS.Ldap.setPropertyMultiValue(strDn, htAttrs);
+                                ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(strDn, htAttrs);
                             }
                         }
                         // The addresses branch is stamped as modified after every save that
                         // writes, whether or not an address entry was touched.
-                        Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_ADDRESSES);                        
+                        Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_ADDRESSES);                        
                         this.Close();
                     }
                     else

@@ -9,7 +9,7 @@ using XPTable.Models;
 using weltedex.share;
 using weltedex.share.control;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.conference.prop
 {

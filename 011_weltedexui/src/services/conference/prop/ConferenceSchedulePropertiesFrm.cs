@@ -113,7 +113,7 @@ namespace weltedex.ui.services.conference.prop
 
             try
             {
-                Hashtable hashTable = m_oServerNode.DS.Ldap.getProperty(sPath);
+                Hashtable hashTable = ((DServer)m_oServerNode.DS).Ldap.getProperty(sPath);
                 tbName.Text = ((CAttribute)hashTable["cn"]).Value;
                 m_sId = ((CAttribute)hashTable["cmatTag"]).Value;
 
@@ -293,7 +293,7 @@ namespace weltedex.ui.services.conference.prop
                 // listed as rooms.
                 string filter = "(&(cmatConferenceT=" + 1 + ")(objectClass=cmocConference))";
 
-                ArrayList aList = m_oServerNode.DS.Ldap.searchDirectory(filter, Common.PATH_CONFERENCE_ROOMS);
+                ArrayList aList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(filter, Common.PATH_CONFERENCE_ROOMS);
                 for (int i = 0; i < aList.Count; i++)
                 {
                     CLdapEntry entry = (CLdapEntry)aList[i];
@@ -425,7 +425,7 @@ namespace weltedex.ui.services.conference.prop
                     }
                     else if (m_oContentType == ContentType.ctModify)
                     {
-                        modifyAttributes.Add("description", new CAttribute("description", LdapModificationType.LDAP_MODIFY_DELETE));
+                        modifyAttributes.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
                     }
                 } 
             
@@ -452,7 +452,7 @@ namespace weltedex.ui.services.conference.prop
                     {
                         // As with the description, an emptied duration removes the attribute on
                         // modify.
-                        modifyAttributes.Add("confatDuration", new CAttribute("confatDuration", LdapModificationType.LDAP_MODIFY_DELETE));
+                        modifyAttributes.Add("confatDuration", new CAttribute("confatDuration", LdapModificationType.amtDelete));
                     }
                 }                
 
@@ -507,7 +507,7 @@ namespace weltedex.ui.services.conference.prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            modifyAttributes.Add("confatRecurrenceInfo", new CAttribute("confatRecurrenceInfo", LdapModificationType.LDAP_MODIFY_DELETE));
+                            modifyAttributes.Add("confatRecurrenceInfo", new CAttribute("confatRecurrenceInfo", LdapModificationType.amtDelete));
                         }
                     }
                 }
@@ -532,10 +532,10 @@ namespace weltedex.ui.services.conference.prop
                     // The new entry's key is taken from getUid over the existing cmatTag values
                     // under PATH_SCHEDULE. The same tag is stored as an attribute and passed as
                     // the naming attribute.
-                    string tag = m_oServerNode.DS.Ldap.getUid(Common.PATH_SCHEDULE, "(cmatTag=*)", "cmatTag");
+                    string tag = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.PATH_SCHEDULE, "(cmatTag=*)", "cmatTag");
 
                     modifyAttributes.Add("cmatTag", new CAttribute("cmatTag", tag, true));
-                    CLdapEntry newEntry = m_oServerNode.DS.Ldap.createCommonEntry(Common.PATH_SCHEDULE, "cmatTag", tag, "confocSchedule", modifyAttributes);
+                    CLdapEntry newEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_SCHEDULE, "cmatTag", tag, "confocSchedule", modifyAttributes);
 
                     // Column order here must match the SubItems indexes used in the modify branch.
                     // The first column is a running row number, one past the current row count.
@@ -559,7 +559,7 @@ namespace weltedex.ui.services.conference.prop
                 }
                 else
                 {
-                    m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sCurrentPath, modifyAttributes);
+                    ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, modifyAttributes);
 
                     // The modify branch updates the row currently selected in the parent list,
                     // which is assumed to be the one this dialog was opened for.
@@ -577,7 +577,7 @@ namespace weltedex.ui.services.conference.prop
                 }
 
                 // This runs after either an add or a modify has been written.
-                Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_SCHEDULE);
+                Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_SCHEDULE);
 
                 if (MessageBox.Show(this, "Do you want to update schedule to apply the changes?", "Update",
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.comm;
 using weltedex.ldap;
 

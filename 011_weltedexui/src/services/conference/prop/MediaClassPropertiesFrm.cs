@@ -582,7 +582,7 @@ namespace weltedex.ui.services.conference.prop
                     }
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                     {
-                        ht.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.REMOVE));
+                        ht.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
                     }
                 }
 

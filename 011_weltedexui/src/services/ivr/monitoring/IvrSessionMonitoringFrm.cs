@@ -7,7 +7,7 @@ using MRG.Controls.UI;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.ivr.monitoring
 {
@@ -93,7 +93,7 @@ namespace weltedex.ui.services.ivr.monitoring
 			// remove this form from menunode's dsform.
 			if (m_oServerNode != null) 
 			{
-				m_oServerNode.Forms.RemoveIvrSessionMonitoringFrm();
+				((DsForm)m_oServerNode.Forms).RemoveIvrSessionMonitoringFrm();
 			}
 		
 		}

@@ -3,12 +3,10 @@
 using System;
 using System.Windows.Forms;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.share.locale;
 using System.Collections;
-using weltedex.ui.global;
 
 #endregion
 

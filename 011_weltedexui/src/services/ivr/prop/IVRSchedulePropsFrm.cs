@@ -998,7 +998,7 @@ namespace weltedex.ui.services.ivr.prop
             this.btnDown.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnDown.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnDown.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.alone;
-            this.btnDown.Image = weltedex.ui.services.Properties.Resources.down;
+            this.btnDown.Image = global::Properties.Resources.down;
             this.btnDown.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.centered;
             this.btnDown.ImageOffset = 2;
             this.btnDown.IsPressed = false;
@@ -1032,7 +1032,7 @@ namespace weltedex.ui.services.ivr.prop
             this.btnUp.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnUp.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnUp.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.alone;
-            this.btnUp.Image = weltedex.ui.services.Properties.Resources.go_up;
+            this.btnUp.Image = global::Properties.Resources.go_up;
             this.btnUp.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.centered;
             this.btnUp.ImageOffset = 2;
             this.btnUp.IsPressed = false;

@@ -9,7 +9,6 @@ using System.Diagnostics;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.share.process;
 using weltedex.comm;
 using weltedex.debug;
 
@@ -710,7 +709,7 @@ namespace weltedex.ui.services.ivr.prop
 						}
 						else if(m_oContentType == ContentType.ctModify)
 						{
-							oProperty.Add("description",new CAttribute("description", LdapModificationType.LDAP_MODIFICATION_DELETE));
+							oProperty.Add("description",new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 

@@ -6,7 +6,7 @@ using System.Text;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.search;
 using weltedex.ui.services.cm.dialplan;
 using weltedex.ui.services.cm.dialplan.prop;
@@ -707,7 +707,7 @@ namespace weltedex.ui.services.ivr.prop
 						}
 						else if(this.m_oContentType == ContentType.ctModify)
 						{
-							htAttr.Add("description", new CAttribute("description", LdapModificationType.LDAP_MODIFICATION_DELETE));
+							htAttr.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -722,7 +722,7 @@ namespace weltedex.ui.services.ivr.prop
 						}
 						else if(this.m_oContentType == ContentType.ctModify)
 						{
-							htAttr.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MODIFICATION_DELETE));
+							htAttr.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 						}
 					}
 				
@@ -733,7 +733,7 @@ namespace weltedex.ui.services.ivr.prop
 					}
 					else if(cbIvrCluster.isChanged() && this.m_oContentType == ContentType.ctModify)
 					{
-						htAttr.Add("cmatPrefProfileId", new CAttribute("cmatPrefProfileId", LdapModificationType.LDAP_MODIFICATION_DELETE));
+						htAttr.Add("cmatPrefProfileId", new CAttribute("cmatPrefProfileId", LdapModificationType.amtDelete));
 					}
 
 					// Add IVR Service

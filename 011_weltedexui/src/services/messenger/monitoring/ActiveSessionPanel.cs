@@ -9,7 +9,8 @@ using XPTable.Models;
 using XPTable.Renderers;
 
 using weltedex.comm;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using weltedex.share;
 using weltedex.share.control;
 

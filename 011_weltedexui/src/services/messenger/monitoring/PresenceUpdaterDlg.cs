@@ -99,7 +99,7 @@ namespace weltedex.ui.services.messenger.monitoring
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.BackgroundImage = global::weltedex.Properties.Resources.LayoutMouse_Up;
+			this.BackgroundImage = global::Properties.Resources.LayoutMouse_Up;
 			this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.ClientSize = new System.Drawing.Size(260, 100);
 			this.Controls.Add(this.loadingCircle);

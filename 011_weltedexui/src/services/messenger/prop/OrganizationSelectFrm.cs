@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 namespace weltedex.ui.services.messenger.prop
 {
 	/// <summary>

@@ -84,7 +84,7 @@ namespace weltedex.ui.services.messenger.prop
             tbMonitoringOrg.enableFlag();
             try
             {
-                Hashtable oProperty = m_oServerNode.DS.Ldap.getProperty(sPath);
+                Hashtable oProperty = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.getProperty(sPath);
                 // msatTag is read without a ContainsKey check, so an entry missing it fails the
                 // whole load.
                 m_sId = ((weltedex.ldap.CAttribute)oProperty["msatTag"]).Value;
@@ -144,7 +144,7 @@ namespace weltedex.ui.services.messenger.prop
                     {
                         // All speed-button profiles are listed and kept only if their tag is among
                         // the group's stored ids. Ids with no matching profile drop silently.
-                        ArrayList aLdapEntries = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=msocSpeedButtonProfile)", weltedex.comm.Common.PATH_BUTTON_PROFILE);
+                        ArrayList aLdapEntries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=msocSpeedButtonProfile)", weltedex.comm.Common.PATH_BUTTON_PROFILE);
                         for (int i = 0; i < aLdapEntries.Count; i++)
                         {
                             weltedex.ldap.CLdapEntry oLdapEntry = (weltedex.ldap.CLdapEntry)aLdapEntries[i];
@@ -182,7 +182,7 @@ namespace weltedex.ui.services.messenger.prop
                 cbPreference.Items.Add(new weltedex.share.ListObject(-1, "<N/A>", null));
                 String sId = "";
                 String sName = "";
-                ArrayList aLdapEntries = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=msocPsPrefProfile)", weltedex.comm.Common.PATH_PS_PREFERENCE);
+                ArrayList aLdapEntries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=msocPsPrefProfile)", weltedex.comm.Common.PATH_PS_PREFERENCE);
                 for (int i = 0; i < aLdapEntries.Count; i++)
                 {
                     weltedex.ldap.CLdapEntry oLdapEntry = (weltedex.ldap.CLdapEntry)aLdapEntries[i];
@@ -289,7 +289,7 @@ namespace weltedex.ui.services.messenger.prop
             String sFilter = "(&(st=" + escapeLdapFilterValue(sOrgName) + ")(objectClass=cmocUnit))";
             try
             {
-                ArrayList aLdapEntries = m_oServerNode.DS.Ldap.searchAllDirectory(sFilter, sSearchBaseDn);
+                ArrayList aLdapEntries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, sSearchBaseDn);
                 if (aLdapEntries.Count > 0)
                 {
                     return true;
@@ -319,7 +319,7 @@ namespace weltedex.ui.services.messenger.prop
                 {
                     sFilter = "(&(objectClass=msocPresGroup)(!(msatTag=" + escapeLdapFilterValue(sPresId) + ")))";
                 }
-                ArrayList aLdapEntries = m_oServerNode.DS.Ldap.searchDirectory(sFilter, weltedex.comm.Common.PATH_PRESENCE_GROUPS);
+                ArrayList aLdapEntries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, weltedex.comm.Common.PATH_PRESENCE_GROUPS);
                 for (int i = 0; i < aLdapEntries.Count; i++)
                 {
                     weltedex.ldap.CLdapEntry oLdapEntry = (weltedex.ldap.CLdapEntry)aLdapEntries[i];
@@ -432,7 +432,7 @@ namespace weltedex.ui.services.messenger.prop
                     if (tbDescription.Text.Length != 0)
                         oAttributes.Add("description", new weltedex.ldap.CAttribute("description", tbDescription.Text, false));
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
-                        oAttributes.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.REMOVE));
+                        oAttributes.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
                 }
                 if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, cbPreference))
                 {
@@ -444,7 +444,7 @@ namespace weltedex.ui.services.messenger.prop
                         oAttributes.Add("msatPsPrefProfileId", new weltedex.ldap.CAttribute("msatPsPrefProfileId", oSelectItem.GetId().ToString(), false));
                     }
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
-                        oAttributes.Add("msatPsPrefProfileId", new weltedex.ldap.CAttribute("msatPsPrefProfileId", weltedex.ldap.LdapModificationType.REMOVE));
+                        oAttributes.Add("msatPsPrefProfileId", new weltedex.ldap.CAttribute("msatPsPrefProfileId", weltedex.ldap.LdapModificationType.amtDelete));
                 }
                 if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbDirectoryOrg))
                 {
@@ -453,7 +453,7 @@ namespace weltedex.ui.services.messenger.prop
                         oAttributes.Add("msatDisplayOrgRef", new weltedex.ldap.CAttribute("msatDisplayOrgRef", m_sDisplayOrgRef, false));
                     }
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
-                        oAttributes.Add("msatDisplayOrgRef", new weltedex.ldap.CAttribute("msatDisplayOrgRef", weltedex.ldap.LdapModificationType.REMOVE));
+                        oAttributes.Add("msatDisplayOrgRef", new weltedex.ldap.CAttribute("msatDisplayOrgRef", weltedex.ldap.LdapModificationType.amtDelete));
                 }
                 if (weltedex.comm.Common.isUpdateAttribute(m_oContentType, tbMonitoringOrg))
                 {
@@ -465,7 +465,7 @@ namespace weltedex.ui.services.messenger.prop
                         oAttributes.Add("msatMonitoringOrgRef", new weltedex.ldap.CAttribute("msatMonitoringOrgRef", m_sMonitoringOrgRef, false));
                     }
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
-                        oAttributes.Add("msatMonitoringOrgRef", new weltedex.ldap.CAttribute("msatMonitoringOrgRef", weltedex.ldap.LdapModificationType.REMOVE));
+                        oAttributes.Add("msatMonitoringOrgRef", new weltedex.ldap.CAttribute("msatMonitoringOrgRef", weltedex.ldap.LdapModificationType.amtDelete));
                 }
                 // Ids are collected before the change check, so aIdSpeedButton always mirrors the
                 // list's current order.
@@ -480,16 +480,16 @@ namespace weltedex.ui.services.messenger.prop
                     if (aIdSpeedButton.Count > 0)
                         oAttributes.Add("msatSpeedButtonProfileId", new weltedex.ldap.CAttribute("msatSpeedButtonProfileId", aIdSpeedButton, false));
                     else if (m_oContentType == weltedex.comm.ContentType.ctModify)
-                        oAttributes.Add("msatSpeedButtonProfileId", new weltedex.ldap.CAttribute("msatSpeedButtonProfileId", weltedex.ldap.LdapModificationType.REMOVE));
+                        oAttributes.Add("msatSpeedButtonProfileId", new weltedex.ldap.CAttribute("msatSpeedButtonProfileId", weltedex.ldap.LdapModificationType.amtDelete));
                 }
                 if (m_oContentType == weltedex.comm.ContentType.ctAdd)
                 {
                     // A new tag is taken from the existing msatTag values under the
                     // presence-groups path. It becomes both the naming attribute of the entry and
                     // m_sId for the user tagging and the notify below.
-                    String sUid = m_oServerNode.DS.Ldap.getUid(weltedex.comm.Common.PATH_PRESENCE_GROUPS, "(msatTag=*)", "msatTag");
+                    String sUid = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.getUid(weltedex.comm.Common.PATH_PRESENCE_GROUPS, "(msatTag=*)", "msatTag");
                     oAttributes.Add("msatTag", new weltedex.ldap.CAttribute("msatTag", sUid, true));
-                    weltedex.ldap.CLdapEntry oLdapEntry = m_oServerNode.DS.Ldap.createCommonEntry(weltedex.comm.Common.PATH_PRESENCE_GROUPS, "msatTag", sUid, "msocPresGroup", oAttributes);
+                    weltedex.ldap.CLdapEntry oLdapEntry = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.createCommonEntry(weltedex.comm.Common.PATH_PRESENCE_GROUPS, "msatTag", sUid, "msocPresGroup", oAttributes);
 
                     if (m_oFrame != null)
                     {
@@ -503,7 +503,7 @@ namespace weltedex.ui.services.messenger.prop
                 }
                 else if (m_oContentType == weltedex.comm.ContentType.ctModify)
                 {
-                    m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sCurrentPath, oAttributes);
+                    ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, oAttributes);
                     if (m_oFrame != null)
                     {
                         // Modify assumes the frame's list still has a selected row.
@@ -517,7 +517,7 @@ namespace weltedex.ui.services.messenger.prop
                         }
                     }
                 }
-                weltedex.comm.Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, weltedex.comm.Common.PATH_PRESENCE_GROUPS);
+                weltedex.comm.Common.UpdateLastModAttr(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, weltedex.comm.Common.PATH_PRESENCE_GROUPS);
                 // Users are re-tagged only when the monitoring boundary moved to a non-empty
                 // value. An unchanged boundary leaves member tags alone, so edits to name or
                 // profiles cost no per-user writes.
@@ -527,7 +527,7 @@ namespace weltedex.ui.services.messenger.prop
                     {
                         // The search limit is lifted so every user under the boundary is returned.
                         // The finally block restores it even when the tagging fails part way.
-                        m_oServerNode.DS.Ldap.SearchLimitEnable(false);
+                        ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.SearchLimitEnable(false);
                         Hashtable oExceptLdapEntries = new Hashtable();
                         // On modify, the old boundary's users lose this group's id first.
                         // oExceptLdapEntries is still empty at this point, so the ContainsKey
@@ -536,7 +536,7 @@ namespace weltedex.ui.services.messenger.prop
                         {
                             try
                             {
-                                ArrayList aLdapEntries = m_oServerNode.DS.Ldap.searchAllDirectory("(objectClass=msocUser)", m_sOldMonitoringOrgRef);
+                                ArrayList aLdapEntries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=msocUser)", m_sOldMonitoringOrgRef);
                                 for (int i = 0; i < aLdapEntries.Count; i++)
                                 {
                                     weltedex.ldap.CLdapEntry oLdapEntry = (weltedex.ldap.CLdapEntry)aLdapEntries[i];
@@ -547,7 +547,7 @@ namespace weltedex.ui.services.messenger.prop
                                             // Only this group's value is removed from the
                                             // multi-valued msatPresGroupId, so tags from other
                                             // groups survive.
-                                            m_oServerNode.DS.Ldap.removeOneProperty(oLdapEntry.getDn(), "msatPresGroupId", m_sId);
+                                            ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.removeOneProperty(oLdapEntry.getDn(), "msatPresGroupId", m_sId);
                                         }
                                     }
                                     catch (Exception exception)
@@ -568,7 +568,7 @@ namespace weltedex.ui.services.messenger.prop
                         oProperty.Add("msatPresGroupId", m_sId);
                         try
                         {
-                            ArrayList aMntLdapEntries = m_oServerNode.DS.Ldap.searchAllDirectory("(objectClass=msocUser)", m_sMonitoringOrgRef);
+                            ArrayList aMntLdapEntries = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=msocUser)", m_sMonitoringOrgRef);
                             for (int i = 0; i < aMntLdapEntries.Count; i++)
                             {
                                 weltedex.ldap.CLdapEntry oLdapEntry = (weltedex.ldap.CLdapEntry)aMntLdapEntries[i];
@@ -577,7 +577,7 @@ namespace weltedex.ui.services.messenger.prop
                                 oExceptLdapEntries.Add(oLdapEntry.getDn(), oLdapEntry);
                                 try
                                 {
-                                    m_oServerNode.DS.Ldap.setProperty(oLdapEntry.getDn(), oProperty);
+                                    ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.setProperty(oLdapEntry.getDn(), oProperty);
                                 }
                                 catch (Exception exception)
                                 {
@@ -592,7 +592,7 @@ namespace weltedex.ui.services.messenger.prop
                     }
                     finally
                     {
-                        m_oServerNode.DS.Ldap.SearchLimitEnable(true);
+                        ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.SearchLimitEnable(true);
                     }
                 }
                 try

@@ -6,12 +6,10 @@ using System.Windows.Forms;
 using System.Data;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using weltedex.comm;
-using weltedex.comm.config;
 using weltedex.ldap;
-using ap.logger;
-using SysLog;
 using Npgsql;
 
 namespace weltedex.ui.services.messenger.prop
@@ -265,7 +263,7 @@ namespace weltedex.ui.services.messenger.prop
 			this.btnDown.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btnDown.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnDown.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.Clear;
-			this.btnDown.Image = global::weltedex.ui.Properties.Resources.down;
+			this.btnDown.Image = global::Properties.Resources.down;
 			this.btnDown.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.Near;
 			this.btnDown.ImageOffset = 2;
 			this.btnDown.IsPressed = false;
@@ -302,7 +300,7 @@ namespace weltedex.ui.services.messenger.prop
 			this.btnUp.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.btnUp.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnUp.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.Clear;
-			this.btnUp.Image = global::weltedex.ui.Properties.Resources.go_up;
+			this.btnUp.Image = global::Properties.Resources.go_up;
 			this.btnUp.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.Near;
 			this.btnUp.ImageOffset = 2;
 			this.btnUp.IsPressed = false;
@@ -542,7 +540,7 @@ namespace weltedex.ui.services.messenger.prop
 						}
 						else if( m_oContentType == ContentType.ctModify )
 						{
-							oAttr.Add("description", new CAttribute("description", LdapModificationType.DELETE));
+							oAttr.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.ui;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.transcoding.monitoring
 {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using weltedex.share;
 using weltedex.ldap;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using System.Text;
 
 namespace weltedex.ui.services.transcoding.prop
@@ -401,7 +401,7 @@ namespace weltedex.ui.services.transcoding.prop
 						}
 						else if ( m_oContentType == weltedex.comm.ContentType.ctModify )
 						{
-							ht.Add("description", new CAttribute("description", weltedex.ldap.LdapModificationType.LDAP_MODIFICATION_REMOVE));
+							ht.Add("description", new CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
 						}
 					}
 			

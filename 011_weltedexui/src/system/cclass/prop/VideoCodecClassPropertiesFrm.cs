@@ -287,7 +287,7 @@ namespace weltedex.ui.system.cclass.prop
 			this.btnAdd.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnAdd.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnAdd.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.Alone;
-			this.btnAdd.Image = global::smm.Properties.Resources.forward;
+			this.btnAdd.Image = global::Properties.Resources.forward;
 			this.btnAdd.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.ImageOnly;
 			this.btnAdd.ImageOffset = 2;
 			this.btnAdd.IsPressed = false;
@@ -323,7 +323,7 @@ namespace weltedex.ui.system.cclass.prop
 			this.btnDelete.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnDelete.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnDelete.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.Alone;
-			this.btnDelete.Image = global::smm.Properties.Resources.back;
+			this.btnDelete.Image = global::Properties.Resources.back;
 			this.btnDelete.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.ImageOnly;
 			this.btnDelete.ImageOffset = 2;
 			this.btnDelete.IsPressed = false;
@@ -360,7 +360,7 @@ namespace weltedex.ui.system.cclass.prop
 			this.btnDown.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnDown.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnDown.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.Alone;
-			this.btnDown.Image = global::smm.Properties.Resources.down;
+			this.btnDown.Image = global::Properties.Resources.down;
 			this.btnDown.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.ImageOnly;
 			this.btnDown.ImageOffset = 2;
 			this.btnDown.IsPressed = false;
@@ -397,7 +397,7 @@ namespace weltedex.ui.system.cclass.prop
 			this.btnUp.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnUp.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnUp.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.Alone;
-			this.btnUp.Image = global::smm.Properties.Resources.go_up;
+			this.btnUp.Image = global::Properties.Resources.go_up;
 			this.btnUp.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.ImageOnly;
 			this.btnUp.ImageOffset = 2;
 			this.btnUp.IsPressed = false;
@@ -1081,7 +1081,7 @@ namespace weltedex.ui.system.cclass.prop
 							// modifying; when adding, the attribute is simply left out.
 							if(m_oContentType == weltedex.comm.ContentType.ctModify)
 							{
-								tAttrs.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.LDAP_MODIFY_DELETE));
+								tAttrs.Add("description", new weltedex.ldap.CAttribute("description", weltedex.ldap.LdapModificationType.amtDelete));
 							}
 						}
 					}

@@ -11,7 +11,7 @@ using weltedex.ldap;
 using weltedex.sscp.provider;
 using weltedex.sscp.manager;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.ums.system.prop
 {
@@ -186,7 +186,7 @@ namespace weltedex.ui.ums.system.prop
             this.btnAdd.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnAdd.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnAdd.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.RIGHT;
-            this.btnAdd.Image = global::smm.Properties.Resources.forward;
+            this.btnAdd.Image = global::Properties.Resources.forward;
             this.btnAdd.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.LEFT;
             this.btnAdd.ImageOffset = 2;
             this.btnAdd.IsPressed = false;
@@ -222,7 +222,7 @@ namespace weltedex.ui.ums.system.prop
             this.btnDelete.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnDelete.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnDelete.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.RIGHT;
-            this.btnDelete.Image = global::smm.Properties.Resources.back;
+            this.btnDelete.Image = global::Properties.Resources.back;
             this.btnDelete.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.LEFT;
             this.btnDelete.ImageOffset = 2;
             this.btnDelete.IsPressed = false;
@@ -259,7 +259,7 @@ namespace weltedex.ui.ums.system.prop
             this.btnDown.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnDown.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnDown.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.RIGHT;
-            this.btnDown.Image = global::smm.Properties.Resources.down;
+            this.btnDown.Image = global::Properties.Resources.down;
             this.btnDown.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.LEFT;
             this.btnDown.ImageOffset = 2;
             this.btnDown.IsPressed = false;
@@ -296,7 +296,7 @@ namespace weltedex.ui.ums.system.prop
             this.btnUp.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnUp.ForeColor = System.Drawing.Color.DarkBlue;
             this.btnUp.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.RIGHT;
-            this.btnUp.Image = global::smm.Properties.Resources.go_up;
+            this.btnUp.Image = global::Properties.Resources.go_up;
             this.btnUp.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.LEFT;
             this.btnUp.ImageOffset = 2;
             this.btnUp.IsPressed = false;
@@ -735,7 +735,7 @@ namespace weltedex.ui.ums.system.prop
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
-                            oAttributes.Add("description", new CAttribute("description", LdapModificationType.DELETE));
+                            oAttributes.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
                         }
                     }
                     StringBuilder sbSendItems = new StringBuilder();

@@ -7,11 +7,11 @@ using System.Text;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.ComponentModel;
 using System.Diagnostics;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.comm;
-using Debug = weltedex.debug.DebugView.Debug;
+using weltedex.debug;
 
 namespace weltedex.ui.util.excel.call
 {
@@ -45,7 +45,7 @@ namespace weltedex.ui.util.excel.call
         //
         public void exportAddress(Microsoft.Office.Interop.Excel.Workbook oWB, ExcelExportImport oFrm)
         {
-            Debug.println("################### " + "exportAddress Start");
+            DebugView.Debug.println("################### " + "exportAddress Start");
 
             // Worksheets.Add inserts a new sheet before the active one and makes it active. The
             // handle is then replaced by a lookup by default sheet name, so the new sheet must
@@ -725,7 +725,7 @@ namespace weltedex.ui.util.excel.call
 					}
 					catch(Exception oException)
 					{
-						Debug.println(oException.ToString());
+						DebugView.Debug.println(oException.ToString());
 						oFrm.ExceptionMessageBox(oException);
 					}
 				}//for-end
@@ -737,7 +737,7 @@ namespace weltedex.ui.util.excel.call
 	        // Category progress moves forward once, after all entries, even if some of them
 	        // failed.
 	        oFrm.updateCategoryProgress("Export", "Call");
-            Debug.println("################### " + "exportAddress End");
+            DebugView.Debug.println("################### " + "exportAddress End");
         }
 
         // Export Routing Pattern data
@@ -3538,7 +3538,7 @@ namespace weltedex.ui.util.excel.call
 						}
 						catch(Exception e)
 						{
-							Debug.println(e.ToString());
+							DebugView.Debug.println(e.ToString());
 						}
 					}
 					else
@@ -3588,7 +3588,7 @@ namespace weltedex.ui.util.excel.call
 						}
 						catch(Exception e)
 						{
-							Debug.println(e.ToString());
+							DebugView.Debug.println(e.ToString());
 						}
 					}
 					else

@@ -10,7 +10,7 @@ using weltedex.ui.util.excel.call;
 using weltedex.ui.search;
 using weltedex.ldap;
 using weltedex.debug;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.call
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Text;
 using weltedex.comm;
 using weltedex.ldap;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.conference
 {

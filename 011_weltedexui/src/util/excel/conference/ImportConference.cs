@@ -6,7 +6,6 @@ using Debr = System.Diagnostics.Trace;
 
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.ui.frm;
 using weltedex.ui.search;
 using weltedex.share;
 

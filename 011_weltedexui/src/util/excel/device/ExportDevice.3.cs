@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.ldap;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.device
 {

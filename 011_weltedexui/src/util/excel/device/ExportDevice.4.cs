@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 using weltedex.ldap;
-using weltedex.ui.main;
 using weltedex.share;
 using weltedex.comm;
 
 using Excel = Microsoft.Office.Interop.Excel;
 using weltedex.ui.util.excel;
-using ap.util;
 
 namespace weltedex.ui.util.excel.device
 {

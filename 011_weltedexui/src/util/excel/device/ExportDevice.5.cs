@@ -12,6 +12,7 @@ using XPTable.Sorting;
 using weltedex.ldap;
 using weltedex.comm;
 using weltedex.share;
+using Excel = Microsoft.Office.Interop.Excel;
 
 
 namespace weltedex.ui.util.excel.device

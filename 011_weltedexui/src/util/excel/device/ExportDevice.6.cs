@@ -10,14 +10,11 @@ using System.Diagnostics;
 using System.Net;
 
 using Excel = Microsoft.Office.Interop.Excel;
-using Extensible = weltedex.comm.Extensible;
 using weltedex.ldap;
 using weltedex.comm;
-using ap.util;
 using weltedex.share;
 
 
-using AmigoClusterManager;
 
 namespace weltedex.ui.util.excel.device
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Collections;
 
 using Excel=Microsoft.Office.Interop.Excel;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ldap;
 using weltedex.comm;
 using weltedex.share;
@@ -55,7 +55,7 @@ namespace weltedex.ui.util.excel.device
                 _currentSheet.Cells[1, 18] = "ConferenceTagId";
                 // The bold range must match the header count. A to R covers the 18 headers written
                 // above, so a column added or removed here needs the end letter changed too.
-                _currentSheet.Range["A1", "R1"].Font.Bold = true;
+                _currentSheet.get_Range("A1", "R1").Font.Bold = true;
                 _currentSheet.Name = "soho mcu server";
 
                 // The header takes row 1 and rowNum is raised before each write, so the first
@@ -322,7 +322,7 @@ namespace weltedex.ui.util.excel.device
                 _currentSheet.Cells[1, 19] = "PresenceTagId";
                 // A to S covers the 19 headers. This range has to change together with the header
                 // list.
-                _currentSheet.Range["A1", "S1"].Font.Bold = true;
+                _currentSheet.get_Range("A1", "S1").Font.Bold = true;
                 _currentSheet.Name = "soho presence server";
 
                 // The header takes row 1, so device rows start at row 2. An empty search result

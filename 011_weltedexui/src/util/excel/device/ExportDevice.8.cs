@@ -4,7 +4,7 @@ using weltedex.ldap;
 using weltedex.comm;
 using System.Collections;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using System.Text;
 
 namespace weltedex.ui.util.excel.device

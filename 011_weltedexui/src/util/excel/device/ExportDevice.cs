@@ -7,7 +7,7 @@ namespace weltedex.ui.util.excel.device
 	using weltedex.share;
 	using weltedex.ldap;
 	using weltedex.comm;
-	using Excel;
+	using Microsoft.Office.Interop.Excel;
 
 	public partial class ExportDevice
 	{

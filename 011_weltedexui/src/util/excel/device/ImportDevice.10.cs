@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Npgsql;
-using com.ipnextvoip.PostgresqlClient;
 
 using System.Diagnostics;
 using System.Security.Principal;
@@ -14,13 +13,12 @@ using weltedex.ui.util;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.device
 {
 	public partial class ImportDevice
 	{
-		private MenuNode m_oServerNode = null;
-		private ExcelExportImport m_oFrm = null;
 
 		public void ImportIPNEXTSOHOMediaServer(Excel.Workbook oWB, ExcelExportImport oFrm)
 		{

@@ -1,7 +1,8 @@
 using System;
 using System.Collections;
 using System.Text;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
+using Microsoft.Office.Interop.Excel;
 using weltedex.ui.search;
 using weltedex.comm;
 using weltedex.ldap;

@@ -11,16 +11,13 @@ using Excel = Microsoft.Office.Interop.Excel;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
-using weltedex.ui.main;
 using weltedex.ui.search;
 using weltedex.ui.util.excel;
 
 namespace weltedex.ui.util.excel.device
 {
-  public class ImportDevice
+  public partial class ImportDevice
   {
-    private MenuNode m_oServerNode;
-    private ExcelExportImport m_oFrm;
 
     public void ImportDeviceGroup(Excel.Workbook oWB, ExcelExportImport oFrm)
     {

@@ -15,8 +15,6 @@ namespace weltedex.ui.util.excel.device
     {
         #region Private Members
 
-        private MenuNode m_oServerNode = null;
-        private ExcelExportImport m_oFrm = null;
 
         #endregion
 

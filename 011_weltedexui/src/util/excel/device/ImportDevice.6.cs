@@ -16,8 +16,6 @@ namespace weltedex.ui.util.excel.device
 {
     public partial class ImportDevice
     {
-        private MenuNode m_oServerNode;
-        private ExcelExportImport m_oFrm;
         /// <summary>
         /// Imports the "server" sheet. Each row creates a conference resource entry and a device
         /// entry that refers to it. Any exception after the sheet is opened is logged and shown on

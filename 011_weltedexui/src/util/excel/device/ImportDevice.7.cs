@@ -17,8 +17,6 @@ namespace weltedex.ui.util.excel.device
 {
     public partial class ImportDevice
     {
-        private MenuNode m_oServerNode;
-        private ExcelExportImport m_oFrm;
 
         /// <summary>
         /// Imports the "upgrade server" sheet. For each data row it creates one device entry, then

@@ -16,11 +16,6 @@ namespace weltedex.ui.util.excel.device
 {
     public partial class ImportDevice
     {
-        /// <summary>
-        /// Must be set before any import runs; every directory call goes through it.
-        /// </summary>
-        MenuNode m_oServerNode = null;
-        ExcelExportImport m_oFrm;
 
         /// <summary>
         /// Imports the "ms cluster" sheet. Each row creates a media cluster entry, or updates the

@@ -8,10 +8,8 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.device
 {
-    public class ImportDevice
+    public partial class ImportDevice
     {
-        private MenuNode m_oServerNode;
-        private ExcelExportImport m_oFrm;
 
         public void ImportIPNEXTSOHOMcuServer(Microsoft.Office.Interop.Excel.Workbook oWB, ExcelExportImport oFrm)
         {

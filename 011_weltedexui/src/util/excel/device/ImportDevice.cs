@@ -1,5 +1,4 @@
 using weltedex.share;
-using sscp;
 using System.Windows.Forms;
 using XPTable.Models;
 

@@ -6,15 +6,11 @@ namespace weltedex.ui.util.excel.device
 	using System.Windows.Forms;
 	using weltedex.ldap;
 	using weltedex.share;
-	using weltedex.share.res;
 	using weltedex.ui.search;
 	using Excel = Microsoft.Office.Interop.Excel;
 	using weltedex.comm;
-	public class ImportDevice
+	public partial class ImportDevice
 	{
-		private MenuNode m_oServerNode;
-		public bool bIsDevice = false;
-		ExcelExportImport m_oFrm;
 
 		#region IPNextSoHoRTPProxyServer
 		public void ImportIPNEXTSOHORTPProxyServer(Microsoft.Office.Interop.Excel.Workbook oWB, ExcelExportImport oFrm)

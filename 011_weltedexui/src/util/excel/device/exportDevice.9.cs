@@ -10,13 +10,12 @@ using System.Text;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.comm;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.device
 {
-    public class ExportDevice
+    public partial class ExportDevice
     {
-        private MenuNode m_oServerNode;
-        private ExcelExportImport m_oFrm;
         /// <summary>
         /// RTPProxy Server Export
         /// </summary>

@@ -4,20 +4,15 @@ using weltedex.ui.search;
 using weltedex.share;
 using weltedex.ldap;
 using weltedex.comm;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.device
 {
     /// <summary>
     /// device 양식 importer
     /// </summary>
-    public class ImportDevice
+    public partial class ImportDevice
     {
-        /// <summary>
-        /// gatekeeper
-        /// </summary>
-        public const string NAME_GATE_KEEPER = "Gatekeeper";
-        private MenuNode m_oServerNode = null;
-        ExcelExportImport m_oFrm = null;
 
         public void ImportGateKeeper(Excel.Workbook oWB, ExcelExportImport oFrm)
         {

@@ -6,7 +6,7 @@ using System.Reflection;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
-using Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.eventmonitoring
 {

@@ -6,6 +6,7 @@ using System.Text;
 using weltedex.share;
 using weltedex.ldap;
 using weltedex.comm;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace weltedex.ui.util.excel.eventmonitoring
 {

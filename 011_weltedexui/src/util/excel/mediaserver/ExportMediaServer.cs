@@ -65,7 +65,7 @@ namespace weltedex.ui.util.excel.mediaserver
 			string sPackType;
 			string sDesc;
 
-			ArrayList oPackageArray = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=mdocPackage)" , Common.GetSearchBaseDnText(Common.PATH_MEDIA_PACKAGE));
+			ArrayList oPackageArray = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=mdocPackage)" , Common.GetSearchBaseDnText(Common.PATH_MEDIA_PACKAGE));
 			for(int i=0; i<oPackageArray.Count; i++)
 			{
 				// Each entry is guarded on its own, so one bad entry shows an error and the loop
@@ -96,7 +96,7 @@ namespace weltedex.ui.util.excel.mediaserver
 						string sClusterId = ((CAttribute)oEntry.Attributes["cmatMediaClusterId"]).Value;
 						// The package stores only the cluster id; the sheet shows the cluster's
 						// cn, found by matching mdatTag under the preference path.
-						sMediaClusterName = Common.LoadNameForProperty(m_oServerNode.DS.Ldap, "mdatTag", sClusterId , "cn" , Common.PATH_MEDIA_PREFERENCE);
+						sMediaClusterName = Common.LoadNameForProperty(((DServer)m_oServerNode.DS).Ldap, "mdatTag", sClusterId , "cn" , Common.PATH_MEDIA_PREFERENCE);
 					}
 					
 					if(oEntry.Attributes.ContainsKey("mdatPackVersion"))
@@ -183,7 +183,7 @@ namespace weltedex.ui.util.excel.mediaserver
 			StringBuilder sbAnnouncementArray = new StringBuilder();
 			StringBuilder sbScheduleArray = new StringBuilder();
 
-			ArrayList oAnnouncementArray = m_oServerNode.DS.Ldap.searchDirectory("(objectClass=mdocAnnouncement)" , Common.GetSearchBaseDnText(Common.PATH_MEDIA_ANNOUNCEMENT));
+			ArrayList oAnnouncementArray = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=mdocAnnouncement)" , Common.GetSearchBaseDnText(Common.PATH_MEDIA_ANNOUNCEMENT));
 			for(int i=0; i<oAnnouncementArray.Count; i++)
 			{
 				try
@@ -208,7 +208,7 @@ namespace weltedex.ui.util.excel.mediaserver
 					if(oEntry.Attributes.ContainsKey("cmatMediaClusterId"))
 					{
 						string sClusterId = ((CAttribute)oEntry.Attributes["cmatMediaClusterId"]).Value;
-						sMediaClusterName = Common.LoadNameForProperty(m_oServerNode.DS.Ldap, "mdatTag", sClusterId , "cn" , Common.PATH_MEDIA_PREFERENCE);
+						sMediaClusterName = Common.LoadNameForProperty(((DServer)m_oServerNode.DS).Ldap, "mdatTag", sClusterId , "cn" , Common.PATH_MEDIA_PREFERENCE);
 					}
 
 					if(oEntry.Attributes.ContainsKey("mdatLang"))

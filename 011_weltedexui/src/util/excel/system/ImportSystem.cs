@@ -9,13 +9,8 @@ namespace weltedex.ui.util.excel.system {
     using weltedex.ldap;
     using weltedex.share;
     using weltedex.ui.util;
-    using weltedex.ui.util.common;
-    using weltedex.ui.util.widget;
-    using weltedex.ui.dialog;
     using weltedex.ui.search;
-    using weltedex.ui.callmanager;
-    using weltedex.ui.apnetlib;
-    using Excel;
+    using Microsoft.Office.Interop.Excel;
 
     // import .xls
     public class ImportSystem {

@@ -7,12 +7,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 using weltedex.ldap;
 using weltedex.comm;
-using weltedex.comm.db;
-using ap.util.db;
-using ap.util.log;
 using weltedex.share;
-using weltedex.share.util;
-using weltedex.comm.xmms.dto;
 
 namespace weltedex.ui.util.excel.ums
 {

@@ -650,7 +650,7 @@ namespace weltedex.ui.services.cm.devices.prop
 					}
 					else if(m_oContentType == ContentType.ctModify)
 					{
-						oAttributes.Add("description", new CAttribute("description", ldap.LdapModificationType.DELETE));
+						oAttributes.Add("description", new CAttribute("description", ldap.LdapModificationType.amtDelete));
 					}
 				}
 

@@ -8,9 +8,9 @@ using weltedex.comm;
 using weltedex.ui.component;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.ui.utils;
 using weltedex.ldap;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 
 namespace weltedex.ui.services.cm.dialplan.prop
 {
@@ -614,7 +614,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						// On modify, an emptied description is sent as a removal of the attribute;
 						// on add it is left out.
 						if (this.tbDescription.Text.CompareTo("") != 0) hashtable.Add("description", new CAttribute("description", this.tbDescription.Text, false));
-						else if (m_oContentType == ContentType.ctModify) hashtable.Add("description", new CAttribute("description", LdapModificationType.REMOVE));
+						else if (m_oContentType == ContentType.ctModify) hashtable.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 					}
 					// The prefix has no removal branch; validation already rejects an empty
 					// prefix, so this only skips writing.
@@ -622,7 +622,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					if (Common.isUpdateAttribute(m_oContentType, this.tbKeyNumber)) 
 					{
 						if (this.tbKeyNumber.Text.CompareTo("") != 0) hashtable.Add("cmatAddressString", new CAttribute("cmatAddressString", this.tbKeyNumber.Text, false));
-						else if (m_oContentType == ContentType.ctModify) hashtable.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.REMOVE));
+						else if (m_oContentType == ContentType.ctModify) hashtable.Add("cmatAddressString", new CAttribute("cmatAddressString", LdapModificationType.amtDelete));
 					}
 
 					StringBuilder sb = new StringBuilder();

@@ -4,10 +4,9 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Text;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.comm;
 using weltedex.ldap;
-using weltedex.comm.hit;
 using weltedex.ui.device.prop;
 using weltedex.ui.device;
 
@@ -1406,7 +1405,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						}
 						else if(m_oContentType == ContentType.ctModify)
 						{
-							oPropertiesHash.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+							oPropertiesHash.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 					// The partition order in the list is the stored preference order. Tags are

@@ -2174,7 +2174,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                 if (requestMsg == null)
                     return;
 
-                if (cmd == (int)Cmds.SSCP_REQ_OPERATEMAILBOX) {
+                if (cmd == (int)Cmds.SSCP_OperateMailBox) {
                     Event_SSCP_OperateMailBox(arg, sSessionIp);
                 }
             } catch (Exception e) {
@@ -2685,7 +2685,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                         if (tbDescription.Text.Length > 0) {
                             oSetHash.Add("description", new CAttribute("description", tbDescription.Text, false));
                         } else if (m_oContentType == ContentType.ctModify) {
-                            oSetHash.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+                            oSetHash.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
                         }
                     }
                     IDataModel[] oControls = new IDataModel[] { ckForwardTypeAll, tbForwardTypeAll, cbPalUnconditional, ckVmUnConditional,
@@ -2697,28 +2697,28 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 						if (cbCallPickup.SelectedIndex > 0) {
 							oSetHash.Add("cmatPickupGroupId", new CAttribute("cmatPickupGroupId", ((ListObject)cbCallPickup.SelectedItem).GetId().ToString(), false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatPickupGroupId", new CAttribute("cmatPickupGroupId", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatPickupGroupId", new CAttribute("cmatPickupGroupId", LdapModificationType.amtDelete));
 						}
                     }
                     if (Common.isUpdateAttribute(m_oContentType, cbCallClass)) {
 						if (cbCallClass.SelectedIndex > 0) {
 							oSetHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", ((ListObject)cbCallClass.SelectedItem).GetId().ToString(), false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 						}
                     }
                     if (Common.isUpdateAttribute(m_oContentType, cbPartition)) {
 						if (cbPartition.SelectedIndex > 0) {
 							oSetHash.Add("cmatPartitionId", new CAttribute("cmatPartitionId", ((ListObject)cbPartition.SelectedItem).GetId().ToString(), false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 						}
                     }                    
                     if (Common.isUpdateAttribute(m_oContentType, cbParkGroup)) {
 						if (cbParkGroup.SelectedIndex > 0) {
 							oSetHash.Add("cmatParkGroupId", new CAttribute("cmatParkGroupId", ((ListObject)cbParkGroup.SelectedItem).GetId().ToString(), false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatParkGroupId", new CAttribute("cmatParkGroupId", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatParkGroupId", new CAttribute("cmatParkGroupId", LdapModificationType.amtDelete));
 						}
                     }
                     if (Common.isUpdateAttribute(m_oContentType, ckViewParkGroupList)) {
@@ -2745,7 +2745,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 						if (tbCID.Text.Length > 0) {
 							oSetHash.Add("cmatMyCID", new CAttribute("cmatMyCID", tbCID.Text, false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatMyCID", new CAttribute("cmatMyCID", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatMyCID", new CAttribute("cmatMyCID", LdapModificationType.amtDelete));
 						}
                     }
                     if (Common.isUpdateAttribute(m_oContentType, cbCallPriority)) {
@@ -2797,7 +2797,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 						if (cbAARGroup.SelectedIndex > 0) {
 							oSetHash.Add("cmatAARId", new CAttribute("cmatAARId", ((ListObject)cbAARGroup.SelectedItem).GetId().ToString(), false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatAARId", new CAttribute("cmatAARId", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatAARId", new CAttribute("cmatAARId", LdapModificationType.amtDelete));
 						}
                     }
                     if (Common.isUpdateAttribute(m_oContentType, cbAddressPool)) {
@@ -2817,7 +2817,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 						if (tbExternalPhoneNumber.Text.Length > 0) {
 							oSetHash.Add("cmatExtPhoneNumber", new CAttribute("cmatExtPhoneNumber", tbExternalPhoneNumber.Text, false));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("cmatExtPhoneNumber", new CAttribute("cmatExtPhoneNumber", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("cmatExtPhoneNumber", new CAttribute("cmatExtPhoneNumber", LdapModificationType.amtDelete));
 						}
                     }
 
@@ -2888,7 +2888,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 						if (oRecordingGroup.GetId() != -1) {
 							oSetHash.Add("recatRecordingGroupId", new CAttribute("recatRecordingGroupId", oRecordingGroup.GetId().ToString()));
 						} else if (m_oContentType == ContentType.ctModify) {
-							oSetHash.Add("recatRecordingGroupId", new CAttribute("recatRecordingGroupId", LdapModificationType.LDAP_MOD_DELETE));
+							oSetHash.Add("recatRecordingGroupId", new CAttribute("recatRecordingGroupId", LdapModificationType.amtDelete));
 						}
                     }
 

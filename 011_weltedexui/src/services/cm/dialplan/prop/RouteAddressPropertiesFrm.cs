@@ -8,7 +8,6 @@ using weltedex.ldap;
 using weltedex.comm;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.desktop;
 using weltedex.ui.search;
 using weltedex.ui.component;
 using weltedex.ui.services.cm;
@@ -843,7 +842,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						// An empty translation on modify deletes the attribute rather than writing
 						// an empty value.
 						if (arrNumText.Count > 0)																oHashtable.Add("cmatTranslation", new CAttribute("cmatTranslation", arrNumText, false));
-						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("cmatTranslation", new CAttribute("cmatTranslation", LdapModificationType.LDAP_MOD_DELETE));
+						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("cmatTranslation", new CAttribute("cmatTranslation", LdapModificationType.amtDelete));
 					}
 					
 					// The address type is written only when the entry is created and never changed
@@ -853,13 +852,13 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					if (Common.isUpdateAttribute(m_oContentType, tbDescription))
 					{
 						if (tbDescription.Text.Length > 0)														oHashtable.Add("description", new CAttribute("description", tbDescription.Text, false));
-						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 					}
 
 					if (Common.isUpdateAttribute(m_oContentType, cbPartition))
 					{
 						if (cbPartition.SelectedIndex > 0)														oHashtable.Add("cmatPartitionId", new CAttribute("cmatPartitionId", ((ListObject)cbPartition.SelectedItem).GetId().ToString(), false));
-						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 					}
 
 					int				nRouteMode	= 1; // Preference
@@ -1004,7 +1003,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					if (Common.isUpdateAttribute(m_oContentType, cbAARGroup))
 					{
 						if (cbAARGroup.SelectedIndex > 0)														oHashtable.Add("cmatAARId", new CAttribute("cmatAARId", ((ListObject)cbAARGroup.SelectedItem).GetId().ToString(), false));
-						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("cmatAARId", new CAttribute("cmatAARId", LdapModificationType.LDAP_MOD_DELETE));
+						else if (m_oContentType == ContentType.ctModify)										oHashtable.Add("cmatAARId", new CAttribute("cmatAARId", LdapModificationType.amtDelete));
 					}
 
 					#region DB반영

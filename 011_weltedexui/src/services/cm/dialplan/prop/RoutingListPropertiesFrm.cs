@@ -8,7 +8,6 @@ using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
 using weltedex.share.control;
-using ap.mib;
 using weltedex.ui.component;
 using RibbonStyle;
 using weltedex.debug;
@@ -474,7 +473,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			this.btnAdd.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnAdd.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnAdd.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.TILE;
-			this.btnAdd.Image = global::smm.Properties.Resources.forward;
+			this.btnAdd.Image = global::Properties.Resources.forward;
 			this.btnAdd.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.CENTER;
 			this.btnAdd.ImageOffset = 2;
 			this.btnAdd.IsPressed = false;
@@ -510,7 +509,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			this.btnDelete.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnDelete.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnDelete.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.TILE;
-			this.btnDelete.Image = global::smm.Properties.Resources.back;
+			this.btnDelete.Image = global::Properties.Resources.back;
 			this.btnDelete.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.CENTER;
 			this.btnDelete.ImageOffset = 2;
 			this.btnDelete.IsPressed = false;
@@ -547,7 +546,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			this.btnDown.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnDown.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnDown.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.TILE;
-			this.btnDown.Image = global::smm.Properties.Resources.down;
+			this.btnDown.Image = global::Properties.Resources.down;
 			this.btnDown.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.CENTER;
 			this.btnDown.ImageOffset = 2;
 			this.btnDown.IsPressed = false;
@@ -584,7 +583,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			this.btnUp.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.btnUp.ForeColor = System.Drawing.Color.DarkBlue;
 			this.btnUp.GroupPos = RibbonStyle.RibbonMenuButton.e_groupPos.TILE;
-			this.btnUp.Image = global::smm.Properties.Resources.go_up;
+			this.btnUp.Image = global::Properties.Resources.go_up;
 			this.btnUp.ImageLocation = RibbonStyle.RibbonMenuButton.e_imagelocation.CENTER;
 			this.btnUp.ImageOffset = 2;
 			this.btnUp.IsPressed = false;

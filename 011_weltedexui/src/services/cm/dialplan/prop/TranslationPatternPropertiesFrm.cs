@@ -512,7 +512,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						} 
 						else if (m_oContentType == ContentType.ctModify) 
 						{
-							oAttrList.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+							oAttrList.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -532,7 +532,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						} 
 						else if (m_oContentType == ContentType.ctModify) 
 						{
-							oAttrList.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+							oAttrList.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -545,7 +545,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						} 
 						else if (m_oContentType == ContentType.ctModify) 
 						{
-							oAttrList.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.LDAP_MOD_DELETE));
+							oAttrList.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 						}
 					}
 

@@ -554,7 +554,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						{
 							if( this.m_oContentType == ContentType.ctModify )
 							{
-								attrs.Add( "description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE ));
+								attrs.Add( "description", new CAttribute("description", LdapModificationType.amtDelete ));
 							}
 						}						
 					}
@@ -593,7 +593,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						{
 							if( this.m_oContentType == ContentType.ctModify )
 							{
-								attrs.Add("cmatTranslationRule", new CAttribute("cmatTranslationRule", LdapModificationType.LDAP_MOD_DELETE));
+								attrs.Add("cmatTranslationRule", new CAttribute("cmatTranslationRule", LdapModificationType.amtDelete));
 							}
 						}
 					}

@@ -9,9 +9,7 @@ using System.Text.RegularExpressions;
 
 using weltedex.comm;
 using weltedex.debug;
-using ap.framework;
 using weltedex.ldap;
-using weltedex.ui.framework;
 using weltedex.ui.media.system.Prop;
 using weltedex.ui.search;
 using weltedex.ui.services.cm.dialplan;
@@ -52,7 +50,7 @@ namespace weltedex.ui.services.cm.feature.prop
         private CComboBox cbExpiredMode;
         private CTextBox tbRedirectNum;
         private Label label8;
-        private ap.ui.component.RegListBox m_oRegListBox;
+        private weltedex.ui.component.RegListBox m_oRegListBox;
         private CTextBox tbName;
         private Label label11;
         private GroupBox groupBox2;
@@ -162,82 +160,82 @@ namespace weltedex.ui.services.cm.feature.prop
             this.tpGeneral = new System.Windows.Forms.TabPage();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label12 = new System.Windows.Forms.Label();
-            this.ckbAutoCallDistribution = new ap.share.control.CCheckBox();
-            this.cbAutoCallDistributionMode = new ap.share.control.CComboBox();
+            this.ckbAutoCallDistribution = new weltedex.share.control.CCheckBox();
+            this.cbAutoCallDistributionMode = new weltedex.share.control.CComboBox();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.label13 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.cbQueueFullMode = new ap.share.control.CComboBox();
-            this.tbQueueRedirectNum = new ap.share.control.CTextBox();
+            this.cbQueueFullMode = new weltedex.share.control.CComboBox();
+            this.tbQueueRedirectNum = new weltedex.share.control.CTextBox();
             this.label15 = new System.Windows.Forms.Label();
-            this.nudQueueSize = new ap.share.control.CNumericUpDown();
+            this.nudQueueSize = new weltedex.share.control.CNumericUpDown();
             this.label9 = new System.Windows.Forms.Label();
-            this.tbName = new ap.share.control.CTextBox();
+            this.tbName = new weltedex.share.control.CTextBox();
             this.label11 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.nudMaxHoldTime = new ap.share.control.CNumericUpDown();
+            this.nudMaxHoldTime = new weltedex.share.control.CNumericUpDown();
             this.label6 = new System.Windows.Forms.Label();
             this.label7 = new System.Windows.Forms.Label();
             this.label10 = new System.Windows.Forms.Label();
-            this.cbExpiredMode = new ap.share.control.CComboBox();
-            this.tbRedirectNum = new ap.share.control.CTextBox();
+            this.cbExpiredMode = new weltedex.share.control.CComboBox();
+            this.tbRedirectNum = new weltedex.share.control.CTextBox();
             this.label8 = new System.Windows.Forms.Label();
             this.llAddressPool = new System.Windows.Forms.LinkLabel();
             this.llPartition = new System.Windows.Forms.LinkLabel();
-            this.cbAddressPool = new ap.share.control.CComboBox();
-            this.cbPartition = new ap.share.control.CComboBox();
+            this.cbAddressPool = new weltedex.share.control.CComboBox();
+            this.cbPartition = new weltedex.share.control.CComboBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.tbDescription = new ap.share.control.CTextBox();
+            this.tbDescription = new weltedex.share.control.CTextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.tbQueueNumber = new ap.share.control.CTextBox();
+            this.tbQueueNumber = new weltedex.share.control.CTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.tpPhoneUser = new System.Windows.Forms.TabPage();
             this.btnDown = new RibbonStyle.RibbonMenuButton();
             this.btnUp = new RibbonStyle.RibbonMenuButton();
-            this.m_oRegListBox = new ap.ui.component.RegListBox();
+            this.m_oRegListBox = new weltedex.ui.component.RegListBox();
             this.tpUMS = new System.Windows.Forms.TabPage();
-            this.tbEmail = new ap.share.control.CTextBox();
+            this.tbEmail = new weltedex.share.control.CTextBox();
             this.label14 = new System.Windows.Forms.Label();
-            this.tbPinNumber = new ap.share.control.CTextBox();
+            this.tbPinNumber = new weltedex.share.control.CTextBox();
             this.lbEmail = new System.Windows.Forms.Label();
             this.lbPinNumber = new System.Windows.Forms.Label();
-            this.ckbEnableMessageBox = new ap.share.control.CCheckBox();
-            this.ckbCreateMessageBox = new ap.share.control.CCheckBox();
+            this.ckbEnableMessageBox = new weltedex.share.control.CCheckBox();
+            this.ckbCreateMessageBox = new weltedex.share.control.CCheckBox();
             this.gbMessageBox = new System.Windows.Forms.GroupBox();
             this.gbHttpNotification = new System.Windows.Forms.GroupBox();
             this.pnlHttpNotification = new System.Windows.Forms.Panel();
             this.label16 = new System.Windows.Forms.Label();
             this.label17 = new System.Windows.Forms.Label();
             this.label19 = new System.Windows.Forms.Label();
-            this.tbHttpId = new ap.share.control.CTextBox();
-            this.tbHttpPassword = new ap.share.control.CTextBox();
+            this.tbHttpId = new weltedex.share.control.CTextBox();
+            this.tbHttpPassword = new weltedex.share.control.CTextBox();
             this.label21 = new System.Windows.Forms.Label();
             this.label22 = new System.Windows.Forms.Label();
-            this.tbServerURL = new ap.share.control.CTextBox();
+            this.tbServerURL = new weltedex.share.control.CTextBox();
             this.label23 = new System.Windows.Forms.Label();
-            this.ckbHttpNotification = new ap.share.control.CCheckBox();
+            this.ckbHttpNotification = new weltedex.share.control.CCheckBox();
             this.gbMailMediaType = new System.Windows.Forms.GroupBox();
-            this.rbVideo = new ap.share.control.CRadioButton();
-            this.rbAudio = new ap.share.control.CRadioButton();
+            this.rbVideo = new weltedex.share.control.CRadioButton();
+            this.rbAudio = new weltedex.share.control.CRadioButton();
             this.gbEmailNotification = new System.Windows.Forms.GroupBox();
-            this.ckbDeleteNotification = new ap.share.control.CCheckBox();
-            this.ckbAttackMediaFile = new ap.share.control.CCheckBox();
-            this.ckbEmailNotification = new ap.share.control.CCheckBox();
+            this.ckbDeleteNotification = new weltedex.share.control.CCheckBox();
+            this.ckbAttackMediaFile = new weltedex.share.control.CCheckBox();
+            this.ckbEmailNotification = new weltedex.share.control.CCheckBox();
             this.gbOverQuota = new System.Windows.Forms.GroupBox();
-            this.rbBlockNewMail = new ap.share.control.CRadioButton();
-            this.rbDeleteOldMail = new ap.share.control.CRadioButton();
-            this.tbHDDQuota = new ap.share.control.CTextBox();
+            this.rbBlockNewMail = new weltedex.share.control.CRadioButton();
+            this.rbDeleteOldMail = new weltedex.share.control.CRadioButton();
+            this.tbHDDQuota = new weltedex.share.control.CTextBox();
             this.lbHDDQuota = new System.Windows.Forms.Label();
-            this.tbVideoLengthMax = new ap.share.control.CTextBox();
+            this.tbVideoLengthMax = new weltedex.share.control.CTextBox();
             this.label18 = new System.Windows.Forms.Label();
-            this.tbVideoLengthMin = new ap.share.control.CTextBox();
+            this.tbVideoLengthMin = new weltedex.share.control.CTextBox();
             this.lbVideoLength = new System.Windows.Forms.Label();
-            this.tbAudioLengthMax = new ap.share.control.CTextBox();
+            this.tbAudioLengthMax = new weltedex.share.control.CTextBox();
             this.label20 = new System.Windows.Forms.Label();
-            this.tbAudioLengthMin = new ap.share.control.CTextBox();
+            this.tbAudioLengthMin = new weltedex.share.control.CTextBox();
             this.lbAudioLength = new System.Windows.Forms.Label();
-            this.ckbUsePersonalConfiguration = new ap.share.control.CCheckBox();
+            this.ckbUsePersonalConfiguration = new weltedex.share.control.CCheckBox();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.tabControl.SuspendLayout();
@@ -753,7 +751,7 @@ namespace weltedex.ui.services.cm.feature.prop
             this.m_oRegListBox.Size = new System.Drawing.Size(375, 426);
             this.m_oRegListBox.TabIndex = 0;
             this.m_oRegListBox.Title = " Phone Users";
-            this.m_oRegListBox.Type = ap.ui.component.ListBoxType.lbtUser;
+            this.m_oRegListBox.Type = weltedex.ui.component.ListBoxType.lbtUser;
             // 
             // tpUMS
             // 
@@ -1937,7 +1935,7 @@ namespace weltedex.ui.services.cm.feature.prop
                         if (tbDescription.Text.CompareTo("") != 0)
                             container.Add("description", new CAttribute("description", tbDescription.Text));
                         else if (m_oContentType == ContentType.ctModify)
-                            container.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+                            container.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
                     }
 
                     // partition
@@ -1948,7 +1946,7 @@ namespace weltedex.ui.services.cm.feature.prop
                         if (oPartition.GetId() != -1)
                             container.Add("cmatPartitionId", new CAttribute("cmatPartitionId", oPartition.GetId().ToString()));
                         else if (m_oContentType == ContentType.ctModify)
-                            container.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+                            container.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
                     }
 
                     // address pool
@@ -1959,7 +1957,7 @@ namespace weltedex.ui.services.cm.feature.prop
                         if (oAddressPool.GetId() != -1)
                             container.Add("cmatAddrPoolId", new CAttribute("cmatAddrPoolId", oAddressPool.GetId().ToString()));
                         else if (m_oContentType == ContentType.ctModify)
-                            container.Add("cmatAddrPoolId", new CAttribute("cmatAddrPoolId", LdapModificationType.LDAP_MOD_DELETE));
+                            container.Add("cmatAddrPoolId", new CAttribute("cmatAddrPoolId", LdapModificationType.amtDelete));
                     }
 
                     // Records the selected address pool, by its ToString text, so that
@@ -2097,14 +2095,14 @@ namespace weltedex.ui.services.cm.feature.prop
                         if (list.Count > 0)
                             container.Add("apatUserRef", new CAttribute("apatUserRef", list));
                         else if (m_oContentType == ContentType.ctModify)
-                            container.Add("apatUserRef", new CAttribute("apatUserRef", LdapModificationType.LDAP_MOD_DELETE));
+                            container.Add("apatUserRef", new CAttribute("apatUserRef", LdapModificationType.amtDelete));
 
                         // Unlike apatUserRef, a delete of apatUserSeq is sent even when adding an
                         // entry with an empty list.
                         if (list.Count > 0)
                             container.Add("apatUserSeq", new CAttribute("apatUserSeq", regUser.ToString()));
                         else
-                            container.Add("apatUserSeq", new CAttribute("apatUserSeq", LdapModificationType.LDAP_MOD_DELETE));
+                            container.Add("apatUserSeq", new CAttribute("apatUserSeq", LdapModificationType.amtDelete));
                     }
 
                     // The new tag is the highest existing address id plus one, and it also becomes
@@ -2317,9 +2315,7 @@ namespace weltedex.ui.services.cm.feature.prop
                 }
                 switch (cmd)
                 {
-                    case (int)Cmds.SSCP_DIALOG_BEGIN:
-                        break;
-                    case (int)Cmds.SSCP_OPERATE_MAILBOX:
+                    case (int)Cmds.SSCP_OperateMailBox:
                         Event_SSCP_OperateMailBox(arg, sSessionIp);
                         break;
                 }

@@ -7,7 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 using weltedex.comm;
-using weltedex.comm.listview;
 using weltedex.debug;
 using weltedex.ldap;
 using weltedex.share;
@@ -72,8 +71,8 @@ namespace weltedex.ui.services.cm.feature.prop
 				InitHuntModeList();
 				LoadHuntGroupList();
 
-				CmDataFactory.loadPartitionCombo(m_oServerNode.DS.Ldap, ref cbPartition);
-                CmDataFactory.loadAddressPoolCombo(m_oServerNode.DS.Ldap, ref cbAddressPool);
+				CmDataFactory.loadPartitionCombo(((DServer)m_oServerNode.DS).Ldap, ref cbPartition);
+                CmDataFactory.loadAddressPoolCombo(((DServer)m_oServerNode.DS).Ldap, ref cbAddressPool);
 
 				m_oRegPhoneNumbers.SelectedList.addedItems();
 			}
@@ -95,7 +94,7 @@ namespace weltedex.ui.services.cm.feature.prop
 			
 			try
 			{
-				Hashtable table = m_oServerNode.DS.Ldap.getProperty(sPath);
+				Hashtable table = ((DServer)m_oServerNode.DS).Ldap.getProperty(sPath);
 				
 				if(table.ContainsKey("cmatAddressString"))
 				{
@@ -175,7 +174,7 @@ namespace weltedex.ui.services.cm.feature.prop
 							try
 							{
 								string strDN = "cmatTag="+o.ToString()+","+Common.PATH_PHONE_NUM;
-								Hashtable entries = m_oServerNode.DS.Ldap.getProperty(strDN);
+								Hashtable entries = ((DServer)m_oServerNode.DS).Ldap.getProperty(strDN);
 								string[] arrPhoneNumber = new string[3];
 
 								string sPhoneNum = "";
@@ -607,7 +606,7 @@ namespace weltedex.ui.services.cm.feature.prop
 				if(m_oContentType == ContentType.ctAdd || 
 					(m_oContentType == ContentType.ctModify && m_sOldHuntNumber.CompareTo(tbHuntName.Text) != 0))
 				{
-					rt = Common.IsInUseAddress(m_oServerNode.DS.Ldap, tbHuntName.Text, sPartitionId);
+					rt = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbHuntName.Text, sPartitionId);
 				}
 
 				if(tbHuntName.Text.Length == 0)
@@ -687,7 +686,7 @@ namespace weltedex.ui.services.cm.feature.prop
 			try
 			{
 				string strFilter = "(&(cmatAddressT=3)(objectClass=cmocAddress))";
-				ArrayList list = m_oServerNode.DS.Ldap.searchDirectory(strFilter, Common.PATH_HUNT_GROUP);
+				ArrayList list = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(strFilter, Common.PATH_HUNT_GROUP);
                 cbHuntGroups.Items.Add(new ListObject(0, "N/A"));
 				for(int i = 0;i < list.Count;i++)
 				{
@@ -777,7 +776,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						{
 							// For an existing group, an emptied description or a partition set
 							// back to N/A removes the attribute instead of writing an empty value.
-							table.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+							table.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -795,7 +794,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						}
 						else if(m_oContentType == ContentType.ctModify)
 						{
-							table.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+							table.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 						}
 					}
 
@@ -831,7 +830,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						table.Add("cmatTag", new CAttribute("cmatTag", strIndex, true));
 
 						string[] objectClazz = {"cmocAddress", "mdocMediaAddr"};
-						CLdapEntry entry = m_oServerNode.DS.Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", strIndex, objectClazz, table);
+						CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", strIndex, objectClazz, table);
 
 						oCounter.UpdateCountInfo();
 
@@ -854,7 +853,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					}
 					else if(m_oContentType == ContentType.ctModify)
 					{
-						m_oServerNode.DS.Ldap.setPropertyMultiValue(m_sCurrentPath, table);
+						((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, table);
 
 						if(m_frame != null)
 						{
@@ -870,7 +869,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						}
 					}
 
-					Common.UpdateLastModAttr(m_oServerNode.DS.Ldap, Common.PATH_ADDRESSES);
+					Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_ADDRESSES);
 
 					Close();
 				}

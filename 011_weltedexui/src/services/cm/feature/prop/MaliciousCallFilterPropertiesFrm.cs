@@ -13,8 +13,7 @@ using weltedex.ldap;
 using weltedex.ui;
 using weltedex.ui.services.cm.dialplan;
 using weltedex.ui.services.cm.dialplan.prop;
-using weltedex.debug.DebugView;
-using weltedex.ui.fw;
+using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.cm.feature.prop
 {
@@ -524,7 +523,7 @@ namespace weltedex.ui.services.cm.feature.prop
 							// An empty description is sent as a delete only when modifying. A new
 							// entry simply leaves the attribute out.
 							if (m_oContentType == ContentType.ctModify) {
-								attrs.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+								attrs.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 							}
 						}
 					}
@@ -537,7 +536,7 @@ namespace weltedex.ui.services.cm.feature.prop
 							// "No list" (id -1) removes cmatCallClassId from an existing entry,
 							// and is omitted when adding.
 							if (m_oContentType == ContentType.ctModify) {
-								attrs.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.LDAP_MOD_DELETE));
+								attrs.Add("cmatCallClassId", new CAttribute("cmatCallClassId", LdapModificationType.amtDelete));
 							}
 						}
 					}

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using weltedex.comm;
 using weltedex.ldap;
 using weltedex.share;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.ui.component;
 using weltedex.ui.services.cm.feature.prop;
 using weltedex.ui.services.cm.feature;
@@ -365,7 +365,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						if(tbDescription.Text.Length > 0)
 							tableData.Add("description", new CAttribute("description", tbDescription.Text, false));
 						else if(m_oContentType == ContentType.ctModify)
-							tableData.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+							tableData.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 					}
 
 					string sValue;

@@ -403,7 +403,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						if(tbDescription.Text.Length > 0)
 							htParameter.Add("description", new CAttribute("description", tbDescription.Text, false));
 						else if (m_oContentType == ContentType.ctModify)
-							htParameter.Add("description", new CAttribute("description", LdapModificationType.LDAP_MOD_DELETE));
+							htParameter.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 					}
 					if (m_oContentType == ContentType.ctAdd)
 					{
@@ -421,7 +421,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						}
 						else if (m_oContentType == ContentType.ctModify)
 						{
-							htParameter.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MOD_DELETE));
+							htParameter.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 						}
 					}
 					// The address pool has no delete branch, so an empty pool selection leaves any

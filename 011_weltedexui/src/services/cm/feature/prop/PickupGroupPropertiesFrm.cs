@@ -565,7 +565,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					{
 						if(this.m_oContentType == ContentType.ctModify)
 						{	// remove
-							hash.Add("description", new CAttribute("description", LdapModificationType.LDAP_MODIFICATION_DELETE));
+							hash.Add("description", new CAttribute("description", LdapModificationType.amtDelete));
 						}
 					}
 				}
@@ -582,7 +582,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					{
 						if(this.m_oContentType == ContentType.ctModify)
 						{	// remove
-							hash.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.LDAP_MODIFICATION_DELETE));
+							hash.Add("cmatPartitionId", new CAttribute("cmatPartitionId", LdapModificationType.amtDelete));
 						}
 					}
 				}
