@@ -36,8 +36,8 @@ namespace InstallSMM
                 {
                     // The entry is appended unchecked here; the full-path comparison below is what
                     // keeps a name such as "..\x" from escaping the logo folder.
-                    String l_sFile = m_sSmmDir + "\\logo\\" + m_sGlobalFile[count];
-                    String l_sLogoDir = Path.GetFullPath(m_sSmmDir + "\\logo\\");
+                    String l_sFile = m_sSmmDir + "/logo/" + m_sGlobalFile[count];
+                    String l_sLogoDir = Path.GetFullPath(m_sSmmDir + "/logo/");
                     // Skipped entries still reach the browser launch at the end, since only this
                     // iteration is abandoned.
                     if (!Path.GetFullPath(l_sFile).StartsWith(l_sLogoDir, StringComparison.OrdinalIgnoreCase))

@@ -5,7 +5,7 @@ using System.Text;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
-using ap.http;
+using http;
 using weltedex.share;
 using weltedex.ldap;
 namespace weltedex.ui.comm
@@ -22,7 +22,7 @@ namespace weltedex.ui.comm
         /// executable's folder.
         /// </summary>
         public static string SMT_FOLDER = Application.StartupPath;
-        public static string DEBUG_FOLDER = SMT_FOLDER + "\\debug";
+        public static string DEBUG_FOLDER = SMT_FOLDER + "/debug";
         public static string SMT_TEMP_FOLDER = SMT_FOLDER + "\\temp";
         public static string SMM_VERSION_FOLDER = SMT_TEMP_FOLDER + "\\version";
         public static string SMM_VERSION_INI_FILENAME = SMT_TEMP_FOLDER + "\\version.ini";

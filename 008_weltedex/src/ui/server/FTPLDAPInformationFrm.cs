@@ -1,0 +1,241 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using weltedex.ui.comm;
+
+namespace weltedex.ui.server
+{
+	/// <summary>
+	/// LDAP 및 FTP 상태를 확인하는 폼: tries the FTP login (Common.ConnectFTPServer) and the LDAP
+	/// login (Common.ConnectLdapServer) and reads the directory's domain (Common.getDomainDn).
+	/// </summary>
+	public class FTPLDAPInformationFrm : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.Panel panel2;
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Form m_oBackFrm;
+		private weltedex.ui.control.WizardBottom wizardBottom1;
+		private System.Windows.Forms.Label lbDescription;
+		private System.Windows.Forms.Label lbTitle;
+		private System.Windows.Forms.Label lbFtp;
+		private System.Windows.Forms.Label lbFtpState;
+		private System.Windows.Forms.Label lbLdap;
+		private System.Windows.Forms.Label lbLdapState;
+		/// <summary> 
+		/// 필수 디자이너 변수입니다.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		public FTPLDAPInformationFrm(System.Windows.Forms.Form oBackFrm)
+		{
+			InitializeComponent();
+
+			m_oBackFrm = oBackFrm;
+			this.Text += " " + Common.FULL_VERSION;
+			wizardBottom1.OnClickNextButtonEvent += new weltedex.ui.control.NextButtonEventHandler(wizardBottom1_OnClickNextButtonEvent);
+			wizardBottom1.OnClickBackButtonEvent += new weltedex.ui.control.BackButtonEventHandler(wizardBottom1_OnClickBackButtonEvent);
+			wizardBottom1.OnClickCancelButtonEvent += new weltedex.ui.control.CancelButtonEventHandler(wizardBottom1_OnClickCancelButtonEvent);
+			prvCheckServers();
+		}
+
+		private void prvCheckServers()
+		{
+			bool bFtp = false;
+			bool bLdap = false;
+
+			try
+			{
+				Common.ConnectFTPServer(Common.ID, Common.PASSWORD);
+				lbFtpState.Text = "Connected (" + Common.SERVER_HOST + ":" + Common.FTP_CTRL_PORT + ", " + Common.ID + ")";
+				bFtp = true;
+			}
+			catch (Exception ex)
+			{
+				lbFtpState.Text = "Failed : " + ex.Message;
+			}
+
+			try
+			{
+				Common.ConnectLdapServer(Common.LDAP_DN, Common.LDAP_PASSWORD);
+				string sDomainDn = Common.getDomainDn(Common.SERVER_HOST, Common.LDAP_PORT.ToString());
+				Common.SERVER_DOMAIN = Common.GetDomainName(sDomainDn);
+				lbLdapState.Text = "Connected (" + Common.SERVER_HOST + ":" + Common.LDAP_PORT + ", " + sDomainDn + ")";
+				bLdap = true;
+			}
+			catch (Exception ex)
+			{
+				lbLdapState.Text = "Failed : " + ex.Message;
+			}
+
+			wizardBottom1.NextButton.Enabled = bFtp && bLdap;
+		}
+
+		private void wizardBottom1_OnClickNextButtonEvent()
+		{
+			if (MForm.m_oSystemStatus != null)
+				MForm.m_oSystemStatus.Dispose();
+			MForm.m_oSystemStatus = new weltedex.ui.system.SystemStatus(this);
+			MForm.m_oSystemStatus.Show();
+			this.Hide();
+		}
+
+		private void wizardBottom1_OnClickBackButtonEvent()
+		{
+			m_oBackFrm.Show();
+			this.Hide();
+		}
+
+		/// <summary>
+		/// Cancel ends the run on CompleteFrm, which shows "Canceled" and disposes this page on closing.
+		/// </summary>
+		private void wizardBottom1_OnClickCancelButtonEvent()
+		{
+			Common.RESULT_PROCESS = (int)ResultProcess.CANCEL;
+			new CompleteFrm(this).Show();
+			this.Hide();
+		}
+
+		/// <summary> 
+		/// 사용 중인 모든 리소스를 정리합니다.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Windows Form 디자이너에서 생성한 코드
+		/// <summary> 
+		/// 디자이너 지원에 필요한 메서드입니다.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.panel2 = new System.Windows.Forms.Panel();
+			this.lbTitle = new System.Windows.Forms.Label();
+			this.lbDescription = new System.Windows.Forms.Label();
+			this.lbFtp = new System.Windows.Forms.Label();
+			this.lbFtpState = new System.Windows.Forms.Label();
+			this.lbLdap = new System.Windows.Forms.Label();
+			this.lbLdapState = new System.Windows.Forms.Label();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.wizardBottom1 = new weltedex.ui.control.WizardBottom();
+			this.panel2.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// panel2
+			// 
+			this.panel2.BackColor = System.Drawing.SystemColors.Window;
+			this.panel2.Controls.Add(this.lbTitle);
+			this.panel2.Controls.Add(this.lbDescription);
+			this.panel2.Controls.Add(this.lbFtp);
+			this.panel2.Controls.Add(this.lbFtpState);
+			this.panel2.Controls.Add(this.lbLdap);
+			this.panel2.Controls.Add(this.lbLdapState);
+			this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panel2.Location = new System.Drawing.Point(216, 0);
+			this.panel2.Name = "panel2";
+			this.panel2.Size = new System.Drawing.Size(367, 337);
+			this.panel2.TabIndex = 10;
+			// 
+			// lbTitle
+			// 
+			this.lbTitle.AutoSize = true;
+			this.lbTitle.BackColor = System.Drawing.Color.Transparent;
+			this.lbTitle.Font = new System.Drawing.Font("굴림", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(129)));
+			this.lbTitle.ForeColor = System.Drawing.Color.Black;
+			this.lbTitle.Location = new System.Drawing.Point(18, 39);
+			this.lbTitle.Name = "lbTitle";
+			this.lbTitle.Size = new System.Drawing.Size(67, 12);
+			this.lbTitle.TabIndex = 11;
+			this.lbTitle.Text = "FTP / LDAP Information";
+			// 
+			// lbDescription
+			// 
+			this.lbDescription.BackColor = System.Drawing.SystemColors.Window;
+			this.lbDescription.Font = new System.Drawing.Font("굴림", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(129)));
+			this.lbDescription.Location = new System.Drawing.Point(18, 63);
+			this.lbDescription.Name = "lbDescription";
+			this.lbDescription.Size = new System.Drawing.Size(339, 56);
+			this.lbDescription.TabIndex = 10;
+			this.lbDescription.Text = "The FTP and LDAP logins of the system were tried.\r\n'Next' is enabled when both succeed.";
+			// 
+			// lbFtp
+			// 
+			this.lbFtp.AutoSize = true;
+			this.lbFtp.Location = new System.Drawing.Point(18, 143);
+			this.lbFtp.Size = new System.Drawing.Size(96, 12);
+			this.lbFtp.Text = "FTP";
+			this.lbFtp.Name = "lbFtp";
+			this.lbFtp.TabIndex = 0;
+			// 
+			// lbFtpState
+			// 
+			this.lbFtpState.Location = new System.Drawing.Point(70, 143);
+			this.lbFtpState.Size = new System.Drawing.Size(287, 48);
+			this.lbFtpState.Name = "lbFtpState";
+			this.lbFtpState.TabIndex = 1;
+			// 
+			// lbLdap
+			// 
+			this.lbLdap.AutoSize = true;
+			this.lbLdap.Location = new System.Drawing.Point(18, 203);
+			this.lbLdap.Size = new System.Drawing.Size(96, 12);
+			this.lbLdap.Text = "LDAP";
+			this.lbLdap.Name = "lbLdap";
+			this.lbLdap.TabIndex = 2;
+			// 
+			// lbLdapState
+			// 
+			this.lbLdapState.Location = new System.Drawing.Point(70, 203);
+			this.lbLdapState.Size = new System.Drawing.Size(287, 48);
+			this.lbLdapState.Name = "lbLdapState";
+			this.lbLdapState.TabIndex = 3;
+			// 
+			// panel1
+			// 
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Left;
+			this.panel1.Location = new System.Drawing.Point(0, 0);
+			this.panel1.Name = "panel1";
+			this.panel1.Size = new System.Drawing.Size(216, 337);
+			this.panel1.TabIndex = 9;
+			// 
+			// wizardBottom1
+			// 
+			this.wizardBottom1.APOSVersion = "8.47";
+			this.wizardBottom1.BackColor = System.Drawing.SystemColors.MenuBar;
+			this.wizardBottom1.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.wizardBottom1.Location = new System.Drawing.Point(0, 337);
+			this.wizardBottom1.Name = "wizardBottom1";
+			this.wizardBottom1.Size = new System.Drawing.Size(583, 54);
+			this.wizardBottom1.SMMVersion = "3.6";
+			this.wizardBottom1.TabIndex = 8;
+			// 
+			// FTPLDAPInformationFrm
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 12F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.ClientSize = new System.Drawing.Size(583, 391);
+			this.ControlBox = false;
+			this.Controls.Add(this.panel2);
+			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.wizardBottom1);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.Name = "FTPLDAPInformationFrm";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+			this.Text = "IPNext System Maintenance Tool";
+			this.panel2.ResumeLayout(false);
+			this.panel2.PerformLayout();
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+	}
+}
