@@ -3,7 +3,7 @@
 set -e
 cd "$(dirname "$0")/.."
 
-APT_PACKAGES="mono-complete libmono-ldap4.0-cil libmono-sharpzip4.84-cil xvfb xauth imagemagick x11-utils
+APT_PACKAGES="mono-complete libmono-ldap4.0-cil xvfb xauth imagemagick x11-utils
  slapd ldap-utils postgresql vsftpd python3
  gcc libc6-dev libavcodec-dev libx11-dev fonts-baekmuk xdg-utils"
 
