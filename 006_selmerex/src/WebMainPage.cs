@@ -5,18 +5,15 @@ using System.Text;
 using System.Data;
 using System.Windows.Forms;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using weltedex.debug;
 using weltedex.share;
 using weltedex.comm;
 using weltedex.sscp;
 using weltedex.sscp.provider;
-using ap.rdn;
 using weltedex.sscp.manager;
-using ap.xml;
 
 using selmerex.ui;
-
-using sscp;
 
 namespace selmerex {
 	public class WebMainPage : UserControl {
@@ -63,6 +60,10 @@ namespace selmerex {
 		
 		public WebMainPage(string sHost, SscpCmProvider oProvider) {
 			InitializeComponent();
+			// The replies to the queries sent below are handed to the UI thread through this
+			// window, so it exists before they go out; without it a reply was handled on the
+			// provider's thread while the window was being made.
+			CreateHandle();
 			
 			m_sHost = sHost;
 			m_oProvider = oProvider;
@@ -99,9 +100,10 @@ namespace selmerex {
 					case 1700:
 						SscpCliResult oResult = (SscpCliResult)arg;
 						// The cursor is reset before the error check, so a failed command still
-						// leaves the default cursor.
+						// leaves the default cursor. Only this page's own two queries are reported
+						// here; a page reports the failures of the commands it sent.
 						Cursor = Cursors.Default;
-						if ( oResult.ResultId != 0 ) {
+						if ( oResult.ResultId != 0 && (oResult.Cli.IndexOf("show system kt sub") != -1 || oResult.Cli.IndexOf("show application service ldap") != -1) ) {
 							MessageBox.Show(this, oResult.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return;
 						}
@@ -231,12 +233,11 @@ namespace selmerex {
 		
 		private void showContent(Control oUserControl) {
 			// This loop runs backwards because disposing a child also removes it from the
-			// collection, which would shift forward indexes. The first switch also removes the
-			// hidden designer menu strip held in this panel.
+			// collection, which would shift forward indexes. The hidden designer menu strip held
+			// in this panel stays, so that its Debug shortcut keeps working.
 			for ( int i = pnlContent.Controls.Count - 1; i >= 0; i-- ) {
-				pnlContent.Controls[i].Dispose();
+				if ( pnlContent.Controls[i] != menuStrip1 ) pnlContent.Controls[i].Dispose();
 			}
-			pnlContent.Controls.Clear();
 			
 			oUserControl.Dock = DockStyle.Fill;
 			pnlContent.Controls.Add(oUserControl);

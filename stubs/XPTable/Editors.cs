@@ -58,6 +58,10 @@ namespace XPTable.Editors
 
 		public void GetValue(Cell oCell)
 		{
+			// typed text reaches Value only on validation, which Mono does not run here
+			decimal nTyped;
+			if(decimal.TryParse(m_oUpDown.Text, out nTyped))
+				m_oUpDown.Value = Math.Max(m_oUpDown.Minimum, Math.Min(m_oUpDown.Maximum, nTyped));
 			oCell.Data = m_oUpDown.Value;
 			oCell.Text = string.IsNullOrEmpty(m_sFormat) ? m_oUpDown.Value.ToString() : m_oUpDown.Value.ToString(m_sFormat);
 		}

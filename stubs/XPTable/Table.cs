@@ -325,7 +325,7 @@ namespace XPTable.Models
 			{
 				int nView = oInner.Width - (bV ? m_oVScroll.Width : 0);
 				m_oHScroll.SetBounds(oInner.Left, oInner.Bottom - m_oHScroll.Height, nView, m_oHScroll.Height);
-				m_oHScroll.Maximum = nWidth - 1;
+				m_oHScroll.Maximum = Math.Max(0, nWidth - 1);
 				m_oHScroll.LargeChange = Math.Max(1, nView);
 				m_oHScroll.SmallChange = 20;
 				m_oHScroll.Value = Math.Min(m_oHScroll.Value, Math.Max(0, nWidth - nView));

@@ -168,6 +168,9 @@ class Box:
     def action(self, line, ctx):
         """Commands that answer or act instead of being stored; None for the others."""
         a = self.a
+        text = web_manager(self, line)
+        if text is not None:
+            return text
         if line == 'write':
             return 'Building configuration...\r\n[OK]'
         if line.startswith('show '):
@@ -386,7 +389,7 @@ class Box:
                            for k, c in self.calls.items())
         if what.startswith('system '):
             return {'system system-type': 'linux', 'system device-type': 'ip-pbx', 'system apos-info': 'stand-in 1.0'}.get(
-                'system ' + what, 'stand-in')
+                what, 'stand-in')
         return '% Unknown command: show ' + what
 
     def service(self, name):
@@ -505,6 +508,36 @@ def netinfo():
     except Exception:
         pass
     return rows or [('lo', 0, 0)]
+
+
+# ---------------------------------------------------------------------------------------------
+# the web manager's lines (006_selmerex): logging history, software upgrade, the version it shows
+# ---------------------------------------------------------------------------------------------
+def web_manager(box, line):
+    """Answers 'show logging history' (one <option> record per message: time, level, text),
+    'upgrade <path>' (installs a package put under the FTP root; its file name becomes the
+    version) and 'show system apos-info' once a package is installed. Saves, reboots, upgrades and
+    ended configuration batches go into the history. None for every other line."""
+    hist = box.__dict__.setdefault('history', [(box.started, 'notice', 'System started')])
+    note = lambda level, text: hist.append((time.time(), level, text))
+    if line == 'show logging history':
+        return ''.join('<option>%s<SP>%s<SP>%s' % (time.strftime('%Y-%m-%d %H:%M:%S', time.localtime(t)), l, s)
+                       for t, l, s in hist)
+    if line.startswith('upgrade '):
+        path = line[8:].strip()
+        p = box.ftp_path(path)
+        if not p or not os.path.isfile(p):
+            note('error', 'Upgrade failed: no package ' + path)
+            return '% No such package: ' + path
+        box.version = os.path.splitext(os.path.basename(p))[0]
+        note('notice', 'Software upgraded to ' + box.version)
+        return 'Upgrade complete: ' + box.version
+    if line == 'show system apos-info' and 'version' in box.__dict__:
+        return box.version
+    if line in ('write', 'reboot', 'end'):
+        note('notice' if line != 'reboot' else 'warning', {'write': 'Configuration saved', 'reboot': 'System restart',
+                                                           'end': 'Configuration changed'}[line])
+    return None
 
 
 # ---------------------------------------------------------------------------------------------

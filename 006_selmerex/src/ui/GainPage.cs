@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using weltedex.share.util;
 using weltedex.share.control;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using weltedex.debug;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
-using weltedex.sscp.command;
 
 using XPTable.Models;
 using XPTable.Events;

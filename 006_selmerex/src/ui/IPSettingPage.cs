@@ -7,7 +7,7 @@ using weltedex.share.control;
 using weltedex.comm;
 using weltedex.sscp.manager;
 using weltedex.sscp.provider;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 
 
 namespace selmerex.ui
@@ -615,7 +615,7 @@ namespace selmerex.ui
             {
                 switch (nCommandId)
                 {
-                    case (int)SSCP_COMMAND_LIST.SSCP_REQ_CONTROL:
+                    case (int)Cmds.SSCP_CLI:
                         {
                             SscpCliResult rr = (SscpCliResult)arg;
                             // Any control reply, including an error, restores the normal cursor

@@ -1,0 +1,94 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using selmerex;
+using selmerex.ui;
+
+// The device web manager (006) against stubs/pbxd and vsftpd of scripts/servers.sh, under Xvfb.
+public class SelmerexTests
+{
+	// the IP-PBX of the sample settings; the device account is the FTP user of scripts/servers.sh
+	static string Setting(string sXPath)
+	{
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "ldap-servers.xml"));
+		return oDoc.SelectSingleNode(sXPath).InnerText;
+	}
+
+	static T Find<T>(Control oParent, string sName) where T : Control
+	{
+		return (T)oParent.Controls.Find(sName, true)[0];
+	}
+
+	// pumps the replies the provider hands to the UI thread until bDone holds
+	static void Wait(Func<bool> bDone)
+	{
+		for (int i = 0; i < 250 && !bDone(); i++)
+		{
+			Application.DoEvents();
+			Thread.Sleep(20);
+		}
+		Assert.True(bDone());
+	}
+
+	static WebMainPage Login(Form oForm)
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		WebLoginPage oLogin = new WebLoginPage(oForm, Setting("/smm/ldap-server/ip"));
+		oLogin.Dock = DockStyle.Fill;
+		oForm.Controls.Add(oLogin);
+		oForm.Show();
+		Find<TextBox>(oLogin, "tbId").Text = "pbxadmin";
+		Find<TextBox>(oLogin, "tbPwd").Text = "router";
+		Find<Button>(oLogin, "btnLogin").PerformClick();
+		return oForm.Controls[0] as WebMainPage;
+	}
+
+	[Fact]
+	public void LoginBindsTheSessionAndPutsTheMainPageInItsPlace()
+	{
+		using (Form oForm = new Form())
+		{
+			WebMainPage oMain = Login(oForm);
+			Assert.NotNull(oMain);
+			Assert.True(oMain.getProvider().isConnected());
+			Assert.Equal("pbxadmin", oMain.LoginId);
+			// the device's directory settings arrive through the page's own CLI query
+			Wait(delegate { return oMain.LdapPort == Setting("/smm/ldap-server/port"); });
+		}
+	}
+
+	[Fact]
+	public void SnmpPageAppliesThePortAsOneBatchAndReadsItBack()
+	{
+		using (Form oForm = new Form())
+		{
+			WebMainPage oMain = Login(oForm);
+			SnmpPage oPage = new SnmpPage(oMain.getProvider());
+			oForm.Controls.Add(oPage);
+			TextBox tbPort = Find<TextBox>(oPage, "tbSnmpPort");
+			Wait(delegate { return tbPort.Text.Length > 0; });
+			string sOld = tbPort.Text;
+			string sNew = sOld == "1161" ? "1162" : "1161";
+
+			tbPort.SelectAll();
+			tbPort.SelectedText = sNew;
+			Assert.True(Find<Button>(oPage, "btnApply").Enabled);
+			Find<Button>(oPage, "btnApply").PerformClick();
+			// a reply that starts with "Building" clears the change marks and disables Apply
+			Wait(delegate { return !Find<Button>(oPage, "btnApply").Enabled; });
+			oPage.Dispose();
+
+			SnmpPage oAgain = new SnmpPage(oMain.getProvider());
+			oForm.Controls.Add(oAgain);
+			Wait(delegate { return Find<TextBox>(oAgain, "tbSnmpPort").Text == sNew; });
+			oAgain.Dispose();
+			oMain.getProvider().sendCli(new string[] { "con t", "snmp port " + sOld, "end" });
+		}
+	}
+}
