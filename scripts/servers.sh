@@ -47,7 +47,8 @@ CONF
 		slapadd -q -f "$d/slapd.conf" -l "$seed/seed.ldif" || return 1
 		echo "$sum" > "$d/seed.sha"
 	fi
-	slapd -f "$d/slapd.conf" -h "ldap://$HOST:$LDAP_PORT/" && wait_port $LDAP_PORT slapd && echo "slapd on $HOST:$LDAP_PORT"
+	# 3890 too: the Excel import moves the device's directory to that port (through pbxd's HTTP-CLI) while it runs
+	slapd -f "$d/slapd.conf" -h "ldap://$HOST:$LDAP_PORT/ ldap://$HOST:3890/" && wait_port $LDAP_PORT slapd && echo "slapd on $HOST:$LDAP_PORT"
 }
 
 start_pbxd() {

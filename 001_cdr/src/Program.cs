@@ -10,6 +10,8 @@ using cdr.ui;
 using weltedex.debug;
 using weltedex.ldap;
 using weltedex.share;
+using DServer = weltedex.comm.DServer;
+using ConnectInfo = weltedex.comm.ConnectInfo;
 
 namespace cdr
 {
@@ -53,7 +55,7 @@ namespace cdr
 
                 MenuNode menuServer = new MenuNode("CDR (127.0.0.1)");
                 if (Common.DBt == DatabaseType.dtPostgres)
-                    InitDB();
+                    Common.InitDB();
                 else
                     Common.CDR = new CdrManager();
                 menuServer.DS = new DServer();
@@ -240,27 +242,6 @@ namespace cdr
                 // The trace is written first, then the exception is rethrown so Main's catch shows
                 // it to the user.
                 throw eX;
-            }
-        }
-
-        public static void InitDB()
-        {
-            try
-            {
-                // The previous manager is disposed before it is replaced, so a repeated call does
-                // not keep two connections open.
-                if (Common.DM != null)
-                {
-                    Common.DM.Dispose();
-                    Common.DM = null;
-                }
-                // If the constructor throws, Common.DM stays null because it was cleared above.
-                // The failure is only shown as a warning and startup continues.
-                Common.DM = new DBManager(Common.DB_HOST, Common.DB_PORT, Common.DB_ID, Common.DB_PASSWORD, Common.DB_NAME);
-            }
-            catch (Exception eX)
-            {
-                MessageBox.Show("Database server(" + Common.DB_HOST + ") is not connected!\r\n" + eX.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
     }

@@ -5,14 +5,11 @@ using static weltedex.debug.DebugView;
 
 namespace selmerex {
 	/// <summary>
-	/// The IP-PBX manager window: the console's view of this PBX. The console (011, weltedexui) is
-	/// a program of its own that this library does not link, so its web-mode entry, the
-	/// WebLoginFrm(parent, host) that a web page hands a PBX address to, is created by name and
-	/// put in this window, with the directory port the device reported (WebMainPage.LdapPort).
+	/// The IP-PBX manager window: the console's view of this PBX. The console's web-mode entry, the
+	/// WebLoginFrm(parent, host) that a web page hands a PBX address to, is put in this window,
+	/// with the directory port the device reported (WebMainPage.LdapPort).
 	/// </summary>
 	public class IpPbxFrm : Form {
-
-		private const string MANAGER_TYPE = "weltedex.ui.login.WebLoginFrm, weltedexui";
 
 		private WebMainPage m_oMain = null;
 
@@ -29,17 +26,15 @@ namespace selmerex {
 
 		private void loadManager() {
 			try {
-				Type oType = Type.GetType(MANAGER_TYPE, true);
-				Control oManager = (Control)Activator.CreateInstance(oType, new object[] { this, m_oMain.getHost() });
-				oType.GetProperty("LdapPort").SetValue(oManager, m_oMain.LdapPort, null);
+				weltedex.ui.login.WebLoginFrm oManager = new weltedex.ui.login.WebLoginFrm(this, m_oMain.getHost());
+				oManager.LdapPort = m_oMain.LdapPort;
 				oManager.Dock = DockStyle.Fill;
 				this.Controls.Remove(lbMessage);
 				this.Controls.Add(oManager);
 			}
 			catch ( Exception ex ) {
-				// Without the console beside this program the window says so instead.
 				Debug.println(ex.ToString());
-				lbMessage.Text = "The IP-PBX manager (weltedexui) could not be started.\r\n\r\n" + ex.Message;
+				lbMessage.Text = "The IP-PBX manager could not be started.\r\n\r\n" + ex.Message;
 			}
 		}
 

@@ -1523,6 +1523,19 @@ namespace weltedex.ldap
 		/// <returns></returns>
 		public string getUid(string sDn, string sSearchStr, string sName)
 		{
+			return getUid(sDn, sSearchStr, sName, Novell.Directory.Ldap.LdapConnection.SCOPE_SUB);
+		}
+
+		/// <summary>
+		/// getUid over the entries directly below sDn only (their children's values are not counted).
+		/// </summary>
+		public string getUidSubOne(string sDn, string sSearchStr, string sName)
+		{
+			return getUid(sDn, sSearchStr, sName, Novell.Directory.Ldap.LdapConnection.SCOPE_ONE);
+		}
+
+		private string getUid(string sDn, string sSearchStr, string sName, int nScope)
+		{
 			lock(this)
 			{
 				int nTmpUid = 0;
@@ -1536,7 +1549,7 @@ namespace weltedex.ldap
 
 						Novell.Directory.Ldap.LdapSearchResults logResults =  
 							m_oConn.Search(sDn, 
-							Novell.Directory.Ldap.LdapConnection.SCOPE_SUB, 
+							nScope, 
 							sSearchStr, null , false, m_oSearchConstraints);
 
 						while(logResults.hasMore()) 
@@ -1574,7 +1587,7 @@ namespace weltedex.ldap
 										// Authenticate
 										m_oConn.Bind(m_sUserDn, m_sPasswd);
 										
-										return getUid(sDn, sSearchStr, sName);
+										return getUid(sDn, sSearchStr, sName, nScope);
 									}
 											
 								}
@@ -1617,7 +1630,7 @@ namespace weltedex.ldap
 							// Authenticate
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
-							return getUid(sDn, sSearchStr, sName);
+							return getUid(sDn, sSearchStr, sName, nScope);
 						}
 
 					}

@@ -3,12 +3,11 @@ using System.IO;
 using System.Text;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
-using SkyMonitor.Util;
-using SkyMonitor.SNMP;
 using System.Collections;
 using System.Windows.Forms;
 
-using cdr.ui.tool;
+using DServer = weltedex.comm.DServer;
+using ConnectInfo = weltedex.comm.ConnectInfo;
 
 namespace cdr.comm
 {            
@@ -81,18 +80,18 @@ namespace cdr.comm
         /// The paths below are built from SMM_FOLDER once, when the type is first used. Setting
         /// SMM_FOLDER afterwards leaves them pointing at the old folder.
         /// </summary>
-        public static string SMM_FOLDER = @"c:\MineTor\www_smm";          
-        public static string SMM_INI_FILENAME = SMM_FOLDER + @"\smm.ini";
-        public static string EVENT_SOURCE_FILENAME = SMM_FOLDER + @"\event-source.xml";
-        public static string LDAP_SERVERS_FILENAME = SMM_FOLDER + @"\ldap-servers.xml";
-        public static string REPORT_FOLDER = SMM_FOLDER + @"\report";
-        public static string EVENT_LOG_FOLDER = SMM_FOLDER + @"\log";
-        public static string DEBUG_FOLDER = SMM_FOLDER + @"\debug";
-        public static string CDR_FOLDER = SMM_FOLDER + @"\cdr";
-        public static string CDR_TMP_FOLDER = CDR_FOLDER + @"\tmp";
-        public static string REPORT_HTML_FILENAME = REPORT_FOLDER + @"\report.html";
-        public static string REPORT_LOGO_FILENAME = REPORT_FOLDER + @"\logo.jpg";
-        public static string CDR_CONN_FILE = CDR_FOLDER + @"\cdr.xml";
+        public static string SMM_FOLDER = weltedex.comm.Common.SMM_FOLDER;
+        public static string SMM_INI_FILENAME = Path.Combine(SMM_FOLDER, "smm.ini");
+        public static string EVENT_SOURCE_FILENAME = Path.Combine(SMM_FOLDER, "event-source.xml");
+        public static string LDAP_SERVERS_FILENAME = Path.Combine(SMM_FOLDER, "ldap-servers.xml");
+        public static string REPORT_FOLDER = Path.Combine(SMM_FOLDER, "report");
+        public static string EVENT_LOG_FOLDER = Path.Combine(SMM_FOLDER, "log");
+        public static string DEBUG_FOLDER = Path.Combine(SMM_FOLDER, "debug");
+        public static string CDR_FOLDER = Path.Combine(SMM_FOLDER, "cdr");
+        public static string CDR_TMP_FOLDER = Path.Combine(CDR_FOLDER, "tmp");
+        public static string REPORT_HTML_FILENAME = Path.Combine(REPORT_FOLDER, "report.html");
+        public static string REPORT_LOGO_FILENAME = Path.Combine(REPORT_FOLDER, "logo.jpg");
+        public static string CDR_CONN_FILE = Path.Combine(CDR_FOLDER, "cdr.xml");
         
         //-------------------------------------------------
         /// Directory Infomation
@@ -451,6 +450,27 @@ namespace cdr.comm
             {
                 weltedex.debug.DebugView.Debug.println(ex.StackTrace.ToString());
                 return CMAT_INVALID_IPADDRESS;
+            }
+        }
+
+        public static void InitDB()
+        {
+            try
+            {
+                // The previous manager is disposed before it is replaced, so a repeated call does
+                // not keep two connections open.
+                if (DM != null)
+                {
+                    DM.Dispose();
+                    DM = null;
+                }
+                // If the constructor throws, DM stays null because it was cleared above.
+                // The failure is only shown as a warning and startup continues.
+                DM = new db.DBManager(DB_HOST, DB_PORT, DB_ID, DB_PASSWORD, DB_NAME);
+            }
+            catch (Exception eX)
+            {
+                MessageBox.Show("Database server(" + DB_HOST + ") is not connected!\r\n" + eX.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

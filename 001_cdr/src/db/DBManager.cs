@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using Npgsql;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
 using cdr.comm;
 namespace cdr.db
 {
@@ -80,8 +80,7 @@ namespace cdr.db
 					+ ";SERVER=" + m_sIp
 					+ ";PORT=" + m_nPort
 					+ ";UID=" + m_sId
-					+ ";PWD=" + m_sPwd
-					+ ";ENCODING=UNICODE";
+					+ ";PWD=" + m_sPwd;
                 // Replaces the old connection object without closing it; the reconnect paths below
                 // rely on this to get a fresh open link.
                 m_oConnection = new NpgsqlConnection(sConnect);
@@ -147,9 +146,9 @@ namespace cdr.db
 			}
 			catch(NpgsqlException pge)
 			{
-				// Only this exact BaseMessage triggers a reconnect; any other Npgsql error is
+				// Only a broken link triggers a reconnect; any other Npgsql error is
 				// rethrown unchanged.
-				if(pge.BaseMessage.CompareTo("Connection Broken")==0)
+				if(m_oConnection.FullState == ConnectionState.Broken)
 				{
 					try
 					{
@@ -197,9 +196,9 @@ namespace cdr.db
 			}
 			catch(NpgsqlException pge)
 			{
-				// Same reconnect rule as ExecuteReader: only "Connection Broken" reconnects and
+				// Same reconnect rule as ExecuteReader: only a broken link reconnects and
 				// retries the statement.
-				if(pge.BaseMessage.CompareTo("Connection Broken")==0)
+				if(m_oConnection.FullState == ConnectionState.Broken)
 				{
 					try
 					{

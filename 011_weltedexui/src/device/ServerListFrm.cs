@@ -279,10 +279,10 @@ namespace weltedex.ui.device
 
 				// The filter matches entries whose model type is any of the four server types and
 				// whose objectClass is any of the three device classes. Both conditions must hold.
-				strStatus = "(&(|(apatModelT=" + ((int)weltedex.comm.MODELTYPES.MCU).ToString() + ")"+
-					"(apatModelT=" + ((int)weltedex.comm.MODELTYPES.BROADCASTING).ToString() + ")" +
-					"(apatModelT=" + ((int)weltedex.comm.MODELTYPES.PRESENCE).ToString() + ")" +
-					"(apatModelT=" + ((int)weltedex.comm.MODELTYPES.AUTO_UPGRADE).ToString() + "))" +
+				strStatus = "(&(|(apatModelT=" + (weltedex.comm.Common.AP_MODEL_MCU).ToString() + ")"+
+					"(apatModelT=" + (weltedex.comm.Common.AP_MODEL_BROADCASTING_SERVER).ToString() + ")" +
+					"(apatModelT=" + (weltedex.comm.Common.AP_MODEL_PRESENCE_SERVER).ToString() + ")" +
+					"(apatModelT=" + (weltedex.comm.Common.AP_MODEL_AUTO_UPGRADE_SERVER).ToString() + "))" +
 					"(|(objectClass=cmocDevice)" +
 					"(objectClass=apocDevice)" +
 					"(objectClass=confocDevice)))";
@@ -290,11 +290,11 @@ namespace weltedex.ui.device
 				ArrayList results = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory(strStatus, weltedex.comm.Common.GetSearchBaseDnText(weltedex.comm.Common.PATH_DEVICES));
 				for(int index = 0;index < results.Count;index ++)
 				{
-					weltedex.share.CLdapEntry  oEntry =(weltedex.share.CLdapEntry)results[index];
+					weltedex.ldap.CLdapEntry  oEntry =(weltedex.ldap.CLdapEntry)results[index];
 
 					// Nothing in this loop changes the status, so every row shows the
 					// not-reachable state string.
-					int status = (int)weltedex.comm.TERMINAL_STATE.TERMINAL_NOT_REACHABLE;
+					int status = weltedex.comm.Common.TERMINAL_STATE_OUT_OF_SERVICE;
 					int modelType = 0;
 					// These fields are reset for each entry so that values from the previous entry
 					// do not carry over.
@@ -315,7 +315,7 @@ namespace weltedex.ui.device
 					{
 						// For auto-upgrade servers, the model column shows the type name. For the
 						// other types it shows the RDN value of the model DN.
-						if (modelType == (int)weltedex.comm.MODELTYPES.AUTO_UPGRADE)
+						if (modelType == weltedex.comm.Common.AP_MODEL_AUTO_UPGRADE_SERVER)
 						{
 							strModel = weltedex.comm.Common.GetModelTypeString(modelType);
 						}
@@ -327,7 +327,7 @@ namespace weltedex.ui.device
 					}
 					
 					//MCU Server
-					if (modelType == (int)weltedex.comm.MODELTYPES.MCU)
+					if (modelType == weltedex.comm.Common.AP_MODEL_MCU)
 					{
 						// MCU servers show the IP the user entered. Other servers use
 						// apatIpAddress. If they only have an IPv6 address, the "user.input.ip"
@@ -482,8 +482,9 @@ namespace weltedex.ui.device
 
 				// The same dialog class is used for editing in miProperties_Click, where it is
 				// given 1 and an entry path.
-				weltedex.ui.device.prop.ServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.ServerPropertiesFrm(this, m_oServerNode, 0);
+				weltedex.ui.device.prop.ServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.ServerPropertiesFrm(m_oServerNode);
 				frmProperties.ShowDialog(this);
+				LoadServerList();
 			}
 			catch (Exception err) 
 			{
@@ -506,8 +507,9 @@ namespace weltedex.ui.device
 			{
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-				weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm(this, m_oServerNode);
+				weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm(null, m_oServerNode);
 				frmProperties.ShowDialog(this);
+				LoadServerList();
 			}
 			catch (Exception err) 
 			{
@@ -533,8 +535,9 @@ namespace weltedex.ui.device
 			{
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-				weltedex.ui.device.prop.BroadcastingServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.BroadcastingServerPropertiesFrm(this, m_oServerNode);
+				weltedex.ui.device.prop.BroadcastingServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.BroadcastingServerPropertiesFrm(null, m_oServerNode);
 				frmProperties.ShowDialog(this);
+				LoadServerList();
 			}
 			catch (Exception err) 
 			{
@@ -594,10 +597,10 @@ namespace weltedex.ui.device
 					{
 						weltedex.share.MnmItem lItem =(weltedex.share.MnmItem)lvServer.SelectedItems[0];
 						//MCU Server
-						if (lItem.Type == (int)weltedex.comm.MODELTYPES.MCU)
+						if (lItem.Type == weltedex.comm.Common.AP_MODEL_MCU)
 						{
 								//1.delete MCU Server
-							weltedex.comm.Common.RemoveMCUDevice(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry);
+							weltedex.comm.DeviceFactory.RemoveMCUDevice(m_oServerNode, lItem.Entry);
 
 							//2. send notify
 							if (lItem.Entry.Attributes.ContainsKey("cmatTerminalRef"))
@@ -617,19 +620,19 @@ namespace weltedex.ui.device
 							}
 						}
 						//Auto-Upgraded Server
-						else if (lItem.Type == (int)weltedex.comm.MODELTYPES.AUTO_UPGRADE)
+						else if (lItem.Type == weltedex.comm.Common.AP_MODEL_AUTO_UPGRADE_SERVER)
 						{
-							weltedex.comm.Common.RemoveAutoUpgradeServer(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry.getDn());
+							weltedex.comm.DeviceFactory.RemoveAutoUpgradeServer(m_oServerNode, lItem.Entry);
 						}
 						//Braodcasting Server
-						else if (lItem.Type == (int)weltedex.comm.MODELTYPES.BROADCASTING)
+						else if (lItem.Type == weltedex.comm.Common.AP_MODEL_BROADCASTING_SERVER)
 						{
-							weltedex.comm.Common.RemoveBroadcastingServer(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry.getDn());
+							weltedex.comm.DeviceFactory.RemoveBroadcastingServer(m_oServerNode, lItem.Entry.getDn());
 						}
 						//Presence Server
-						else if (lItem.Type == (int)weltedex.comm.MODELTYPES.PRESENCE)
+						else if (lItem.Type == weltedex.comm.Common.AP_MODEL_PRESENCE_SERVER)
 						{
-							weltedex.comm.Common.RemovePresenceServer(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, lItem.Entry.getDn());
+							weltedex.comm.DeviceFactory.RemovePresenceServer(m_oServerNode, lItem.Entry.getDn());
 						}
                         else
                         {
@@ -675,19 +678,19 @@ namespace weltedex.ui.device
 				// double-click on the list also comes here.
 				weltedex.share.MnmItem lItem =(weltedex.share.MnmItem)lvServer.SelectedItems[0];
 				//Auto-Upgraded device server
-				if (lItem.Type == (int)weltedex.comm.MODELTYPES.AUTO_UPGRADE)
+				if (lItem.Type == weltedex.comm.Common.AP_MODEL_AUTO_UPGRADE_SERVER)
 				{
-					weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm(this, m_oServerNode, lItem.Entry.getFullPath());
+					weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm(null, m_oServerNode, lItem.Entry.getFullPath());
 					frmProperties.ShowDialog(this);
 				}
 				//Braodcasting eserver
-				else if (lItem.Type == (int)weltedex.comm.MODELTYPES.BROADCASTING)
+				else if (lItem.Type == weltedex.comm.Common.AP_MODEL_BROADCASTING_SERVER)
 				{
-					weltedex.ui.device.prop.BroadcastingServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.BroadcastingServerPropertiesFrm(this, m_oServerNode, lItem.Entry.getFullPath());
+					weltedex.ui.device.prop.BroadcastingServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.BroadcastingServerPropertiesFrm(null, m_oServerNode, lItem.Entry.getFullPath());
 					frmProperties.ShowDialog(this);
 				}
 				//Presence server
-				else if (lItem.Type == (int)weltedex.comm.MODELTYPES.PRESENCE)
+				else if (lItem.Type == weltedex.comm.Common.AP_MODEL_PRESENCE_SERVER)
 				{
 					weltedex.ui.device.prop.PresenceServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.PresenceServerPropertiesFrm(this, m_oServerNode, lItem.Entry.getFullPath());
 					frmProperties.ShowDialog(this);
@@ -697,9 +700,10 @@ namespace weltedex.ui.device
 				{
 					// Any type not matched above, MCU included, opens the general server dialog
 					// with the entry path.
-					weltedex.ui.device.prop.ServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.ServerPropertiesFrm(this, m_oServerNode, 1, lItem.Entry.getFullPath());
+					weltedex.ui.device.prop.ServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.ServerPropertiesFrm(m_oServerNode, lItem.Entry.getFullPath());
 					frmProperties.ShowDialog(this);
 				}
+				LoadServerList();
 			}
 			catch (Exception err) 
 			{

@@ -410,9 +410,9 @@ namespace weltedex.ui.device
                 }
 
                 sCondition = "(&(objectClass=cmocDevice)(|(apatModelT="
-                    + weltedex.comm.ModelType.otSIPPs + ")(apatModelT="
-                    + weltedex.comm.ModelType.otH323Gk + ")(apatModelT="
-                    + weltedex.comm.ModelType.otTrunkGw + ")))";
+                    + weltedex.comm.Common.AP_MODEL_PROXY_SERVER + ")(apatModelT="
+                    + weltedex.comm.Common.AP_MODEL_GATE_KEEPER + ")(apatModelT="
+                    + weltedex.comm.Common.AP_MODEL_TRUNK + ")))";
 
                 ArrayList oDeviceList = ((weltedex.comm.DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sCondition, weltedex.comm.Common.PATH_DEVICES);
 
@@ -492,7 +492,7 @@ namespace weltedex.ui.device
                                         }
                                     }
 
-                                    if (nModelType == weltedex.comm.ModelType.otTrunkGw)
+                                    if (nModelType == weltedex.comm.Common.AP_MODEL_TRUNK)
                                     {
                                         if (oChildEntry.Attributes.ContainsKey("cmatUserInputIp") == true)
                                         {
@@ -535,7 +535,7 @@ namespace weltedex.ui.device
                             // sType is only set when the device has an apatModel attribute. The
                             // three known types use their fixed display name, and any other type
                             // falls back to the model entry's RDN value.
-                            if (nModelType == weltedex.comm.ModelType.otH323Gk || nModelType == weltedex.comm.ModelType.otSIPPs || nModelType == weltedex.comm.ModelType.otTrunkGw )
+                            if (nModelType == weltedex.comm.Common.AP_MODEL_GATE_KEEPER || nModelType == weltedex.comm.Common.AP_MODEL_PROXY_SERVER || nModelType == weltedex.comm.Common.AP_MODEL_TRUNK )
                             {
                                 sType = weltedex.comm.Common.GetModelTypeString ( nModelType );
                             }
@@ -577,9 +577,9 @@ namespace weltedex.ui.device
 
                         // The image index follows imageListTrunk: 1 for a gatekeeper, 2 for a
                         // proxy server, and 0 for anything else, including trunk gateways.
-                        if (oItem.Type == weltedex.comm.ModelType.otH323Gk)
+                        if (oItem.Type == weltedex.comm.Common.AP_MODEL_GATE_KEEPER)
                             oItem.ImageIndex = 1 ;
-                        else if (oItem.Type == weltedex.comm.ModelType.otSIPPs)
+                        else if (oItem.Type == weltedex.comm.Common.AP_MODEL_PROXY_SERVER)
                             oItem.ImageIndex = 2 ;
                         else
                             oItem.ImageIndex = 0 ;
@@ -761,15 +761,15 @@ namespace weltedex.ui.device
                     {
                         MnmItem oItem = (MnmItem)(lvTrunk.SelectedItems[0]);
 
-                        if (oItem.Type == weltedex.comm.ModelType.otTrunkGw)
+                        if (oItem.Type == weltedex.comm.Common.AP_MODEL_TRUNK)
                         {
                             RemoveTrunk(oItem.Entry);
                         }
-                        else if (oItem.Type == weltedex.comm.ModelType.otH323Gk)
+                        else if (oItem.Type == weltedex.comm.Common.AP_MODEL_GATE_KEEPER)
                         {
                            weltedex.comm.DeviceFactory.RemoveGatekeeper(m_oServerNode, oItem.Entry);
                         }
-                        else if (oItem.Type == weltedex.comm.ModelType.otSIPPs)
+                        else if (oItem.Type == weltedex.comm.Common.AP_MODEL_PROXY_SERVER)
                         {
                             weltedex.comm.DeviceFactory.RemoveProxyServer(m_oServerNode, oItem.Entry);
                         }
@@ -990,17 +990,17 @@ namespace weltedex.ui.device
                 // CMServer
                 MnmItem oItem = (MnmItem)lvTrunk.SelectedItems[0];
 
-                if (oItem.Type == weltedex.comm.ModelType.otTrunkGw)
+                if (oItem.Type == weltedex.comm.Common.AP_MODEL_TRUNK)
                 {
                     weltedex.ui.device.prop.TrunkGatewayPropertiesFrm oFrm = new weltedex.ui.device.prop.TrunkGatewayPropertiesFrm(null, m_oServerNode, oItem.Entry.getDn());
                     oFrm.ShowDialog(this);
                 }
-                else if (oItem.Type == weltedex.comm.ModelType.otH323Gk)
+                else if (oItem.Type == weltedex.comm.Common.AP_MODEL_GATE_KEEPER)
                 {
                     weltedex.ui.device.prop.GatekeeperPropertiesFrm oFrm = new weltedex.ui.device.prop.GatekeeperPropertiesFrm(null, m_oServerNode, oItem.Entry.getDn());
                     oFrm.ShowDialog(this);
                 }
-                else if (oItem.Type == weltedex.comm.ModelType.otSIPPs)
+                else if (oItem.Type == weltedex.comm.Common.AP_MODEL_PROXY_SERVER)
                 {
                     weltedex.ui.device.prop.ProxyServerPropertiesFrm oFrm = new weltedex.ui.device.prop.ProxyServerPropertiesFrm(null, m_oServerNode, oItem.Entry.getDn());
                     oFrm.ShowDialog(this);
@@ -1197,23 +1197,23 @@ namespace weltedex.ui.device
                     return;
 
                 MenuItem mi = (MenuItem)sender;
-                cdr.ui.statistics.call.CallDirection direction = cdr.ui.statistics.call.CallDirection.Inbound;
+                cdr.ui.statistics.call.CallDirection direction = cdr.ui.statistics.call.CallDirection.cdInbound;
                 if (mi == this.miCallUsageOutbound || mi == this.miNumberOfCallOutbound || mi == this.miInCompletionCallOutbound)
-                    direction = cdr.ui.statistics.call.CallDirection.Outbound; 
+                    direction = cdr.ui.statistics.call.CallDirection.cdOutbound; 
 
             
-                cdr.comm.DatabaseType dbType = cdr.comm.DatabaseType.PostgreSql;
+                cdr.comm.DatabaseType dbType = cdr.comm.DatabaseType.dtPostgres;
                 // EVENT_SOURCE_TYPE 1 selects SQLite. Any other value uses PostgreSQL.
                 if (weltedex.comm.Common.EVENT_SOURCE_TYPE == 1)
-                    dbType = cdr.comm.DatabaseType.SQLite;
+                    dbType = cdr.comm.DatabaseType.dtSQLite;
                 if (mi == this.miCallUsageInbound || mi == this.miCallUsageOutbound)
                 {
                     weltedex.io.ExecuteCdr oExecute = new weltedex.io.ExecuteCdr(this.m_oServerNode,
-                        cdr.comm.FormType.CallChart, dbType,
+                        cdr.comm.FormType.frmCallUsage, dbType,
                          weltedex.comm.Common.DB_HOST,
                          weltedex.comm.Common.DB_PORT.ToString(), weltedex.comm.Common.DB_ID, weltedex.comm.Common.DB_PASSWORD,
                          direction,
-                         oItem.SubItems[0].Text, cdr.comm.ItemType.Terminal, oSources
+                         oItem.SubItems[0].Text, cdr.comm.ItemType.itTerminal, oSources
                         );
 
                     oExecute.execute();
@@ -1221,11 +1221,11 @@ namespace weltedex.ui.device
                 else if(mi == this.miNumberOfCallInbound || mi == this.miNumberOfCallOutbound)
                 {
                     weltedex.io.ExecuteCdr oExecute = new weltedex.io.ExecuteCdr(this.m_oServerNode,
-                        cdr.comm.FormType.CallNumber, dbType,
+                        cdr.comm.FormType.frmNumberOfCall, dbType,
                          weltedex.comm.Common.DB_HOST,
                          weltedex.comm.Common.DB_PORT.ToString(), weltedex.comm.Common.DB_ID, weltedex.comm.Common.DB_PASSWORD,
                          direction,
-                         oItem.SubItems[0].Text, cdr.comm.ItemType.Terminal, oSources
+                         oItem.SubItems[0].Text, cdr.comm.ItemType.itTerminal, oSources
                         );
 
                     oExecute.execute();
@@ -1233,11 +1233,11 @@ namespace weltedex.ui.device
                 else if (mi == this.miInCompletionCallInbound || mi == this.miInCompletionCallOutbound)
                 {
                     weltedex.io.ExecuteCdr oExecute = new weltedex.io.ExecuteCdr(this.m_oServerNode,
-                        cdr.comm.FormType.IncompletionCall, dbType,
+                        cdr.comm.FormType.frmInCompletionCall, dbType,
                          weltedex.comm.Common.DB_HOST,
                          weltedex.comm.Common.DB_PORT.ToString(), weltedex.comm.Common.DB_ID, weltedex.comm.Common.DB_PASSWORD,
                          direction,
-                         oItem.SubItems[0].Text, cdr.comm.ItemType.Terminal, oSources
+                         oItem.SubItems[0].Text, cdr.comm.ItemType.itTerminal, oSources
                         );
 
                     oExecute.execute();

@@ -17,6 +17,7 @@ namespace weltedex.ui.statistics
         {
             this.pnlCenter = new System.Windows.Forms.Panel();
             this.lbText = new System.Windows.Forms.Label();
+            this.lbSubText = new System.Windows.Forms.Label();
             this.pnlCenter.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -24,6 +25,7 @@ namespace weltedex.ui.statistics
             // 
             this.pnlCenter.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.pnlCenter.Controls.Add(this.lbText);
+            this.pnlCenter.Controls.Add(this.lbSubText);
             this.pnlCenter.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             this.pnlCenter.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlCenter.Location = new System.Drawing.Point(0, 0);
@@ -39,6 +41,14 @@ namespace weltedex.ui.statistics
             this.lbText.TabIndex = 0;
             this.lbText.Text = "Data Loading...";
             this.lbText.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // lbSubText
+            // 
+            this.lbSubText.Location = new System.Drawing.Point(8, 30);
+            this.lbSubText.Name = "lbSubText";
+            this.lbSubText.Size = new System.Drawing.Size(205, 12);
+            this.lbSubText.TabIndex = 1;
+            this.lbSubText.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // LoadingProgressDlg
             // 
@@ -58,5 +68,6 @@ namespace weltedex.ui.statistics
 
         private System.Windows.Forms.Panel pnlCenter;
         private System.Windows.Forms.Label lbText;
+        private System.Windows.Forms.Label lbSubText;
     }
 }

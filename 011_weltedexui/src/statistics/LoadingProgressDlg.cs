@@ -47,5 +47,40 @@ namespace weltedex.ui.statistics
         {
             m_oFlag = false;
         }
+
+        /// <summary>
+        /// The text that the dots animate after, e.g. "Loading CDR log..." (its own dots are dropped).
+        /// </summary>
+        public string MainText
+        {
+            set
+            {
+                string sText = value.TrimEnd('.');
+                String[] sDisplay = new String[m_sDisplay.Length];
+                for (int i = 0; i < sDisplay.Length; i++)
+                {
+                    sDisplay[i] = sText + new String('.', i);
+                }
+                m_sDisplay = sDisplay;
+            }
+        }
+
+        /// <summary>
+        /// A second line under the animated text.
+        /// </summary>
+        public string SubText
+        {
+            set { lbSubText.Text = value; }
+        }
+
+        /// <summary>
+        /// Back to "Data Loading" with no second line, for the next use of the same dialog.
+        /// </summary>
+        public void clear()
+        {
+            MainText = "Data Loading";
+            SubText = "";
+            m_nIndex = 0;
+        }
     }
 }

@@ -382,9 +382,9 @@ namespace weltedex.ui.system
                             //When first time delete inuse device profile, give message "Location already included. Do you want to delete device profile?"
 						    //User select YES TO ALL, set bDeleteAll flag to true
                             //User select NO, skip current profile and show message for next inuse profile
+                            DialogResult result;
                             if (bDeleteAll == false)
                             {
-                                DialogResult result;
 						        if (count > 1)
                                 {
                                     AddressRemoveFrm oDelAll = new AddressRemoveFrm();

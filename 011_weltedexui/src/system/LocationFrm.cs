@@ -38,7 +38,7 @@ namespace weltedex.ui.system
 			// None is handled like Ascending by the column-click toggle, so the first header click
 			// sorts descending.
 			m_oSorting = SortOrder.None;
-			m_oFilterBox.InitFilter(m_oServerNode, Function.fLocation);
+			m_oFilterBox.InitFilter(m_oServerNode, FilterBox.SEARCH_LOCATION);
 
 			// This runs last so it can strip the context menu that InitializeComponent attached.
 			levelControl();
@@ -873,43 +873,43 @@ namespace weltedex.ui.system
 				// All six statistics menu items share this handler. The sender decides both the
 				// report type and the direction, and inbound is the default.
 				MenuItem oMenu = (MenuItem)sender;
-				cdr.ui.statistics.call.CallDirection oDirection = cdr.ui.statistics.call.CallDirection.cdIncoming;
+				cdr.ui.statistics.call.CallDirection oDirection = cdr.ui.statistics.call.CallDirection.cdInbound;
 
 				if(oMenu == miCallUsageOutbound || oMenu == miNumberOfCallOutbound || oMenu == miInCompletionCallOutbound)
 				{
-					oDirection = cdr.ui.statistics.call.CallDirection.cdOutgoing;
+					oDirection = cdr.ui.statistics.call.CallDirection.cdOutbound;
 				}
 
-				cdr.comm.DatabaseType oType = cdr.comm.DatabaseType.dtPostgreSQL;
+				cdr.comm.DatabaseType oType = cdr.comm.DatabaseType.dtPostgres;
 
-				// An event source type of 1 selects Firebird, and every other value selects
+				// An event source type of 1 selects SQLite, and every other value selects
 				// PostgreSQL.
 				if(Common.EVENT_SOURCE_TYPE == 1)
 				{
-					oType = cdr.comm.DatabaseType.dtFirebird;
+					oType = cdr.comm.DatabaseType.dtSQLite;
 				}
 
 				weltedex.io.ExecuteCdr oProc;
 
 				if(oMenu == miCallUsageInbound || oMenu == miCallUsageOutbound)
 				{
-					oProc = new weltedex.io.ExecuteCdr(m_oServerNode, cdr.comm.FormType.ftUsageStatistics, oType,
+					oProc = new weltedex.io.ExecuteCdr(m_oServerNode, cdr.comm.FormType.frmCallUsage, oType,
 						Common.DB_HOST, Common.DB_PORT.ToString(), Common.DB_ID, Common.DB_PASSWORD,
-						oDirection, sAlias, cdr.comm.ItemType.itNode, sInst);	
+						oDirection, sAlias, cdr.comm.ItemType.itLocation, sInst);	
 					oProc.execute();
 				}
 				else if(oMenu == miNumberOfCallInbound || oMenu == miNumberOfCallOutbound)
 				{
-					oProc = new weltedex.io.ExecuteCdr(m_oServerNode, cdr.comm.FormType.ftCallStatistics, oType,
+					oProc = new weltedex.io.ExecuteCdr(m_oServerNode, cdr.comm.FormType.frmNumberOfCall, oType,
 						Common.DB_HOST, Common.DB_PORT.ToString(), Common.DB_ID, Common.DB_PASSWORD,
-						oDirection, sAlias, cdr.comm.ItemType.itNode, sInst);	
+						oDirection, sAlias, cdr.comm.ItemType.itLocation, sInst);	
 					oProc.execute();
 				}
 				else if(oMenu == miInCompletionCallInbound || oMenu == miInCompletionCallOutbound)
 				{
-					oProc = new weltedex.io.ExecuteCdr(m_oServerNode, cdr.comm.FormType.ftIncompletionCallStatistics, oType,
+					oProc = new weltedex.io.ExecuteCdr(m_oServerNode, cdr.comm.FormType.frmInCompletionCall, oType,
 						Common.DB_HOST, Common.DB_PORT.ToString(), Common.DB_ID, Common.DB_PASSWORD,
-						oDirection, sAlias, cdr.comm.ItemType.itNode, sInst);	
+						oDirection, sAlias, cdr.comm.ItemType.itLocation, sInst);	
 					oProc.execute();
 				}
 			}

@@ -810,7 +810,7 @@ namespace weltedex.ui.system
 					case 1700:	//SSCP_COMMAND_CLI
 						SscpCliResult scr = (SscpCliResult)arg;
 						this.Cursor = Cursors.Default;
-						if(scr.ResultId != (int)CmCommon.CM_SSCP_RETURN_TYPE.SSCPRT_SUCCESS)
+						if(scr.ResultId != (int)SscpResultCode.SUCCESS_RESULT_CODE)
 						{
 							MessageBox.Show(this, scr.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}

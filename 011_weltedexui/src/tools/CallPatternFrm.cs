@@ -198,7 +198,7 @@ namespace weltedex.ui.tools
                 m_lvCallPattern.Items.Clear();
 
 				//모든 디렉토리 검색..
-				ArrayList oAl = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("("+CConstant.SS_OBJECTCLASS+"="+CConstant.SS_APOCCPATTERN+")", Common.PATH_CALL_PATTERN);
+				ArrayList oAl = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(CConstant.SS_APOCCPATTERN, Common.PATH_CALL_PATTERN);
 				for(int i=0; i<oAl.Count; i++)
 				{
 					CLdapEntry oLEntry = ((CLdapEntry)oAl[i]);
@@ -206,13 +206,13 @@ namespace weltedex.ui.tools
 					string sName = "";
 					string sDesc = "";
 
-					if(oLEntry.Attributes.ContainsKey(CConstant.SA_CN))
-						sName = ((CAttribute)oLEntry.Attributes[CConstant.SA_CN]).Value;
-					if(oLEntry.Attributes.ContainsKey(CConstant.SA_DESCRIPTION))
-						sDesc = ((CAttribute)oLEntry.Attributes[CConstant.SA_DESCRIPTION]).Value;
+					if(oLEntry.Attributes.ContainsKey(CConstant.ATTR_NAME_CN))
+						sName = ((CAttribute)oLEntry.Attributes[CConstant.ATTR_NAME_CN]).Value;
+					if(oLEntry.Attributes.ContainsKey("description"))
+						sDesc = ((CAttribute)oLEntry.Attributes["description"]).Value;
 
 					StringBuilder sPatterns = new StringBuilder();
-					ArrayList oAlPatterns = ((CAttribute)oLEntry.Attributes[CConstant.SA_APATCPATTERN]).getValues();
+					ArrayList oAlPatterns = ((CAttribute)oLEntry.Attributes["apatCPattern"]).getValues();
 					for(int j=0; j<oAlPatterns.Count; j++)
 					{
 						if(j != 0)
@@ -338,13 +338,13 @@ namespace weltedex.ui.tools
 					{
 						// 리스트에서 선택되 있는 넘버를 얻는다..
 						MnmItem oMnmItem = (MnmItem)m_lvCallPattern.SelectedItems[0];
-						string sId = ((CAttribute)oMnmItem.Entry.Attributes[CConstant.SA_APATTAG]).Value;
+						string sId = ((CAttribute)oMnmItem.Entry.Attributes[CConstant.ATTR_NAME_AP_TAG]).Value;
 
 						if( oMnmItem != null )
 						{
 							// The tag is escaped, so characters such as '*' or '(' in it are
 							// matched literally and cannot change the filter's structure.
-							string sFilter = "(&("+CConstant.SA_APATTAG+"=" + EscapeLdapFilterValue(sId) + ")("+CConstant.SS_OBJECTCLASS+"="+CConstant.SS_APOCCPATTERN+"))";
+							string sFilter = "(&("+CConstant.ATTR_NAME_AP_TAG+"=" + EscapeLdapFilterValue(sId) + ")"+CConstant.SS_APOCCPATTERN+")";
 							DebugView.Debug.println(sFilter);
 
 							ArrayList oAl = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_CALL_PATTERN);
@@ -372,7 +372,7 @@ namespace weltedex.ui.tools
 		{			
 			try
 			{
-				string sFilter = "(&("+CConstant.SA_APATTAG+"=" + EscapeLdapFilterValue(sId) + ")("+CConstant.SS_OBJECTCLASS+"="+CConstant.SS_APOCCPATTERN+"))";
+				string sFilter = "(&("+CConstant.ATTR_NAME_AP_TAG+"=" + EscapeLdapFilterValue(sId) + ")"+CConstant.SS_APOCCPATTERN+")";
 				ArrayList oAl = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_CALL_PATTERN);
 				if(oAl.Count > 0)
 				{

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using weltedex.comm;
 using weltedex.share;
+using weltedex.ldap;
 
 namespace weltedex.ui.util
 {

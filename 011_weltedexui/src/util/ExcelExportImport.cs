@@ -31,7 +31,7 @@ namespace weltedex.ui.util
 		public const int PT_EXCEL_EXPORT			= 4;
 		public const int PT_EXCEL_IMPORT			= 5;
 		public const int CATEGORY_IMPORT_SYSTEM			= 11;
-		public const int CATEGORY_IMPORT_CALL			= 30;
+		public const int CATEGORY_IMPORT_CALL			= 31;
 		public const int CATEGORY_IMPORT_USER				= 7;
 		public const int CATEGORY_IMPORT_DEVICE				= 4;
 		public const int CATEGORY_IMPORT_EVENT				= 5;
@@ -1032,8 +1032,8 @@ namespace weltedex.ui.util
 
 		/// <summary>
 		/// Stops the directory server (and, when switching to 3890, notification first), restarts
-		/// it on the given port, then reconnects the node's LDAP manager to that port. The port
-		/// strings "3890" and "389" are the only values given special handling here.
+		/// it on the given port, then reconnects the node's LDAP manager to that port. "3890" is the
+		/// import's own port; any other port is the node's own and turns notification back on.
 		/// </summary>
 		private void ModifySmartDirectoryPort(string m_sLdapPort)
 		{
@@ -1074,7 +1074,7 @@ namespace weltedex.ui.util
 						throw new Exception("Directory server start failed");
 				}
 
-				if(m_sLdapPort.CompareTo("389") == 0)
+				if(m_sLdapPort.CompareTo("3890") != 0)
 				{
 					smgr.SendCli("/configure/ldap//notification/5389/",false);
 				}
@@ -1279,7 +1279,7 @@ namespace weltedex.ui.util
 
 				clearPercent();
 				// 원래 port로 원복한다.
-				ModifySmartDirectoryPort("389");
+				ModifySmartDirectoryPort(((DServer)m_oServerNode.DS).Port.ToString());
 
 				after = DateTime.Now;	
 				TimeSpan span = after - before;

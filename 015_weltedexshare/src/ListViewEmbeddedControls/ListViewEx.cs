@@ -106,7 +106,7 @@ namespace ListViewEmbeddedControls
 		/// </summary>
 		private void PlaceEmbeddedControls()
 		{
-			int nTop = (this.TopItem != null) ? this.TopItem.Bounds.Top : 0;
+			int nTop = (this.View == View.Details && this.TopItem != null) ? this.TopItem.Bounds.Top : 0;
 			foreach(EmbeddedControl oEmbedded in m_oEmbeddedControls)
 			{
 				if(this.View != View.Details || oEmbedded.Row >= this.Items.Count || oEmbedded.Column >= this.Columns.Count)

@@ -179,7 +179,7 @@ namespace weltedex.ui.device.prop
 			CmDataFactory.loadInboundAccessRuleCombo(((DServer)m_oServerNode.DS).Ldap, ref this.cbInboundAccessRule);
 			CmDataFactory.loadMaliciousCallFilterCombo(((DServer)m_oServerNode.DS).Ldap, ref this.cbMaliciousCallFilter);
 
-			m_oFilterBox.InitFilter(m_oServerNode, (int)weltedex.ui.search.FunctionFlag.fPhoneEntry);
+			m_oFilterBox.InitFilter(m_oServerNode, weltedex.ui.search.FilterBox.SEARCH_PHONE_NUMBER);
 			m_oRoutingPatternList.SetServerNode(m_oServerNode);
 			m_oTranslation.Init(m_oServerNode);
 

@@ -838,8 +838,8 @@ namespace weltedex.ui.device.prop
 
                     if (m_nContentType == CT_ADD)
                     {
-                        OrganizationEntryCounter oec = new OrganizationEntryCounter(m_oServerNode, OrganizationEntryCounter.Function.fTerminal,
-                                                                                        OrganizationEntryCounter.OperationMode.omAdd, Common.PATH_DEVICES, true, false);
+                        OrganizationEntryCounter oec = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal,
+                                                                                        OperationMode.omAdd, Common.PATH_DEVICES, true, false);
 
                         string sTag = (oec.MaxId + 1).ToString();
 
@@ -933,7 +933,7 @@ namespace weltedex.ui.device.prop
             if (objDP != null && objDP.GetId() != -1 && 
                                  objDP.GetId() != 0)
             {
-                DevicePoolPropertiesFrm frm = new DevicePoolPropertiesFrm(null, m_oServerNode, objDP.Entry.getFullPath(), 1);
+                DevicePoolPropertiesFrm frm = new DevicePoolPropertiesFrm(null, m_oServerNode, objDP.Entry.getFullPath());
                 frm.ShowDialog(this);
             }
         }

@@ -586,7 +586,7 @@ namespace weltedex.ui.device.prop
 			ListObject oItem = (ListObject)cbDevicePool.SelectedItem;
 			if(oItem != null && oItem.GetId() != -1 && oItem.GetId() != 0)
 			{
-				weltedex.ui.system.prop.DevicePoolPropertiesFrm oFrame = new weltedex.ui.system.prop.DevicePoolPropertiesFrm(null, m_oServerNode, oItem.Entry.getFullPath(), 1);
+				weltedex.ui.system.prop.DevicePoolPropertiesFrm oFrame = new weltedex.ui.system.prop.DevicePoolPropertiesFrm(null, m_oServerNode, oItem.Entry.getFullPath());
 				oFrame.ShowDialog(this);
 			}
 		}
@@ -596,7 +596,7 @@ namespace weltedex.ui.device.prop
 			ListObject oItem = (ListObject)cbLocation.SelectedItem;
 			if(oItem != null && oItem.GetId() != -1 && oItem.GetId() != 0)
 			{
-				weltedex.ui.system.prop.LocationPropertiesFrm oFrame = new weltedex.ui.system.prop.LocationPropertiesFrm(null, m_oServerNode, oItem.Entry.getFullPath(), 1);
+				weltedex.ui.system.prop.LocationPropertiesFrm oFrame = new weltedex.ui.system.prop.LocationPropertiesFrm(null, m_oServerNode, oItem.Entry.getFullPath());
 				oFrame.ShowDialog(this);
 			}	
 		}
@@ -706,7 +706,7 @@ namespace weltedex.ui.device.prop
 					// create ldap 
 					if(m_nContentType == CT_ADD)
 					{
-						OrganizationEntryCounter coObj = new OrganizationEntryCounter(m_oServerNode, OrganizationEntryCounter.Function.fTerminal, OrganizationEntryCounter.OperationMode.omAdd, Common.PATH_DEVICES, true, false);
+						OrganizationEntryCounter coObj = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true, false);
 						String strTag = (coObj.MaxId + 1).ToString();
 						htProperty.Add("apatTag", new CAttribute("apatTag", strTag, true));
 						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", strTag, "apocDevice", htProperty);

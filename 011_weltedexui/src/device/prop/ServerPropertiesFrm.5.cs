@@ -33,13 +33,13 @@ namespace weltedex.ui.device.prop
 			{
 				switch (nCommandId)
 				{
-					case (int)SSCPCommandId.CommandShellExecute:
+					case (int)Cmds.SSCP_CLI:
 						SscpCliResult result;
 
 						result = (SscpCliResult)arg;
 						this.Cursor = Cursors.Default;
 
-						if (result.ResultId != (int)SscpResultId.Success)
+						if (result.ResultId != (int)SscpResultCode.SUCCESS_RESULT_CODE)
 						{
 							MessageBox.Show(this, result.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return;
@@ -230,13 +230,13 @@ namespace weltedex.ui.device.prop
 			{
 				switch (nCommandId)
 				{
-					case (int)SSCPCommandId.CommandShellExecute:
+					case (int)Cmds.SSCP_CLI:
 						SscpCliResult result;
 
 						result = (SscpCliResult)arg;
 						this.Cursor = Cursors.Default;
 
-						if (result.ResultId != (int)SscpResultId.Success)
+						if (result.ResultId != (int)SscpResultCode.SUCCESS_RESULT_CODE)
 						{
 							MessageBox.Show(this, result.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							return;
@@ -440,6 +440,9 @@ namespace weltedex.ui.device.prop
 			cbCacMode.Items.Add(new ListObject("max", "Max."));
 			cbCacMode.SelectedIndex = 0;
 		}
+
+		// ids of res.sdp.type, as CmDevicesPropertiesFrm stores them
+		private enum SdpType { WithSdp = 1, WithoutSdp = 2, Default = 3 }
 
 		private void InitResponseCombo()
 		{

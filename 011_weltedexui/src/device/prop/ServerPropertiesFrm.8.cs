@@ -65,7 +65,7 @@ namespace weltedex.ui.device.prop
 						SscpCliResult result = (SscpCliResult)oProviders[i].sendCli(sCommand);
 						result.parseHtmlFormat();
 
-						if (result.ResultCode == (int)EnResultCode.CM_SSCP_CLI_RESULT_ASYNC_FAIL)
+						if (result.ResultCode == SscpCliResult.CLI_FAIL)
 						{
 							MessageBox.Show(this, "Media Server update failed! : " + result.ReasonString, "Media Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}
@@ -138,7 +138,7 @@ namespace weltedex.ui.device.prop
 						SscpCliResult result = (SscpCliResult)oProviders[i].sendCli(sCommand);
 						result.parseHtmlFormat();
 
-						if (result.ResultCode == (int)EnResultCode.CM_SSCP_CLI_RESULT_ASYNC_FAIL)
+						if (result.ResultCode == SscpCliResult.CLI_FAIL)
 						{
 							MessageBox.Show(this, "Unified Messaging Server update failed! : " + result.ReasonString, "Unified Messaging Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 						}

@@ -1213,7 +1213,7 @@ namespace weltedex.ui.directory.prop
 				// constructor, which is LDIF_IMPORT_UPDATE_ADD unless that was set.
 				if(m_nLdifImportType == LDIF_IMPORT_ADD_ONLY)
 				{
-					cLDIF.importLDIF(sFileName, sRootDn, weltedex.comm.Common.GetDomainName(sRootDn), LdifImportMode.Add);
+					cLDIF.importLDIF(sFileName, sRootDn, weltedex.comm.Common.GetDomainName(sRootDn), LdifImportMode.ldifAddOnly);
 				}
 				else
 				{

@@ -126,8 +126,8 @@ namespace weltedex.ui.media.announcement
 		/// </summary>
 		private static string GetEntryPath(string sBaseDir, string sEntryName)
 		{
-			string sBase = System.IO.Path.GetFullPath(sBaseDir + "\\");
-			string sPath = System.IO.Path.GetFullPath(sBaseDir + "\\" + sEntryName);
+			string sBase = System.IO.Path.GetFullPath(sBaseDir + System.IO.Path.DirectorySeparatorChar);
+			string sPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(sBaseDir, sEntryName));
 			if (!sPath.StartsWith(sBase, StringComparison.OrdinalIgnoreCase))
 			{
 				throw new IOException("Zip entry is outside the destination folder: " + sEntryName);

@@ -93,10 +93,10 @@ namespace weltedex.ui.media.system
                     String[] subItem = new String[3];
                     //set name
                     sAddrPoolDesc = "";
-                    sAddrPoolName = addrPool.Attributes["cn"].Value;
+                    sAddrPoolName = ((CAttribute)addrPool.Attributes["cn"]).Value;
                     if (addrPool.Attributes.ContainsKey("description"))
                     {
-                        sAddrPoolDesc = addrPool.Attributes["description"].Value;
+                        sAddrPoolDesc = ((CAttribute)addrPool.Attributes["description"]).Value;
                     }
                     subItem[0] = (i + 1).ToString();
                     subItem[1] = sAddrPoolName;
@@ -248,8 +248,8 @@ namespace weltedex.ui.media.system
                     {
                         MnmItem mnmItem = (MnmItem)lvAddressPool.SelectedItems[i];
 
-                        string sPoolId = mnmItem.Entry.Attributes["cmatTag"].Value;
-                        string sPoolName = mnmItem.Entry.Attributes["cn"].Value;
+                        string sPoolId = ((CAttribute)mnmItem.Entry.Attributes["cmatTag"]).Value;
+                        string sPoolName = ((CAttribute)mnmItem.Entry.Attributes["cn"]).Value;
 
                         // The default pool is found by its cn being exactly "default". It is never
                         // deleted, and the loop moves on to the next selected pool.

@@ -1355,7 +1355,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/addparty/" + weltedex.comm.Common.GetMediaTypeString(m_oSelectedPartyItem.MediaType) + "/" +
 						weltedex.comm.Common.GetUserClassString(m_oSelectedPartyItem.UserClass) + "/" + m_oSelectedSessionItem.CallId + "/" + m_oSelectedPartyItem.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						m_oSelectedPartyItem.Cells[10].Text = res.ReasonString;
 						System.Windows.Forms.MessageBox.Show(this, "Add participant failed! : " + res.ReasonString, "Conference",
@@ -1385,7 +1385,7 @@ namespace weltedex.ui.services.conference
 						((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpAuth, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpId, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpPassword);
 
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/removeparty/" + m_oSelectedSessionItem.CallId + "/" + m_oSelectedPartyItem.Cells[1].Text);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						m_oSelectedPartyItem.Cells[10].Text = res.ReasonString;
 						System.Windows.Forms.MessageBox.Show(this, "Remove participant failed! : " + res.ReasonString, "Conference",
@@ -1416,7 +1416,7 @@ namespace weltedex.ui.services.conference
 
 					weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/layout/auto-symmetric/" + item.CallId);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set layout mode failed! : " + res.ReasonString, "Layout",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1447,7 +1447,7 @@ namespace weltedex.ui.services.conference
 
 					weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/layout/auto-asymmetric/" + item.CallId);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set layout mode failed! : " + res.ReasonString, "Layout",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1478,7 +1478,7 @@ namespace weltedex.ui.services.conference
 
 					weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/layout/manual/" + item.VideoLayout + "/" + item.CallId);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set layout mode failed! : " + res.ReasonString, "Layout",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1509,7 +1509,7 @@ namespace weltedex.ui.services.conference
 
 					weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/arrange/dynamic/" + item.CallId);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set arrange mode failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1540,7 +1540,7 @@ namespace weltedex.ui.services.conference
 
 					weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/arrange/fixed/" + item.CallId);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set arrange mode failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1571,7 +1571,7 @@ namespace weltedex.ui.services.conference
 
 					weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/arrange/fixed-center-reserved/" + item.CallId);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set arrange mode failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1604,7 +1604,7 @@ namespace weltedex.ui.services.conference
 
 						weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 						http.CliResult res = mgr.SendCli("/configure/call-manager/conference/floor-full/disable/" + item.CallId);
-						if (res.ResultCode == http.CliResult.RS_FAIL)
+						if (res.ResultCode == http.CliResult.FAIL)
 						{
 							System.Windows.Forms.MessageBox.Show(this, "Set disable floor to full-screen failed! : " + res.ReasonString, "Conference",
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1634,7 +1634,7 @@ namespace weltedex.ui.services.conference
 
 						weltedex.comm.RowItem item = (weltedex.comm.RowItem)this.taSession.SelectedItems[0];
 						http.CliResult res = mgr.SendCli("/configure/call-manager/conference/floor-full/enable/" + item.CallId);
-						if (res.ResultCode == http.CliResult.RS_FAIL)
+						if (res.ResultCode == http.CliResult.FAIL)
 						{
 							System.Windows.Forms.MessageBox.Show(this, "Set enable floor to full-screen failed! : " + res.ReasonString, "Conference",
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1665,7 +1665,7 @@ namespace weltedex.ui.services.conference
 						((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpAuth, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpId, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpPassword);
 
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/assign-floor/" + m_oSelectedSessionItem.CallId + "/" + m_oSelectedPartyItem.Cells[1].Text);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set assign floor failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1695,7 +1695,7 @@ namespace weltedex.ui.services.conference
 						((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpAuth, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpId, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpPassword);
 
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/release-floor/" + m_oSelectedSessionItem.CallId + "/" + m_oSelectedPartyItem.Cells[1].Text);
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set release floor failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1729,7 +1729,7 @@ namespace weltedex.ui.services.conference
 						http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/unmute/audio/" + m_oSelectedSessionItem.CallId + "/" +
 							m_oSelectedPartyItem.Cells[1].Text);
 
-						if (res.ResultCode == http.CliResult.RS_FAIL)
+						if (res.ResultCode == http.CliResult.FAIL)
 						{
 							System.Windows.Forms.MessageBox.Show(this, "Set audio un-mute failed! : " + res.ReasonString, "Conference",
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1760,7 +1760,7 @@ namespace weltedex.ui.services.conference
 						http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/mute/audio/" + m_oSelectedSessionItem.CallId + "/" +
 							m_oSelectedPartyItem.Cells[1].Text);
 
-						if (res.ResultCode == http.CliResult.RS_FAIL)
+						if (res.ResultCode == http.CliResult.FAIL)
 						{
 							System.Windows.Forms.MessageBox.Show(this, "Set audio mute failed! : " + res.ReasonString, "Conference",
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1795,7 +1795,7 @@ namespace weltedex.ui.services.conference
 						http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/unmute/video/" + m_oSelectedSessionItem.CallId + "/" +
 							m_oSelectedPartyItem.Cells[1].Text);
 
-						if (res.ResultCode == http.CliResult.RS_FAIL)
+						if (res.ResultCode == http.CliResult.FAIL)
 						{
 							System.Windows.Forms.MessageBox.Show(this, "Set video un-mute failed! : " + res.ReasonString, "Conference",
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1826,7 +1826,7 @@ namespace weltedex.ui.services.conference
 						http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/mute/video/" + m_oSelectedSessionItem.CallId + "/" +
 							m_oSelectedPartyItem.Cells[1].Text);
 
-						if (res.ResultCode == http.CliResult.RS_FAIL)
+						if (res.ResultCode == http.CliResult.FAIL)
 						{
 							System.Windows.Forms.MessageBox.Show(this, "Set video mute failed! : " + res.ReasonString, "Conference",
 								System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1859,7 +1859,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/userclass/chair/" + m_oSelectedSessionItem.CallId + "/" +
 						m_oSelectedPartyItem.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set chair user-class failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1891,7 +1891,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/userclass/operator/" + m_oSelectedSessionItem.CallId + "/" +
 						m_oSelectedPartyItem.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set operator user-class failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1923,7 +1923,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/userclass/inv-operator/" + m_oSelectedSessionItem.CallId + "/" +
 						m_oSelectedPartyItem.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set invisible operator user-class failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1955,7 +1955,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/userclass/participant/" + m_oSelectedSessionItem.CallId + "/" +
 						m_oSelectedPartyItem.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set participant user-class failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -1987,7 +1987,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/userclass/audience/" + m_oSelectedSessionItem.CallId + "/" +
 						m_oSelectedPartyItem.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set audience user-class failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -2085,7 +2085,7 @@ namespace weltedex.ui.services.conference
 					((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpAuth, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpId, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpPassword);
 							
 				http.CliResult res = mgr.SendCli("/configure/call-manager/conference/layout/manual/" + sLayoutCode + "/" + sConferenceNum);
-				if (res.ResultCode == http.CliResult.RS_FAIL)
+				if (res.ResultCode == http.CliResult.FAIL)
 				{
 					System.Windows.Forms.MessageBox.Show(this, "Set video layout failed! : " + res.ReasonString, "Conference",
 						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -2111,7 +2111,7 @@ namespace weltedex.ui.services.conference
 					((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpAuth, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpId, ((weltedex.comm.DServer)m_oServerNode.DS).CM.HttpPassword);
 
 				http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/move/" + nPosition.ToString() + "/" + sConferenceNum + "/" + sPartyNum);
-				if (res.ResultCode == http.CliResult.RS_FAIL)
+				if (res.ResultCode == http.CliResult.FAIL)
 				{
 					System.Windows.Forms.MessageBox.Show(this, "Set participant layout position failed! : " + res.ReasonString, "Conference",
 						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -2496,7 +2496,7 @@ namespace weltedex.ui.services.conference
 		{
 			http.CSocketMgr mgr = new http.CSocketMgr(this.Host, this.CtrlPort, this.HttpAuth, this.HttpId, this.HttpPwd);
 			http.CliResult res = mgr.SendCli("/configure/conference/snapshot/start/iframe/freerun/" + sConferenceId + "/" + weltedex.comm.Common.CONFERENCE_SNAPSHOT_INTERVAL);
-			if (res.ResultCode == http.CliResult.RS_SUCCEEDED)
+			if (res.ResultCode == http.CliResult.SUCCESS)
 			{
 				//response-header
 				string[] responses = res.BodyValues;
@@ -2537,7 +2537,7 @@ namespace weltedex.ui.services.conference
 		{
 			http.CSocketMgr mgr = new http.CSocketMgr(this.Host, this.CtrlPort, this.HttpAuth, this.HttpId, this.HttpPwd);
 			http.CliResult res = mgr.SendCli("/configure/conference/snapshot/stop/" + sConferenceId + "/" + sSnapshotSessId);
-			if (res.ResultCode == http.CliResult.RS_FAIL)
+			if (res.ResultCode == http.CliResult.FAIL)
 			{
 				weltedex.debug.DebugView.Debug.println("Error: " + res.ReasonString);
 			}
@@ -2867,7 +2867,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/mute/audio/" + m_oSelectedSessionItem.CallId + "/" +
 						item.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						sbResult.Append("'").Append(item.Cells[1].Text).Append("' : ");
 						sbResult.Append(res.ReasonString).Append("\r\n");
@@ -2921,7 +2921,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/mute/video/" + m_oSelectedSessionItem.CallId + "/" +
 						item.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						sbResult.Append("'").Append(item.Cells[1].Text).Append("' : ");
 						sbResult.Append(res.ReasonString).Append("\r\n");
@@ -2975,7 +2975,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/unmute/audio/" + m_oSelectedSessionItem.CallId + "/" +
 						item.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						sbResult.Append("'").Append(item.Cells[1].Text).Append("' : ");
 						sbResult.Append(res.ReasonString).Append("\r\n");
@@ -3029,7 +3029,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/unmute/video/" + m_oSelectedSessionItem.CallId + "/" +
 						item.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						sbResult.Append("'").Append(item.Cells[1].Text).Append("' : ");
 						sbResult.Append(res.ReasonString).Append("\r\n");
@@ -3101,7 +3101,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/volume/mic/" + e.Cell.Data.ToString() + "/" + m_oSelectedSessionItem.CallId + "/" +
 						item.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set mic volume failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
@@ -3129,7 +3129,7 @@ namespace weltedex.ui.services.conference
 					http.CliResult res = mgr.SendCli("/configure/call-manager/conference/party/volume/speaker/" + e.Cell.Data.ToString() + "/" + m_oSelectedSessionItem.CallId + "/" +
 						item.Cells[1].Text);
 
-					if (res.ResultCode == http.CliResult.RS_FAIL)
+					if (res.ResultCode == http.CliResult.FAIL)
 					{
 						System.Windows.Forms.MessageBox.Show(this, "Set speaker volume failed! : " + res.ReasonString, "Conference",
 							System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);

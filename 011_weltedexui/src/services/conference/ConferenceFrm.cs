@@ -555,12 +555,12 @@ namespace weltedex.ui.services.conference
                         if (((string)arrRet[0]).Replace("\r\n", "").CompareTo("1") == 0)
                         { 
                             // Run submenu에서 클릭했을 때, DB데이터에 conference state을 반영
-                            if (SetConferenceState(oItem.Entry.getDn(), (int)CONFERENCE_STATE.RUNNING))
+                            if (SetConferenceState(oItem.Entry.getDn(), Common.CMAT_CS_RUNNING))
                             {
                                 // SubItems[5] is the Status column, kept in step with the value
                                 // written to the directory.
-                                oItem.SubItems[5].Text = Common.GetConferenceStateString((int)CONFERENCE_STATE.RUNNING);
-                                oItem.Status = (int)CONFERENCE_STATE.RUNNING;
+                                oItem.SubItems[5].Text = Common.GetConferenceStateString(Common.CMAT_CS_RUNNING);
+                                oItem.Status = Common.CMAT_CS_RUNNING;
                                 MessageBox.Show(this, "Run conference successful! ",
                                     "Run", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }                            
@@ -577,9 +577,9 @@ namespace weltedex.ui.services.conference
                             // before the failure message is shown.
                             if (sErrorMsg.CompareTo("Already on going") == 0)
                             {
-                                SetConferenceState(oItem.Entry.getDn(), (int)CONFERENCE_STATE.RUNNING);
-                                oItem.SubItems[5].Text = Common.GetConferenceStateString((int)CONFERENCE_STATE.RUNNING);
-                                oItem.Status = (int)CONFERENCE_STATE.RUNNING;
+                                SetConferenceState(oItem.Entry.getDn(), Common.CMAT_CS_RUNNING);
+                                oItem.SubItems[5].Text = Common.GetConferenceStateString(Common.CMAT_CS_RUNNING);
+                                oItem.Status = Common.CMAT_CS_RUNNING;
                             }
 
                             MessageBox.Show(this, "Run conference failed! : " + sErrorMsg,
@@ -628,10 +628,10 @@ namespace weltedex.ui.services.conference
                         if (((string)arrRet[0]).Replace("\r\n", "").CompareTo("1") == 0)
                         {
                             // Stop submenu에서 클릭했을 때, DB데이터에 conference state을 반영
-                            if (SetConferenceState(oItem.Entry.getDn(), (int)CONFERENCE_STATE.STOPPED))
+                            if (SetConferenceState(oItem.Entry.getDn(), Common.CMAT_CS_NOT_RUNNING))
                             {
-                                oItem.SubItems[5].Text = Common.GetConferenceStateString((int)CONFERENCE_STATE.STOPPED);
-                                oItem.Status = (int)CONFERENCE_STATE.STOPPED;
+                                oItem.SubItems[5].Text = Common.GetConferenceStateString(Common.CMAT_CS_NOT_RUNNING);
+                                oItem.Status = Common.CMAT_CS_NOT_RUNNING;
                                 MessageBox.Show(this, "Stop conference successful! ",
                                     "Stop", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
@@ -647,9 +647,9 @@ namespace weltedex.ui.services.conference
                             // A stop is recorded as STOPPED whatever the server says, so the
                             // directory and row read stopped even when the failure message is
                             // shown.
-                            SetConferenceState(oItem.Entry.getDn(), (int)CONFERENCE_STATE.STOPPED);
-                            oItem.SubItems[5].Text = Common.GetConferenceStateString((int)CONFERENCE_STATE.STOPPED);
-                            oItem.Status = (int)CONFERENCE_STATE.STOPPED;
+                            SetConferenceState(oItem.Entry.getDn(), Common.CMAT_CS_NOT_RUNNING);
+                            oItem.SubItems[5].Text = Common.GetConferenceStateString(Common.CMAT_CS_NOT_RUNNING);
+                            oItem.Status = Common.CMAT_CS_NOT_RUNNING;
 
                             MessageBox.Show(this, "Stop conference failed! : " + sErrorMsg,
                                 "Stop", MessageBoxButtons.OK, MessageBoxIcon.Error);

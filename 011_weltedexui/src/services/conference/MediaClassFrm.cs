@@ -469,7 +469,7 @@ namespace weltedex.ui.services.conference
                                                     MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                                 else
                                 {
-                                    weltedex.ui.services.conference.AddressRemoveFrm frmAddressRemove = new AddressRemoveFrm();
+                                    weltedex.ui.services.AddressRemoveFrm frmAddressRemove = new AddressRemoveFrm();
                                     frmAddressRemove.Message = "Media class already included. Do you want to delete media class?";
                                     result = frmAddressRemove.ShowDialog(this);
                                 }

@@ -11,7 +11,7 @@ namespace weltedex.ui.services.ivr
 	using weltedex.share;
 	using weltedex.comm;
 	using weltedex.sscp.manager;
-	using weltedex.sscp.msg.ivr;
+	using weltedex.ldap;
 	using weltedex.sscp.provider;
 	
 	/// <summary>
@@ -185,13 +185,13 @@ namespace weltedex.ui.services.ivr
 			try {
 				switch (nCommandId) {
 					// Only CLI replies are handled; every other command id is ignored.
-					case (int)SSCPCMD.CLI: {
+					case (int)Cmds.SSCP_CLI: {
 							SscpCliResult cliResult = (SscpCliResult)arg;
 							
 							this.Cursor = Cursors.Default;
 							// A failed reply shows the server's error text and leaves the list as
 							// it is.
-							if (cliResult.ResultId != (int) SSCPERROR.SSCPERR_NOERROR) {
+							if (cliResult.ResultId != (int)SscpResultCode.SUCCESS_RESULT_CODE) {
 						        MessageBox.Show(this, cliResult.ResultName, "Error", 
 						            MessageBoxButtons.OK, MessageBoxIcon.Error);
 						        return;

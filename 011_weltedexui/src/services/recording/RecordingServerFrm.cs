@@ -267,7 +267,7 @@ namespace weltedex.ui.services.recording
                 Hashtable devicePools = Common.GetDevicePoolList(((DServer)m_oServerNode.DS).Ldap);
 
                 //Retreive Server list
-                sFilter = "(&(apatModelT=" + ((int)ModelType.mtRecording).ToString() + ")(objectClass=apocDevice))";
+                sFilter = "(&(apatModelT=" + Common.AP_MODEL_RECORDING_SERVER.ToString() + ")(objectClass=apocDevice))";
                 ArrayList arrEntrys = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 
                 for (int i = 0; i < arrEntrys.Count; i++)
@@ -331,7 +331,7 @@ namespace weltedex.ui.services.recording
                         {
                             if (((CAttribute)hashRSVCO["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
                             {
-                                strState = Common.GetServerStateString((int)ServerState.STATE_DISABLED);   // Disable
+                                strState = Common.GetServerStateString((int)Common.SERVER_STATE.SS_DISABLE);   // Disable
                             }
                             else
                             {

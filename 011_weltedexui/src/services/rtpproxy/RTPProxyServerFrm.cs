@@ -171,7 +171,7 @@ namespace weltedex.ui.services.rtpproxy
                             //Disabled
                             if (((CAttribute)p["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
                             {
-                                status = Common.GetServerStateString(ServerStatus.ssDisable);
+                                status = Common.GetServerStateString((int)Common.SERVER_STATE.SS_DISABLE);
                             }
                             else
                             {
@@ -182,7 +182,7 @@ namespace weltedex.ui.services.rtpproxy
                                     // above, which may be empty.
                                     if (((CAttribute)p["apatProps"]).Value.Contains("svr.type=LOCAL") == true)
                                     {
-                                        status = Common.GetServerStateString(ServerStatus.ssNormal);
+                                        status = Common.GetServerStateString((int)Common.SERVER_STATE.SS_IN_SERVICE);
                                     }
                                     else
                                     {
@@ -198,7 +198,7 @@ namespace weltedex.ui.services.rtpproxy
                             {
                                 if (((CAttribute)p["apatProps"]).Value.Contains("svr.type=LOCAL") == true)
                                 {
-                                    status = Common.GetServerStateString(ServerStatus.ssNormal);
+                                    status = Common.GetServerStateString((int)Common.SERVER_STATE.SS_IN_SERVICE);
                                 }
                                 else
                                 {

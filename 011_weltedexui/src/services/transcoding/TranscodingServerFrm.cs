@@ -254,7 +254,7 @@ namespace weltedex.ui.services.transcoding
 					= Common.GetDevicePoolList(((DServer)m_oServerNode.DS).Ldap);
 
 				// Transcoding Server
-				filter = "(&(apatModelT=" + (int)ModelType.mtTranscoding
+				filter = "(&(apatModelT=" + Common.AP_MODEL_TRANSCODING_SERVER
                                 + ")(objectClass=apocDevice))";
 				// Searches the whole subtree under PATH_DEVICES for devices whose model type is
 				// transcoding; every returned element is cast to CLdapEntry below.
@@ -312,7 +312,7 @@ namespace weltedex.ui.services.transcoding
 							// Only the exact string "FALSE" marks the server offline; any other
 							// value, or no flag at all, queries the live status by IP.
 							if (((CAttribute)profileProperty["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
-								status = Common.GetServerStateString((int)ServerState.OFF_LINE);
+								status = Common.GetServerStateString((int)Common.SERVER_STATE.SS_OUT_OF_SERVICE);
 							else	
                             {
                                 // Server status 확인

@@ -10,8 +10,8 @@ using XPTable.Models;
 using XPTable.Renderers;
 using Npgsql;
 using weltedex.comm;
-using weltedex.ui.statistics.call.prop;
-using weltedex.ui.statistics.call.report;
+using cdr.ui.statistics.call.prop;
+using cdr.ui.statistics.call.report;
 using weltedex.share;
 using System.Threading;
 using System.Collections;
@@ -401,7 +401,7 @@ namespace weltedex.ui.statistics.call
 
 			// Results are always limited to the selected server's host; single quotes are doubled
 			// so the host fits inside the SQL string literal.
-			strWhere += " and node_ip='" + ((DServer)m_oServerNode.DS).CM.sHost.Replace("'", "''") + "'";
+			strWhere += " and node_ip='" + ((DServer)m_oServerNode.DS).CM.Host.Replace("'", "''") + "'";
 
 			// The period column is named hour_domain in every mode, because the reading loop below
 			// looks for that column name.

@@ -19,8 +19,8 @@ using XPTable.Renderers;
 using weltedex.comm;
 using weltedex.share;
 using weltedex.share.control;
-using weltedex.ui.statistics.call.prop;
-using weltedex.ui.statistics.call.report;
+using cdr.ui.statistics.call.prop;
+using cdr.ui.statistics.call.report;
 
 namespace weltedex.ui.statistics.call
 {
@@ -421,7 +421,7 @@ namespace weltedex.ui.statistics.call
 
             // Restricts the query to this server node. Single quotes in the host are doubled so
             // the literal stays closed, and a null host becomes an empty string.
-            whereColumn = whereColumn + " and node_ip='" + (((DServer)m_oServerNode.DS).CM.sHost ?? "").Replace("'", "''") + "'";
+            whereColumn = whereColumn + " and node_ip='" + (((DServer)m_oServerNode.DS).CM.Host ?? "").Replace("'", "''") + "'";
 
             // The inner query groups by bucket and cause, so each inner row has exactly one
             // non-null CASE column holding its count. The outer sum then merges those rows into

@@ -11,8 +11,8 @@ using ChartFX.WinForms;
 
 using weltedex.comm;
 using weltedex.share;
-using weltedex.ui.statistics.call.report;
-using weltedex.ui.statistics.call.prop;
+using cdr.ui.statistics.call.report;
+using cdr.ui.statistics.call.prop;
 
 namespace weltedex.ui.statistics.call
 {
@@ -304,7 +304,7 @@ namespace weltedex.ui.statistics.call
             }
             // Every query is also limited to the current server's host. Single quotes in the host
             // are doubled so the value stays inside the SQL string literal.
-            sLocationId += " and node_ip='" + ((DServer)m_oServerNode.DS).CM.sHost.Replace("'", "''") + "'";
+            sLocationId += " and node_ip='" + ((DServer)m_oServerNode.DS).CM.Host.Replace("'", "''") + "'";
 
             // The inner query groups by both time slot and call_state_cause, so each inner row
             // fills only one of complete or incomplete and leaves the other null. The outer sum

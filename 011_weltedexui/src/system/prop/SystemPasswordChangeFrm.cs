@@ -62,7 +62,7 @@ namespace weltedex.ui.system.prop
 						
 						this.Cursor = Cursors.Default;
 
-						if( oCliResult.ResultId != (int)SSCPConstant.E_1_SSCP_RESULT_SUCCESS )
+						if( oCliResult.ResultId != (int)SscpResultCode.SUCCESS_RESULT_CODE )
 						{
 							MessageBox.Show(this, oCliResult.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							break;

@@ -145,7 +145,7 @@ namespace weltedex.ui.system.prop
 		{
 			try {
 				switch(nCommandId) {
-					case (int)CMDID.CMD_CLI:
+					case (int)Cmds.SSCP_CLI:
 						SscpCliResult oResult = (SscpCliResult)arg;
 						// Resets the wait cursor set in btnOk_Click; any CLI reply, including a
 						// failure, ends the wait.

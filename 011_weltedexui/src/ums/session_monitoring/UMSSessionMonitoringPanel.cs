@@ -322,7 +322,7 @@ namespace weltedex.ui.ums.session_monitoring
 				
 				// Only messages aimed at the session target belong to this panel. Anything else is
 				// traced and ignored.
-				if( target != (UInt32)CmTarget.CMT_SESSION )
+				if( target != 0 )
 				{
 					Trace.WriteLine("===== Not matched target message! cmd[" + cmd + "] target[" + target + "]");
 					return;

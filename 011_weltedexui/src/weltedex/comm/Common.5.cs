@@ -19,7 +19,7 @@ namespace weltedex.comm
         /// Escapes a value before it is put inside an LDAP search filter, so names from the
         /// directory or caller are matched literally.
         /// </summary>
-        private static string EscapeLdapFilterValue(string value)
+        public static string EscapeLdapFilterValue(string value)
         {
             // A null value gives an empty string, so a filter like "(cn=)" is still well-formed.
             if (value == null)

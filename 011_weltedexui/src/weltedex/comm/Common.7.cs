@@ -791,7 +791,7 @@ namespace weltedex.comm
 		/// 업데이트 하도록 한다.
 		/// - <div>이 Control들을 수정해야하나?</div>
 		/// </summary>
-		public static bool isUpdateAttribute(ContentType oContentType, IDataModel[] oControls)
+		public static bool isUpdateAttribute(ContentType oContentType, params IDataModel[] oControls)
 		{
 			// 추가동작시 항상 수정해야 한다. 
 			if( (oContentType == ContentType.ctAdd) )

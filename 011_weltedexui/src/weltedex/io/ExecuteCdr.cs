@@ -230,7 +230,7 @@ namespace weltedex.io
             {
                 // Launch failures are shown to the user rather than thrown. The process is not
                 // awaited, and its handle is dropped.
-                ProcessStartInfo oProcStart = new ProcessStartInfo(weltedex.comm.Common.CDR_FOLDER + @"\cdr.exe");
+                ProcessStartInfo oProcStart = new ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(weltedex.comm.Common.SMM_FOLDER, "cdr.exe") + "\"");
                 oProcStart.UseShellExecute = true;
 
                 Process oProcess = Process.Start(oProcStart);

@@ -20,7 +20,9 @@ using XPTable.Models;
 using XPTable.Renderers;
 using System.Threading;
 using System.Runtime.CompilerServices;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using DServer = weltedex.comm.DServer;
+using LoadingProgressDlg = weltedex.ui.statistics.LoadingProgressDlg;
 using System.Data.Common;
 using System.Data.SQLite;
 
@@ -754,6 +756,10 @@ namespace cdr.ui.statistics.call
             {
                 m_bSearching = true;
                 this.oDateTime = oDateTime;
+                // The dialog's handle exists before the worker starts, so the worker's close request
+                // waits in its queue until ShowDialog runs.
+                m_oProgress = new LoadingProgressDlg();
+                IntPtr hProgress = m_oProgress.Handle;
                 // Execute runs on a background thread so the modal progress dialog below can be
                 // shown. Execute's finally block closes that dialog and resets m_bSearching.
                 Thread t = new Thread(new ThreadStart(Execute));
@@ -764,7 +770,6 @@ namespace cdr.ui.statistics.call
                 // If Execute has already finished and cleared the flag, no dialog is opened.
                 if (m_bSearching)
                 {
-                    m_oProgress = new LoadingProgressDlg();
                     m_oProgress.ShowDialog(this);
                 }
             }
@@ -773,7 +778,7 @@ namespace cdr.ui.statistics.call
                 DialogResult result = MessageBox.Show(this, "Database server '" + Common.DB_HOST + ":" + Common.DB_PORT + "' is down or unavailable. Reconnect database server?", "Reconnect", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                 if (result == DialogResult.OK)
                 {
-                    Program.InitDB();
+                    Common.InitDB();
                 }
                 else
                 {
@@ -792,7 +797,7 @@ namespace cdr.ui.statistics.call
             }
             catch (Exception e)
             {
-                e.ToString().println();
+                Debug.println(e.ToString());
             }
         }
 
@@ -1035,7 +1040,7 @@ namespace cdr.ui.statistics.call
             }
             catch (Exception e)
             {
-                (e.ToString() + "\r\n" + strSQL).println();
+                Debug.println(e.ToString() + "\r\n" + strSQL);
                 MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
             finally
@@ -1060,8 +1065,7 @@ namespace cdr.ui.statistics.call
 
                 if (m_oProgress != null)
                 {
-                    m_oProgress.Close();
-                    m_oProgress = null;
+                    m_oProgress.BeginInvoke(new MethodInvoker(m_oProgress.Close));
                     m_bSearching = false;
                 }
             }
@@ -1081,7 +1085,7 @@ namespace cdr.ui.statistics.call
             }
             catch (Exception ex)
             {
-                ex.ToString().println();
+                Debug.println(ex.ToString());
             }
         }
 
@@ -1130,7 +1134,7 @@ namespace cdr.ui.statistics.call
             }
             // The chart image is written into REPORT_FOLDER. The HTML refers to it by the relative
             // name chart.bmp.
-            chart.Export(FileFormat.Bitmap, Common.REPORT_FOLDER + "\\chart.bmp");
+            chart.Export(FileFormat.Bitmap, Path.Combine(Common.REPORT_FOLDER, "chart.bmp"));
             this.WindowState = foreWindowState;
             this.Width = foreWidth;
 
@@ -1223,7 +1227,7 @@ namespace cdr.ui.statistics.call
             }
             catch (Exception e)
             {
-                e.ToString().println();
+                Debug.println(e.ToString());
                 MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
             finally

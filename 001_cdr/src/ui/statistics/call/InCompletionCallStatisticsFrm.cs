@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using DServer = weltedex.comm.DServer;
+using LoadingProgressDlg = weltedex.ui.statistics.LoadingProgressDlg;
 using cdr.comm;
 using System.Threading;
 using System.Windows.Forms;
@@ -252,7 +254,7 @@ namespace cdr.ui.statistics.call
 
                 if (oResult == DialogResult.OK)
                 {
-                    Program.InitDB();
+                    cdr.comm.Common.InitDB();
                 }
                 else
                 {
@@ -267,6 +269,10 @@ namespace cdr.ui.statistics.call
                 m_bSearching = true;
 
                 this.oDateTime = oDateTime;
+                // The dialog's handle exists before the worker starts, so the worker's close request
+                // waits in its queue until ShowDialog runs.
+                m_oProgress = new LoadingProgressDlg();
+                IntPtr hProgress = m_oProgress.Handle;
                 // IsBackground lets the application exit without waiting for a running query.
                 Thread _thread = new Thread(new ThreadStart(Execute));
                 _thread.IsBackground = true;
@@ -276,7 +282,6 @@ namespace cdr.ui.statistics.call
                 if (m_bSearching == true)
                 {
                     // ShowDialog blocks here until the worker's finally closes the dialog.
-                    m_oProgress = new LoadingProgressDlg();
                     m_oProgress.ShowDialog(this);
                 }
             }
@@ -943,8 +948,7 @@ namespace cdr.ui.statistics.call
                 // LoadStatistics. m_bSearching is cleared here only, together with that close.
                 if (m_oProgress != null)
                 {
-                    m_oProgress.Close();
-                    m_oProgress = null;
+                    m_oProgress.BeginInvoke(new MethodInvoker(m_oProgress.Close));
                     m_bSearching = false;
                 }
             }
@@ -1142,14 +1146,14 @@ namespace cdr.ui.statistics.call
                     {
                         // An empty string again means the cause had no rows in the bucket, and
                         // such cells keep their pre-filled "0".
-                        string sTotal = oReader["T2.total"].ToString();
-                        string sNormal = oReader["T2.normal"].ToString();
-                        string sNoAnswer = oReader["T2.no_answer"].ToString();
-                        string sBusy = oReader["T2.busy"].ToString();
-                        string sUnallocated = oReader["T2.unallocated"].ToString();
-                        string sCanRejected = oReader["T2.call_rejected"].ToString();
-                        string sTemporary = oReader["T2.temporary_failure"].ToString();
-                        string sOutOfOrder = oReader["T2.network_out_of_order"].ToString();
+                        string sTotal = oReader["total"].ToString();
+                        string sNormal = oReader["normal"].ToString();
+                        string sNoAnswer = oReader["no_answer"].ToString();
+                        string sBusy = oReader["busy"].ToString();
+                        string sUnallocated = oReader["unallocated"].ToString();
+                        string sCanRejected = oReader["call_rejected"].ToString();
+                        string sTemporary = oReader["temporary_failure"].ToString();
+                        string sOutOfOrder = oReader["network_out_of_order"].ToString();
 
                      
                         int nNormal1 = 0;
@@ -1287,8 +1291,7 @@ namespace cdr.ui.statistics.call
                 // Closing the dialog releases the ShowDialog in LoadStatistics.
                 if (m_oProgress != null)
                 {
-                    m_oProgress.Close();
-                    m_oProgress = null;
+                    m_oProgress.BeginInvoke(new MethodInvoker(m_oProgress.Close));
                     m_bSearching = false;
                 }
             }
@@ -1378,7 +1381,7 @@ namespace cdr.ui.statistics.call
             {
                 Directory.CreateDirectory(cdr.comm.Common.REPORT_FOLDER);
             }
-            chart.Export(ChartFX.WinForms.FileFormat.Bmp, cdr.comm.Common.REPORT_FOLDER + "\\chart.bmp");
+            chart.Export(ChartFX.WinForms.FileFormat.Bitmap, Path.Combine(cdr.comm.Common.REPORT_FOLDER, "chart.bmp"));
 
             WindowState = fws;
             this.Width = nWidth;

@@ -1,3 +1,4 @@
+using LoadingProgressDlg = weltedex.ui.statistics.LoadingProgressDlg;
 using System.Windows.Forms;
 using System.Runtime.Serialization;
 using System.Collections;

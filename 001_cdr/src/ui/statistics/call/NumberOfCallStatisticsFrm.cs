@@ -11,7 +11,9 @@ using Npgsql;
 
 using cdr.comm;
 
-using weltedex.debug.DebugView;
+using static weltedex.debug.DebugView;
+using DServer = weltedex.comm.DServer;
+using LoadingProgressDlg = weltedex.ui.statistics.LoadingProgressDlg;
 using weltedex.share;
 using weltedex.share.control;
 
@@ -274,7 +276,7 @@ namespace cdr.ui.statistics.call
                         "Reconnect", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                     if (oResult == DialogResult.OK)
                     {
-                        Program.InitDB();
+                        Common.InitDB();
                     }
                     else
                     {
@@ -290,6 +292,10 @@ namespace cdr.ui.statistics.call
 
             this.oDateTime = oDateTime;
 
+            // The dialog's handle exists before the worker starts, so the worker's close request
+            // waits in its queue until ShowDialog runs.
+            m_oProgress = new LoadingProgressDlg();
+            IntPtr hProgress = m_oProgress.Handle;
             // Initailize and Run a thread
             System.Threading.Thread oThread = new System.Threading.Thread(new System.Threading.ThreadStart(Execute));
             oThread.IsBackground = true;
@@ -299,7 +305,6 @@ namespace cdr.ui.statistics.call
             //While Thread is running.Show DialogBox for wait.
             if (m_bSearching)
             {
-                m_oProgress = new LoadingProgressDlg();
                 m_oProgress.ShowDialog(this);
             }
         }
@@ -661,12 +666,9 @@ namespace cdr.ui.statistics.call
 
                 this.Cursor = Cursors.Default;
 
-                // If the worker finishes before ShowDialog has assigned m_oProgress, this block is
-                // skipped and m_bSearching stays true.
                 if (m_oProgress != null)
                 {
-                    m_oProgress.Close();
-                    m_oProgress = null;
+                    m_oProgress.BeginInvoke(new MethodInvoker(m_oProgress.Close));
                     m_bSearching = false;
                 }
             }
@@ -740,7 +742,7 @@ namespace cdr.ui.statistics.call
                 System.IO.Directory.CreateDirectory(Common.REPORT_FOLDER);
             }
 
-            chart.Export(ChartFX.WinForms.FileFormat.Bitmap, Common.REPORT_FOLDER + @"\" + "chart.bmp");
+            chart.Export(ChartFX.WinForms.FileFormat.Bitmap, System.IO.Path.Combine(Common.REPORT_FOLDER, "chart.bmp"));
             this.WindowState = oWindowState;
             this.Width = iWidth;
 

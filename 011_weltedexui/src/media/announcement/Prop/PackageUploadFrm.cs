@@ -131,7 +131,7 @@ namespace weltedex.ui.media.announcement.Prop
                 // package_info.xml comes from the unpacked package. The dialog reads it here and
                 // then deletes it, so a second call on the same folder finds no file and returns
                 // false.
-                String savePath = m_sZipPath + "\\package_info.xml";
+                String savePath = Path.Combine(m_sZipPath, "package_info.xml");
                 m_oPackageXml.Load(savePath);
                 m_oPackageNode = m_oPackageXml.SelectSingleNode("PackageList");
 
@@ -175,9 +175,9 @@ namespace weltedex.ui.media.announcement.Prop
 
                 Thread.Sleep(500);
                 //파일 삭제
-                if (File.Exists(m_sZipPath + "\\package_info.xml"))
+                if (File.Exists(Path.Combine(m_sZipPath, "package_info.xml")))
                 {
-                    File.Delete(m_sZipPath + "\\package_info.xml");
+                    File.Delete(Path.Combine(m_sZipPath, "package_info.xml"));
                 }
                 return true;
             }
@@ -841,21 +841,20 @@ namespace weltedex.ui.media.announcement.Prop
                 if (fileDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     tbUploadFile.Text = fileDlg.FileName;
-                    int index = tbUploadFile.Text.LastIndexOf("\\");
-                    string fileName = tbUploadFile.Text.Substring(index + 1);
-                    m_sZipPath = System.Windows.Forms.Application.StartupPath + "\\package";
+                    string fileName = Path.GetFileName(tbUploadFile.Text);
+                    m_sZipPath = Path.Combine(System.Windows.Forms.Application.StartupPath, "package");
                     if (!System.IO.Directory.Exists(m_sZipPath))
                         System.IO.Directory.CreateDirectory(m_sZipPath);
 
                     //파일 삭제
-                    if (File.Exists(m_sZipPath + "\\package_info.xml"))
+                    if (File.Exists(Path.Combine(m_sZipPath, "package_info.xml")))
                     {
-                        File.Delete(m_sZipPath + "\\package_info.xml");
+                        File.Delete(Path.Combine(m_sZipPath, "package_info.xml"));
                     }
 
                     // A .pkg already in the working folder is not copied again, so a file with the
                     // same name is unpacked from the earlier copy.
-                    string savePath = m_sZipPath + "\\" + fileName;
+                    string savePath = Path.Combine(m_sZipPath, fileName);
                     if (!System.IO.File.Exists(savePath))
                         System.IO.File.Copy(tbUploadFile.Text, savePath);
                     this.Cursor = Cursors.WaitCursor;

@@ -9,7 +9,6 @@ using System.Text;
 using System.Windows.Forms;
 using Crownwood.Magic.Docking;
 using System.Windows.Forms;
-using Crownwood.Magic.Menus;
 
 using weltedex.comm;
 using weltedex.ldap;

@@ -370,7 +370,7 @@ namespace weltedex.ui.media.system.Prop
 
         public void LoadDeviceInfo()
         {
-            CLdapManager oLDAP = (m_oServerNode.DS as DServer).Ldap;
+            CManager oLDAP = (m_oServerNode.DS as DServer).Ldap;
 
             Hashtable ht = oLDAP.getProperty(m_sCurrentPath);
 

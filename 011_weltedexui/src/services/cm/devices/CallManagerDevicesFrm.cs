@@ -637,7 +637,7 @@ namespace weltedex.ui.services.cm.devices
 										// pairing is inverted on purpose relative to the menu
 										// wording, so keep the two handlers matched if either
 										// changes.
-										oTemp.Add("cmatTerminalState" , new CAttribute("cmatTerminalState", ((int)CmTerminalState.ctsDisabled).ToString(), false));
+										oTemp.Add("cmatTerminalState" , new CAttribute("cmatTerminalState", Common.TERMINAL_STATE_DISABLE.ToString(), false));
 																	
 										string	strTerminalDn	= Common.GetCmKeepaliveTerminalDn(((DServer)m_oServerNode.DS).Ldap, oMnmItem.Entry.getDn());
 										// An empty DN means no keepalive terminal was found, and
@@ -739,7 +739,7 @@ namespace weltedex.ui.services.cm.devices
 										Hashtable	oTemp	= new Hashtable();
 										// Disabling the service writes ctsEnabled to the keepalive
 										// terminal, the inverse of the enable path.
-										oTemp.Add("cmatTerminalState" , new CAttribute("cmatTerminalState", ((int)CmTerminalState.ctsEnabled).ToString(), false));
+										oTemp.Add("cmatTerminalState" , new CAttribute("cmatTerminalState", Common.TERMINAL_STATE_OUT_OF_SERVICE.ToString(), false));
 																		
 										string	strTerminalDn	= Common.GetCmKeepaliveTerminalDn(((DServer)m_oServerNode.DS).Ldap, oMnmItem.Entry.getDn());
 										if( strTerminalDn.CompareTo("") != 0 )

@@ -550,7 +550,7 @@ namespace weltedex.ui.services.cm.dialplan
 			try
 			{
 				m_oTerminalList.Clear();
-                string sFilter = "(&(|(cmatTerminalT=" + ((int)weltedex.comm.UserType.utExtension) + ")(cmatTerminalT=" + ((int)weltedex.comm.UserType.utVoIP) + ")(cmatTerminalT=" + ((int)weltedex.comm.UserType.utTrunk) + "))(objectClass=cmocTerminal))";
+                string sFilter = "(&(|(cmatTerminalT=" + ((int)Common.CMAT.CMAT_TRUNK_GROUP) + ")(cmatTerminalT=" + ((int)Common.CMAT.CMAT_H323_USER) + ")(cmatTerminalT=" + ((int)Common.CMAT.CMAT_TRUNK) + "))(objectClass=cmocTerminal))";
 				ArrayList listTerminal = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
 				
 				for(int i = 0; i < listTerminal.Count; i++)
@@ -734,7 +734,7 @@ namespace weltedex.ui.services.cm.dialplan
 		/// </summary>
 		public string GetRouteModeTypeString(int nMode)
 		{
-			if (nMode == (int)RouteModeType.Preference)
+			if (nMode == Common.CMAT_RM_PREFERENCE)
 			{
 				return "Preference";
 			}

@@ -319,8 +319,8 @@ namespace weltedex.ui.services.cm.dialplan
 							// (DialogResult.OK), later in-use rules in the same pass are deleted
 							// without asking again. The multi-select MessageBox returns Yes or No,
 							// never OK, so there every in-use rule is asked about separately.
+							DialogResult resultConfirm;
 							if( !bConfirmInuse ) {
-							    DialogResult resultConfirm;
 							    if( !bMultiSelect ) {
 							    	AddressRemoveFrm confirmFrm = new AddressRemoveFrm();
 							    	confirmFrm.Message = "Number Translation rule " + strName + " already included. Do you want to delete this translation rule?";

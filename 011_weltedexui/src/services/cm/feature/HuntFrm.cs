@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SourceGrid2;
-using SourceGrid2.DataGridConditionalModel;
 using weltedex.comm;
 using static weltedex.comm.Common;
 using weltedex.debug;

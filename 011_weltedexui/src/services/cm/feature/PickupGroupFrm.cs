@@ -279,7 +279,7 @@ namespace weltedex.ui.services.cm.feature
                             // box.
                             if (nSelected > 1)
                             {
-                                ui.services.cm.AddressRemoveFrm oAddDlg = new ui.services.cm.AddressRemoveFrm();
+                                ui.services.AddressRemoveFrm oAddDlg = new ui.services.AddressRemoveFrm();
                                 oAddDlg.Message = "Pickup group " + strCn + " already included. Do you want to delete this pickup group?";
                                 ret = oAddDlg.ShowDialog(this);
                             }

@@ -415,7 +415,7 @@ namespace weltedex.ui.services.cm.service {
 
 			try {
 
-				string serviceType = "(&(" + CommonEntryAttr.CMAT_ADDRESS_T + "=" + (int)AddressTypes.atAttendant + ")(objectClass=" + CommonEntryClass.CM_ADDRESS + "))";
+				string serviceType = "(&(" + Common.ATTR_KEY_ADDRESST + "=" + (int)AddressType.atService + ")(objectClass=" + Common.CMOC_ADDRESS + "))";
 
 				ArrayList enumKeys = (ArrayList)((DServer)m_oServerNode.DS).Ldap.searchDirectory(serviceType, Common.PATH_SERVICE);
 
@@ -425,11 +425,11 @@ namespace weltedex.ui.services.cm.service {
 
 					CLdapEntry oEntry = (CLdapEntry)enumKeys[i];
 
-					if(!oEntry.Attributes.ContainsKey(CommonEntryAttr.CMAT_ATTENDANT_SVCNAME))
+					if(!oEntry.Attributes.ContainsKey(Common.ATTR_KEY_IVRSERVICENAME))
 
 						continue;
 
-					string sServicename = ((CAttribute)oEntry.Attributes[CommonEntryAttr.CMAT_ATTENDANT_SVCNAME]).Value;
+					string sServicename = ((CAttribute)oEntry.Attributes[Common.ATTR_KEY_IVRSERVICENAME]).Value;
 
 					if(sServicename.CompareTo("attendant") != 0)
 
@@ -443,9 +443,9 @@ namespace weltedex.ui.services.cm.service {
 
 										
 
-					if(oEntry.Attributes.ContainsKey(CommonEntryAttr.CMAT_ENABLE)) {
+					if(oEntry.Attributes.ContainsKey(Common.ATTR_KEY_ENABLE)) {
 
-						if(((CAttribute)oEntry.Attributes[CommonEntryAttr.CMAT_ENABLE]).Value.CompareTo(Common.TRUE)==0) {
+						if(((CAttribute)oEntry.Attributes[Common.ATTR_KEY_ENABLE]).Value.CompareTo(Common.TRUE)==0) {
 
 							this.ckAutoAttendant.Checked = true;
 
@@ -453,17 +453,17 @@ namespace weltedex.ui.services.cm.service {
 
 					}
 
-					if(oEntry.Attributes.ContainsKey(CommonEntryAttr.CMAT_ADDRESSSTRING)) {
+					if(oEntry.Attributes.ContainsKey(Common.ATTR_KEY_ADDRESSSTRING)) {
 
-						this.tbAddressNumber.Text = ((CAttribute)oEntry.Attributes[CommonEntryAttr.CMAT_ADDRESSSTRING]).Value;
+						this.tbAddressNumber.Text = ((CAttribute)oEntry.Attributes[Common.ATTR_KEY_ADDRESSSTRING]).Value;
 
 						this.m_sOldAttendantNumber = this.tbAddressNumber.Text;
 
 					}
 
-					if(oEntry.Attributes.ContainsKey(CommonEntryAttr.CMAT_PROPS)) {
+					if(oEntry.Attributes.ContainsKey(Common.ATTR_KEY_PROPS)) {
 
-						string sProps = ((CAttribute)oEntry.Attributes[CommonEntryAttr.CMAT_PROPS]).Value;
+						string sProps = ((CAttribute)oEntry.Attributes[Common.ATTR_KEY_PROPS]).Value;
 
 						CAttributeTokenizer oToken = new CAttributeTokenizer(sProps, "&");
 
@@ -518,11 +518,11 @@ namespace weltedex.ui.services.cm.service {
 
 					}
 
-					if(oEntry.Attributes.ContainsKey(CommonEntryAttr.CMAT_PARTITIONID)) {
+					if(oEntry.Attributes.ContainsKey(Common.ATTR_KEY_PARTITIONID)) {
 
 						// Int32.Parse throws on a non-numeric stored partition id; the catch below
 						// logs the stack and rethrows, so the constructor fails.
-						int nPartitionId	 = Int32.Parse(((CAttribute)oEntry.Attributes[CommonEntryAttr.CMAT_PARTITIONID]).Value);
+						int nPartitionId	 = Int32.Parse(((CAttribute)oEntry.Attributes[Common.ATTR_KEY_PARTITIONID]).Value);
 
 						for(int j=0 ; j<this.cbPartition.Items.Count ; j++) {
 
@@ -590,7 +590,7 @@ namespace weltedex.ui.services.cm.service {
 
 
 
-			} else if(!Common.IsPatternChar(Constants.IDENTCODE_1, this.tbAddressNumber.Text)) {
+			} else if(!Common.IsPatternChar(1, this.tbAddressNumber.Text)) {
 
 				this.tbAddressNumber.Focus();
 
@@ -600,7 +600,7 @@ namespace weltedex.ui.services.cm.service {
 
 
 
-			} else if(!Common.IsPatternChar(Constants.IDENTCODE_1, this.tbOperatorNumber.Text)) {
+			} else if(!Common.IsPatternChar(1, this.tbOperatorNumber.Text)) {
 
 				this.tbOperatorNumber.Focus();
 
@@ -685,13 +685,13 @@ namespace weltedex.ui.services.cm.service {
 
 						if(Common.isUpdateAttribute(m_oContentType, this.ckAutoAttendant)) {
 
-							htEntrySet.Add(CommonEntryAttr.CMAT_ENABLE, new CAttribute(CommonEntryAttr.CMAT_ENABLE, Common.TRUE));
+							htEntrySet.Add(Common.ATTR_KEY_ENABLE, new CAttribute(Common.ATTR_KEY_ENABLE, Common.TRUE));
 
 						}
 
 						if(Common.isUpdateAttribute(m_oContentType, this.tbAddressNumber) && this.tbAddressNumber.Text.Length>0) {
 
-							htEntrySet.Add(CommonEntryAttr.CMAT_ADDRESSSTRING, new CAttribute(CommonEntryAttr.CMAT_ADDRESSSTRING, this.tbAddressNumber.Text));
+							htEntrySet.Add(Common.ATTR_KEY_ADDRESSSTRING, new CAttribute(Common.ATTR_KEY_ADDRESSSTRING, this.tbAddressNumber.Text));
 
 						}
 
@@ -719,7 +719,7 @@ namespace weltedex.ui.services.cm.service {
 
 						if(Common.isUpdateAttribute( m_oContentType, oDataModel)) {
 
-							htEntrySet.Add(CommonEntryAttr.CMAT_PROPS, new CAttribute(CommonEntryAttr.CMAT_PROPS, sbProps.ToString()));
+							htEntrySet.Add(Common.ATTR_KEY_PROPS, new CAttribute(Common.ATTR_KEY_PROPS, sbProps.ToString()));
 
 						}
 
@@ -727,7 +727,7 @@ namespace weltedex.ui.services.cm.service {
 
 							if(this.cbPartition.SelectedIndex > 0) {
 
-								htEntrySet.Add(CommonEntryAttr.CMAT_PARTITIONID, new CAttribute(CommonEntryAttr.CMAT_PARTITIONID, ((ListObject)this.cbPartition.SelectedItem).GetId().ToString()));
+								htEntrySet.Add(Common.ATTR_KEY_PARTITIONID, new CAttribute(Common.ATTR_KEY_PARTITIONID, ((ListObject)this.cbPartition.SelectedItem).GetId().ToString()));
 
 							} else {
 
@@ -735,7 +735,7 @@ namespace weltedex.ui.services.cm.service {
 								// entry; a new entry simply omits it.
 								if(this.m_oContentType == ContentType.ctModify) {
 
-									htEntrySet.Add(CommonEntryAttr.CMAT_PARTITIONID, new CAttribute(CommonEntryAttr.CMAT_PARTITIONID, LdapModificationType.amtDelete));
+									htEntrySet.Add(Common.ATTR_KEY_PARTITIONID, new CAttribute(Common.ATTR_KEY_PARTITIONID, LdapModificationType.amtDelete));
 
 								}
 
@@ -747,7 +747,7 @@ namespace weltedex.ui.services.cm.service {
 
 						if(Common.isUpdateAttribute(m_oContentType, this.ckAutoAttendant)) {
 
-							htEntrySet.Add(CommonEntryAttr.CMAT_ENABLE, new CAttribute(CommonEntryAttr.CMAT_ENABLE, Common.FALSE));
+							htEntrySet.Add(Common.ATTR_KEY_ENABLE, new CAttribute(Common.ATTR_KEY_ENABLE, Common.FALSE));
 
 						}	
 
@@ -764,15 +764,15 @@ namespace weltedex.ui.services.cm.service {
 
 						string sOrgId = (oOrgEntryCounter.MaxId + 1).ToString();
 
-						htEntrySet.Add(CommonEntryAttr.CMAT_TAG, new CAttribute(CommonEntryAttr.CMAT_TAG, sOrgId, true));
+						htEntrySet.Add(Common.ATTR_KEY_TAG, new CAttribute(Common.ATTR_KEY_TAG, sOrgId, true));
 
-						htEntrySet.Add(CommonEntryAttr.CMAT_ADDRESS_T, new CAttribute(CommonEntryAttr.CMAT_ADDRESS_T, ((int)AddressTypes.atAttendant).ToString()));
+						htEntrySet.Add(Common.ATTR_KEY_ADDRESST, new CAttribute(Common.ATTR_KEY_ADDRESST, ((int)AddressType.atService).ToString()));
 
-						htEntrySet.Add(CommonEntryAttr.CMAT_ATTENDANT_SVCNAME, new CAttribute(CommonEntryAttr.CMAT_ATTENDANT_SVCNAME, "attendant"));
+						htEntrySet.Add(Common.ATTR_KEY_IVRSERVICENAME, new CAttribute(Common.ATTR_KEY_IVRSERVICENAME, "attendant"));
 
 						string sPath = Common.PATH_SERVICE;
 
-						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(sPath, CommonEntryAttr.CMAT_TAG, sOrgId, CommonEntryClass.CM_ADDRESS, htEntrySet);
+						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(sPath, Common.ATTR_KEY_TAG, sOrgId, Common.CMOC_ADDRESS, htEntrySet);
 
 						// Keeping the new DN makes a later save on the same form modify this entry
 						// instead of creating another.

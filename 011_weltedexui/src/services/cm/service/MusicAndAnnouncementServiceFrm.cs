@@ -285,9 +285,9 @@ namespace weltedex.ui.services.cm.service
             // Remove all item.
             cbDialtonePolicy.Items.Clear();
 
-            weltedex.share.ListObject oListObject1 = new weltedex.share.ListObject((int)weltedex.sscp.Sscp.DialtoneSource.LOCAL, "Local Dialtone");
-            weltedex.share.ListObject oListObject2 = new weltedex.share.ListObject((int)weltedex.sscp.Sscp.DialtoneSource.REMOTE, "Remote Dialtone");
-            weltedex.share.ListObject oListObject3 = new weltedex.share.ListObject((int)weltedex.sscp.Sscp.DialtoneSource.LOCAL_AND_REMOTE, "Local+Remote Dialtone");
+            weltedex.share.ListObject oListObject1 = new weltedex.share.ListObject(Common.DIALTONE_POLICY_LOCAL, "Local Dialtone");
+            weltedex.share.ListObject oListObject2 = new weltedex.share.ListObject(Common.DIALTONE_POLICY_REMOTE, "Remote Dialtone");
+            weltedex.share.ListObject oListObject3 = new weltedex.share.ListObject(Common.DIALTONE_POLICY_LOCAL_REMOTE, "Local+Remote Dialtone");
 
             cbDialtonePolicy.Items.Add(oListObject1);
             cbDialtonePolicy.Items.Add(oListObject2);
@@ -318,7 +318,7 @@ namespace weltedex.ui.services.cm.service
 			try 
 			{
 				string sSearchAttr = "(&(" + "cmatAddressT" + "="
-					+ ((int)weltedex.comm.DServer.AddressType.ADDRT_SERVICE).ToString() + ")" 
+					+ ((int)weltedex.comm.AddressType.atService).ToString() + ")" 
 					+ "(objectClass=" + "cmocAddress" + "))";
 
 
@@ -528,7 +528,7 @@ namespace weltedex.ui.services.cm.service
 
 					oHashTable.Add( "cmatTag", new weltedex.ldap.CAttribute("cmatTag", sUid, true) );
 					oHashTable.Add( "cmatAddressT", new weltedex.ldap.CAttribute("cmatAddressT", 
-						((int)weltedex.comm.DServer.AddressType.ADDRT_SERVICE).ToString(), false) );
+						((int)weltedex.comm.AddressType.atService).ToString(), false) );
 
 					// This name is what LoadMusicAndAnnouncementData searches for, so the entry
 					// can be found again on the next load.
@@ -562,10 +562,10 @@ namespace weltedex.ui.services.cm.service
 						// the load or the last save.
 						if (m_nOldDialtonePolicy != oSelectedDialtonePolicy.GetId())
 						{
-							if( oSelectedDialtonePolicy.GetId() == (int)weltedex.sscp.Sscp.DialtoneSource.REMOTE )
+							if( oSelectedDialtonePolicy.GetId() == Common.DIALTONE_POLICY_REMOTE )
                                 oParameter = "remote";
 
-                            else if (oSelectedDialtonePolicy.GetId() == (int)weltedex.sscp.Sscp.DialtoneSource.LOCAL_AND_REMOTE)
+                            else if (oSelectedDialtonePolicy.GetId() == Common.DIALTONE_POLICY_LOCAL_REMOTE)
 								oParameter = "local-remote";
 
 							else

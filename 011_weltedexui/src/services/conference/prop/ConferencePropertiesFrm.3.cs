@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using XPTable.Models;
 using XPTable.Editors;
 using XPTable.Events;
-using Excel = Microsoft.Office.Interop.Excel;
 
 using weltedex.share.control;
 

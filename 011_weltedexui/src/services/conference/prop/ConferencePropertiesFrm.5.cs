@@ -28,7 +28,7 @@ namespace weltedex.ui.services.conference.prop
 				}
 
 				AddressResult eDupUIChk = AddressResult.arNotDuplicate;
-				if((m_oContentType == ContentType.ctNew) || 
+				if((m_oContentType == ContentType.ctAdd) || 
 					((m_oContentType == ContentType.ctModify) && (m_sOldConfAddressString.CompareTo(tbConferenceAddress.Text) != 0)))
 				{
 					// The lookup runs only for a new room or a changed number. An edit that keeps
@@ -74,7 +74,7 @@ namespace weltedex.ui.services.conference.prop
 				}
 
 				// A duplicate in the same partition always blocks a new room.
-				if(( m_oContentType == ContentType.ctNew ) &&
+				if(( m_oContentType == ContentType.ctAdd ) &&
 					(eDupUIChk == AddressResult.arDuplicateInPartition) )
 				{
 					tcConference.SelectedTab = tpSettings;
@@ -86,7 +86,7 @@ namespace weltedex.ui.services.conference.prop
 				// A duplicate in another partition only prompts when
 				// DISPLAY_WARNING_ADDRESS_DUPLICATE is set. Answering No cancels the save, and Yes
 				// falls through to the remaining checks.
-				if(( m_oContentType == ContentType.ctNew ) &&
+				if(( m_oContentType == ContentType.ctAdd ) &&
 					(eDupUIChk == AddressResult.arDuplicate) &&
 					(Common.DISPLAY_WARNING_ADDRESS_DUPLICATE))
 				{

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using weltedex.share;
 using weltedex.ldap;
 using weltedex.comm;
+using weltedex.share.control;
 using static weltedex.debug.DebugView;
 
 namespace weltedex.ui.services.conference.prop
@@ -88,7 +89,7 @@ namespace weltedex.ui.services.conference.prop
                         if (m_oContentType.Equals(ContentType.ctAdd))
                         {
                             htAttrs.Add("cmatConferenceState", new CAttribute("cmatConferenceState", 
-                                ((int) ConferenceState.csIdle).ToString(), false));
+                                (Common.CMAT_CS_NOT_RUNNING).ToString(), false));
                         }
 
                         if (Common.isUpdateAttribute(m_oContentType, nudPriority))
@@ -466,6 +467,7 @@ namespace weltedex.ui.services.conference.prop
                             CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_CONFERENCE_ROOMS, 
                                 "cmatTag", strTag, "cmocConference", htAttrs);
 
+                            if (m_frame != null) {
                             string[] Items = new string[7];
                             // The new list row is numbered one past the current row count;
                             // partition is shown only when a real partition, index above 0, is
@@ -475,11 +477,12 @@ namespace weltedex.ui.services.conference.prop
                             Items[2] = tbConferenceAddress.Text;
                             if (cbPartition.SelectedIndex > 0) Items[3] = cbPartition.Text;
                             Items[4] = Common.GetConferenceTypeString(((ListObject)cbConferenceType.SelectedItem).GetId());
-                            Items[5] = Common.GetConferenceStateString(((int)ConferenceState.csIdle));
+                            Items[5] = Common.GetConferenceStateString((Common.CMAT_CS_NOT_RUNNING));
                             Items[6] = tbDescription.Text;
                             MnmItem item = new MnmItem(Items, entry);
                             item.Type = ((ListObject)cbConferenceType.SelectedItem).GetId();
                             m_frame.GetListControl().Items.Add(item);
+                            }
                         }
                         else if (m_oContentType == ContentType.ctModify)
                         {
@@ -487,6 +490,7 @@ namespace weltedex.ui.services.conference.prop
 
                             // On modify the list row being edited is taken to be the first
                             // selected item in the frame's list.
+                            if (m_frame != null) {
                             MnmItem item = (MnmItem)m_frame.GetListControl().SelectedItems[0];
                                 item.SubItems[1].Text = tbConferenceName.Text;
                                 item.SubItems[2].Text = tbConferenceAddress.Text;
@@ -494,6 +498,7 @@ namespace weltedex.ui.services.conference.prop
                                 item.SubItems[4].Text = Common.GetConferenceTypeString(((ListObject)cbConferenceType.SelectedItem).GetId());
                                 item.SubItems[6].Text = tbDescription.Text;
                             item.Type = ((ListObject)cbConferenceType.SelectedItem).GetId();
+                            }
                         }
                         // Every type except 2 also keeps a separate conference address entry. Type
                         // 2 has none, which matches ConferenceTypeChanged disabling the number and

@@ -253,7 +253,7 @@ namespace weltedex.ui.services.ivr.monitoring
             {
                 switch (nCommandId)
                 {
-                    case SscpCommand.CMD_IVR_GET_MEDIA_SESSION_INFORMATION://1206
+                    case (int)Cmds.SSCP_GetMediaSessionInfo://1206
                         Debug.println("#1 GetMediaSessionSize...");
 
                         SSCPGetMediaSessionInfo file2 = arg as SSCPGetMediaSessionInfo;
@@ -277,7 +277,7 @@ namespace weltedex.ui.services.ivr.monitoring
 
                         break;
 
-                    case SscpCommand.CMD_CLI_RESULT://1700
+                    case (int)Cmds.SSCP_CLI://1700
                         SscpCliResult cli = (SscpCliResult)arg;
                         Cursor = Cursors.Default;
 

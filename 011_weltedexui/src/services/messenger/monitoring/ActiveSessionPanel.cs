@@ -935,7 +935,7 @@ namespace weltedex.ui.services.messenger.monitoring
 				if (sbId.Length > 0)
 				{
 					PresenceUpdaterDlg dlg = new PresenceUpdaterDlg(
-						UpdateMode.DirectoryOnly
+						UpdateMode.umDirectory
 						, sbId.ToString().Split('&')
 						, this.m_sHttpHost
 						, this.m_sHttpPort
@@ -1009,7 +1009,7 @@ namespace weltedex.ui.services.messenger.monitoring
 				if (sbId.Length > 0)
 				{
 					PresenceUpdaterDlg dlg = new PresenceUpdaterDlg(
-						UpdateMode.ProfileOnly
+						UpdateMode.umSpeedButton
 						, sbId.ToString().Split('&')
 						, this.m_sHttpHost
 						, this.m_sHttpPort

@@ -22,7 +22,7 @@ namespace weltedex.ui.services.messenger.monitoring
 		private Label lbMessage;
 		private LoadingCircle loadingCircle;
 
-		private UpdateMode m_oUpdateMode = UpdateMode.umAddressBook;
+		private UpdateMode m_oUpdateMode = UpdateMode.umDirectory;
 		private string[] m_sSessionIds;
 		private Thread m_oPrcess;
 

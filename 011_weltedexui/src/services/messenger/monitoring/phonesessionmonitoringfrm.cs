@@ -498,7 +498,7 @@ namespace weltedex.ui.services.messenger.monitoring
             }
             // When no selected row qualifies, no dialog is shown.
             if (strTel.Length > 0) {
-                PresenceUpdaterDlg dlgUpdater = new PresenceUpdaterDlg(UpdateMode.PhoneSpeedButton, strTel.ToString().Split('&'), m_sHttpHost, m_sHttpPort, m_sHttpId, m_sHttpPwd, m_sHttpAuth);
+                PresenceUpdaterDlg dlgUpdater = new PresenceUpdaterDlg(UpdateMode.umSpeedButton, strTel.ToString().Split('&'), m_sHttpHost, m_sHttpPort, m_sHttpId, m_sHttpPwd, m_sHttpAuth);
                 dlgUpdater.Show(this);
             }
         }
@@ -518,7 +518,7 @@ namespace weltedex.ui.services.messenger.monitoring
                 }
             }
             if (strTel.Length > 0) {
-                PresenceUpdaterDlg dlgUpdater = new PresenceUpdaterDlg(UpdateMode.PhoneSpeedButton, strTel.ToString().Split('&'), m_sHttpHost, m_sHttpPort, m_sHttpId, m_sHttpPwd, m_sHttpAuth);
+                PresenceUpdaterDlg dlgUpdater = new PresenceUpdaterDlg(UpdateMode.umSpeedButton, strTel.ToString().Split('&'), m_sHttpHost, m_sHttpPort, m_sHttpId, m_sHttpPwd, m_sHttpAuth);
                 dlgUpdater.Show(this);
             }
         }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using weltedex.share;
 using weltedex.comm;
+using weltedex.ldap;
 
 namespace weltedex.ui.services.rtpproxy.prop
 {

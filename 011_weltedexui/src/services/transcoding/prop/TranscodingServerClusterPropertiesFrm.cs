@@ -347,7 +347,7 @@ namespace weltedex.ui.services.transcoding.prop
 
 			// The duplicate-name lookup runs only when the name was edited, so saving an unchanged
 			// name does not match the entry against itself.
-			if ( tbName.isChanged() && weltedex.comm.Common.IsDuplicateName(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, weltedex.comm.Common.PATH_RECORDING_PREFERENCE, "cn", tbName.Text) )
+			if ( tbName.isChanged() && weltedex.comm.Common.IsDuplicateName(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, weltedex.comm.Common.PATH_TRANSCODING_CLUSTER, "cn", tbName.Text) )
 			{
 				System.Windows.Forms.MessageBox.Show(this, "Already exist same name '" + tbName.Text + "'.", "Warning", MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
 				tbName.Focus();

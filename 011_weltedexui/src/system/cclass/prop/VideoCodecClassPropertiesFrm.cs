@@ -114,7 +114,7 @@ namespace weltedex.ui.system.cclass.prop
 							{
 								strs[1]	= node.Text;
 
-								weltedex.share.MnmItem video = new weltedex.share.MnmItem(strs, 0);
+								weltedex.share.MnmItem video = new weltedex.share.MnmItem(strs, 0, null);
 								video.Id = node.Id;
 								this.lstSelectedVideoCodec.Items.Add(video);
 
@@ -546,17 +546,17 @@ namespace weltedex.ui.system.cclass.prop
 		{
 			this.lstVideoCodec.Items.Clear();
 
-			weltedex.share.MnmItem node7231	= new weltedex.share.MnmItem("H.263");
+			weltedex.share.MnmItem node7231	= new weltedex.share.MnmItem("H.263", null);
 			node7231.Id					= "2";
 
-			weltedex.share.MnmItem node7231a	= new weltedex.share.MnmItem("H.263+");
+			weltedex.share.MnmItem node7231a	= new weltedex.share.MnmItem("H.263+", null);
 			node7231a.Id				= "4";
 
-			weltedex.share.MnmItem node7231c	= new weltedex.share.MnmItem("H.264");
+			weltedex.share.MnmItem node7231c	= new weltedex.share.MnmItem("H.264", null);
 			node7231c.Id				= "3";
 
 			
-			weltedex.share.MnmItem node729	= new weltedex.share.MnmItem("MPEG4");
+			weltedex.share.MnmItem node729	= new weltedex.share.MnmItem("MPEG4", null);
 			node729.Id					= "1";
 
 			this.lstVideoCodec.Items.Add(node7231);
@@ -772,7 +772,7 @@ namespace weltedex.ui.system.cclass.prop
 						// used throughout this class.
 						string[] strs = new string[2];
 						strs[1]		  = itemCodec.Text;
-						weltedex.share.MnmItem itemVideo = new weltedex.share.MnmItem(strs, 0);
+						weltedex.share.MnmItem itemVideo = new weltedex.share.MnmItem(strs, 0, null);
 						itemVideo.Id = itemCodec.Id;
 
 						this.lstSelectedVideoCodec.Items.Add(itemVideo);
@@ -888,12 +888,12 @@ namespace weltedex.ui.system.cclass.prop
 					weltedex.share.MnmItem source = (weltedex.share.MnmItem)this.lstSelectedVideoCodec.Items[nSelectIndex];
 					string[] strs = new string[5];
 					strs[1]		= ((weltedex.share.MnmItem)source).SubItems[1].Text;
-					weltedex.share.MnmItem newItem = new weltedex.share.MnmItem(strs, 0);
+					weltedex.share.MnmItem newItem = new weltedex.share.MnmItem(strs, 0, null);
 					newItem.Id = source.Id;
 						
 					weltedex.share.MnmItem target = (weltedex.share.MnmItem)this.lstSelectedVideoCodec.Items[nSelectIndex - 1];
 					strs[1]		= ((weltedex.share.MnmItem)target).SubItems[1].Text;
-					weltedex.share.MnmItem oldItem = new weltedex.share.MnmItem(strs, 0);
+					weltedex.share.MnmItem oldItem = new weltedex.share.MnmItem(strs, 0, null);
 					oldItem.Id = target.Id;
 
 					int nSourceCombo1 = ((ComboBox)(this.lstSelectedVideoCodec.GetEmbeddedControl(2, nSelectIndex))).SelectedIndex;
@@ -958,14 +958,14 @@ namespace weltedex.ui.system.cclass.prop
 					weltedex.share.MnmItem source = (weltedex.share.MnmItem)this.lstSelectedVideoCodec.Items[nSelectIndex];
 					string[] strs = new string[5];
 					strs[1]		= ((weltedex.share.MnmItem)source).SubItems[1].Text;
-					weltedex.share.MnmItem newItem = new weltedex.share.MnmItem(strs, 0);
+					weltedex.share.MnmItem newItem = new weltedex.share.MnmItem(strs, 0, null);
 					newItem.Id = source.Id;
 
 					weltedex.share.MnmItem target = (weltedex.share.MnmItem)this.lstSelectedVideoCodec.Items[nSelectIndex + 1];
 					// Array.Initialize does nothing for a string[]; strs[1] is simply overwritten.
 					strs.Initialize();
 					strs[1]		= ((weltedex.share.MnmItem)target).SubItems[1].Text;
-					weltedex.share.MnmItem oldItem = new weltedex.share.MnmItem(strs, 0);
+					weltedex.share.MnmItem oldItem = new weltedex.share.MnmItem(strs, 0, null);
 					oldItem.Id = target.Id;
 					
 					ComboBox sourceCombo1 = (ComboBox)(this.lstSelectedVideoCodec.GetEmbeddedControl(2, nSelectIndex));

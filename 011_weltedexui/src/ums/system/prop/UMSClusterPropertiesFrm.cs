@@ -990,7 +990,7 @@ namespace weltedex.ui.ums.system.prop
             {
                 switch (nCommandId)
                 {                    
-                    case (int)SSCP_REQUEST.E_SSCP_CLI:
+                    case (int)Cmds.SSCP_CLI:
 
                         SscpCliResult oResult = (SscpCliResult)arg;
 

@@ -113,13 +113,13 @@ namespace weltedex.ui.util.excel.device
 			string sDeviceDn = "";
 
 			// 엑셀 값 매핑용 ID 목록 로드
-			if (m_oFrm.htBellList.Count == 0) m_oFrm.htBellList = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=apocBell)", Common.GetSearchBaseDnText(Common.PATH_BELL), "cn", "apatBellId");
-			if (m_oFrm.htPort.Count == 0) m_oFrm.htPort = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=apocModel)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_MODEL), "cn", "apatPortCapacity");
-			if (m_oFrm.htDevicePool.Count == 0)  m_oFrm.htDevicePool = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=cmocDevicePool)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_POOL), "cn", "apatTag");
-			if (m_oFrm.htLocation.Count == 0)  m_oFrm.htLocation = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=apocLocation)", Common.GetSearchBaseDnText(Common.PATH_LOCATIONS), "cn", "apatTag");
-			if (m_oFrm.htDeviceProfile.Count == 0)  m_oFrm.htDeviceProfile = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=apocDevProfile)", Common.GetSearchBaseDnText(Common.PATH_DEVPROFILE), "cn", "apatTag");
-			if (m_oFrm.htCallClass.Count == 0)  m_oFrm.htCallClass = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=cmocCallClass)", Common.GetSearchBaseDnText(Common.PATH_CALLCLASSES), "cn", "cmatTag");
-			if (m_oFrm.htPartition.Count == 0)  m_oFrm.htPartition = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=cmocPartition)", Common.GetSearchBaseDnText(Common.PATH_PARTITIONS), "cn", "cmatTag");
+			if (m_oFrm.htBellList.Count == 0) m_oFrm.htBellList = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=apocBell)", Common.GetSearchBaseDnText(Common.PATH_BELL), "cn", "apatBellId");
+			if (m_oFrm.htPort.Count == 0) m_oFrm.htPort = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=apocModel)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_MODEL), "cn", "apatPortCapacity");
+			if (m_oFrm.htDevicePool.Count == 0)  m_oFrm.htDevicePool = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocDevicePool)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_POOL), "cn", "apatTag");
+			if (m_oFrm.htLocation.Count == 0)  m_oFrm.htLocation = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=apocLocation)", Common.GetSearchBaseDnText(Common.PATH_LOCATIONS), "cn", "apatTag");
+			if (m_oFrm.htDeviceProfile.Count == 0)  m_oFrm.htDeviceProfile = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=apocDevProfile)", Common.GetSearchBaseDnText(Common.PATH_DEVPROFILE), "cn", "apatTag");
+			if (m_oFrm.htCallClass.Count == 0)  m_oFrm.htCallClass = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocCallClass)", Common.GetSearchBaseDnText(Common.PATH_CALLCLASSES), "cn", "cmatTag");
+			if (m_oFrm.htPartition.Count == 0)  m_oFrm.htPartition = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocPartition)", Common.GetSearchBaseDnText(Common.PATH_PARTITIONS), "cn", "cmatTag");
 			
 			oFrm.m_oExlRstFrm.lbDevInputVal.Text = nRowCnt.ToString();
 			oFrm.m_oExlRstFrm.lbDevSuccVal.Text = nSuccessDeviceCount.ToString();
@@ -512,7 +512,7 @@ namespace weltedex.ui.util.excel.device
 									{
 										string strPartitionId = m_oFrm.htPartition[sAddressPartitionSplit[phoneNum]].ToString();
 										string strFilter = "(&(cmatPartitionId=" + strPartitionId + ")" + "(cmatAddressString=" + EscapeLdapFilterValue(arrNum[phoneNum]) + ")" + "(objectClass=CMOCADDRESS))";
-										ArrayList addressListTemp = m_oServerNode.DS.Ldap.searchDirectory(strFilter, Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM));
+										ArrayList addressListTemp = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(strFilter, Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM));
 										loEntry = (CLdapEntry)addressListTemp[0];
 									}
 
@@ -742,7 +742,7 @@ namespace weltedex.ui.util.excel.device
 						// a failed progress step. The device is still created, just without a
 						// reference to that terminal.
 						if(!bIsDevice && cmatTagList.Count > 0) {
-							CLdapEntry loCE=m_oServerNode.DS.Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_TERMINAL), "cmatTag", sCmatTag, "cmocTerminal", _attrs);
+							CLdapEntry loCE=((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_TERMINAL), "cmatTag", sCmatTag, "cmocTerminal", _attrs);
 							arrPhoneNum[t] = loCE.getDn();
 							lo_STagIdList.Add(int.Parse(sCmatTag));
 							System.Diagnostics.Trace.WriteLine("###### Terminal cmatTag=" + sCmatTag);
@@ -780,11 +780,11 @@ namespace weltedex.ui.util.excel.device
 									} else {
 										string strPartitionId = m_oFrm.htPartition[strCmTagSplit[k]].ToString();
 										string strFilter = "(&(cmatPartitionId=" + strPartitionId + ")" + "(cmatTag=" + cmatTagList[k] + ")" + "(objectClass=CMOCADDRESS))";
-										ArrayList addressListTemp = m_oServerNode.DS.Ldap.searchDirectory(strFilter, Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM));
+										ArrayList addressListTemp = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(strFilter, Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM));
 										CLdapEntry loEntry = (CLdapEntry)addressListTemp[0];
 										sPortEntryDn = loEntry.getDn();
 									}
-									m_oServerNode.DS.Ldap.setPropertyMultiValue(Common.GetSearchBaseDnText(sPortEntryDn), htAddInfo);
+									((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(Common.GetSearchBaseDnText(sPortEntryDn), htAddInfo);
 								}
 							}
 						} else {
@@ -855,7 +855,7 @@ namespace weltedex.ui.util.excel.device
 
 					string[] strObjectClassName = {"apocDevice", "cmocDevice"};
 					if(!bIsDevice) {
-						CLdapEntry oEntry = m_oServerNode.DS.Ldap.createCommonEntry(sContainerDn, "apatTag", sCmTag, strObjectClassName, htDeviceAttr);
+						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(sContainerDn, "apatTag", sCmTag, strObjectClassName, htDeviceAttr);
 						System.Diagnostics.Trace.WriteLine("###### Device apatTag=" + sCmTag + ", cn=" + sDeviceName);
 				
 						nSuccessDeviceCount++;

@@ -565,8 +565,8 @@ namespace weltedex.ui.util.excel.device
           }
           // The terminal type and the tag are passed with true, as are the device's tag, version
           // and IP. The other attributes are passed with false.
-          htCAttrs.Add("cmatTerminalT", new CAttribute("cmatTerminalT", ((int)Terminal.TerminalType.Transparent).ToString(), true));
-          htCAttrs.Add("cmatRegT", new CAttribute("cmatRegT", ((int)Terminal.TerminalRegType.PHONE).ToString(), false));
+          htCAttrs.Add("cmatTerminalT", new CAttribute("cmatTerminalT", Common.CMAT_TERT_UNKNOWN.ToString(), true));
+          htCAttrs.Add("cmatRegT", new CAttribute("cmatRegT", Common.CMAT_REGT_STATIC_REGISTRATION.ToString(), false));
           htCAttrs.Add("cmatTag", new CAttribute("cmatTag", sTerMaxId, true));
 
           string sTerminalRef = "";
@@ -575,10 +575,10 @@ namespace weltedex.ui.util.excel.device
           sTerminalRef = "cmatTag=" + sTerMaxId + "," + Common.PATH_TRUNK_TERMINAL;
           htAttrs.Add("cmatTerminalRef", new CAttribute("cmatTerminalRef", sTerminalRef, false));
 
-          htAttrs.Add("apatModelT", new CAttribute("apatModelT", ((int)UserEntry.ModelType.Trunk).ToString(), false));
+          htAttrs.Add("apatModelT", new CAttribute("apatModelT", Common.AP_MODEL_TRUNK.ToString(), false));
           htAttrs.Add("apatModel", new CAttribute("apatModel", "cn=Trunk,ou=devices,dc=minetor,dc=com", false));
           htAttrs.Add("apatTag", new CAttribute("apatTag", sMaxId, true));
-          htAttrs.Add("apatRegT", new CAttribute("apatRegT", ((int)Device.RegistrationType.Phone).ToString(), false));
+          htAttrs.Add("apatRegT", new CAttribute("apatRegT", Common.CMAT_REGT_STATIC_REGISTRATION.ToString(), false));
           if (sVersion != "")
             htAttrs.Add("apatVersion", new CAttribute("apatVersion", sVersion, true));
           if (sIpUser != "")

@@ -69,7 +69,7 @@ namespace weltedex.ui.util.excel.device
                 // wins for a duplicate name.
                 string search = "(&(objectClass=apocDevice)(apatModelT=12))";
 
-                ArrayList aList = m_oServerNode.DS.Ldap.searchAllDirectory(search, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
+                ArrayList aList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(search, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
                 for (int j = 0; j < aList.Count; j++)
                 {
                     CLdapEntry entry = ((CLdapEntry)aList[j]);
@@ -87,7 +87,7 @@ namespace weltedex.ui.util.excel.device
                 string stTempTagId = "";
                 // The starting cluster tag comes from the directory. It is parsed as an integer
                 // when a new cluster is added, so it must be numeric.
-                stTempTagId = m_oServerNode.DS.Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE), "(mdatTag=*)", "mdatTag");
+                stTempTagId = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE), "(mdatTag=*)", "mdatTag");
 
                 // Row 1 is the header, so data starts at row 2 and the progress total is nRows -
                 // 1.
@@ -151,13 +151,13 @@ namespace weltedex.ui.util.excel.device
                         // written onto the existing entry at the current tag, and the tag is not
                         // advanced. The comparison is case-sensitive.
                         string stDn = "mdatTag=" + stTempTagId + "," + Common.PATH_MEDIA_PREFERENCE;
-                        m_oServerNode.DS.Ldap.setPropertyMultiValue(stDn, htAttributes);
+                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(stDn, htAttributes);
                     }
                     else
                     {
                         htAttributes.Add("mdatTag", new CAttribute("mdatTag", stTempTagId, true));
 
-                        CLdapEntry entry = m_oServerNode.DS.Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE),
+                        CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE),
                             "mdatTag", stTempTagId, "mdocMediaCluster", htAttributes);
 
                         // As with devices, the cluster tag advances only for rows that used a
@@ -197,7 +197,7 @@ namespace weltedex.ui.util.excel.device
                             // processed.
                             try
                             {
-                                m_oServerNode.DS.Ldap.setProperty(stDn, htMediaProfileAttributes);
+                                ((DServer)m_oServerNode.DS).Ldap.setProperty(stDn, htMediaProfileAttributes);
                             }
                             catch (Exception e)
                             {
@@ -290,14 +290,14 @@ namespace weltedex.ui.util.excel.device
                 // that is already filled is reused without a reload, so pools added since then are
                 // not found.
                 if (oFrm.htDevicePool.Count == 0)
-                    oFrm.htDevicePool = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=cmocDevicePool)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_POOL), "cn", "apatTag");
+                    oFrm.htDevicePool = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocDevicePool)", Common.GetSearchBaseDnText(Common.PATH_DEVICE_POOL), "cn", "apatTag");
 
 
                 #endregion
                 #region Load Location info
 
                 if (oFrm.htLocation.Count == 0)
-                    oFrm.htLocation = Common.LoadIDToHashtable(m_oServerNode.DS.Ldap, "(objectClass=apocLocation)", Common.GetSearchBaseDnText(Common.PATH_LOCATIONS), "cn", "apatTag");
+                    oFrm.htLocation = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=apocLocation)", Common.GetSearchBaseDnText(Common.PATH_LOCATIONS), "cn", "apatTag");
 
 
                 #endregion
@@ -428,7 +428,7 @@ namespace weltedex.ui.util.excel.device
                     htAttributes.Add("apatTag", new CAttribute("apatTag", stMaxTagId, true));
 
                     string[] classes = new string[] { "apocDevice", "umocDevice" };
-                    CLdapEntry entry = m_oServerNode.DS.Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES),
+                    CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES),
                         "apatTag", stMaxTagId, classes, htAttributes);
 
                     nCounter++;
@@ -524,7 +524,7 @@ namespace weltedex.ui.util.excel.device
                 // Model type 13 matches what the UMS server import writes into apatModelT.
                 string search = "(&(objectClass=apocDevice)(apatModelT=13))";
 
-                ArrayList aList = m_oServerNode.DS.Ldap.searchAllDirectory(search, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
+                ArrayList aList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(search, Common.GetSearchBaseDnText(Common.PATH_DEVICES));
                 for (int j = 0; j < aList.Count; j++)
                 {
                     CLdapEntry entry = ((CLdapEntry)aList[j]);
@@ -540,7 +540,7 @@ namespace weltedex.ui.util.excel.device
                 #endregion
 
                 string stTempTagId = "";
-                stTempTagId = m_oServerNode.DS.Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_UMS_PREFERENCE), "(umatTag=*)", "umatTag");
+                stTempTagId = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_UMS_PREFERENCE), "(umatTag=*)", "umatTag");
 
                 for (int i = 2; i <= nRows; i++)
                 {
@@ -593,13 +593,13 @@ namespace weltedex.ui.util.excel.device
                     if (stName.CompareTo("default") == 0)
                     {
                         string stDn = "umatTag=" + stTempTagId + "," + Common.PATH_UMS_PREFERENCE;
-                        m_oServerNode.DS.Ldap.setPropertyMultiValue(stDn, htAttributes);
+                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(stDn, htAttributes);
                     }
                     else
                     {
                         htAttributes.Add("umatTag", new CAttribute("umatTag", stTempTagId, true));
 
-                        CLdapEntry entry = m_oServerNode.DS.Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_UMS_PREFERENCE),
+                        CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_UMS_PREFERENCE),
                             "umatTag", stTempTagId, "umocMailCluster", htAttributes);
 
                         if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bIsEditRecord == false)
@@ -631,7 +631,7 @@ namespace weltedex.ui.util.excel.device
                             {
                                 // Unlike the media import, the profile DN here goes through
                                 // GetSearchBaseDnText before it is set.
-                                m_oServerNode.DS.Ldap.setProperty(Common.GetSearchBaseDnText(stDn), htMediaProfileAttributes);
+                                ((DServer)m_oServerNode.DS).Ldap.setProperty(Common.GetSearchBaseDnText(stDn), htMediaProfileAttributes);
                             }
                             catch (Exception e)
                             {

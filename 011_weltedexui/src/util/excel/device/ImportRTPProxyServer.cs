@@ -284,7 +284,7 @@ namespace weltedex.ui.util.excel.device
 			{
 				// Returns the tag of the last matching access-number entry, or an empty string
 				// when nothing matches. The number is placed into the filter as given.
-				string sFilter = "(&(cmatAddressT=" + ((int)EAddressType.atAccessNumber) + ")(cmatAddressString=" + sPhoneNumber + "))";
+				string sFilter = "(&(cmatAddressT=" + ((int)AddressType.atPhoneNumber) + ")(cmatAddressString=" + sPhoneNumber + "))";
 				ArrayList arrResult = ((DServer) m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM));
 
 				string sTagId = "";

@@ -19,6 +19,9 @@ namespace weltedex.ui.util.excel.messenger
     /// </summary>
     public class ExportMessenger
     {
+        // CLdapEntry.getEntryType() codes that CManager gives users (0) and units (1)
+        private class CEntryType { public const int ENTRYTYPE_USER = 0; public const int ENITRYTYPE_UNIT = 1; }
+
         /// <summary>
         /// These three names become sheet names, and MESSENGER_CONFIG is also the progress label of
         /// the config export.

@@ -231,7 +231,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
             // The message-box checkboxes start out enabled only when a mailbox server is
             // registered. Modify mode then changes them again based on whether a mailbox path is
             // stored.
-            if (((DServer)m_oServerNode.DS).RegServer.isRegServer((int)RegServerType.rgUms)) {
+            if (((DServer)m_oServerNode.DS).RegServer.isRegServer(Common.AP_MODEL_UMS_SERVER)) {
                 ckbCreateMessageBox.Enabled = true;
                 ckbEnableMessageBox.Enabled = true;
             }
@@ -665,7 +665,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 
                             if (oTermHashtable.ContainsKey("cmatOwner")) {
                                 string sOwner = ((CAttribute)oTermHashtable["cmatOwner"]).Value;
-                                CLdapEntry oEntry = new CLdapEntry(Common.DN_BASE, Common.GetRdnText(sOwner), sOwner, (int)DirectoryType.dtTerminal);
+                                CLdapEntry oEntry = new CLdapEntry(Common.DN_BASE, Common.GetRdnText(sOwner), sOwner, CLdapEntry.TYPE_TERMINAL);
                                 MnmItem mnItem = new MnmItem(aTerminal, oEntry);
                                 lvTerminals.Items.Add(mnItem);
                             }
@@ -697,7 +697,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                                 aUser[1] = ((CAttribute)oUserHashtable["cn"]).Value;
                             }
 
-                            CLdapEntry oEntry = new CLdapEntry(Common.DN_BASE, Common.GetRdnText(aUserRef[i].ToString()), aUserRef[i].ToString(), (int)DirectoryType.dtUser);
+                            CLdapEntry oEntry = new CLdapEntry(Common.DN_BASE, Common.GetRdnText(aUserRef[i].ToString()), aUserRef[i].ToString(), CLdapEntry.TYPE_USER);
                             MnmItem mnItem = new MnmItem(aUser, oEntry);
                             lvUsers.Items.Add(mnItem);
                         } catch (Exception ex) {
@@ -2286,9 +2286,9 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 
         private void InitCIDShowType() {
             cbPresentation.Items.Clear();
-            cbPresentation.Items.Add(new ListObject(((int)CallerIdShowType.cstDefault).ToString(), "Default"));
-            cbPresentation.Items.Add(new ListObject(((int)CallerIdShowType.cstAllowed).ToString(), "Allowed"));
-            cbPresentation.Items.Add(new ListObject(((int)CallerIdShowType.cstRestricted).ToString(), "Restricted"));
+            cbPresentation.Items.Add(new ListObject(Common.CMAT_CID_SHOWT_DEFAULT.ToString(), "Default"));
+            cbPresentation.Items.Add(new ListObject(Common.CMAT_CID_SHOWT_ALLOWED.ToString(), "Allowed"));
+            cbPresentation.Items.Add(new ListObject(Common.CMAT_CID_SHOWT_RESTRICTED.ToString(), "Restricted"));
             cbPresentation.SelectedIndex = 0;
         }
 

@@ -847,7 +847,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					
 					// The address type is written only when the entry is created and never changed
 					// on modify.
-					if(m_oContentType == ContentType.ctAdd)														oHashtable.Add("cmatAddressT", new CAttribute("cmatAddressT", ((int)CAddressType.DEFINED_ADDRESSTYPE_NORMAL).ToString(), true));
+					if(m_oContentType == ContentType.ctAdd)														oHashtable.Add("cmatAddressT", new CAttribute("cmatAddressT", ((int)AddressType.atRoutePattern).ToString(), true));
 					if (Common.isUpdateAttribute(m_oContentType, tbRoutePattern))								oHashtable.Add("cmatAddressString", new CAttribute("cmatAddressString", tbRoutePattern.Text, false));
 					if (Common.isUpdateAttribute(m_oContentType, tbDescription))
 					{
@@ -864,10 +864,10 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					int				nRouteMode	= 1; // Preference
 					if(Common.isUpdateAttribute(m_oContentType, new IDataModel[] {rbPreference, rbSequencial}))
 					{
-						if (rbPreference.Checked)																oHashtable.Add("cmatRouteModeT", new CAttribute("cmatRouteModeT", ((int)CRouteModeType.DEFINED_ROUTEMODE_PREFERENCE).ToString(), false));
+						if (rbPreference.Checked)																oHashtable.Add("cmatRouteModeT", new CAttribute("cmatRouteModeT", Common.CMAT_RM_PREFERENCE.ToString(), false));
 						else
 						{
-							oHashtable.Add("cmatRouteModeT", new CAttribute("cmatRouteModeT", ((int)CRouteModeType.DEFINED_ROUTEMODE_SEQUENTIAL).ToString(), false));
+							oHashtable.Add("cmatRouteModeT", new CAttribute("cmatRouteModeT", Common.CMAT_RM_SEQUENCIAL.ToString(), false));
 							nRouteMode = 2;	// Sequential
 						}
 					}		

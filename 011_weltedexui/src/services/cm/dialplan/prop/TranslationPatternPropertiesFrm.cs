@@ -38,7 +38,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 		private ContentType m_oContentType = ContentType.ctAdd;
 		private string m_sCurrentPath = "";
-		private weltedex.ui.services.cm.dialplan.prop.TranslationPatternFrm m_oFrame;
+		private weltedex.ui.services.cm.dialplan.TranslationPatternFrm m_oFrame;
 		private MenuNode m_oServerNode;
 
 		/// <summary>

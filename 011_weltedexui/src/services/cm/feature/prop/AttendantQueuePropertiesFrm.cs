@@ -2292,7 +2292,7 @@ namespace weltedex.ui.services.cm.feature.prop
         }
 
         /// <summary>
-        /// Filters replies before dispatching them. Messages not addressed to Targets.Sender, or
+        /// Filters replies before dispatching them. Messages not addressed to target 0, or
         /// with no request message, are ignored. Only SSCP_OPERATE_MAILBOX replies reach the
         /// mailbox handler.
         /// </summary>
@@ -2304,7 +2304,7 @@ namespace weltedex.ui.services.cm.feature.prop
                 System.Diagnostics.Trace.WriteLine("===========================================================================================");
                 System.Diagnostics.Trace.WriteLine("===== Session Event cmd[" + cmd + "][" + command.ToString() + "] cmdType[" + cmdType + "] target[" + target + "]");
                 System.Diagnostics.Trace.WriteLine("===========================================================================================");
-                if (target != (uint)Targets.Sender)
+                if (target != 0)
                 {
                     System.Diagnostics.Trace.WriteLine("===== Not matched target message! cmd[" + cmd + "] target[" + target + "]");
                     return;

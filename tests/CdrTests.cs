@@ -1,0 +1,137 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+using Xunit;
+using cdr.comm;
+using cdr.db;
+using cdr.ui.statistics.call;
+using weltedex.share;
+using XPTable.Models;
+
+// The four cdr.exe reports through each form's own loading code (Execute, as its worker thread
+// runs it) against the PostgreSQL of scripts/servers.sh (settings/cdr/cdr.xml), on call records
+// inserted here under their own node address.
+public class CdrTests : IDisposable
+{
+	const string NODE = "cdr-test";
+
+	public CdrTests()
+	{
+		weltedex.debug.DebugView.initDebug();
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "cdr", "cdr.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "cdr", "cdr.xml"));
+		XmlElement oDb = (XmlElement)oDoc.SelectSingleNode("/cdr-connection-info/database");
+		Common.DBt = DatabaseType.dtPostgres;
+		Common.DM = new DBManager(oDb.GetAttribute("host"), int.Parse(oDb.GetAttribute("port")), oDb.GetAttribute("user"), oDb.GetAttribute("pwd"), "CDR");
+		Common.DM.ExecuteNonQuery("DELETE FROM \"T_Call_Info\" WHERE node_ip='" + NODE + "'");
+		// id, time, duration, cause (900 normal, 203 busy, 214 no answer, 102 cancelled), locations and terminals from/to
+		string[] aCalls = { "1,2020-02-10 09:10:00,60,900,1,2,11,12", "2,2020-02-10 09:40:00,30,900,1,2,11,13",
+			"3,2020-02-10 10:05:00,0,203,2,1,12,11", "4,2020-02-10 10:30:00,0,214,1,2,13,12", "5,2020-02-10 14:00:00,120,900,2,2,12,13",
+			"6,2020-02-05 11:00:00,45,900,1,1,11,12", "7,2020-02-05 11:30:00,0,102,1,2,11,13" };
+		foreach (string sCall in aCalls)
+		{
+			string[] a = sCall.Split(',');
+			DateTime t = DateTime.Parse(a[1]);
+			Common.DM.ExecuteNonQuery("INSERT INTO \"T_Call_Info\" (call_id, call_datetime, call_year, call_month, call_day, call_duration, call_state_cause, node_ip, calling_loc_id, called_loc_id, calling_terminal_id, called_terminal_id) VALUES ("
+				+ a[0] + ",'" + a[1] + "'," + t.Year + "," + t.Month + "," + t.Day + "," + a[2] + "," + a[3] + ",'" + NODE + "'," + a[4] + "," + a[5] + "," + a[6] + "," + a[7] + ")");
+		}
+	}
+
+	public void Dispose()
+	{
+		Common.DM.ExecuteNonQuery("DELETE FROM \"T_Call_Info\" WHERE node_ip='" + NODE + "'");
+		Common.DM.Dispose();
+		Common.DM = null;
+	}
+
+	static MenuNode Node()
+	{
+		weltedex.comm.DServer oDs = new weltedex.comm.DServer();
+		oDs.CM = new weltedex.comm.ConnectInfo();
+		oDs.CM.Host = NODE;
+		oDs.Host = NODE;
+		MenuNode oNode = new MenuNode("CDR (127.0.0.1)");
+		oNode.DS = oDs;
+		return oNode;
+	}
+
+	static object Field(object o, string sName)
+	{
+		return o.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+	}
+
+	// loads the form's day (daily) or month (monthly) the way its worker thread does
+	static void Load(object oForm, DateTime oDay, bool bMonthly)
+	{
+		((System.Windows.Forms.ComboBox)Field(oForm, "cbMode")).SelectedIndex = bMonthly ? 1 : 0;
+		oForm.GetType().GetField("oDateTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oForm, oDay);
+		oForm.GetType().GetMethod("Execute", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oForm, null);
+	}
+
+	static string Cell(object oForm, string sTable, int nRow, int nCell)
+	{
+		return ((Table)Field(oForm, sTable)).TableModel.Rows[nRow].Cells[nCell].Text;
+	}
+
+	[Fact]
+	public void CallUsageSumsTheDurationPerHourOfCallsIntoALocation()
+	{
+		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(Node(), CallDirection.cdInbound, "Seoul", "2");
+		Load(oForm, new DateTime(2020, 2, 10), false);
+		Assert.Equal("90", Cell(oForm, "tStatistics", 9, 1));
+		Assert.Equal("120", Cell(oForm, "tStatistics", 14, 1));
+		Assert.Equal("210", Cell(oForm, "tTotal", 0, 1));
+	}
+
+	[Fact]
+	public void CallUsageMonthlyPutsEachDayOnItsRow()
+	{
+		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(Node());
+		Load(oForm, new DateTime(2020, 2, 10), true);
+		Assert.Equal("45", Cell(oForm, "tStatistics", 4, 1));
+		Assert.Equal("210", Cell(oForm, "tStatistics", 9, 1));
+		Assert.Equal("255", Cell(oForm, "tTotal", 0, 1));
+	}
+
+	[Fact]
+	public void NumberOfCallCountsCompleteAndIncompleteCallsFromADevice()
+	{
+		NumberOfCallStatisticsFrm oForm = new NumberOfCallStatisticsFrm(Node(), CallDirection.cdOutbound, "Phone12", new ArrayList { "12" });
+		Load(oForm, new DateTime(2020, 2, 10), false);
+		Assert.Equal("1", Cell(oForm, "tStatistics", 10, 3));
+		Assert.Equal(new[] { "2", "1", "1" }, new[] { Cell(oForm, "tTotal", 0, 1), Cell(oForm, "tTotal", 0, 2), Cell(oForm, "tTotal", 0, 3) });
+	}
+
+	[Fact]
+	public void InCompletionCallSplitsIncompleteCallsByCause()
+	{
+		InCompletionCallStatisticsFrm oForm = new InCompletionCallStatisticsFrm(Node());
+		Load(oForm, new DateTime(2020, 2, 10), false);
+		// hour 10: one busy, one no answer
+		Assert.Equal(new[] { "2", "1", "1" }, new[] { Cell(oForm, "tStatistics", 10, 1), Cell(oForm, "tStatistics", 10, 2), Cell(oForm, "tStatistics", 10, 3) });
+	}
+
+	[Fact]
+	public void RankingOrdersCallingDevicesOfTheMonthByNumberOfCalls()
+	{
+		RankingStatisticsFrm oForm = new RankingStatisticsFrm(Node());
+		((System.Windows.Forms.RadioButton)Field(oForm, "rbDevice")).Checked = true;
+		((System.Windows.Forms.RadioButton)Field(oForm, "rbOutbound")).Checked = true;
+		Load(oForm, new DateTime(2020, 2, 10), true);
+		// terminal 11: calls 1, 2, 6 complete and 7 cancelled; 12: 3 busy and 5; 13: 4
+		Assert.Equal(new[] { "1", "11", "4", "3", "1", "135" }, Row(oForm, 0));
+		Assert.Equal(new[] { "2", "12", "2", "1", "1", "120" }, Row(oForm, 1));
+		Assert.Equal(new[] { "3", "13", "1", "0", "1", "0" }, Row(oForm, 2));
+	}
+
+	static string[] Row(object oForm, int nRow)
+	{
+		string[] a = new string[6];
+		for (int i = 0; i < a.Length; i++) a[i] = Cell(oForm, "tStatistics", nRow, i);
+		return a;
+	}
+}

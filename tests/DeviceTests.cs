@@ -1,0 +1,120 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+using Xunit;
+using weltedex.comm;
+using weltedex.ldap;
+using weltedex.share;
+using weltedex.ui.device;
+using weltedex.ui.media.holiday;
+using weltedex.ui.system.prop;
+
+// The console's device, system and media screens against the directory of scripts/servers.sh, under Xvfb.
+public class DeviceTests
+{
+	static string s_sBase;
+
+	static MenuNode Login()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "ldap-servers.xml"));
+		DServer oDs = new DServer();
+		oDs.Host = oDoc.SelectSingleNode("/smm/ldap-server/ip").InnerText;
+		oDs.Port = int.Parse(oDoc.SelectSingleNode("/smm/ldap-server/port").InnerText);
+		oDs.UserId = oDoc.SelectSingleNode("/smm/ldap-server/username").InnerText;
+		oDs.Password = oDoc.SelectSingleNode("/smm/ldap-server/password").InnerText;
+		oDs.Connect();
+		s_sBase = CLDIF.getRootDSE(oDs.Host, oDs.Port.ToString());
+		// what the login screen sets for an administrator (the dialogs refuse to write for a monitor)
+		Common.USER_LEVEL = UserLevel.ulAdmin;
+		MenuNode oNode = new MenuNode("PBX");
+		oNode.DS = oDs;
+		return oNode;
+	}
+
+	static CLdapEntry Create(MenuNode oNode, string sParentDn, string sTag, string sClass, params string[] sAttrs)
+	{
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("apatTag", new CAttribute("apatTag", sTag));
+		for (int i = 0; i < sAttrs.Length; i += 2)
+			oAttrs.Add(sAttrs[i], new CAttribute(sAttrs[i], sAttrs[i + 1]));
+		return ((DServer)oNode.DS).Ldap.createCommonEntry(sParentDn, "apatTag", sTag, sClass, oAttrs);
+	}
+
+	// adding a device pool through its dialog writes the pool under PATH_DEVICE_POOL
+	[Fact]
+	public void DevicePoolDialogAddsThePool()
+	{
+		MenuNode oNode = Login();
+		string sName = "dp" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		DevicePoolPropertiesFrm oFrm = new DevicePoolPropertiesFrm(null, oNode);
+		weltedex.share.control.CTextBox tbName = (weltedex.share.control.CTextBox)typeof(DevicePoolPropertiesFrm).GetField("tbName", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFrm);
+		tbName.disableFlag();	// as typed: the text differs from the loaded one
+		tbName.Text = sName;
+		typeof(DevicePoolPropertiesFrm).GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+
+		ArrayList oPools = ((DServer)oNode.DS).Ldap.searchDirectory("(&(objectClass=cmocDevicePool)(cn=" + sName + "))", "ou=devicepool,ou=common," + s_sBase);
+		Assert.Single(oPools);
+		((DServer)oNode.DS).Ldap.deleteEntry(((CLdapEntry)oPools[0]).getDn());
+	}
+
+	// the organization's devices land on the tab of their kind: servers, trunks, terminals
+	[Fact]
+	public void DeviceListSortsTheOrganizationsDevicesByKind()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sOu = oLdap.createOUEntry("ou=devices," + s_sBase, "dl" + Guid.NewGuid().ToString("N").Substring(0, 8)).getDn();
+		try
+		{
+			Create(oNode, sOu, "81", "apocDevice", "cn", "upgrade", "apatModelT", "9");
+			Create(oNode, sOu, "82", "apocDevice", "cn", "gw", "apatModelT", "99");
+			Create(oNode, sOu, "83", "apocDevice", "cn", "phone", "apatModelT", "3");
+			oLdap.createOUEntry(sOu, "branch");
+
+			DeviceIntegratedListFrm oFrm = new DeviceIntegratedListFrm(oNode);
+			oFrm.updateDeviceList(sOu);
+
+			Assert.Equal("branch", oFrm.getListView(DeviceIntegratedListFrm.TAB_ORGANIZATION).Items[0].Text);
+			Assert.Equal("upgrade", oFrm.getListView(DeviceIntegratedListFrm.TAB_SERVER).Items[0].Text);
+			Assert.Equal("gw", oFrm.getListView(DeviceIntegratedListFrm.TAB_TRUNK).Items[0].Text);
+			Assert.Equal("phone", oFrm.getListView(DeviceIntegratedListFrm.TAB_TERMINAL).Items[0].Text);
+		}
+		finally
+		{
+			oLdap.deleteEntry(sOu, true);
+		}
+	}
+
+	// a repeat condition covers its weekdays only in the chosen weeks (rows) of each month, up to its end day
+	[Fact]
+	public void RepeatConditionCoversTheChosenWeekdaysOfTheChosenWeeks()
+	{
+		MenuNode oNode = Login();
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		// Mondays of the first week row, January to March 2001 (1 January 2001 was a Monday)
+		CLdapEntry oEntry = Create(oNode, "ou=day_template,ou=common," + s_sBase, sTag, "apocDayTemplate",
+			"apatDtplName", "rc" + sTag, "apatDtplType", "1", "apatDtplWeekly", "0100000", "apatDtplMonthly", "100000",
+			"apatDtplSD", "20010101", "apatDtplED", "20010331", "apatDtplIsED", "1");
+		try
+		{
+			TemplateCalendarFrm oFrm = new TemplateCalendarFrm(oNode);
+			ArrayList oDays = new ArrayList();
+			foreach (DateTime oDay in oFrm.HolidayCalendar.BoldedDates)
+				if (oDay.Year == 2001)
+					oDays.Add(oDay);
+
+			Assert.Equal(new DateTime[] { new DateTime(2001, 1, 1) }, oDays.ToArray(typeof(DateTime)));
+			Assert.True(oFrm.DayTemplateHash.ContainsKey("rc" + sTag));
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.deleteEntry(oEntry.getDn());
+		}
+	}
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Threading;
+using System.Xml;
+using Xunit;
+using weltedex.comm;
+using weltedex.ldap;
+using weltedex.share;
+using weltedex.ui.util;
+using weltedex.ui.util.excel;
+using weltedex.ui.util.excel.system;
+using Excel = Microsoft.Office.Interop.Excel;
+
+// The console's Excel export/import (util/ExcelExportImport and util/excel) against the directory of
+// scripts/servers.sh: the location sheet is written to an .xls through the Excel stand-in and read back.
+public class ExcelTests
+{
+	static string Setting(string sXPath)
+	{
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "ldap-servers.xml"));
+		return oDoc.SelectSingleNode(sXPath).InnerText;
+	}
+
+	[Fact]
+	public void LocationExportedToXlsIsImportedBack()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		DServer oDs = new DServer();
+		oDs.Host = Setting("/smm/ldap-server/ip");
+		oDs.Port = int.Parse(Setting("/smm/ldap-server/port"));
+		oDs.UserId = Setting("/smm/ldap-server/username");
+		oDs.Password = Setting("/smm/ldap-server/password");
+		oDs.Connect();
+		MenuNode oNode = new MenuNode("PBX");
+		oNode.DS = oDs;
+		string sName = "xl" + Guid.NewGuid().ToString("N").Substring(0, 8), sFile = Path.Combine(Path.GetTempPath(), sName + ".xls");
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", sName));
+		oAttrs.Add("apatProps", new CAttribute("apatProps", "total.band=512&audio.band=128&video.band=384"));
+		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_LOCATIONS, "apatTag", "9" + new Random().Next(100000), "apocLocation", oAttrs).getDn();
+		ArrayList oBack = null;
+		Exception oError = null;
+		// an error inside the exporters and importers opens a message box: run them aside so that it fails the test
+		Thread oRun = new Thread(delegate ()
+		{
+			try
+			{
+				ExcelExportImport oFrm = new ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, null, oNode, ExcelExportImport.PT_EXCEL_EXPORT);
+				oFrm.m_oExcelProgressFrm = new ExcelProgressFrm(oFrm);
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				new ExportSystem(oNode).exportLocation(oWB, oFrm);
+				oWB.SaveAs(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+					Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+				oDs.Ldap.deleteEntry(sDn);
+
+				Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+				Excel.Workbook oRead = new Excel.ApplicationClass().Workbooks.Open(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+					Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+				new ImportSystem(oNode).importLocation(oRead, oFrm);
+				oBack = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_LOCATIONS);
+			}
+			catch (Exception e) { oError = e; }
+		});
+		oRun.SetApartmentState(ApartmentState.STA);
+		oRun.IsBackground = true;
+		oRun.Start();
+		Assert.True(oRun.Join(60000), "export/import did not finish");
+		File.Delete(sFile);
+		Assert.Null(oError);
+
+		Assert.Equal(1, oBack.Count);
+		CLdapEntry oEntry = (CLdapEntry)oBack[0];
+		oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.Equal("total.band=512&audio.band=128&video.band=384", ((CAttribute)oEntry.Attributes["apatProps"]).Value);
+	}
+}
