@@ -99,6 +99,16 @@ public class ResourcesTests
 		try { aTypes = oAsm.GetTypes(); }
 		catch (ReflectionTypeLoadException e) { aTypes = e.Types; }
 		ArrayList oFailed = new ArrayList();
+		int nBuilt = 0;
+		// a constructor that fails shows its own message box: close every modal window as it comes up
+		Timer oCloser = new Timer();
+		oCloser.Interval = 100;
+		oCloser.Tick += delegate
+		{
+			foreach (Form f in new ArrayList(Application.OpenForms))
+				if (f.Modal) f.Close();
+		};
+		oCloser.Start();
 		foreach (Type t in aTypes)
 		{
 			if (t == null || t.IsAbstract || t.ContainsGenericParameters || !typeof(ContainerControl).IsAssignableFrom(t)) continue;
@@ -108,7 +118,7 @@ public class ResourcesTests
 			object[] aArgs = new object[aParams.Length];
 			for (int i = 0; i < aArgs.Length; i++)
 				if (aParams[i].ParameterType.IsValueType) aArgs[i] = Activator.CreateInstance(aParams[i].ParameterType);
-			try { ((IDisposable)aCtors[0].Invoke(aArgs)).Dispose(); }
+			try { ((IDisposable)aCtors[0].Invoke(aArgs)).Dispose(); nBuilt++; }
 			catch (Exception e)
 			{
 				for (Exception x = e; x != null; x = x.InnerException)
@@ -116,6 +126,8 @@ public class ResourcesTests
 						oFailed.Add(t.FullName + ": " + x.Message);
 			}
 		}
+		oCloser.Stop();
 		Assert.Empty(oFailed);
+		Assert.True(nBuilt > 50, nBuilt + " windows built");
 	}
 }

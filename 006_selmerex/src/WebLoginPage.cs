@@ -70,6 +70,8 @@ namespace selmerex {
 				Debug.println(DebugView.DEBUG, "[session] WebLoginPage.binding ok! (" + m_sHost + ":" + (SSCP_PORT+1) + ")");
 
 				checkAccount(oProvider);
+				// the device's own account may change its settings (Common.isChangedControl refuses a monitor)
+				weltedex.comm.Common.USER_LEVEL = weltedex.comm.UserLevel.ulAdmin;
 
 				WebMainPage oPage = new WebMainPage(m_sHost, oProvider);
 				oPage.LoginId = tbId.Text;

@@ -282,6 +282,12 @@ namespace weltedex.ui
 				DServer oDs = (DServer)oServerNode.DS;
 				try
 				{
+					// the server's windows (the hidden alarm list too) go with it
+					foreach (System.Reflection.FieldInfo oField in typeof(DsForm).GetFields())
+					{
+						if (oField.GetValue(oServerNode.Forms) is Form)
+							((Form)oField.GetValue(oServerNode.Forms)).Dispose();
+					}
 					if (oDs.SscpConnector != null)
 						oDs.SscpConnector.Dispose();
 					oDs.Disconnect();
@@ -786,6 +792,7 @@ namespace weltedex.ui
 				case MenuNode.NT_DEVICES_OU:
 					if (oForms.m_oDeviceListFrm == null)
 						oForms.m_oDeviceListFrm = new weltedex.ui.device.DeviceIntegratedListFrm(oServerNode);
+					oForms.m_oDeviceListFrm.updateDeviceList(oNode.GetNodeType() == MenuNode.NT_DEVICES_OU ? oNode.getLdapEntry().getDn() : Common.GetSearchBaseDnText(Common.PATH_DEVICES));
 					showContent(oForms.m_oDeviceListFrm);
 					break;
 				case MenuNode.NT_TERMINAL:

@@ -15,17 +15,18 @@ namespace weltedex.comm
 
 		//****************************************************************************
 		// Paths that no copy names: the pattern of the profile and cluster paths above
+		// (read on use: static fields of the pieces initialize file by file, 018's paths after these)
 		//****************************************************************************
-		public static string PATH_IVR_PROFILE = "ou=ivr_profiles," + PATH_PROFILES;
-		public static string PATH_RECORDING_PROFILE = "ou=recording_profiles," + PATH_PROFILES;
-		public static string PATH_TRANSCODING_PROFILE = "ou=transcoding_profiles," + PATH_PROFILES;
-		public static string PATH_IVR_CLUSTER = "ou=ivr_cluster,ou=ivr," + DN_BASE;
-		public static string PATH_RECORDING_PREFERENCE = "ou=recording_cluster,ou=recording," + DN_BASE;
-		public static string PATH_RECORDING_GROUP = "ou=recording_group,ou=recording," + DN_BASE;
-		public static string PATH_TRANSCODING_CLUSTER = "ou=transcoding_cluster,ou=transcoding," + DN_BASE;
-		public static string PATH_RTP_PROXY_CLUSTER = "ou=rtpproxy_cluster,ou=rtpproxy," + DN_BASE;
-		public static string PATH_ATTENDANT_QUEUE = "ou=attendant_queue," + PATH_ADDRESSES;
-		public static string PATH_MALICIOUS_CALL_FILTER = "ou=malicious_call_filter," + PATH_APCM;
+		public static string PATH_IVR_PROFILE { get { return "ou=ivr_profiles," + PATH_PROFILES; } }
+		public static string PATH_RECORDING_PROFILE { get { return "ou=recording_profiles," + PATH_PROFILES; } }
+		public static string PATH_TRANSCODING_PROFILE { get { return "ou=transcoding_profiles," + PATH_PROFILES; } }
+		public static string PATH_IVR_CLUSTER { get { return "ou=ivr_cluster,ou=ivr," + DN_BASE; } }
+		public static string PATH_RECORDING_PREFERENCE { get { return "ou=recording_cluster,ou=recording," + DN_BASE; } }
+		public static string PATH_RECORDING_GROUP { get { return "ou=recording_group,ou=recording," + DN_BASE; } }
+		public static string PATH_TRANSCODING_CLUSTER { get { return "ou=transcoding_cluster,ou=transcoding," + DN_BASE; } }
+		public static string PATH_RTP_PROXY_CLUSTER { get { return "ou=rtpproxy_cluster,ou=rtpproxy," + DN_BASE; } }
+		public static string PATH_ATTENDANT_QUEUE { get { return "ou=attendant_queue," + PATH_ADDRESSES; } }
+		public static string PATH_MALICIOUS_CALL_FILTER { get { return "ou=malicious_call_filter," + PATH_APCM; } }
 
 		//****************************************************************************
 		// Files and folders (001's names, built with Path.Combine under the program's folder)

@@ -1,0 +1,93 @@
+// Issue 11: the console's start. WebLoginFrm logs in to the slapd of scripts/servers.sh with the built-in user of
+// settings/ldap-servers.xml, and MainFrm opens screens from its tree.
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using weltedex.comm;
+using weltedex.share;
+using weltedex.ui.login;
+
+public class ConsoleTests
+{
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+
+	static MenuNode Find(TreeNode oParent, int nType, string sText)
+	{
+		foreach (MenuNode oNode in oParent.Nodes)
+		{
+			if (oNode.GetNodeType() == nType && (sText == null || oNode.Text == sText)) return oNode;
+			MenuNode oFound = Find(oNode, nType, sText);
+			if (oFound != null) return oFound;
+		}
+		return null;
+	}
+
+	// a failed login shows a message box: the console runs on a thread of its own that the test can give up on
+	[Fact]
+	public void LoginOpensTheTreeWhoseNodesOpenTheirScreens()
+	{
+		Exception oError = null;
+		Thread t = new Thread(delegate() { try { LoginAndOpen(); } catch (Exception e) { oError = e; } });
+		t.IsBackground = true;
+		t.SetApartmentState(ApartmentState.STA);
+		t.Start();
+		Assert.True(t.Join(120000), "the console did not finish (a message box is open)");
+		if (oError != null) throw new Exception("console", oError);
+	}
+
+	static void LoginAndOpen()
+	{
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "smm.ini"))) sDir = Path.GetDirectoryName(sDir);
+		string sTemp = Path.Combine(Path.GetTempPath(), "console" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(sTemp);
+		Common.SMM_INI_FILENAME = Path.Combine(sTemp, "smm.ini");
+		Common.LDAP_SERVERS_FILENAME = Path.Combine(sTemp, "ldap-servers.xml");
+		File.Copy(Path.Combine(sDir, "settings", "smm.ini"), Common.SMM_INI_FILENAME);
+		File.Copy(Path.Combine(sDir, "settings", "ldap-servers.xml"), Common.LDAP_SERVERS_FILENAME);
+		XmlDocument oSettings = new XmlDocument();
+		oSettings.Load(Common.LDAP_SERVERS_FILENAME);
+		weltedex.debug.DebugView.initDebug();
+
+		Form oWindow = new Form();
+		WebLoginFrm oLogin = new WebLoginFrm(oWindow, oSettings.SelectSingleNode("/smm/ldap-server/ip").InnerText);
+		oWindow.Controls.Add(oLogin);
+		oWindow.Show();
+		((TextBox)typeof(WebLoginFrm).GetField("tbPwd", F).GetValue(oLogin)).Text = oSettings.SelectSingleNode("/smm/ldap-server/password").InnerText;
+		typeof(WebLoginFrm).GetMethod("btnOk_Click", F).Invoke(oLogin, new object[] { null, EventArgs.Empty });
+
+		MenuNode oServer = (MenuNode)Common.Main.GetServerNodeList()[0];
+		DServer oDs = (DServer)oServer.DS;
+		string sOu = null;
+		try
+		{
+			Assert.True(oDs.IsConnected());
+			Assert.False(oWindow.Controls.Contains(oLogin));
+			Assert.Equal(UserLevel.ulAdmin, oDs.Level);	// apatUserLevel 1 of the seed's administrator
+
+			MenuNode oPartition = Find(oServer, MenuNode.NT_PARTITION, null);
+			oPartition.TreeView.SelectedNode = oPartition;
+			DsForm oForms = (DsForm)oServer.Forms;
+			Assert.True(oForms.m_oPartitionFrm.Visible && oForms.m_oPartitionFrm.Parent != null);
+
+			// an organization made in the directory shows under Users, and its node lists it in the user list
+			string sName = "console" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			sOu = oDs.Ldap.createOUEntry(Common.PATH_USERS, sName).getDn();
+			Common.Main.InitUserOrganizationTree();
+			MenuNode oOu = Find(oServer, MenuNode.NT_USERS_OU, sName);
+			oOu.TreeView.SelectedNode = oOu;
+			Assert.Equal(sOu, oForms.m_oUserListFrm.CurrentDn);
+			Assert.False(oForms.m_oPartitionFrm.Visible);
+		}
+		finally
+		{
+			if (sOu != null) oDs.Ldap.deleteEntry(sOu, true);
+			typeof(weltedex.ui.MainFrm).GetMethod("closeServers", F).Invoke(Common.Main, null);
+			oWindow.Close();
+		}
+	}
+}
