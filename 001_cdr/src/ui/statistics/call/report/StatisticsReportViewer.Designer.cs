@@ -19,7 +19,7 @@ namespace cdr.ui.statistics.call.report
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.tsBtnPreview = new System.Windows.Forms.ToolStripButton();
             this.tsBtnPrint = new System.Windows.Forms.ToolStripButton();
-            this.webBrowser = new System.Windows.Forms.WebBrowser();
+            this.webBrowser = new ReportBrowser();
             this.tsBtnSaveAs = new System.Windows.Forms.ToolStripButton();
             this.toolStrip1.SuspendLayout();
             this.SuspendLayout();
@@ -97,7 +97,7 @@ namespace cdr.ui.statistics.call.report
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripButton tsBtnPreview;
         private System.Windows.Forms.ToolStripButton tsBtnPrint;
-        private System.Windows.Forms.WebBrowser webBrowser;
+        private ReportBrowser webBrowser;
         private System.Windows.Forms.ToolStripButton tsBtnSaveAs;
     }
 }
