@@ -27,21 +27,21 @@ namespace weltedex.ui
 		private const int NT_MALICIOUS_CALL_FILTER			= 1000;
 		private const int NT_ATTENDANT_QUEUE				= 1001;
 		private const int NT_ATTENDANT_QUEUE_MONITORING		= 1002;
-		private const int NT_IVR_SERVER						= 1004;
-		private const int NT_IVR_CLUSTER					= 1005;
-		private const int NT_IVR_SCENARIO					= 1006;
-		private const int NT_IVR_SESSION_MONITORING			= 1007;
-		private const int NT_IVR_SYSTEM_MONITORING			= 1008;
-		private const int NT_RECORDING_SERVER				= 1009;
-		private const int NT_RECORDING_CLUSTER				= 1010;
-		private const int NT_RECORDING_GROUP				= 1011;
-		private const int NT_RECORDING_SYSTEM_MONITORING	= 1012;
-		private const int NT_TRANSCODING_SERVER				= 1013;
-		private const int NT_TRANSCODING_CLUSTER			= 1014;
-		private const int NT_TRANSCODING_SESSION_MONITORING	= 1015;
-		private const int NT_TRANSCODING_SYSTEM_MONITORING	= 1016;
-		private const int NT_RTP_PROXY_SERVER				= 1017;
-		private const int NT_RTP_PROXY_CLUSTER				= 1018;
+		private const int NT_IVR_SERVER						= 1003;
+		private const int NT_IVR_CLUSTER					= 1004;
+		private const int NT_IVR_SCENARIO					= 1005;
+		private const int NT_IVR_SESSION_MONITORING			= 1006;
+		private const int NT_IVR_SYSTEM_MONITORING			= 1007;
+		private const int NT_RECORDING_SERVER				= 1008;
+		private const int NT_RECORDING_CLUSTER				= 1009;
+		private const int NT_RECORDING_GROUP				= 1010;
+		private const int NT_RECORDING_SYSTEM_MONITORING	= 1011;
+		private const int NT_TRANSCODING_SERVER				= 1012;
+		private const int NT_TRANSCODING_CLUSTER			= 1013;
+		private const int NT_TRANSCODING_SESSION_MONITORING	= 1014;
+		private const int NT_TRANSCODING_SYSTEM_MONITORING	= 1015;
+		private const int NT_RTP_PROXY_SERVER				= 1016;
+		private const int NT_RTP_PROXY_CLUSTER				= 1017;
 
 		// imageList1 indexes the screens use (UserModifyFrm, UserListFrm, WebLoginFrm)
 		private const int IMG_USERS		= 0;
@@ -599,15 +599,8 @@ namespace weltedex.ui
 		}
 
 		/// <summary>
-		/// The organizations under the Devices node of the selected server.
+		/// The organizations under the Devices node of a server.
 		/// </summary>
-		public void InitTerminalOrganizationTree()
-		{
-			MenuNode oServerNode = getSelectedServerNode();
-			if (oServerNode != null)
-				InitTerminalOrganizationTree(oServerNode);
-		}
-
 		private void InitTerminalOrganizationTree(MenuNode oServerNode)
 		{
 			MenuNode oRoot = findNode(oServerNode, MenuNode.NT_DEVICES);
