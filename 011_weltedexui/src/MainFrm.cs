@@ -102,6 +102,8 @@ namespace weltedex.ui
 
 			// EventModel, made inside initPanel, asks Common.Main for the call-manager hash.
 			Common.Main = this;
+			// the conference screens look video layouts up by code
+			Common.InitVideoLayoutList();
 			m_oEventMonitoringPanel = new EventMonitoringPanel();
 			m_oEventMonitoringPanel.initPanel(this);
 		}
@@ -158,6 +160,8 @@ namespace weltedex.ui
 
 			oDs.Level = getUserLevel(oServerNode);
 			Common.USER_LEVEL = oDs.Level;
+			// the appliance model (System > Model Type); the voice lines name the local device's model by it
+			oDs.SystemModel = Common.SYSTEM_MODEL;
 			// CM before the connector: CmDefSscpConnection reads CM.Host
 			oDs.CM = Common.GetCmDefConnectInfo(oServerNode);
 			oDs.SscpConnector = new SscpServerConnector(oServerNode);
@@ -1602,6 +1606,14 @@ namespace weltedex.ui
 				Common.RECOVERY_CUSTOM_MENT_FILES = Common.RECOVERY_CUSTOM_CDR_FILES = Common.RECOVERY_CUSTOM_UPGRADE_FILES = true;
 			weltedex.ui.util.ProgressFrm oProgress = new weltedex.ui.util.ProgressFrm(0, oDialog.SelectedPath, 0);
 			oProgress.SetBackupType();
+			showProgress(oProgress);
+		}
+
+		// the progress window works once startProgress hands it the system's FTP, directory and HTTP-CLI accounts
+		private void showProgress(weltedex.ui.util.ProgressFrm oProgress)
+		{
+			DServer oDs = (DServer)getSelectedServerNode().DS;
+			oProgress.Shown += delegate { oProgress.startProgress(oDs.CM.Host, oDs.CM.FtpCtrlPort, oDs.CM.FtpId, oDs.CM.FtpPassword, oDs.UserId, oDs.Password, oDs.CM.Passive, oDs.CM.HttpPort); };
 			oProgress.ShowDialog(this);
 		}
 
@@ -1610,7 +1622,7 @@ namespace weltedex.ui
 			FolderBrowserDialog oDialog = new FolderBrowserDialog();
 			if (getSelectedServerNode() == null || oDialog.ShowDialog(this) != DialogResult.OK)
 				return;
-			new weltedex.ui.util.ProgressFrm(1, oDialog.SelectedPath, 0, 0, 0, 0).ShowDialog(this);
+			showProgress(new weltedex.ui.util.ProgressFrm(1, oDialog.SelectedPath, 0, 0, 0, 0));
 		}
 
 		private void miExcelExport_Click(object sender, EventArgs e)
@@ -1629,12 +1641,17 @@ namespace weltedex.ui
 			if (oServerNode == null)
 				return;
 			DServer oDs = (DServer)oServerNode.DS;
-			new weltedex.ui.util.ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, this, oServerNode, nType).ShowDialog(this);
+			weltedex.ui.util.ExcelExportImport oExcel = new weltedex.ui.util.ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, this, oServerNode, nType);
+			if (nType == weltedex.ui.util.ExcelExportImport.PT_EXCEL_EXPORT)
+				oExcel.ldapExportToExcel(oServerNode);
+			else
+				oExcel.ldapImportFromExcel();
 		}
 
 		private void miPcmConverter_Click(object sender, EventArgs e)
 		{
-			new weltedex.ui.util.PCMConverter(this, getSelectedServerNode()).ShowDialog(this);
+			// the converter shows itself from its constructor, once its FTP settings are given
+			new weltedex.ui.util.PCMConverter(this, getSelectedServerNode());
 		}
 
 		private void miConfiguration_Click(object sender, EventArgs e)

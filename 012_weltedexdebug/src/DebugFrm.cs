@@ -281,6 +281,9 @@ namespace weltedex.debug
                     // Each line starts with the time in brackets, then four spaces, then the text.
                     string sOut = DateTime.Now.ToString("[yyyy-MM-dd HH:mm:ss]    ") + sDebugText;
                     savelog(sOut);
+                    // the open log window shows the line too, on its own thread
+                    if (Visible)
+                        BeginInvoke(new PrintInvokeHandler(oPrint.AppendText), new object[] { sOut + "\n" });
                 }
                 catch (Exception)
                 {

@@ -102,6 +102,7 @@ namespace weltedex.ldap
 				// result code.
 				if(m_oConn != null)
 				{
+					prvWaitReader();
 					m_oConn.Disconnect();
 					m_oConn = null;
 				}
@@ -118,6 +119,7 @@ namespace weltedex.ldap
 			{
 				if(m_oConn != null)
 				{
+					prvWaitReader();
 					m_oConn.Disconnect();
 					m_oConn = null;
 				}
@@ -134,6 +136,23 @@ namespace weltedex.ldap
 			}
 		}
 		
+		/// <summary>
+		/// The library's reader thread hands a bind reply to this thread before it releases the
+		/// bind's write lock; a disconnect in between releases that lock twice, and the reader
+		/// thread's error ends the program. One more request through the same reader returns only
+		/// once that reply is done.
+		/// </summary>
+		private void prvWaitReader()
+		{
+			try
+			{
+				m_oConn.Read("");
+			}
+			catch(System.Exception)
+			{
+			}
+		}
+
 		/// <summary>
 		/// disconnect with ldap server.
 		/// 

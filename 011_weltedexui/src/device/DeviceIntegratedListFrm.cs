@@ -33,6 +33,7 @@ namespace weltedex.ui.device
 		private System.Windows.Forms.Label lbLocation;
 		private System.Windows.Forms.TextBox tbLocation;
 		private System.Windows.Forms.Button btnToParent;
+		private System.Windows.Forms.Button btnFullSearch;
 		private System.Windows.Forms.TabControl tcDevice;
 		private System.Windows.Forms.TabPage tpOrganization;
 		private System.Windows.Forms.TabPage tpServer;
@@ -80,6 +81,7 @@ namespace weltedex.ui.device
 			this.lbLocation = new System.Windows.Forms.Label();
 			this.tbLocation = new System.Windows.Forms.TextBox();
 			this.btnToParent = new System.Windows.Forms.Button();
+			this.btnFullSearch = new System.Windows.Forms.Button();
 			this.tcDevice = new System.Windows.Forms.TabControl();
 			this.tpOrganization = new System.Windows.Forms.TabPage();
 			this.tpServer = new System.Windows.Forms.TabPage();
@@ -105,6 +107,7 @@ namespace weltedex.ui.device
 			this.pnlLocation.Controls.Add(this.lbLocation);
 			this.pnlLocation.Controls.Add(this.tbLocation);
 			this.pnlLocation.Controls.Add(this.btnToParent);
+			this.pnlLocation.Controls.Add(this.btnFullSearch);
 			this.pnlLocation.Dock = System.Windows.Forms.DockStyle.Top;
 			this.pnlLocation.Location = new System.Drawing.Point(0, 26);
 			this.pnlLocation.Name = "pnlLocation";
@@ -126,7 +129,7 @@ namespace weltedex.ui.device
 			this.tbLocation.Location = new System.Drawing.Point(112, 5);
 			this.tbLocation.Name = "tbLocation";
 			this.tbLocation.ReadOnly = true;
-			this.tbLocation.Size = new System.Drawing.Size(480, 21);
+			this.tbLocation.Size = new System.Drawing.Size(400, 21);
 			this.tbLocation.TabIndex = 1;
 			// 
 			// btnToParent
@@ -138,6 +141,16 @@ namespace weltedex.ui.device
 			this.btnToParent.TabIndex = 2;
 			this.btnToParent.Text = "Up";
 			this.btnToParent.Click += new System.EventHandler(this.btnToParent_Click);
+			// 
+			// btnFullSearch
+			// 
+			this.btnFullSearch.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnFullSearch.Location = new System.Drawing.Point(520, 4);
+			this.btnFullSearch.Name = "btnFullSearch";
+			this.btnFullSearch.Size = new System.Drawing.Size(72, 23);
+			this.btnFullSearch.TabIndex = 3;
+			this.btnFullSearch.Text = "Full Search";
+			this.btnFullSearch.Click += new System.EventHandler(this.btnFullSearch_Click);
 			// 
 			// tcDevice
 			// 
@@ -493,7 +506,6 @@ namespace weltedex.ui.device
 					miAdd.DropDownItems.Add("Add Organization", null, new EventHandler(this.miAddOrganization_Click));
 					break;
 				case TAB_SERVER:
-					miAdd.DropDownItems.Add("Add Server", null, new EventHandler(this.miAddServer_Click));
 					miAdd.DropDownItems.Add("Add Auto-upgrade Server", null, new EventHandler(this.miAddAutoUpgradeServer_Click));
 					miAdd.DropDownItems.Add("Add Broadcasting Server", null, new EventHandler(this.miAddBroadcastingServer_Click));
 					break;
@@ -514,12 +526,6 @@ namespace weltedex.ui.device
 		private void miAddOrganization_Click(object sender, EventArgs e)
 		{
 			new DeviceOrganizationPropertiesFrm(this, m_oServerNode, m_sCurrentDn).ShowDialog(this);
-		}
-
-		private void miAddServer_Click(object sender, EventArgs e)
-		{
-			new ServerPropertiesFrm(m_oServerNode).ShowDialog(this);
-			updateDeviceList(m_sCurrentDn);
 		}
 
 		private void miAddAutoUpgradeServer_Click(object sender, EventArgs e)
@@ -682,6 +688,14 @@ namespace weltedex.ui.device
 		private void btnToParent_Click(object sender, EventArgs e)
 		{
 			updateDeviceList(Common.GetParentsDnText(m_sCurrentDn));
+		}
+
+		// the terminal search of the whole directory, as the older device list opened it
+		private void btnFullSearch_Click(object sender, EventArgs e)
+		{
+			weltedex.ui.search.global.GlobalTerminalListFrm frm = new weltedex.ui.search.global.GlobalTerminalListFrm(m_oServerNode);
+			Common.Main.showContent(frm);
+			frm.Show();
 		}
 	}
 }

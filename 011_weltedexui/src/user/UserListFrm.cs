@@ -817,10 +817,12 @@ namespace weltedex.ui.user
 					item.SubItems[1].Text = sId;
 					item.SubItems[3].Text = sAddressString;
 					item.SubItems[4].Text = sDescription;
-					// A null hash keeps the cached attributes. Otherwise the row's entry takes
-					// this hash as its attribute table.
+					// A null hash keeps the cached attributes. Otherwise the hash's attributes
+					// replace those of the row's entry; the rest (cn, which a delete reads) stay.
 					if( oUserHash != null) {
-						item.Entry.m_oAttributes = oUserHash;
+						foreach( DictionaryEntry oAttr in oUserHash) {
+							item.Entry.m_oAttributes[oAttr.Key] = oAttr.Value;
+						}
 					}
 
 					m_lvUser.Refresh();

@@ -165,12 +165,12 @@ namespace weltedex.ui.util
             int i1 = tbUploadFile.Text.LastIndexOf(".");
             String strExpand = tbUploadFile.Text.Substring(i1 + 1).ToLowerInvariant();
 
-            int i2 = tbUploadFile.Text.LastIndexOf("\\");
+            int i2 = tbUploadFile.Text.LastIndexOf(Path.DirectorySeparatorChar);
             m_sLocalFilePath = tbUploadFile.Text.Substring(0, i2);
             m_sFileName = tbUploadFile.Text.Substring(i2 + 1);
 
             int i3 = m_sFileName.LastIndexOf(".");
-            m_sG711FileName = m_sLocalFilePath + "\\" + m_sFileName.Substring(0, i3) + ".pcm";
+            m_sG711FileName = m_sLocalFilePath + Path.DirectorySeparatorChar + m_sFileName.Substring(0, i3) + ".pcm";
             m_sPcmFileName = m_sFileName.Substring(0, i3) + ".pcm";
 
             int iRet = 0;

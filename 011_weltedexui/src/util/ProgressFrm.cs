@@ -600,7 +600,7 @@ namespace weltedex.ui.util
         /// </summary>
         private void MakeBackupInfoFile()
         {
-            string sFileName = m_sInitDir + "\\backup.ini";
+            string sFileName = Path.Combine(m_sInitDir, "backup.ini");
             weltedex.io.IniReader oReadIni = new weltedex.io.IniReader(sFileName);
 
             if (!File.Exists(sFileName))
@@ -810,6 +810,8 @@ namespace weltedex.ui.util
             string sName = "";
             bool bNewDir = false;
 
+            // the callers join the local folders with '\'
+            sLocalPath = sLocalPath.Replace('\\', Path.DirectorySeparatorChar);
             try
             {
                 try

@@ -1,0 +1,215 @@
+// The console's users, administrators, searches, refused logins, backup and debug log window against the servers of
+// scripts/servers.sh, under Xvfb.
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using weltedex.comm;
+using weltedex.ldap;
+using weltedex.share;
+using weltedex.share.control;
+using weltedex.ui;
+using weltedex.ui.search;
+using weltedex.ui.search.global;
+using weltedex.ui.user;
+using weltedex.ui.util;
+
+public class UsersTests
+{
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+	static MainFrm s_oMain;
+
+	static XmlNode Settings()
+	{
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "ldap-servers.xml"));
+		return oDoc.SelectSingleNode("/smm/ldap-server");
+	}
+
+	// a server node connected as the login connects it: user level, call manager, SSCP connector
+	static MenuNode Login()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		if (s_oMain == null) s_oMain = new MainFrm();
+		XmlNode oSettings = Settings();
+		DServer oDs = new DServer();
+		oDs.Host = oSettings["ip"].InnerText;
+		oDs.Port = int.Parse(oSettings["port"].InnerText);
+		oDs.UserId = oSettings["username"].InnerText;
+		oDs.Password = oSettings["password"].InnerText;
+		MenuNode oNode = new MenuNode("PBX");
+		oNode.DS = oDs;
+		oNode.Forms = new DsForm();
+		s_oMain.connectDS(oNode);
+		return oNode;
+	}
+
+	static void Logout(MenuNode oNode)
+	{
+		((DServer)oNode.DS).SscpConnector.Dispose();
+		((DServer)oNode.DS).Disconnect();
+	}
+
+	static void Type(object oFrm, string sField, string sText)
+	{
+		CTextBox tb = (CTextBox)oFrm.GetType().GetField(sField, F).GetValue(oFrm);
+		tb.disableFlag();	// as typed: the text differs from the loaded one
+		tb.Text = sText;
+	}
+
+	static void Call(object oFrm, string sMethod, params object[] args)
+	{
+		oFrm.GetType().GetMethod(sMethod, F).Invoke(oFrm, args.Length > 0 ? args : new object[] { null, EventArgs.Empty });
+	}
+
+	static string NewName() { return "v1t" + Guid.NewGuid().ToString("N").Substring(0, 6); }
+
+	// a user added through its dialog and then edited in it is deleted from the list (the edit kept its cn)
+	[Fact]
+	public void UserEditedInItsDialogIsDeletedFromTheList()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sId = NewName();
+		string sOu = oLdap.createOUEntry(Common.PATH_USERS, sId).getDn();
+		try
+		{
+			UserListFrm oList = new UserListFrm(s_oMain, oNode);
+			oList.updateUserList(sOu);
+			UserPropertiesFrm oAdd = new UserPropertiesFrm(oList, oNode);
+			Type(oAdd, "tbUserName", sId);
+			Type(oAdd, "tbUserId", sId);
+			Type(oAdd, "tbUserPassword", "pw");
+			Type(oAdd, "tbPinNumber", "1234");
+			Call(oAdd, "btnOk_Click");
+
+			string sDn = "cn=" + sId + "," + sOu;
+			IntPtr hList = oList.UserList.Handle;	// a list without its window has no selection
+			oList.UserList.Items[0].Selected = true;
+			UserPropertiesFrm oEdit = new UserPropertiesFrm(oList, oNode, sDn);
+			Type(oEdit, "tbDescription", "edited");
+			Call(oEdit, "btnOk_Click");
+			Assert.Equal("edited", ((CAttribute)oLdap.getProperty(sDn)["description"]).Value);
+
+			oList.RemoveEntry();
+			Assert.Empty(oLdap.searchDirectory("(cn=" + sId + ")", sOu));
+		}
+		finally
+		{
+			oLdap.deleteEntry(sOu, true);
+			Logout(oNode);
+		}
+	}
+
+	// an administrator added through its dialog is a built-in user with the chosen level
+	[Fact]
+	public void AdministratorDialogAddsABuiltInUserWithItsLevel()
+	{
+		MenuNode oNode = Login();
+		string sId = NewName();
+		try
+		{
+			BuiltInUserPropertiesFrm oAdd = new BuiltInUserPropertiesFrm(new AdministratorFrm(oNode), oNode);
+			Type(oAdd, "tbUserName", sId);
+			Type(oAdd, "tbUserId", sId);
+			Type(oAdd, "tbUserPassword", "pw");
+			((CComboBox)typeof(BuiltInUserPropertiesFrm).GetField("cbLevel", F).GetValue(oAdd)).SelectedIndex = 1;	// Operator
+			Call(oAdd, "btnOk_Click");
+			Assert.Equal("2", ((CAttribute)((DServer)oNode.DS).Ldap.getProperty("cn=" + sId + "," + Common.DN_BUILT_IN_USER)["apatUserLevel"]).Value);
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.deleteEntry("cn=" + sId + "," + Common.DN_BUILT_IN_USER);
+			Logout(oNode);
+		}
+	}
+
+	// the full user search finds users of every organization and names their organization
+	[Fact]
+	public void UserSearchFindsTheUsersOfEveryOrganization()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sId = NewName();
+		string sOu = oLdap.createOUEntry(Common.PATH_USERS, sId).getDn();
+		try
+		{
+			Hashtable oUser = new Hashtable();
+			oUser.Add("cn", new CAttribute("cn", sId));
+			oUser.Add("sn", new CAttribute("sn", sId));
+			oLdap.createUser(sOu, oUser);
+			GlobalUserListFrm oSearch = new GlobalUserListFrm(oNode);
+			Call(oSearch, "m_oFilterBox_OnFilterEvent", new FilterEvent("(&(objectClass=cmocUser)(sn=" + sId + "*))", false));
+			ListView lvUser = (ListView)typeof(GlobalUserListFrm).GetField("lvUser", F).GetValue(oSearch);
+			Assert.Single(lvUser.Items);
+			Assert.Equal(sId, lvUser.Items[0].SubItems[1].Text);
+		}
+		finally
+		{
+			oLdap.deleteEntry(sOu, true);
+			Logout(oNode);
+		}
+	}
+
+	// a refused login (empty or wrong password) leaves the program running: the directory library's reader thread is
+	// done with the bind reply before the connection is dropped
+	[Fact]
+	public void RefusedLoginsLeaveTheProgramRunning()
+	{
+		XmlNode oSettings = Settings();
+		string sHost = oSettings["ip"].InnerText, sPort = oSettings["port"].InnerText;
+		string sUserDn = "cn=" + oSettings["username"].InnerText + "," + Common.DN_BUILT_IN_USER;
+		for (int i = 0; i < 200; i++)
+			Assert.ThrowsAny<Exception>(() => new CManager(sHost, sPort, CLDIF.getRootDSE(sHost, sPort), sUserDn, i % 2 == 0 ? "" : "wrong", 30000));
+	}
+
+	// a backup downloads the chosen kinds of device data into folders of the chosen folder
+	[Fact]
+	public void BackupDownloadsTheDeviceFoldersIntoTheChosenFolder()
+	{
+		MenuNode oNode = Login();
+		ConnectInfo oCM = ((DServer)oNode.DS).CM;
+		string sDir = Path.Combine(Path.GetTempPath(), NewName());
+		string sCwd = Directory.GetCurrentDirectory();
+		Directory.CreateDirectory(sDir);
+		try
+		{
+			Common.RECOVERY_CUSTOM_SMART_DIRECTORY_DATA = Common.RECOVERY_CUSTOM_SMM = Common.RECOVERY_CUSTOM_CALL_MANAGER_RESOURCE =
+				Common.RECOVERY_CUSTOM_RBT_FILES = Common.RECOVERY_CUSTOM_UMS_FILES = Common.RECOVERY_CUSTOM_MENT_FILES =
+				Common.RECOVERY_CUSTOM_CDR_FILES = Common.RECOVERY_CUSTOM_UPGRADE_FILES = false;
+			Common.RECOVERY_CUSTOM_IVR_FILES = true;
+			ProgressFrm oBackup = new ProgressFrm(0, sDir, 0);
+			oBackup.SetBackupType();
+			// what startProgress hands its worker, which then runs this download
+			foreach (object[] o in new object[][] { new object[] { "m_sServerIp", oCM.Host }, new object[] { "m_nServerPort", oCM.FtpCtrlPort },
+				new object[] { "m_sUserId", oCM.FtpId }, new object[] { "m_sPasswd", oCM.FtpPassword }, new object[] { "m_bPassive", oCM.Passive } })
+				typeof(ProgressFrm).GetField((string)o[0], F).SetValue(oBackup, o[1]);
+			typeof(ProgressFrm).GetMethod("prvGetData", F).Invoke(oBackup, null);
+			Assert.True(File.Exists(Path.Combine(sDir, "scenario", "project.lst")));
+			Assert.True(File.Exists(Path.Combine(sDir, "backup.ini")));
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(sCwd);	// the download moves into each folder it fills
+			Directory.Delete(sDir, true);
+			Logout(oNode);
+		}
+	}
+
+	// the open debug log window shows what the console prints
+	[Fact]
+	public void DebugLogWindowShowsPrintedLines()
+	{
+		weltedex.debug.DebugView.showDebug();
+		string sLine = NewName();
+		weltedex.debug.DebugView.Debug.println(sLine);
+		Application.DoEvents();
+		Assert.Contains(sLine, ((RichTextBox)typeof(weltedex.debug.DebugFrm).GetField("oPrint", F).GetValue(weltedex.debug.DebugView.Debug)).Text);
+		weltedex.debug.DebugView.Debug.Hide();
+	}
+}
