@@ -105,7 +105,10 @@ public class WizardTests
 			"include /etc/ldap/schema/inetorgperson.schema\ninclude " + Data + "/../../011_weltedexui/data/ldap/weltedex.schema\n" +
 			"pidfile " + sDir + "/slapd.pid\nmodulepath /usr/lib/ldap\nmoduleload back_mdb\naccess to * by users write by * read\n" +
 			"database mdb\nsuffix \"dc=minetor,dc=com\"\nrootdn \"cn=Manager,dc=minetor,dc=com\"\nrootpw secret\ndirectory " + sDir + "\n");
-		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/../../011_weltedexui/data/ldap/seed.ldif");
+		// the seed's servers are of today's layout: the old data names none (8.43 rebuilds every server it finds)
+		string sSeed = sDir + "/seed.ldif";
+		File.WriteAllText(sSeed, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Data + "/../../011_weltedexui/data/ldap/seed.ldif"), "\napatModelT: [^\n]*", ""));
+		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + sSeed);
 		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/wizard/olddata.ldif");
 		Run("/usr/sbin/slapd", "-f " + sConf + " -h ldap://127.0.0.1:" + nPort + "/");
 		try

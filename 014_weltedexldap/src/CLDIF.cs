@@ -136,9 +136,10 @@ namespace weltedex.ldap
                         nEntryCnt++;
                     }
                 }
-                // Rewinding the base stream works here only because the reader reached end of
-                // file; the reader's buffered state is then empty.
-                oReader.BaseStream.Position = 0;
+                // The second pass opens the file again: a rewound reader would hand a byte-order mark
+                // (which exportLDIF's Encoding.Default writes under Mono) to the first "dn:" line.
+                oReader.Close();
+                oReader = new StreamReader(sPath, Encoding.Default);
                 Hashtable oHash = new Hashtable();      // 행을 분석하여 나오는 속성관련 정보
                 while ((sLine = oReader.ReadLine()) != null) {    // 라인을 읽는다(속성:값)
                     nCurPos = sLine.IndexOf(":");

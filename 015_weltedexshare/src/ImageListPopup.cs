@@ -37,6 +37,7 @@ namespace weltedex.share
 		private int m_nColumns = 1;
 		private int m_nRows = 1;
 		private int m_nHotItem = -1;
+		private bool m_bOpenedByPress = false;
 
 		public event ImageListPopupEventHandler ItemClick;
 
@@ -66,6 +67,8 @@ namespace weltedex.share
 		public void Show(int x, int y)
 		{
 			this.Location = new Point(x, y);
+			// opened from a mouse-down: the release of that button must not take it away again
+			m_bOpenedByPress = Control.MouseButtons != MouseButtons.None;
 			Show();
 			Activate();
 		}
@@ -128,6 +131,12 @@ namespace weltedex.share
 		protected override void OnDeactivate(EventArgs e)
 		{
 			base.OnDeactivate(e);
+			if(m_bOpenedByPress)
+			{
+				m_bOpenedByPress = false;
+				Activate();
+				return;
+			}
 			Hide();
 		}
 	}

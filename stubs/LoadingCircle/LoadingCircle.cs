@@ -61,5 +61,11 @@ namespace MRG.Controls.UI
 	{
 		public LoadingCircleToolStripMenuItem() : base(new LoadingCircle()) { }
 		public LoadingCircle LoadingCircleControl { get { return (LoadingCircle)Control; } }
+
+		// a host left to the finalizer must not dispose its control there (X11 drawables belong to the UI thread)
+		protected override void Dispose(bool bDisposing)
+		{
+			if (bDisposing) base.Dispose(bDisposing);
+		}
 	}
 }

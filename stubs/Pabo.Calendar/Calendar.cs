@@ -24,6 +24,9 @@ namespace Pabo.Calendar
 	/// <summary>Month calendar; marked dates are shown bold by the base control.</summary>
 	public class MonthCalendar : System.Windows.Forms.MonthCalendar
 	{
+		// Mono leaves the day numbers out when a line of the font is taller than its day cell (DejaVu Sans,
+		// the default here); Liberation Sans fits
+		public MonthCalendar() { Font = new Font("Liberation Sans", 8.25F); }
 		public SelectedDatesCollection SelectedDates { get { return new SelectedDatesCollection(SelectionStart, SelectionEnd); } }
 	}
 }

@@ -416,9 +416,10 @@ namespace XPTable.Models
 			m_oModel = oModel;
 		}
 
+		// null for an index outside the rows (SmartDirectoryClusterFrm asks with RowIndexAt's -1)
 		public Row this[int nIndex]
 		{
-			get { return (Row)List[nIndex]; }
+			get { return nIndex < 0 || nIndex >= List.Count ? null : (Row)List[nIndex]; }
 		}
 
 		public int Add(Row oRow)

@@ -6,14 +6,15 @@
   pbxd.py alarm [--level L] [--module M] [--sub S] [--text T]
                                    push an SSCP Alarm notification (1701) to every bound console
   pbxd.py ctl LINE...              send one control line: alarm L M S TEXT | call add FROM TO | call clear |
-                                   register NUMBER [0|1] | media add TYPE [FILE] | transcoding add |
+                                   register NUMBER [0|1] | media add TYPE [FILE [ATTR=VALUE...]] | transcoding add |
+                                   presence add messenger|phone GROUP USER [STATUS [old]] |
                                    mail add ADDRESS_ID | event TEXT (syslog line to the registered consoles) | state
 
 All servers share one state: the box's running configuration (changed by CLI over SSCP and over
 HTTP), conferences, calls, registrations, sessions, mailboxes and the files under the FTP root.
 """
 import argparse, base64, os, re, shutil, socket, socketserver, struct, threading, time, uuid
-import urllib.parse
+import subprocess, urllib.parse
 import xml.etree.ElementTree as ET
 
 HDR = struct.Struct('>BhhiiIIhhIIiiiiii')          # 57-byte SSCP header, big-endian
@@ -63,6 +64,7 @@ class Box:
         self.regs = {}                         # phone number -> status (1 registered, 0 not)
         self.media = []                        # media sessions: dicts with t, m, ip, ...
         self.transcoding = []
+        self.presence = []                     # presence clients (ctl presence add): id, kind, group, user, status, old
         self.uploads = {}                      # upload session id -> dict
         self.mailboxes = {}                    # address id -> dict
         self.mails = {}                        # address id -> list of mails
@@ -171,6 +173,11 @@ class Box:
         text = web_manager(self, line)
         if text is not None:
             return text
+        if line == 'call-manager shutdown':    # the call manager stops: its SSCP sessions close until 'no call-manager shutdown'
+            self.store(None, line)
+            for s in [s for s in self.sessions if s.role == 'cm']:
+                s.sock.shutdown(socket.SHUT_RDWR)
+            return ''
         if line == 'write':
             return 'Building configuration...\r\n[OK]'
         if line.startswith('show '):
@@ -180,12 +187,17 @@ class Box:
         if line.startswith('username '):
             self.store(None, line)
             return '% Update username.'
-        if re.match(r'call-manager server \S+ update', line) or line.startswith('call-manager ldap'):
+        if re.match(r'call-manager (server \S+ update|gatekeeper (update|remove) )', line) or line.startswith('call-manager ldap'):
             return '1'
         if line.startswith('rm-rf '):
             p = self.ftp_path(line[6:].strip())
             if p and p != os.path.normpath(a.ftp_root):
                 shutil.rmtree(p, ignore_errors=True) if os.path.isdir(p) else (os.path.exists(p) and os.remove(p))
+            return ''
+        m = re.match(r'(messenger address-book|addressclient speed-button) update (\S+)$', line)
+        if m:
+            for c in self.presence:
+                c['old'] = c['old'] and str(c['id']) != m.group(2)
             return ''
         if line in ('reboot', 'reload') or line.startswith(('ivr scenario reload', 'clock time ')):
             if line == 'reboot':
@@ -201,7 +213,8 @@ class Box:
         if line.startswith('rep-cfg '):
             self.store(None, line)
             return '<Results><Result name="success"/></Results>'
-        m = re.match(r'call-manager conference (start|stop|addparty|removeparty|setchair|party (?:un)?mute audio) (.*)$', line)
+        m = re.match(r'call-manager conference (start|stop|addparty|removeparty|setchair|party (?:un)?mute (?:audio|video)|'
+                     r'party userclass \S+|party (?:assign|release)-floor|floor-full \S+|arrange \S+|layout \S+) (.*)$', line)
         if m:
             return self.conference(m.group(1), m.group(2).split())
         m = re.match(r'call-manager call drop (\S+)$', line)
@@ -213,29 +226,70 @@ class Box:
             return ''
         return None
 
+    def room(self, number):
+        """the directory's room of a conference number: attribute -> values (cn, cmatConferenceT, ...)"""
+        return self.search('(&(objectClass=cmocConference)(cmatConfAddressString=%s))' % number)
+
+    def search(self, flt):
+        """the directory's first entry of a filter: attribute -> values"""
+        a = self.a
+        try:
+            out = subprocess.run(['ldapsearch', '-x', '-LLL', '-o', 'ldif-wrap=no', '-H', 'ldap://%s:%d' % (a.host, a.ldap_port),
+                                  '-D', 'cn=Manager,' + a.base_dn, '-w', a.ldap_pwd, '-b', a.base_dn, flt],
+                                 capture_output=True, text=True, timeout=10).stdout
+        except (OSError, subprocess.SubprocessError):
+            out = ''
+        r = {}
+        for line in out.splitlines():
+            k, _, v = line.partition(': ')
+            r.setdefault(k, []).append(v)
+        return r
+
+    def entries(self, flt):
+        """every entry of a filter, each attribute -> values"""
+        return [self.search('(&%s(%s))' % (flt, dn.split(',')[0])) for dn in self.search(flt).get('dn', [])]
+
     def conference(self, op, args):
         """start/stop answer in the two-field list form of CSocketMgr.startConf/stopConf, the party
-        commands in the plain CLI form ("1", or "2<SP>reason")."""
+        commands in the plain CLI form ("1", or "2<SP>reason"). A started room brings the name, type,
+        media type and participants (all joined) the directory gives it; a removed party stays, left."""
+        info = lambda v: dict(x.split('=', 1) for x in v.split('&') if '=' in x)
         if op == 'start':
             n = args[0]
-            self.confs[n] = {'name': 'conf-' + n, 'no': n, 'start': time.strftime('%Y-%m-%d %H:%M:%S'),
-                             'id': self.next_id(), 'chair': '', 'parties': {}}
+            r = self.room(n)
+            parties = dict((p['addrNum'], {'mute': 0, 'vmute': 0, 'state': 1, 'floor': 0, 'class': p.get('class', '4'),
+                                           'media': p.get('media.type', '1')})
+                           for p in map(info, r.get('confatParticipantInfo', [])) if p.get('addrNum'))
+            self.confs[n] = {'name': r.get('cn', ['conf-' + n])[0], 'no': n, 'start': time.strftime('%Y-%m-%d %H:%M:%S'),
+                             'id': self.next_id(), 'kind': r.get('cmatConferenceT', ['2'])[0], 'floor': '0', 'layout': '3',
+                             'arrange': '1', 'media': info(r.get('confatSessionInfo', [''])[0]).get('media.type', '1'), 'parties': parties,
+                             'video': info(r.get('confatSessionInfo', [''])[0]).get('layout.type') or 'A1_A'}
             return '<TR><TD>1<TD>started'
-        keys = args if op == 'stop' else args[:-1]
+        keys = args if op == 'stop' or not op.startswith(('addparty', 'removeparty', 'setchair', 'party')) else args[:-1]
         c = next((c for c in self.confs.values() if c['no'] in keys or str(c['id']) in keys), None)
         if c is None:
             return '<TR><TD>2<TD>no such conference' if op == 'stop' else '2<SP>no such conference'
         if op == 'stop':
             del self.confs[c['no']]
             return '<TR><TD>1<TD>stopped'
-        if op == 'addparty':
-            c['parties'][args[-1]] = {'mute': 0}
-        elif op == 'removeparty':
-            c['parties'].pop(args[-1], None)
-        elif op == 'setchair':
-            c['chair'] = args[-1]
+        classes = {'chair': '1', 'operator': '2', 'inv-operator': '3', 'participant': '4', 'audience': '5'}
+        if op in ('floor-full enable', 'floor-full disable'):
+            c['floor'] = '1' if op.endswith('enable') else '0'
+        elif op.startswith(('arrange', 'layout')):
+            modes = {'dynamic': '1', 'fixed': '2', 'fixed-center-reserved': '3', 'auto-symmetric': '1', 'auto-asymmetric': '2', 'manual': '3'}
+            c[op.split()[0]] = modes.get(op.split()[1], '1')
+            if op == 'layout manual':
+                c['video'] = args[0]
         else:
-            c['parties'].setdefault(args[-1], {'mute': 0})['mute'] = 1 if op.startswith('party mute') else 0
+            p = c['parties'].setdefault(args[-1], {'mute': 0, 'vmute': 0, 'state': 1, 'floor': 0, 'class': '4', 'media': '1'})
+            if op in ('addparty', 'removeparty'):
+                p['state'] = 1 if op == 'addparty' else 3
+            elif op == 'setchair' or op.startswith('party userclass'):
+                p['class'] = classes.get(op.split()[-1], '1')
+            elif op.endswith('-floor'):
+                p['floor'] = 1 if op == 'party assign-floor' else 0
+            else:
+                p['vmute' if op.endswith('video') else 'mute'] = 0 if 'unmute' in op else 1
         return '1'
 
     def iface(self, name, unit):
@@ -338,11 +392,18 @@ class Box:
             regs = self.regs if m.group(1) == 'terminal' else {}
             return '<registration><total>%d</total><in-service>%d</in-service></registration>' % (
                 len(regs), sum(1 for v in regs.values() if v))
+        m = re.match(r'call-manager domain sessiones http (\S+)$', what)
+        if m:   # per terminal id: 1 (registered) when one of its numbers is, else 2
+            return '_'.join('1' if any(self.regs.get(n) for n in self.search('(&(objectClass=cmocTerminal)(cmatTag=%s))' % t).get(
+                'cmatAddressString', [])) else '2' for t in m.group(1).split('_'))
         if what.startswith('call-manager domain sip-server session http'):
             return '_'.join('%s:%s' % kv for kv in sorted(self.regs.items()))
         m = re.match(r'(\S+) sscp smm$', what)
         if m and m.group(1) in ROLE_CLI:
             return self.sscp_smm(ROLE_CLI[m.group(1)])
+        m = re.match(r'presence-server presencegroup (messenger|address-client) (?:summary|(\S+) (\S+)) http$', what)
+        if m:
+            return self.presence_show(*m.groups())
         if what == 'ivr scenario http':
             d = self.ftp_path('/hd/scenario')
             names = sorted(os.listdir(d)) if d and os.path.isdir(d) else []
@@ -374,23 +435,48 @@ class Box:
         if m:
             return '%d%s1000' % (sum(1 for s in self.sessions if s.role == 'presence'), sp)
         if what == 'conference session summary':
-            return ''.join('<TR><TD>' + '<TD>'.join([c['name'], str(c['id']), '3', '2', c['start'], str(int(time.time() - time.mktime(
-                time.strptime(c['start'], '%Y-%m-%d %H:%M:%S')))), '0', str(len(c['parties'])), '0', c['no'], '0', '0', '0', '', str(c['id'])])
+            return ''.join('<TR><TD>' + '<TD>'.join([c['name'], str(c['id']), '2', c['kind'], c['start'], str(int(time.time() - time.mktime(
+                time.strptime(c['start'], '%Y-%m-%d %H:%M:%S')))), c['media'], str(len(c['parties'])), '0', c['no'], c['floor'],
+                c['layout'], c['arrange'], c['video'], str(c['id'])])
                 for c in self.confs.values())
         m = re.match(r'conference session (\S+)$', what)
         if m:
             c = next((c for c in self.confs.values() if str(c['id']) == m.group(1) or c['no'] == m.group(1)), None)
-            return ''.join('<TR><TD>' + '<TD>'.join([p, 'card0', p, p, '0', 'udp', '0', '1' if p == c['chair'] else '3', '1', p,
-                                                    str(v['mute']), '0', str(i), '0', '5', '5'])
+            return ''.join('<TR><TD>' + '<TD>'.join([p, 'card0', p, p, str(v['state']), a.host, '1' if v['class'] == '1' else '0',
+                                                    v['class'], v['media'], p, str(v['mute']), str(v['vmute']), str(i), str(v['floor']), '5', '5'])
                            for i, (p, v) in enumerate((c or {'parties': {}})['parties'].items()))
         if what == 'call-manager call http':
-            return ''.join('<TR><TD>' + '<TD>'.join([k, 'call', 'tid' + k, 'sip:%s@%s' % (c['from'], a.host), c['from'], c['from'],
-                                                    'sip:%s@%s' % (c['to'], a.host), c['to'], c['to'], c['start']])
+            # fields in the order of http.CActiveCall's constructor: id, calling number and name, called number
+            # and name, start, duration (seconds), audio codec, video codec, recording flag
+            return ''.join('<TR><TD>' + '<TD>'.join([k, c['from'], c['from'], c['to'], c['to'], c['start'],
+                                                    str(int(time.time() - time.mktime(time.strptime(c['start'], '%Y-%m-%d %H:%M:%S')))),
+                                                    'G.711U', '', '0'])
                            for k, c in self.calls.items())
         if what.startswith('system '):
             return {'system system-type': 'linux', 'system device-type': 'ip-pbx', 'system apos-info': 'stand-in 1.0'}.get(
                 what, 'stand-in')
         return '% Unknown command: show ' + what
+
+    def presence_show(self, kind, group, what):
+        """the presence server's clients per presence group of the directory: the summary (group None)
+        or the sessions of one group (0: all) in one column (all, a status, latest/old directory or profile)"""
+        sp = '<SP>'
+        names = dict((g['msatTag'][0], g.get('cn', [''])[0]) for g in self.entries('(objectClass=msocPresGroup)') if 'msatTag' in g)
+        mine = [c for c in self.presence if c['kind'] == kind]
+        if group is None:
+            out = []
+            for tag, name in sorted(names.items()):
+                cs = [c for c in mine if c['group'] == tag]
+                n = lambda f: str(sum(1 for c in cs if f(c)))
+                states = [n(lambda c, st=st: c['status'] == st) for st in ('online', 'away', 'working', 'absence', 'conference')]
+                out.append(sp.join([tag, name, str(len(cs))] + (states if kind == 'messenger' else []) +
+                                   [n(lambda c: not c['old']), n(lambda c: c['old'])] + ([] if kind == 'messenger' else ['0'])))
+            return '\n'.join(out)
+        cs = [c for c in mine if group in ('0', c['group']) and (what in ('all', c['status']) or
+              (what.startswith('latest') and not c['old']) or (what.startswith('old') and c['old']))]
+        return '\n'.join(sp.join([str(c['id']), c['user'], self.a.host, names.get(c['group'], '')] +
+                                  (['default'] if kind != 'messenger' else []) + ['old' if c['old'] else 'latest'] +
+                                  ['cn=%s,ou=users,%s' % (c['user'], self.a.base_dn)]) for c in cs)
 
     def service(self, name):
         sp, g = '<SP>', lambda p: 'enable' if self.find(None, p) else 'disable'
@@ -460,10 +546,11 @@ class Box:
         if what == 'cpu':
             return str(cpu())
         t, u, f = meminfo()
+        # the console shows total - (heap free + 4096-byte free blocks / 1024) as used: half the free memory each
         if what == 'heap':
-            return '%d %d %d' % (t, u, f)
+            return '%d %d %d' % (t, u, f // 2)
         if what == 'memory':
-            return '4096 10 %d' % (f // 16)
+            return '4096 10 %d' % ((f - f // 2) // 4)
         st = shutil.disk_usage(self.a.ftp_root)
         mb = lambda n: '%dM' % (n // 1048576)
         return '<disk><partition mounted="/hd"><total>%s</total><used>%s</used><avail>%s</avail><use%%>%d%%</use%%></partition></disk>' % (
@@ -615,6 +702,13 @@ class Sscp:
             threading.Timer(0.2, self.notify_all, ('CompleteUploadNotify', ok([('Session', dict(id=sid), None), (
                 'Package', dict(display=os.path.basename(path), path=path), None)]), 1204)).start()
             return ok([('Session', dict(id=sid), None)])
+        if name == 'DeleteMediaServiceFile' and attr('Info', 'pkver'):
+            # a whole announcement package: the language folder of its version that the upload filled
+            p = b.ftp_path('/hd/minetor/sys_announ/%s/%s' % (attr('Info', 'pkver'), {'1': 'KOR', '2': 'ENG'}.get(attr('Info', 'l'), '')))
+            if not p or not os.path.isdir(p):
+                return fail('file not found')
+            shutil.rmtree(p)
+            return ok()
         if name == 'DeleteMediaServiceFile':
             p = b.ftp_path(os.path.join(attr('Info', 'path', '/hd/tone'), attr('Info', 'fn')))
             if not p or not os.path.isfile(p):
@@ -691,7 +785,9 @@ class Sscp:
         with LOCK:
             if v == '1':
                 b.mailboxes[ai] = dict(a=ai, api='1', ai=ai, p='1', u=ai, ic=0, oc=0, sc=0, dc=0, qt=30720, us=0, b=0)
+                self.mail_path(ai, '/hd/storage/UMS_UMS/' + ai)
             elif v == '4':
+                self.mail_path(ai, None)
                 if b.mailboxes.pop(ai, None) is None:
                     return fail('no such mailbox', tp=1, cp=1)
             elif v == '5':
@@ -707,6 +803,21 @@ class Sscp:
                 q = mb.get('qu', '') if mb is not None else ''
                 out += [('MailBox', x, None) for k, x in sorted(b.mailboxes.items()) if q in ('', '*') or q in k]
         return ok(out, tp=1, cp=1)
+
+    def mail_path(self, ai, path):
+        """the UMS server keeps its mail box's folder on the number (umatMailPath of the umocMailAddr whose cmatTag is ai)"""
+        a = self.box.a
+        ldap = ['-x', '-H', 'ldap://%s:%d' % (a.host, a.ldap_port), '-D', 'cn=Manager,' + a.base_dn, '-w', a.ldap_pwd]
+        try:
+            out = subprocess.run(['ldapsearch', '-LLL', '-o', 'ldif-wrap=no', '-b', a.base_dn] + ldap +
+                                 ['(&(objectClass=umocMailAddr)(cmatTag=%s))' % ai, 'umatMailPath'], capture_output=True, text=True, timeout=10).stdout
+            for dn in [l[4:] for l in out.splitlines() if l.startswith('dn: ')]:
+                if path is None and 'umatMailPath:' not in out:
+                    continue
+                mod = 'dn: %s\nchangetype: modify\n%s: umatMailPath\n%s' % (dn, 'delete' if path is None else 'replace', '' if path is None else 'umatMailPath: %s\n' % path)
+                subprocess.run(['ldapmodify'] + ldap, input=mod, capture_output=True, text=True, timeout=10)
+        except (OSError, subprocess.SubprocessError):
+            pass
 
     def operate_mail(self, req):
         b = self.box
@@ -743,6 +854,8 @@ class Sscp:
 class SscpHandler(socketserver.BaseRequestHandler):
     def handle(self):
         srv = self.server
+        if srv.role == 'cm' and srv.box.find(None, 'call-manager shutdown'):
+            return
         s = SscpSession(self.request, self.client_address, srv.role, srv.server_address[1])
         with LOCK:
             srv.box.sessions.append(s)
@@ -898,6 +1011,10 @@ def make_control(box, sscp):
             lvl, mod, sub = (w[1:4] + ['1', '10', '2'][len(w[1:4]):])[:3]
             text = ' '.join(w[4:]) or 'stand-in alarm'
             n = sscp.notify_all('Alarm', [('Alarm', dict(t=int(time.time()), mi=mod, si=sub, l=lvl, d='Alarm : ' + text), None)], 1701)
+            # the day's alarm log the console's alarm history fetches over FTP (/hd/alarm/yyyyMMdd.log)
+            os.makedirs(os.path.join(box.a.ftp_root, 'hd', 'alarm'), exist_ok=True)
+            with open(os.path.join(box.a.ftp_root, 'hd', 'alarm', time.strftime('%Y%m%d.log')), 'a') as f:
+                f.write('%s %s %s %s %s %s\n' % (time.strftime('%b %d %H:%M:%S'), lvl, box.a.host, mod, sub, text))
             return 'ok %d' % n
         with LOCK:
             if w[0] == 'call' and w[1] == 'add':
@@ -911,11 +1028,17 @@ def make_control(box, sscp):
                 box.regs[w[1]] = int(w[2]) if len(w) > 2 else 1
                 return 'ok'
             if w[0] == 'media' and w[1] == 'add':
-                box.media.append(dict(id=box.next_id(), t=w[2], ip=box.a.host, fn=w[3] if len(w) > 3 else '', ss=1))
+                box.media.append(dict(id=box.next_id(), t=w[2], ip=box.a.host, fn=w[3] if len(w) > 3 else '', ss=1,
+                                      startT=int(time.time()), lev='f'))
+                box.media[-1].update(x.split('=', 1) for x in w[4:] if '=' in x)  # e.g. scen=welcome da=7950 sa=1000
+                return 'ok'
+            if w[0] == 'presence' and w[1] == 'add':
+                box.presence.append(dict(id=box.next_id(), kind='messenger' if w[2] == 'messenger' else 'address-client', group=w[3],
+                                         user=w[4], status=(w[5:6] + ['online'])[0], old='old' in w[6:]))
                 return 'ok'
             if w[0] == 'transcoding' and w[1] == 'add':
                 box.transcoding.append(dict(id=box.next_id(), req_server='1', reqsvr_ip=box.a.host,
-                                            start_time=time.strftime('%H:%M:%S'), my_port=20000, src_codec=0, dst_ip=box.a.host,
+                                            start_time=int(time.time()), my_port=20000, src_codec=0, dst_ip=box.a.host,
                                             dst_port=20002, dst_codec=8))
                 return 'ok'
             if w[0] == 'mail' and w[1] == 'add':

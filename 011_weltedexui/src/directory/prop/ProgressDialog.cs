@@ -345,6 +345,8 @@ namespace weltedex.ui.directory.prop
 		/// </summary>
 		private void OnProgressEvent(ProgressEvent oEvent) 
 		{
+			// Events come from the worker thread; the controls are changed on their own (Mono crashes otherwise).
+			if (InvokeRequired) { BeginInvoke(new DefeatProgressEvent(OnProgressEvent), new object[] { oEvent }); return; }
 			try
 			{
 				if(oEvent.Message.Length > 0) 

@@ -1062,6 +1062,8 @@ namespace weltedex.ui.directory.prop
 
 		private void OnProgressEvent( ProgressEvent oEvent )
 		{
+			// Events come from the worker thread; the controls are changed on their own (Mono crashes otherwise).
+			if( InvokeRequired ) { BeginInvoke( new DefeatProgressEvent( OnProgressEvent ), new object[] { oEvent } ); return; }
 			if( oEvent.Message.Length > 0 )
 			{
 				this.lbPrgressCaption.Text = oEvent.Message;

@@ -332,6 +332,8 @@ namespace weltedex.ui.directory.prop
         }
 
         private void OnProgressEvent(ProgressEvent oEvent) {
+            // Events come from the worker thread; the controls are changed on their own (Mono crashes otherwise).
+            if (InvokeRequired) { BeginInvoke(new DefeatProgressEvent(OnProgressEvent), new object[] { oEvent }); return; }
             // An empty message keeps the current caption, so an event can move the gauge alone.
             if( oEvent.Message.Length > 0) {
                 lbPrgressCaption.Text = oEvent.Message;

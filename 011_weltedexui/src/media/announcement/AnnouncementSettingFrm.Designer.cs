@@ -188,6 +188,7 @@ namespace weltedex.ui.media.announcement
             this.tAnnouncementList.UnfocusedBorderColor = System.Drawing.Color.Black;
             this.tAnnouncementList.UnfocusedSelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(234)))), ((int)(((byte)(234)))));
             this.tAnnouncementList.CellCheckChanged += new XPTable.Events.CellCheckBoxEventHandler(this.tAnnouncementList_CellCheckChanged);
+            this.tAnnouncementList.CellMouseDown += new XPTable.Events.CellMouseEventHandler(this.tAnnouncementList_CellMouseDown);
             this.tAnnouncementList.DoubleClick += new System.EventHandler(this.tAnnouncementList_DoubleClick);
             // 
             // tModelAnnouncement

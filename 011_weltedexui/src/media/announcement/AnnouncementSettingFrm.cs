@@ -884,6 +884,39 @@ namespace weltedex.ui.media.announcement
         private void tAnnouncementList_CellMouseDown(object sender, XPTable.Events.CellMouseEventArgs e)
         {
             m_bCellMouseDown = true;
+
+            // The Custom File cell picks one of the row's custom files (original=0 entries).
+            if (e.Button != MouseButtons.Left || e.Column != 3 || e.Row < 0)
+                return;
+            weltedex.comm.RowItem oRowItem = (weltedex.comm.RowItem)tAnnouncementList.TableModel.Rows[e.Row];
+            if (oRowItem.CustomFileList.Count == 0)
+            {
+                for (int i = 0; i < oRowItem.AnnouncementList.Count; i++)
+                {
+                    weltedex.comm.AnnouncementData announcementData = (weltedex.comm.AnnouncementData)oRowItem.AnnouncementList[i];
+                    if (announcementData.Original.CompareTo("0") != 0)
+                        continue;
+                    AudioFile oAudioFile = new AudioFile();
+                    oAudioFile.FileName = announcementData.FileName;
+                    oAudioFile.DisplayName = announcementData.DisplayName;
+                    oAudioFile.IsCheck = (announcementData.DisplayName.CompareTo(oRowItem.Cells[3].Text) == 0) ? "1" : "0";
+                    oRowItem.CustomFileList.Add(oAudioFile);
+                }
+            }
+
+            AudioFileListFrm oAudioFileListFrm = new AudioFileListFrm(m_oServerNode, oRowItem.CustomFileList, oRowItem.Cells[3].Text, oRowItem);
+            if (oAudioFileListFrm.ShowDialog(this) == DialogResult.OK && oAudioFileListFrm.AudioFile.Length > 0)
+            {
+                // As for a custom file chosen in the properties dialog: the version boxes are
+                // cleared without CellCheckChanged wiping the Custom File text.
+                m_bIsChange = true;
+                for (int j = 4; j < cModelAnnouncement.Columns.Count; j++)
+                {
+                    oRowItem.Cells[j].Checked = false;
+                }
+                oRowItem.Cells[3].Text = oAudioFileListFrm.AudioFile;
+                m_bIsChange = false;
+            }
         }
 
         private void tAnnouncementList_CellMouseUp(object sender, XPTable.Events.CellMouseEventArgs e)
