@@ -130,13 +130,8 @@ namespace weltedex.ui.alarm
 
                             lvAlarm.TableModel.Rows.Add(oAlarmItem);
 
-                            // getAckAlarm has just rebuilt m_nCurrentAlarmLevel as the highest
-                            // level among the rows. The new row lowers it only when its own level
-                            // is smaller.
-                            if (m_nCurrentAlarmLevel > oAlarmItem.Level)
-                            {
-                                m_nCurrentAlarmLevel = oAlarmItem.Level;
-                            }
+                            // The level of the rows now listed: the row replaced above no longer counts.
+                            getAckAlarm("", 0, 0);
 
                             Common.Main.setAlarmLevel(m_nCurrentAlarmLevel, true);
 
@@ -162,8 +157,8 @@ namespace weltedex.ui.alarm
             LogItem result = null;
             int nAckSubId = 0;
 
-            // Resetting to 0 before the scan means the loop leaves the highest Level of all rows.
-            // With an empty table it stays 0.
+            // Resetting to 0 before the scan means the loop leaves the most severe (lowest) Level
+            // of all rows. With an empty table it stays 0.
             m_nCurrentAlarmLevel = 0;
 
             // Looks up the sub id that this alarm clears, for example "1:3" gives 4. Alarms with
@@ -195,7 +190,7 @@ namespace weltedex.ui.alarm
                     result = oLogItem;
                 }
 
-                if (m_nCurrentAlarmLevel < oLogItem.Level)
+                if (m_nCurrentAlarmLevel == 0 || oLogItem.Level < m_nCurrentAlarmLevel)
                 {
                     m_nCurrentAlarmLevel = oLogItem.Level;
                 }

@@ -334,9 +334,9 @@ namespace weltedex.ui.device
                     }
                 }
 
-                // Only devices with model type 3 or 4 are listed. Model 3 gets image 0 and every
-                // other model gets image 1.
-                strFilter = "(&(objectClass=cmocDevice)(|(apatModelT=" + 3 + ")(apatModelT=" + 4 + ")))";
+                // Devices with model type 3 or 4, and 7 or 8 (the general models the add dialog
+                // offers too), are listed. Model 3 gets image 0 and every other model gets image 1.
+                strFilter = "(&(objectClass=cmocDevice)(|(apatModelT=" + 3 + ")(apatModelT=" + 4 + ")(apatModelT=7)(apatModelT=8)))";
                 
                 ArrayList alEasy = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(strFilter, weltedex.comm.Common.PATH_DEVICES);
 

@@ -49,7 +49,7 @@ namespace weltedex.ui.config
 			nudTraceMaxLine.Value = Common.TRACE_MONITOR_MAX_LINE;
 			ckEventSave.Checked = Common.EVENT_MONITOR_SAVE;
 			nudLogDelete.Value = Common.LOG_DELETE_DAYS_INTERVAL;
-			cbSource.SelectedIndex = Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_TYPE_VALUE.MANAGER ? 1 : 0;
+			cbSource.SelectedIndex = Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_EM ? 1 : 0;
 			nudEventPort.Value = Common.SMM_EVENT_PORT;
 			tbEmHost.Text = Common.EM_HOST;
 			nudEmPort.Value = Common.EM_CTRL_PORT;
@@ -214,7 +214,7 @@ namespace weltedex.ui.config
 			Common.TRACE_MONITOR_MAX_LINE = (int)nudTraceMaxLine.Value;
 			Common.EVENT_MONITOR_SAVE = ckEventSave.Checked;
 			Common.LOG_DELETE_DAYS_INTERVAL = (int)nudLogDelete.Value;
-			Common.EVENT_SOURCE_TYPE = cbSource.SelectedIndex == 1 ? Common.EVENT_SOURCE_TYPE_VALUE.MANAGER : 0;
+			Common.EVENT_SOURCE_TYPE = cbSource.SelectedIndex == 1 ? Common.EVENT_SOURCE_T_EM : Common.EVENT_SOURCE_T_CM;
 			Common.SMM_EVENT_PORT = (int)nudEventPort.Value;
 			Common.EM_HOST = tbEmHost.Text.Trim();
 			Common.EM_CTRL_PORT = (int)nudEmPort.Value;

@@ -141,11 +141,11 @@ namespace weltedex.ui.events
                     m_sDateTimeString = DateTime.Now.ToString("yyyy-MM-dd");
                     m_nFileNameCount++;
 
-                    m_sCurrentLogFileName = sDirPath + "\\" + m_sDateTimeString + "_" + m_nFileNameCount.ToString() + ".log";
+                    m_sCurrentLogFileName = Path.Combine(sDirPath, m_sDateTimeString + "_" + m_nFileNameCount.ToString() + ".log");
                     while (File.Exists(m_sCurrentLogFileName))
                     {
                         m_nFileNameCount++;
-                        m_sCurrentLogFileName = sDirPath + "\\" + m_sDateTimeString + "_" + m_nFileNameCount.ToString() + ".log";
+                        m_sCurrentLogFileName = Path.Combine(sDirPath, m_sDateTimeString + "_" + m_nFileNameCount.ToString() + ".log");
                     }
                     Debug.println(weltedex.debug.DebugView.DEBUG_TEST, "시작 파일이름: " + m_sCurrentLogFileName);
                 }
@@ -175,7 +175,7 @@ namespace weltedex.ui.events
                             if (fs.Length >= 50000000)
                             {
                                 m_nFileNameCount++;
-                                m_sCurrentLogFileName = sDirPath + "\\" + m_sDateTimeString + "_" + m_nFileNameCount.ToString() + ".log";
+                                m_sCurrentLogFileName = Path.Combine(sDirPath, m_sDateTimeString + "_" + m_nFileNameCount.ToString() + ".log");
                             }
                         }
                         catch (Exception oException)

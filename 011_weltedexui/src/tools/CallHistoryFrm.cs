@@ -832,7 +832,8 @@ namespace weltedex.ui.tools
 					for (int k = 0; k < alSortedList.Count; k++)
 					{
 						oTempInfo = (CSummaryInfo)alSortedList[k];
-						if (oTLVChildItem.SubItems[1].Text.Equals(oTempInfo.nId.ToString()) && oTLVSummaryItem.Text.Equals(oTempInfo.sDate))
+						// compared as numbers, as below: a record read back from a saved log keeps spaces around its id
+						if (Int32.Parse(oTLVChildItem.SubItems[1].Text) == oTempInfo.nId && oTLVSummaryItem.Text.Equals(oTempInfo.sDate))
 						{
 							isFind = true;
 							break;
@@ -1378,7 +1379,8 @@ namespace weltedex.ui.tools
 		
 		private bool TimeFilterPass(string sTimeToken)
 		{
-			string seps = ":- ";
+			// "/" too: Common.ConvertTime's "yyyy/MM/dd" writes the culture's date separator
+			string seps = ":-/ ";
 			char[] chseps = seps.ToCharArray();
 			string[] splitsTemporary = sTimeToken.Split(chseps);
 			if (splitsTemporary.Length == 6)
@@ -2019,7 +2021,7 @@ namespace weltedex.ui.tools
 				if(rbLocalLog.Checked)
 				{
 					IniReader reader = new IniReader(Common.SMM_INI_FILENAME);
-					string sFolderPath = Directory.GetCurrentDirectory() + "\\log";
+					string sFolderPath = Path.Combine(Directory.GetCurrentDirectory(), "log");
 					string sIniPath = "";
 					if (!Directory.Exists(sFolderPath))
 					{
@@ -3582,7 +3584,7 @@ namespace weltedex.ui.tools
 			LoadLocalCallHistory();
 
 			IniReader reader = new IniReader(Common.SMM_INI_FILENAME);
-			string sFolderPath = Directory.GetCurrentDirectory() + "\\log";
+			string sFolderPath = Path.Combine(Directory.GetCurrentDirectory(), "log");
 			string sIniPath = "";
 			if (!Directory.Exists(sFolderPath))
 			{

@@ -70,6 +70,11 @@ namespace weltedex.ui.tools
 			m_oMgr.getProgrssDlg().Show(m_oParent);			
 		}
 
+		private void hideDlg()
+		{
+			m_oMgr.getProgrssDlg().Visible = false;
+		}
+
 		private void Execute()
 		{
 			try
@@ -77,7 +82,7 @@ namespace weltedex.ui.tools
 				m_oParent.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
 				if(m_oParent.InvokeRequired)
-					m_oParent.BeginInvoke(new InvokeHandler(createDlg));
+					m_oParent.Invoke(new InvokeHandler(createDlg));
 				else
 					createDlg();	
 
@@ -107,7 +112,8 @@ namespace weltedex.ui.tools
 				if(m_oMgr.getProgrssDlg() != null) {
 					if (m_oParent.getListControl().Items.Count == 0)
 						System.Threading.Thread.Sleep(1000);
-					m_oMgr.getProgrssDlg().Visible = false;		
+					// on the form's thread, after createDlg above has shown it
+					m_oParent.Invoke(new InvokeHandler(hideDlg));
 				}
 
 				MessageBox.Show(m_oParent, "Search completed!",

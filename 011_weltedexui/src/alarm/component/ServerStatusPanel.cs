@@ -700,7 +700,8 @@ namespace weltedex.ui.alarm.component
                 // With no resolver, external entities or DTDs in the reply are never fetched while
                 // loading.
                 xmlDoc.XmlResolver = null;
-                xmlDoc.LoadXml(sResult);
+                // "use%" is no XML name: renamed so the reply loads
+                xmlDoc.LoadXml(sResult.Replace("use%>", "use>"));
                 XmlNodeList nlPartitions = xmlDoc.GetElementsByTagName("partition");
 
                 for (int i = 0; i < nlPartitions.Count; i++)

@@ -1585,6 +1585,10 @@ namespace weltedex.ui.device.prop
 					// manual registration, or update the existing terminal with the collected
 					// attributes.
 					if( (m_oContentType == ContentType.ctAdd || oPortItem.TerminalDn.CompareTo("") == 0) && oPortItem.AddressIdList.Count > 0) {	
+						// a port of a modified device that had no terminal yet: the deletes gathered above have nothing to delete
+						foreach(string sName in new ArrayList(oExAddressHash.Keys))
+							if(((CAttribute)oExAddressHash[sName]).ModificationType == LdapModificationType.amtDelete)
+								oExAddressHash.Remove(sName);
 						// add terminal properties
 						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry( Common.PATH_TERMINAL, "cmatTag", nTerminalId.ToString(), "cmocTerminal", oExAddressHash );
 

@@ -2649,15 +2649,11 @@ namespace weltedex.ui.device.prop
 				member2.Add("apatTag", new CAttribute("apatTag", sCode, true));
 
 				// new trunk-ip create..
+				string[] sObjectClassValues = {"apocDevice", "cmocDevice"};
+				devIpEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(strHandler, "apatTag", sCode, sObjectClassValues, member2);
+				devIpEntry.m_nEntryType = ((int)PATH_TYPE.PATH_ENDPOINTS);
 				if(m_frame != null)
 				{
-					// The device entry is created, and added to the parent list, only when a
-					// parent frame exists. Without a frame, devIpEntry stays null, the cmatOwner
-					// step below throws, and its empty catch swallows the error.
-					string[] sObjectClassValues = {"apocDevice", "cmocDevice"};
-					devIpEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(strHandler, "apatTag", sCode, sObjectClassValues, member2);
-					devIpEntry.m_nEntryType = ((int)PATH_TYPE.PATH_ENDPOINTS);
-
 					MnmItem item;
 					item = new MnmItem(CreateGKTrunkColumn(), devIpEntry);
 					item.Type = (int)PATH_TYPE.PATH_ENDPOINTS;
@@ -3342,12 +3338,12 @@ namespace weltedex.ui.device.prop
 						// IVR service name. Names that match none of these open nothing.
 						if(selItem.Id.CompareTo("attendant") == 0)
 						{
-							weltedex.ui.services.cm.service.AutoAttendantServiceFrm aFrm = new weltedex.ui.services.cm.service.AutoAttendantServiceFrm(null);
+							weltedex.ui.services.cm.service.AutoAttendantServiceFrm aFrm = new weltedex.ui.services.cm.service.AutoAttendantServiceFrm(m_oServerNode);
 							aFrm.ShowDialog(this);
 						}
 						else if(selItem.Id.CompareTo("dial") == 0)
 						{
-							weltedex.ui.services.cm.service.MusicAndAnnouncementServiceFrm mFrm = new weltedex.ui.services.cm.service.MusicAndAnnouncementServiceFrm(null);
+							weltedex.ui.services.cm.service.MusicAndAnnouncementServiceFrm mFrm = new weltedex.ui.services.cm.service.MusicAndAnnouncementServiceFrm(m_oServerNode);
 							mFrm.ShowDialog(this);
 						}
 						else if(selItem.Id.CompareTo("interpreter") == 0)
@@ -3357,7 +3353,7 @@ namespace weltedex.ui.device.prop
 						}
 						else if(selItem.Id.CompareTo("vmail_rec") == 0 || selItem.Id.CompareTo("vmail") == 0)
 						{
-							weltedex.ui.services.cm.service.VoiceMailServiceFrm vFrm = new weltedex.ui.services.cm.service.VoiceMailServiceFrm(null);
+							weltedex.ui.services.cm.service.VoiceMailServiceFrm vFrm = new weltedex.ui.services.cm.service.VoiceMailServiceFrm(m_oServerNode);
 							vFrm.ShowDialog(this);
 						}
 						break;

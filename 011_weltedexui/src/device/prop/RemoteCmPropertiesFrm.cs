@@ -470,7 +470,7 @@ namespace weltedex.ui.device.prop
 
 				ArrayList array = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(
 					oStr,
-					Common.GetSearchBaseDnText(Common.PATH_DEVICES));
+					Common.PATH_DEVICE_MODEL);
 
 				SortedList list = new SortedList();
 				for (int i=0; i<array.Count; i++)

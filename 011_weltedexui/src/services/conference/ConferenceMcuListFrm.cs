@@ -272,12 +272,17 @@ namespace weltedex.ui.services.conference
                 if (this.m_lvMCU.SelectedItems.Count > 0)
                 {
                     CLdapEntry entry = ((MnmItem) this.m_lvMCU.SelectedItems[0]).Entry;
-                    // Only the owner DN is opened in the dialog. Rows without "apatOwner" do
-                    // nothing.
+                    // A row with "apatOwner" opens its owner device; a row without one opens
+                    // the profile itself.
                     if ((entry != null) && entry.Attributes.ContainsKey("apatOwner"))
                     {
                         string eDN = ((CAttribute) entry.Attributes["apatOwner"]).Value;
                         new ServerPropertiesFrm(this.m_oServerNode, eDN, ModelType.mtMcu).ShowDialog(this);
+                    }
+                    else if (entry != null)
+                    {
+                        this.m_McuPropertiesFrm = new McuPropertiesFrm(this, this.m_oServerNode, entry.getDn());
+                        this.m_McuPropertiesFrm.ShowDialog(this);
                     }
                 }
             }

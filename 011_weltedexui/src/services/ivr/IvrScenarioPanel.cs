@@ -392,7 +392,7 @@ namespace weltedex.ui.services.ivr
 									
 								ConnectInfo connInfo = connInfoList[m_oProviders[i].Host] as ConnectInfo;
 								if (connInfo != null) {
-									string projectFile = Common.SMM_FOLDER + @"\project.lst";
+									string projectFile = System.IO.Path.Combine(Common.SMM_FOLDER, "project.lst");
 									
 									// create Ftp client instance
 									ftpClient = new FtpClient(connInfo.Host, connInfo.HttpId, connInfo.HttpPassword, 3000, connInfo.FtpCtrlPort);

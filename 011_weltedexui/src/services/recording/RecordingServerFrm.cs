@@ -335,12 +335,12 @@ namespace weltedex.ui.services.recording
                             }
                             else
                             {
-                                strState = Common.GetServerStatus(m_oServerNode, (int)ModelType.mtRecording, sIPAddress);
+                                strState = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_RECORDING_SERVER, sIPAddress);
                             }
                         }
                         else
                         {
-                            strState = Common.GetServerStatus(m_oServerNode, (int)ModelType.mtRecording, sIPAddress);
+                            strState = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_RECORDING_SERVER, sIPAddress);
                         }
                     }
 

@@ -316,13 +316,13 @@ namespace weltedex.ui.services.transcoding
 							else	
                             {
                                 // Server status 확인
-                                status = Common.GetServerStatus(m_oServerNode, (int)ModelType.mtTranscoding, ip);
+                                status = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_TRANSCODING_SERVER, ip);
                             }
 						}
 						else	
                         {
                             // Server status 확인
-                            status = Common.GetServerStatus(m_oServerNode, (int)ModelType.mtTranscoding, ip);
+                            status = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_TRANSCODING_SERVER, ip);
                         }
 					}
 

@@ -597,12 +597,18 @@ namespace weltedex.ui.statistics.call
 
 				Cursor			= Cursors.Default;
 
-				if(m_oProgress!=null)
-				{
-					m_oProgress.Close();
-					m_oProgress		= null;
-					m_bSearching	= false;
-				}
+				// closed on the form's thread: a quick query can end before ShowDialog has shown it
+				BeginInvoke(new MethodInvoker(closeProgress));
+			}
+		}
+
+		private void closeProgress()
+		{
+			if(m_oProgress!=null)
+			{
+				m_oProgress.Close();
+				m_oProgress		= null;
+				m_bSearching	= false;
 			}
 		}
 
@@ -696,7 +702,7 @@ namespace weltedex.ui.statistics.call
 
 			// The report references chart.bmp by a relative path, so the bitmap has to be in the
 			// same folder as the HTML file.
-			chart.Export(FileFormat.Bitmap, Common.REPORT_FOLDER + "chart.bmp");
+			chart.Export(FileFormat.Bitmap, Path.Combine(Common.REPORT_FOLDER, "chart.bmp"));
 			WindowState	= fws;
 
 			StreamWriter	sw = null;
@@ -808,7 +814,7 @@ namespace weltedex.ui.statistics.call
 				}
 			}
 
-			return Application.StartupPath + Common.REPORT_HTML_FILENAME;
+			return Path.Combine(Application.StartupPath, Common.REPORT_HTML_FILENAME);
 		}
 
 		#endregion

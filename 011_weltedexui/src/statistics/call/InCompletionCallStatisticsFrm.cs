@@ -994,12 +994,8 @@ namespace weltedex.ui.statistics.call
                 this.m_oUpdateEnded();
 
                 this.Cursor = Cursors.Default;
-                if (m_oProgress != null)
-                {
-                    m_oProgress.Close();
-                    m_oProgress = null;
-                    m_bSearching = false;
-                }
+                // closed on the form's thread: a quick query can end before ShowDialog has shown it
+                BeginInvoke(new MethodInvoker(closeProgress));
 			}
 		}
 
@@ -1026,6 +1022,16 @@ namespace weltedex.ui.statistics.call
             catch (Exception ex)
             {
                 Trace.WriteLine(ex.ToString());
+            }
+        }
+
+        private void closeProgress()
+        {
+            if (m_oProgress != null)
+            {
+                m_oProgress.Close();
+                m_oProgress = null;
+                m_bSearching = false;
             }
         }
 
@@ -1086,7 +1092,7 @@ namespace weltedex.ui.statistics.call
 
                 Directory.CreateDirectory(weltedex.comm.Common.REPORT_FOLDER);
             }
-            chart.Export(ChartFX.WinForms.FileFormat.Bitmap, weltedex.comm.Common.REPORT_FOLDER + "chart.bmp");
+            chart.Export(ChartFX.WinForms.FileFormat.Bitmap, Path.Combine(weltedex.comm.Common.REPORT_FOLDER, "chart.bmp"));
             this.WindowState = befState;
 
             StreamWriter swFile = null;
@@ -1229,7 +1235,7 @@ namespace weltedex.ui.statistics.call
                     swFile.Dispose();
                 }
             }
-            return Application.StartupPath + weltedex.comm.Common.REPORT_HTML_FILENAME;
+            return Path.Combine(Application.StartupPath, weltedex.comm.Common.REPORT_HTML_FILENAME);
         }
 
         /// <summary>

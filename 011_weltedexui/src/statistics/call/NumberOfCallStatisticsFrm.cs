@@ -519,15 +519,18 @@ namespace weltedex.ui.statistics.call
 
                 this.Cursor = Cursors.Default;
 
-                // The dialog is closed and the flag cleared only if the dialog was actually
-                // created. If the worker finished first, m_bSearching stays true until the next
-                // search sets it again.
-                if (m_oProgress != null)
-                {
-                    m_oProgress.Close();
-                    m_oProgress = null;
-                    m_bSearching = false;
-                }
+                // closed on the form's thread: a quick query can end before ShowDialog has shown it
+                BeginInvoke(new MethodInvoker(closeProgress));
+            }
+        }
+
+        private void closeProgress()
+        {
+            if (m_oProgress != null)
+            {
+                m_oProgress.Close();
+                m_oProgress = null;
+                m_bSearching = false;
             }
         }
 
@@ -600,7 +603,7 @@ namespace weltedex.ui.statistics.call
 
             // The HTML refers to the image by the relative name chart.bmp, so the bitmap must sit
             // next to the HTML file.
-            chart.Export(FileFormat.Bitmap, Common.REPORT_FOLDER + @"chart.bmp");
+            chart.Export(FileFormat.Bitmap, System.IO.Path.Combine(Common.REPORT_FOLDER, "chart.bmp"));
             this.WindowState = eStatus;
 
             System.IO.StreamWriter sw = null;
@@ -726,7 +729,7 @@ namespace weltedex.ui.statistics.call
                 }
             }
 
-            return Application.StartupPath + Common.REPORT_HTML_FILENAME;
+            return System.IO.Path.Combine(Application.StartupPath, Common.REPORT_HTML_FILENAME);
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace weltedex.comm
 		public static int EM_CTRL_PORT = 9000;
 		public static int EVENT_SOURCE_TYPE = EVENT_SOURCE_T_CM;
 		public static int EVENT_APPLY_SOURCE_TYPE = EVENT_SOURCE_T_CM;
-		public static class EVENT_SOURCE_TYPE_VALUE { public const int MANAGER = EVENT_SOURCE_T_EM; }
+		public static class EVENT_SOURCE_TYPE_VALUE { public const int MANAGER = EVENT_SOURCE_T_CM; }
 		public static int EVENT_IP_VERSION = 4;
 		public static int FAULT_LEVEL = 131;
 		public static int FAULT_BUFFER_SIZE = 1000;
@@ -248,8 +248,8 @@ namespace weltedex.comm
 		public const int DT_CM = AP_MODEL_CM;
 		public const int DT_GATEWAY = AP_MODEL_GATEWAY;
 		public const int DT_MG_GATEWAY = AP_MODEL_GENERAL_GATEWAY;
-		public const int DT_ATS_GATEWAY = 18;	// ?
-		public const int DT_ATSMG_GATEWAY = 19;	// ?
+		public const int DT_ATS_GATEWAY = AP_MODEL_IPPHONE;	// the phone pair of GATEWAY / MG_GATEWAY (general): counted as terminals
+		public const int DT_ATSMG_GATEWAY = AP_MODEL_GENERAL_IPPHONE;
 		public const int DT_GATEKEEPER = AP_MODEL_GATE_KEEPER;
 		public const int DT_PROXY_SERVER = AP_MODEL_PROXY_SERVER;
 		public const int DT_BELL_GATEWAY = AP_MODEL_TRUNK;
@@ -316,7 +316,7 @@ namespace weltedex.comm
 		public const int CONFERENCE_CLASS_AUDIENCE = CONFAT_UC_AUDIENCE;
 		public const int CONFERENCE_VIDEO = CONFAT_PMT_VIDEO;
 		public const int CONFERENCE_MEDIA_TYPE_VIDEO = CONFAT_PMT_VIDEO;
-		public const int CONFERENCE_MEDIA_VIDEO = 1;	// session type AUDIO/VIDEO (process/SessionProcess)
+		public const int CONFERENCE_MEDIA_VIDEO = CONFAT_MT_VIDEO;	// session media type: 1 audio, 2 video (SessionProcess's images, GetConferenceMediaTypeString)
 		public const int CONFERENCE_MUTE = AV_MUTE;
 		public const int CONFERENCE_UNMUTE = AV_UNMUTE;
 		public const int CONFERENCE_FLOOR_FULL_SCREEN_ENABLE = 1;

@@ -242,6 +242,7 @@ namespace weltedex.ui.services.messenger.prop
 				{
 					oAttr.Add("sn", new CAttribute("sn", tbName.Text, false));
 					CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(m_sCurrentDnPath, "cn", sCn, "inetOrgPerson", oAttr);
+					oEntry.setEntryType(CLdapEntry.TYPE_USER);	// the directory screen opens its rows by entry type
 					if (m_oFrame != null)
 						m_oFrame.GetList().Items.Add(new MnmItem(new string[] { tbName.Text, Common.GetUserTypeString(0), tbDescription.Text }, 0, oEntry));
 				}
