@@ -92,6 +92,7 @@ namespace weltedex.ui.services.cm.monitoring
                 m_oActiveCallThread.IsBackground	= true;
                 m_oActiveCallThread.Name	= "ActiveCall";
                 m_oActiveCallThread.Priority = System.Threading.ThreadPriority.BelowNormal;
+                CreateHandle();	// the poll thread posts through BeginInvoke, which needs this panel's window even while its tab is hidden
                 m_oActiveCallThread.Start();
             } 
             catch(Exception eException) 

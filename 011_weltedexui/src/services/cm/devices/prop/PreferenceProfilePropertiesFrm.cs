@@ -739,7 +739,6 @@ namespace weltedex.ui.services.cm.devices.prop
 					// selected item moves, and the top row stays where it is.
 					item.Remove();
 					this.m_lvClusterCm.Items.Insert(index - 1, item);	
-					this.m_lvClusterCm.Items[index - 1] = item;
 					this.m_lvClusterCm.Items[index - 1].Selected = true;	
 				}
 			}
@@ -761,7 +760,6 @@ namespace weltedex.ui.services.cm.devices.prop
 					ListViewItem item = this.m_lvClusterCm.SelectedItems[0];
 					item.Remove();
 					this.m_lvClusterCm.Items.Insert(index + 1, item);	
-					this.m_lvClusterCm.Items[index + 1] = item;
 					this.m_lvClusterCm.Items[index + 1].Selected = true;	
 				}
 			}

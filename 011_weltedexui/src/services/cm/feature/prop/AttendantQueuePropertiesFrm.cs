@@ -2097,11 +2097,9 @@ namespace weltedex.ui.services.cm.feature.prop
                         else if (m_oContentType == ContentType.ctModify)
                             container.Add("apatUserRef", new CAttribute("apatUserRef", LdapModificationType.amtDelete));
 
-                        // Unlike apatUserRef, a delete of apatUserSeq is sent even when adding an
-                        // entry with an empty list.
                         if (list.Count > 0)
                             container.Add("apatUserSeq", new CAttribute("apatUserSeq", regUser.ToString()));
-                        else
+                        else if (m_oContentType == ContentType.ctModify)
                             container.Add("apatUserSeq", new CAttribute("apatUserSeq", LdapModificationType.amtDelete));
                     }
 

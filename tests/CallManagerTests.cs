@@ -1,0 +1,187 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using weltedex.comm;
+using weltedex.ldap;
+using weltedex.share;
+using weltedex.share.control;
+using weltedex.ui.services.cm.devices;
+using weltedex.ui.services.cm.devices.prop;
+using weltedex.ui.services.cm.dialplan.prop;
+using weltedex.ui.services.cm.feature.prop;
+using weltedex.ui.services.cm.monitoring;
+using weltedex.ui.services.cm.service.template;
+
+// The console's call-manager screens (C10-C14) against the directory and pbxd of scripts/servers.sh, under Xvfb.
+public class CallManagerTests
+{
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+
+	static MenuNode Login()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "ldap-servers.xml"));
+		DServer oDs = new DServer();
+		oDs.Host = oDoc.SelectSingleNode("/smm/ldap-server/ip").InnerText;
+		oDs.Port = int.Parse(oDoc.SelectSingleNode("/smm/ldap-server/port").InnerText);
+		oDs.UserId = oDoc.SelectSingleNode("/smm/ldap-server/username").InnerText;
+		oDs.Password = oDoc.SelectSingleNode("/smm/ldap-server/password").InnerText;
+		oDs.Connect();
+		Common.USER_LEVEL = UserLevel.ulAdmin;
+		MenuNode oNode = new MenuNode("PBX");
+		oNode.DS = oDs;
+		return oNode;
+	}
+
+	static object Field(object o, string sName) { return o.GetType().GetField(sName, F).GetValue(o); }
+
+	static void Type(object o, string sName, string sText)
+	{
+		CTextBox tb = (CTextBox)Field(o, sName);
+		tb.disableFlag();	// as typed: the text differs from the loaded one
+		tb.Text = sText;
+	}
+
+	static void Click(object o, string sHandler) { o.GetType().GetMethod(sHandler, F).Invoke(o, new object[] { null, EventArgs.Empty }); }
+
+	static CLdapEntry Find(MenuNode oNode, string sFilter, string sBase)
+	{
+		ArrayList oList = ((DServer)oNode.DS).Ldap.searchAllDirectory(sFilter, sBase);
+		return oList.Count == 1 ? (CLdapEntry)oList[0] : null;
+	}
+
+	static string Value(CLdapEntry oEntry, string sName) { return ((CAttribute)oEntry.Attributes[sName]).Value; }
+
+	// C10: a preference profile made in its dialog keeps the call manager moved into it, and shows in the list
+	[Fact]
+	public void PreferenceProfileDialogKeepsThePickedCallManager()
+	{
+		MenuNode oNode = Login();
+		string sName = "cmt" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		CallManagerPreferenceFrm oList = new CallManagerPreferenceFrm(oNode);
+		PreferenceProfilePropertiesFrm oFrm = new PreferenceProfilePropertiesFrm(oList, oNode);
+		oFrm.Show();	// a list view selects only once its window exists (as when the dialog is shown)
+		Type(oFrm, "tbClusterProfile", sName);
+		ListView lvCm = (ListView)Field(oFrm, "m_lvCm");
+		string sCm = ((MnmItem)lvCm.Items[0]).Id;
+		lvCm.Items[0].Selected = true;
+		Click(oFrm, "btnAdd_Click");
+		Click(oFrm, "btnOk_Click");
+
+		CLdapEntry oProfile = Find(oNode, "(cn=" + sName + ")", Common.PATH_PREFERENCE_PROFILES);
+		try
+		{
+			Assert.Equal(sCm, Value(oProfile, "cmatCmList"));
+			Assert.Equal(sName, oList.GetLvControl().Items[oList.GetLvControl().Items.Count - 1].SubItems[1].Text);
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.deleteEntry(oProfile.getDn());
+		}
+	}
+
+	// C11: a digit map made in its dialog is an address of the digit-map type
+	[Fact]
+	public void DigitMapDialogAddsADigitMapAddress()
+	{
+		MenuNode oNode = Login();
+		PhoneNumberDigitMapPropertiesFrm oFrm = new PhoneNumberDigitMapPropertiesFrm(null, oNode);
+		Type(oFrm, "tbDigitPattern", "3[0-9]..");
+		string sDesc = "cmt" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		Type(oFrm, "tbDescription", sDesc);
+		Click(oFrm, "btnOk_Click");
+
+		CLdapEntry oMap = Find(oNode, "(description=" + sDesc + ")", Common.PATH_DIGIT_MAP);
+		((DServer)oNode.DS).Ldap.deleteEntry(oMap.getDn());
+		Assert.Equal("3[0-9]..", Value(oMap, "cmatAddressString"));
+		Assert.Equal(Common.CMAT_ADDRT_PHONENUMBER_DIGITMAP.ToString(), Value(oMap, "cmatAddressT"));
+	}
+
+	// C12: a park number made in its dialog lands in the park pool as a park address
+	[Fact]
+	public void ParkDialogAddsAParkAddress()
+	{
+		MenuNode oNode = Login();
+		string sNumber = (8000 + new Random().Next(1000)).ToString();
+		ParkPropertiesFrm oFrm = new ParkPropertiesFrm(null, oNode);
+		Type(oFrm, "tbParkAddressName", sNumber);
+		Click(oFrm, "btnOk_Click");
+
+		CLdapEntry oPark = Find(oNode, "(cmatAddressString=" + sNumber + ")", Common.PATH_PARK_POOL);
+		((DServer)oNode.DS).Ldap.deleteEntry(oPark.getDn());
+		Assert.Equal("7", Value(oPark, "cmatAddressT"));
+	}
+
+	// C13: a call the call manager reports shows in the monitoring table under its calling and called numbers
+	[Fact]
+	public void ActiveCallMonitoringShowsTheCallManagersCall()
+	{
+		string sId;
+		using (TcpClient oControl = new TcpClient("127.0.0.1", 5990))
+		{
+			byte[] abLine = Encoding.ASCII.GetBytes("call add 3901 3902\n");
+			oControl.GetStream().Write(abLine, 0, abLine.Length);
+			sId = new StreamReader(oControl.GetStream()).ReadLine().Split(' ')[1];
+		}
+		MenuNode oNode = Login();
+		ConnectInfo oCm = CmDataFactory.getDefCmConnectInfos(oNode)[0];
+		Form oWindow = new Form();
+		ActiveCallFrm oFrm = new ActiveCallFrm(oNode);
+		oWindow.Controls.Add(oFrm);
+		oWindow.Show();
+		try
+		{
+			RowItem oRow = null;
+			for (int i = 0; i < 100 && oRow == null; i++, Thread.Sleep(100))
+			{
+				Application.DoEvents();
+				foreach (RowItem oItem in oFrm.GetActiveCallLvControl().TableModel.Rows)
+					if (oItem.Cells[1].Text == sId) oRow = oItem;
+			}
+			Assert.Equal("3901", oRow.Cells[4].Text);
+			Assert.Equal("3902", oRow.Cells[6].Text);
+		}
+		finally
+		{
+			new http.CSocketMgr(oCm.Host, oCm.HttpPort, 1024, 5000, oCm.HttpAuth, oCm.HttpId, oCm.HttpPassword).DropActiveCall(sId);
+			oWindow.Close();
+		}
+	}
+
+	// C14: the seed's schedule template is what the tree offers, and its editor lists the schedules stored in it
+	[Fact]
+	public void ScheduleTemplateEditorListsTheTemplatesSchedules()
+	{
+		MenuNode oNode = Login();
+		CLdapEntry oTemplate = Find(oNode, "(&(objectClass=person)(cn=workingday))", Common.PATH_SCHEDULE_TEMPLATE);
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("apatSchedule", new CAttribute("apatSchedule", "sche_id=7&sche_name=office&sche_desc=weekdays", false));
+		((DServer)oNode.DS).Ldap.setPropertyMultiValue(oTemplate.getDn(), oAttrs);
+		try
+		{
+			MenuNode oTemplateNode = new MenuNode("workingday");
+			oTemplateNode.SetLdapEntry(oTemplate);
+			ScheduleTemplateFrm oFrm = new ScheduleTemplateFrm(oNode, oTemplateNode);
+			oFrm.LoadScheduleList();
+
+			RowItem oRow = (RowItem)((CTable)Field(oFrm, "tSchList")).TableModel.Rows[0];
+			Assert.Equal("7", oRow.Id);
+			Assert.Equal("office", oRow.Cells[1].Text);
+		}
+		finally
+		{
+			oAttrs["apatSchedule"] = new CAttribute("apatSchedule", new ArrayList(), false);
+			((DServer)oNode.DS).Ldap.setPropertyMultiValue(oTemplate.getDn(), oAttrs);
+		}
+	}
+}
