@@ -393,9 +393,9 @@ class Box:
             return '<registration><total>%d</total><in-service>%d</in-service></registration>' % (
                 len(regs), sum(1 for v in regs.values() if v))
         m = re.match(r'call-manager domain sessiones http (\S+)$', what)
-        if m:   # per terminal id: 1 (registered) when one of its numbers is, else 2
+        if m:   # per terminal id: 1 (registered) when one of its numbers is, else 2; 3 closing characters the console drops
             return '_'.join('1' if any(self.regs.get(n) for n in self.search('(&(objectClass=cmocTerminal)(cmatTag=%s))' % t).get(
-                'cmatAddressString', [])) else '2' for t in m.group(1).split('_'))
+                'cmatAddressString', [])) else '2' for t in m.group(1).split('_')) + '_\r\n'
         if what.startswith('call-manager domain sip-server session http'):
             return '_'.join('%s:%s' % kv for kv in sorted(self.regs.items()))
         m = re.match(r'(\S+) sscp smm$', what)
@@ -1039,7 +1039,7 @@ def make_control(box, sscp):
             if w[0] == 'transcoding' and w[1] == 'add':
                 box.transcoding.append(dict(id=box.next_id(), req_server='1', reqsvr_ip=box.a.host,
                                             start_time=int(time.time()), my_port=20000, src_codec=0, dst_ip=box.a.host,
-                                            dst_port=20002, dst_codec=8))
+                                            dst_port=20002, dst_codec=1))
                 return 'ok'
             if w[0] == 'mail' and w[1] == 'add':
                 box.mails.setdefault(w[2], []).append(dict(mid=str(box.next_id()), a=w[2], u=w[2], t=int(time.time()), d=10,

@@ -82,8 +82,8 @@ namespace weltedex.sscp.manager
 		public bool Connected
 		{
 			// The session counts as connected only if both the socket and this session's own flag
-			// agree. The getter throws if the socket has already been set to null.
-			get { if ((_sscpSocket.Connected == true) && (isConnected == true)) { return true; } else { return false; } }
+			// agree; a closed session (socket set to null) is not connected.
+			get { if ((_sscpSocket != null && _sscpSocket.Connected == true) && (isConnected == true)) { return true; } else { return false; } }
 		}
 
 		public int ReceiveTimeout

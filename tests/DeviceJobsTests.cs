@@ -1,0 +1,137 @@
+// The console's device jobs (trunks, end-user terminals, remote call managers) against the servers of scripts/servers.sh, under Xvfb.
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+using weltedex.comm;
+using weltedex.ldap;
+using weltedex.share;
+using weltedex.share.control;
+using weltedex.ui;
+using weltedex.ui.device;
+using weltedex.ui.device.prop;
+
+public class DeviceJobsTests
+{
+	const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+	static MainFrm s_oMain;
+
+	// a server node connected as the login connects it
+	static MenuNode Login()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		if (s_oMain == null) s_oMain = new MainFrm();
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		XmlDocument oDoc = new XmlDocument();
+		oDoc.Load(Path.Combine(sDir, "settings", "ldap-servers.xml"));
+		XmlNode oSettings = oDoc.SelectSingleNode("/smm/ldap-server");
+		DServer oDs = new DServer();
+		oDs.Host = oSettings["ip"].InnerText;
+		oDs.Port = int.Parse(oSettings["port"].InnerText);
+		oDs.UserId = oSettings["username"].InnerText;
+		oDs.Password = oSettings["password"].InnerText;
+		MenuNode oNode = new MenuNode("PBX (" + oDs.Host + ":" + oDs.Port + ")");	// as the tree names a server
+		oNode.DS = oDs;
+		oNode.Forms = new DsForm();
+		s_oMain.connectDS(oNode);
+		return oNode;
+	}
+
+	// closes every message box the handlers show while it runs
+	static Timer Closer()
+	{
+		Timer oCloser = new Timer();
+		oCloser.Interval = 100;
+		oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.Close(); };
+		oCloser.Start();
+		return oCloser;
+	}
+
+	// a gatekeeper added from the Trunks list (no device list behind the dialog) gets the device entry that list shows
+	[Fact]
+	public void GatekeeperAddedFromTheTrunkListGetsItsDevice()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sName = "gk" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		GatekeeperPropertiesFrm oFrm = new GatekeeperPropertiesFrm(null, oNode);
+		((CTextBox)typeof(GatekeeperPropertiesFrm).GetField("m_tbDeviceName", F).GetValue(oFrm)).Text = sName;
+		((CTextBox)typeof(GatekeeperPropertiesFrm).GetField("m_tbID", F).GetValue(oFrm)).Text = sName;
+		MnmItem oServer = new MnmItem(new string[] { "1", "127.0.0.34", "1719" });
+		oServer.Tag = "1";	// as the server list dialog adds a row
+		((CListView)typeof(GatekeeperPropertiesFrm).GetField("lvGkServerList", F).GetValue(oFrm)).Items.Add(oServer);
+		// the update sent to every call manager may report a failure in a message box: close it
+		Timer oCloser = Closer();
+		typeof(GatekeeperPropertiesFrm).GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		oCloser.Stop();
+
+		ArrayList oDevices = oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(apatModelT=5)(cn=" + sName + "))", Common.PATH_DEVICES);
+		Assert.Single(oDevices);
+		CLdapEntry oDevice = (CLdapEntry)oDevices[0];
+		string sTerminalDn = ((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value;
+		Assert.Equal(oDevice.getDn(), ((CAttribute)oLdap.getProperty(sTerminalDn)["cmatOwner"]).Value);
+		oLdap.deleteEntry(sTerminalDn);
+		oLdap.deleteEntry(oDevice.getDn());
+	}
+	// an end-user terminal added from the Terminals list makes its user, number, terminal and device
+	[Fact]
+	public void TerminalAddedFromTheTerminalListMakesItsUserNumberAndDevice()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sName = "tm" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		string sNumber = (970000 + new Random().Next(9999)).ToString();
+		TerminalPropertiesFrm oFrm = new TerminalPropertiesFrm(new TerminalListFrm(oNode), oNode);
+		Type t = typeof(TerminalPropertiesFrm);
+		string[] aFields = { "tbDeviceName", sName, "tbUserId", sName, "tbUserName", sName, "tbUserPassword", "pw1234", "tbVoiceMailPassword", "1234", "tbPhoneNumber", sNumber };
+		for (int i = 0; i < aFields.Length; i += 2)
+		{
+			CTextBox tb = (CTextBox)t.GetField(aFields[i], F).GetValue(oFrm);
+			tb.disableFlag();	// as typed: the text differs from the loaded one
+			tb.Text = aFields[i + 1];
+		}
+		CComboBox cbModel = (CComboBox)t.GetField("cbModelName", F).GetValue(oFrm);
+		cbModel.SelectedIndex = cbModel.FindStringExact("General IP Phone");
+		Timer oCloser = Closer();
+		t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		oCloser.Stop();
+
+		ArrayList oDevices = oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES);
+		ArrayList oNumbers = oLdap.searchAllDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM);
+		ArrayList oUsers = oLdap.searchAllDirectory("(cn=" + sName + ")", Common.PATH_USERS);
+		Assert.Single(oDevices);
+		Assert.Single(oNumbers);
+		Assert.Single(oUsers);
+		oLdap.deleteEntry(((CAttribute)((CLdapEntry)oDevices[0]).Attributes["cmatTerminalRef"]).Value);
+		oLdap.deleteEntry(((CLdapEntry)oDevices[0]).getDn());
+		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
+		oLdap.deleteEntry(((CLdapEntry)oUsers[0]).getDn());
+	}
+	// a remote call manager added through its dialog is listed by the Remote Call Managers window
+	[Fact]
+	public void RemoteCallManagerAddedIsListed()
+	{
+		MenuNode oNode = Login();
+		string sName = "rc" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		RemoteCmPropertiesFrm oFrm = new RemoteCmPropertiesFrm(null, oNode);
+		CTextBox tbName = (CTextBox)typeof(RemoteCmPropertiesFrm).GetField("tbName", F).GetValue(oFrm);
+		tbName.disableFlag();
+		tbName.Text = sName;
+		((CTextBox)typeof(RemoteCmPropertiesFrm).GetField("tbIpAddress", F).GetValue(oFrm)).Text = "127.0.0.61";
+		Timer oCloser = Closer();
+		typeof(RemoteCmPropertiesFrm).GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		oCloser.Stop();
+
+		RemoteCmFrm oList = new RemoteCmFrm(oNode);
+		oList.LoadRemoteCmList();
+		ListViewItem oItem = null;
+		foreach (ListViewItem i in oList.GetLvControl().Items)
+			if (i.Text == sName) oItem = i;
+		Assert.NotNull(oItem);
+		((DServer)oNode.DS).Ldap.deleteEntry(((MnmItem)oItem).Entry.getDn());
+	}
+}
