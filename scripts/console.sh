@@ -12,4 +12,6 @@ mkdir -p "$BIN/cdr"
 cp -n "$ROOT/settings/smm.ini" "$ROOT/settings/ldap-servers.xml" "$BIN/"
 cp -n "$ROOT/settings/cdr/cdr.xml" "$BIN/cdr/"
 cd "$BIN"
+# the panels' Tahoma and Microsoft Sans Serif as Liberation Sans (011_weltedexui/fonts.conf)
+export FONTCONFIG_FILE=$ROOT/011_weltedexui/fonts.conf
 exec mono weltedexui.exe "${1:-127.0.0.1}"
