@@ -4,4 +4,13 @@ set -e
 cd "$(dirname "$0")/.."
 scripts/setup.sh
 if [ -x scripts/servers.sh ]; then scripts/servers.sh start; fi
-xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/tests.csproj
+# Mono's Windows Forms now and then ends the test host natively (seen once in ~20 runs, no test failing):
+# such a run, and only such a run, is repeated once.
+set -o pipefail
+LOG=$(mktemp)
+run_tests() { xvfb-run -a -s "-screen 0 1280x1024x24" dotnet test tests/tests.csproj "$@" 2>&1 | tee "$LOG"; }
+if ! run_tests; then
+	grep -q "Test host process crashed" "$LOG" || exit 1
+	echo "the test host crashed; running the tests once more"
+	run_tests --no-build
+fi
