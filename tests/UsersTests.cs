@@ -201,6 +201,36 @@ public class UsersTests
 		}
 	}
 
+	// a restore's upload step puts the chosen folder's files back under the device's root
+	[Fact]
+	public void RestoreUploadsTheChosenFolder()
+	{
+		MenuNode oNode = Login();
+		ConnectInfo oCM = ((DServer)oNode.DS).CM;
+		string sName = NewName();
+		string sDir = Path.Combine(Path.GetTempPath(), sName);
+		string sCwd = Directory.GetCurrentDirectory();
+		Directory.CreateDirectory(Path.Combine(sDir, "scenario"));
+		File.WriteAllText(Path.Combine(sDir, "scenario", sName + ".txt"), "restored");
+		FtpClient oFtp = new FtpClient(oCM.Host, oCM.FtpId, oCM.FtpPassword, 3000, oCM.FtpCtrlPort);
+		try
+		{
+			new ProgressFrm(1, sDir, 0, 0, 0, 0).putFtpDefault(oCM.Host, oCM.FtpCtrlPort, oCM.HttpPort, oCM.FtpId, oCM.FtpPassword, oCM.Passive,
+				0, 0, ProgressFrm.MODEL_IPNEXT_SERIES, new Label(), null, null);
+			oFtp.Passive = oCM.Passive;
+			oFtp.Connect();
+			Assert.Equal(8, oFtp.GetFileSize("/hd/scenario/" + sName + ".txt"));
+			oFtp.SendCmd("DELE /hd/scenario/" + sName + ".txt", "");
+		}
+		finally
+		{
+			oFtp.Disconnect(true);
+			Directory.SetCurrentDirectory(sCwd);	// the upload moves into each folder it sends
+			Directory.Delete(sDir, true);
+			Logout(oNode);
+		}
+	}
+
 	// the open debug log window shows what the console prints
 	[Fact]
 	public void DebugLogWindowShowsPrintedLines()

@@ -160,6 +160,8 @@ namespace weltedex.ui
 
 			oDs.Level = getUserLevel(oServerNode);
 			Common.USER_LEVEL = oDs.Level;
+			// the directory's port: a restore restarts slapd on it
+			Common.LDAP_PORT = oDs.Port.ToString();
 			// the appliance model (System > Model Type); the voice lines name the local device's model by it
 			oDs.SystemModel = Common.SYSTEM_MODEL;
 			// CM before the connector: CmDefSscpConnection reads CM.Host

@@ -1083,9 +1083,9 @@ namespace weltedex.ui.util
 
                 if (m_bIPNext100 && m_nCmRestoreType == 1)
                 {
-                    // The last three arguments are null. Inside putFtpDefault this means no
-                    // percent label or bar of the caller is updated; oLabel is passed but not used
-                    // there.
+                    // The last two arguments are null. Inside putFtpDefault this means no
+                    // percent label or bar of the caller is updated; the upload counts in the
+                    // total progress instead.
                     putFtpDefault(m_sServerIp, m_nServerPort, m_nCtrlPort, m_sUserId, m_sPasswd, m_bPassive, m_nRecoveryType, m_nDBRecoveryType, MODEL_IPNEXT_SERIES,
                                                     lblCurStatus, null, null);
                 }
@@ -1471,6 +1471,14 @@ namespace weltedex.ui.util
                         weltedex.debug.DebugView.Debug.println(">> /configure/rm-rf/" + sDestRootPath);
                     }
                 }
+
+                // then the local data goes up over FTP: the model's default folder, else the chosen folder
+                GetLocalPathModelType(nRecoveryType, nDBRecoveryType, nModelType);
+                weltedex.share.FtpClient oFtp = new weltedex.share.FtpClient(sHost, sUserId, sPassword, 3000, nFtpCtrlPort);
+                oFtp.Passive = isPassive;
+                oFtp.Connect();
+                UploadData(ref oFtp, DIR_ROOT, m_sInitDir, nRecoveryType, nModelType, oLabel, oPersentLabel, oPrgress);
+                oFtp.Disconnect(true);
             }
             catch (Exception ex)
             {
