@@ -17,13 +17,16 @@ namespace weltedex.ui.services.recording.prop
 	/// Common.PATH_RECORDING_PREFERENCE): cn, description, apatTag and apatList, the '&amp;'-joined
 	/// profile tags of its recording servers in preference order. Each member's profile entry
 	/// (under Common.PATH_RECORDING_PROFILE) gets or loses cmatPrefProfileId, as in the IVR and
-	/// transcoding cluster dialogs.
+	/// transcoding cluster dialogs. The RTP proxy cluster dialog is this one on its own paths.
 	/// </summary>
 	public class RecordingPreferencePropertiesFrm : System.Windows.Forms.Form
 	{
-		private const int MODEL_TYPE = Common.AP_MODEL_RECORDING_SERVER;
-		private const string PROFILE_REF = "recatProfileRef";
-		private RecordingServerClusterFrm m_oFrame = null;
+		private int m_nModelType;
+		private string m_sProfileRef;
+		private string m_sClusterPath;
+		private string m_sProfilePath;
+		private string m_sKind;
+		private ListView m_lvFrame = null;	// the list screen's rows
 		private MenuNode m_oServerNode;
 		private ContentType m_oContentType = ContentType.ctAdd;
 		private string m_sCurrentPath = "";
@@ -45,20 +48,36 @@ namespace weltedex.ui.services.recording.prop
 		private System.ComponentModel.IContainer components = null;
 
 		public RecordingPreferencePropertiesFrm(RecordingServerClusterFrm oParent, MenuNode oServerNode)
+			: this(oParent == null ? null : oParent.GetLvControl(), oServerNode, Common.AP_MODEL_RECORDING_SERVER, "recatProfileRef",
+				Common.PATH_RECORDING_PREFERENCE, Common.PATH_RECORDING_PROFILE, "Recording Server")
 		{
-			m_oFrame = oParent;
-			m_oServerNode = oServerNode;
-			InitializeComponent();
-			loadServerList();
-			this.Text = "Add a New Recording Server Cluster";
-			lvPreference.addedItems();
 		}
 
 		public RecordingPreferencePropertiesFrm(RecordingServerClusterFrm oParent, MenuNode oServerNode, string sPath) : this(oParent, oServerNode)
 		{
+			loadCluster(sPath);
+		}
+
+		protected RecordingPreferencePropertiesFrm(ListView lvFrame, MenuNode oServerNode, int nModelType, string sProfileRef, string sClusterPath, string sProfilePath, string sKind)
+		{
+			m_lvFrame = lvFrame;
+			m_oServerNode = oServerNode;
+			m_nModelType = nModelType;
+			m_sProfileRef = sProfileRef;
+			m_sClusterPath = sClusterPath;
+			m_sProfilePath = sProfilePath;
+			m_sKind = sKind;
+			InitializeComponent();
+			loadServerList();
+			this.Text = "Add a New " + m_sKind + " Cluster";
+			lvPreference.addedItems();
+		}
+
+		protected void loadCluster(string sPath)
+		{
 			m_sCurrentPath = sPath;
 			m_oContentType = ContentType.ctModify;
-			this.Text = "Recording Server Cluster Properties";
+			this.Text = m_sKind + " Cluster Properties";
 
 			Hashtable ht = ((DServer)m_oServerNode.DS).Ldap.getProperty(sPath);
 			if (ht.ContainsKey("cn"))
@@ -91,7 +110,7 @@ namespace weltedex.ui.services.recording.prop
 		/// </summary>
 		private void loadServerList()
 		{
-			ArrayList list = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(&(apatModelT=" + MODEL_TYPE + ")(objectClass=apocDevice))", Common.PATH_DEVICES);
+			ArrayList list = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(&(apatModelT=" + m_nModelType + ")(objectClass=apocDevice))", Common.PATH_DEVICES);
 			for (int i = 0; i < list.Count; i++)
 			{
 				CLdapEntry entry = (CLdapEntry)list[i];
@@ -101,8 +120,8 @@ namespace weltedex.ui.services.recording.prop
 					sIp = ((CAttribute)entry.Attributes["apatIpAddress"]).Value;
 				else if (entry.Attributes.ContainsKey("apatIp6Address"))
 					sIp = ((CAttribute)entry.Attributes["apatIp6Address"]).Value;
-				if (entry.Attributes.ContainsKey(PROFILE_REF))
-					sId = Common.GetRdnValue(((CAttribute)entry.Attributes[PROFILE_REF]).Value);
+				if (entry.Attributes.ContainsKey(m_sProfileRef))
+					sId = Common.GetRdnValue(((CAttribute)entry.Attributes[m_sProfileRef]).Value);
 
 				MnmItem item = new MnmItem(new string[] { ((CAttribute)entry.Attributes["cn"]).Value, sIp }, entry);
 				item.Id = sId;
@@ -178,7 +197,7 @@ namespace weltedex.ui.services.recording.prop
 				MessageBox.Show(this, "Please enter to cluster server.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return false;
 			}
-			if (tbName.isChanged() && Common.IsDuplicateName(((DServer)m_oServerNode.DS).Ldap, Common.PATH_RECORDING_PREFERENCE, "cn", tbName.Text))
+			if (tbName.isChanged() && Common.IsDuplicateName(((DServer)m_oServerNode.DS).Ldap, m_sClusterPath, "cn", tbName.Text))
 			{
 				MessageBox.Show(this, "Already exist same name '" + tbName.Text + "'.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				tbName.Focus();
@@ -220,18 +239,18 @@ namespace weltedex.ui.services.recording.prop
 
 				if (m_oContentType == ContentType.ctAdd)
 				{
-					m_sCurrentClusterId = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.PATH_RECORDING_PREFERENCE, "(apatTag=*)", "apatTag");
+					m_sCurrentClusterId = ((DServer)m_oServerNode.DS).Ldap.getUid(m_sClusterPath, "(apatTag=*)", "apatTag");
 					ht.Add("apatTag", new CAttribute("apatTag", m_sCurrentClusterId));
-					CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_RECORDING_PREFERENCE, "apatTag", m_sCurrentClusterId, "apocPreference", ht);
-					if (m_oFrame != null)
-						m_oFrame.GetLvControl().Items.Add(new MnmItem(new string[] { (m_oFrame.GetLvControl().Items.Count + 1).ToString(), tbName.Text, tbDescription.Text }, entry));
+					CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(m_sClusterPath, "apatTag", m_sCurrentClusterId, "apocPreference", ht);
+					if (m_lvFrame != null)
+						m_lvFrame.Items.Add(new MnmItem(new string[] { (m_lvFrame.Items.Count + 1).ToString(), tbName.Text, tbDescription.Text }, entry));
 				}
 				else
 				{
 					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, ht);
-					if (m_oFrame != null && m_oFrame.GetLvControl().SelectedItems.Count > 0)
+					if (m_lvFrame != null && m_lvFrame.SelectedItems.Count > 0)
 					{
-						MnmItem item = (MnmItem)m_oFrame.GetLvControl().SelectedItems[0];
+						MnmItem item = (MnmItem)m_lvFrame.SelectedItems[0];
 						item.SubItems[1].Text = tbName.Text;
 						item.SubItems[2].Text = tbDescription.Text;
 					}
@@ -243,7 +262,7 @@ namespace weltedex.ui.services.recording.prop
 					{
 						Hashtable oProfile = new Hashtable();
 						oProfile.Add("cmatPrefProfileId", new CAttribute("cmatPrefProfileId", m_sCurrentClusterId));
-						((DServer)m_oServerNode.DS).Ldap.addProperty("apatTag=" + ((MnmItem)lvPreference.NewItems[i]).Id + "," + Common.PATH_RECORDING_PROFILE, oProfile);
+						((DServer)m_oServerNode.DS).Ldap.addProperty("apatTag=" + ((MnmItem)lvPreference.NewItems[i]).Id + "," + m_sProfilePath, oProfile);
 					}
 					catch (Exception exception)
 					{
@@ -254,7 +273,7 @@ namespace weltedex.ui.services.recording.prop
 				{
 					try
 					{
-						((DServer)m_oServerNode.DS).Ldap.removeOneProperty("apatTag=" + ((MnmItem)lvPreference.RemoveItems[i]).Id + "," + Common.PATH_RECORDING_PROFILE, "cmatPrefProfileId", m_sCurrentClusterId);
+						((DServer)m_oServerNode.DS).Ldap.removeOneProperty("apatTag=" + ((MnmItem)lvPreference.RemoveItems[i]).Id + "," + m_sProfilePath, "cmatPrefProfileId", m_sCurrentClusterId);
 					}
 					catch (Exception exception)
 					{
