@@ -92,7 +92,7 @@ start_ftp() {
 	mkdir -p "$d/empty" "$FTP_ROOT"/hd/{alarm,ldap/ldap-data,minetor/sys_announ/3.1/ENG,scenario/welcome,storage/UMS_UMS,tone,upload}
 	[ -f "$FTP_ROOT/hd/scenario/project.lst" ] || echo '<projects><project name="welcome" path="welcome"/></projects>' > "$FTP_ROOT/hd/scenario/project.lst"
 	id -u $FTP_USER > /dev/null 2>&1 || useradd --system --no-create-home --home-dir "$FTP_ROOT" --shell /bin/sh $FTP_USER || return 1
-	usermod -d "$FTP_ROOT" $FTP_USER > /dev/null 2>&1; echo "$FTP_USER:$FTP_PW" | chpasswd && chown -R $FTP_USER: "$FTP_ROOT"
+	echo "$FTP_USER:$FTP_PW" | chpasswd && chown -R $FTP_USER: "$FTP_ROOT"
 	cat > "$d/vsftpd.conf" <<CONF
 listen=YES
 listen_address=$HOST
@@ -103,6 +103,7 @@ local_enable=YES
 write_enable=YES
 local_umask=022
 chroot_local_user=YES
+local_root=$FTP_ROOT
 allow_writeable_chroot=YES
 pasv_enable=YES
 pasv_address=$HOST
