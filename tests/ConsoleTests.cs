@@ -1,5 +1,5 @@
-// Issue 11: the console's start. WebLoginFrm logs in to the slapd of scripts/servers.sh with the built-in user of
-// settings/ldap-servers.xml, and MainFrm opens screens from its tree.
+// The console's start: smm's Main, given "id password host port baseDn", logs in through WebLoginFrm to the slapd of
+// scripts/servers.sh with the built-in user of settings/ldap-servers.xml, and MainFrm opens screens from its tree.
 using System;
 using System.IO;
 using System.Reflection;
@@ -9,7 +9,6 @@ using System.Xml;
 using Xunit;
 using weltedex.comm;
 using weltedex.share;
-using weltedex.ui.login;
 
 public class ConsoleTests
 {
@@ -51,22 +50,31 @@ public class ConsoleTests
 		File.Copy(Path.Combine(sDir, "settings", "ldap-servers.xml"), Common.LDAP_SERVERS_FILENAME);
 		XmlDocument oSettings = new XmlDocument();
 		oSettings.Load(Common.LDAP_SERVERS_FILENAME);
-		weltedex.debug.DebugView.initDebug();
+		XmlNode oLdap = oSettings.SelectSingleNode("/smm/ldap-server");
 
-		Form oWindow = new Form();
-		WebLoginFrm oLogin = new WebLoginFrm(oWindow, oSettings.SelectSingleNode("/smm/ldap-server/ip").InnerText);
-		oWindow.Controls.Add(oLogin);
-		oWindow.Show();
-		((TextBox)typeof(WebLoginFrm).GetField("tbPwd", F).GetValue(oLogin)).Text = oSettings.SelectSingleNode("/smm/ldap-server/password").InnerText;
-		typeof(WebLoginFrm).GetMethod("btnOk_Click", F).Invoke(oLogin, new object[] { null, EventArgs.Empty });
+		// the checks run in the console's message loop, once Main's window has logged in
+		Exception oError = null;
+		EventHandler oOpen = null;
+		oOpen = delegate
+		{
+			Application.Idle -= oOpen;
+			try { Open(); } catch (Exception e) { oError = e; }
+		};
+		Application.Idle += oOpen;
+		typeof(weltedex.ui.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] {
+			oLdap["username"].InnerText, oLdap["password"].InnerText, oLdap["ip"].InnerText, oLdap["port"].InnerText, "dc=minetor,dc=com" } });
+		if (oError != null) throw oError;
+	}
 
+	static void Open()
+	{
 		MenuNode oServer = (MenuNode)Common.Main.GetServerNodeList()[0];
 		DServer oDs = (DServer)oServer.DS;
 		string sOu = null;
 		try
 		{
 			Assert.True(oDs.IsConnected());
-			Assert.False(oWindow.Controls.Contains(oLogin));
+			Assert.Null(Common.Main.Parent.Controls["webLogin"]);
 			Assert.Equal(UserLevel.ulAdmin, oDs.Level);	// apatUserLevel 1 of the seed's administrator
 
 			MenuNode oPartition = Find(oServer, MenuNode.NT_PARTITION, null);
@@ -87,7 +95,7 @@ public class ConsoleTests
 		{
 			if (sOu != null) oDs.Ldap.deleteEntry(sOu, true);
 			typeof(weltedex.ui.MainFrm).GetMethod("closeServers", F).Invoke(Common.Main, null);
-			oWindow.Close();
+			Common.Main.FindForm().Close();
 		}
 	}
 }

@@ -13,8 +13,8 @@ using Xunit;
 // Parts whose assembly is not built beside the tests yet are left out until it is.
 public class ResourcesTests
 {
-	static readonly string[][] s_aParts = { new[] { "010_res", "res" }, new[] { "011_weltedexui", "weltedexui" },
-		new[] { "001_cdr", "weltedexui" }, new[] { "006_selmerex", "selmerex" }, new[] { "008_weltedex", "weltedex" } };
+	static readonly string[][] s_aParts = { new[] { "010_res", "res" }, new[] { "011_weltedexui", "smm" },
+		new[] { "001_cdr", "smm" }, new[] { "006_selmerex", "selmerex" }, new[] { "008_weltedex", "weltedex" } };
 
 	static Assembly load(string sName)
 	{
@@ -88,12 +88,12 @@ public class ResourcesTests
 		Assert.Equal(new Size(1012, 661), res.ImageResource.getImage("login_bg").Size);
 	}
 
-	// Builds every window of the console and cdr.exe (runs once weltedexui is built beside the tests): constructors
+	// Builds every window of the console and cdr.exe (runs once smm is built beside the tests): constructors
 	// that need more than default arguments may fail for other reasons; only a missing resource fails the test.
 	[Fact]
 	public void EveryFormOf011And001ConstructsWithoutMissingResource()
 	{
-		Assembly oAsm = load("weltedexui");
+		Assembly oAsm = load("smm");
 		if (oAsm == null) return;
 		Type[] aTypes;
 		try { aTypes = oAsm.GetTypes(); }

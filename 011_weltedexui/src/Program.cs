@@ -12,7 +12,8 @@ namespace weltedex.ui
 	/// <summary>
 	/// The console's start: one window that hosts the web-mode login (WebLoginFrm), which builds
 	/// MainFrm into the same window. The first argument is the directory host, this machine when
-	/// none is given; "-local" starts the local mode instead (LocalLoginFrm).
+	/// none is given; "-local" starts the local mode instead (LocalLoginFrm). "id password host port
+	/// baseDn" (RemoteCmFrm's Connect SMM) logs in to that directory at once.
 	/// </summary>
 	public class Program
 	{
@@ -38,10 +39,12 @@ namespace weltedex.ui
 			}
 			else
 			{
-				WebLoginFrm oLogin = new WebLoginFrm(oWindow, args.Length > 0 ? args[0] : "127.0.0.1");
+				WebLoginFrm oLogin = new WebLoginFrm(oWindow, args.Length > 2 ? args[2] : args.Length > 0 ? args[0] : "127.0.0.1");
 				oLogin.Dock = DockStyle.Fill;
 				oLogin.Name = "webLogin";
 				oWindow.Controls.Add(oLogin);
+				if (args.Length > 3)
+					oWindow.Load += delegate { oLogin.login(args[0], args[1], args[3]); };
 			}
 
 			Application.Run(oWindow);

@@ -1,4 +1,4 @@
-/* Stand-in for audio2pma.dll, the audio converter util/PCMConverter loads by DllImport (weltedexui.exe.config maps
+/* Stand-in for audio2pma.dll, the audio converter util/PCMConverter loads by DllImport (smm.exe.config maps
  * the name here), written from that caller: an MP3 (inCodec 7) or PCM WAV (inCodec -2) file becomes raw 8 kHz mono
  * G.711 (outCodec 0 A-law, 1 mu-law). MP3 is decoded by Debian's libavcodec. Returns Common.SUCCESS or its ERR_* codes. */
 #include <libavcodec/avcodec.h>

@@ -153,6 +153,14 @@ namespace weltedex.ui.login
 			set { m_sPort = value;}
 		}
 		
+		public void login(string sId, string sPwd, string sPort)
+		{
+			tbId.Text = sId;
+			tbPwd.Text = sPwd;
+			m_sPort = sPort;
+			btnOk_Click(btnOk, null);
+		}
+
 		private void btnOk_Click(object sender, EventArgs e)
 		{
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
