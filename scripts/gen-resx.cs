@@ -1,4 +1,4 @@
-// Generator of the blank placeholder .resx files (issue 16): reads the resource names the code asks for
+// Generator of the blank placeholder .resx files: reads the resource names the code asks for
 // and writes <Form>.resx beside each form plus <part>/Resources.targets. Run from the repo root:
 //   mcs -r:System.Windows.Forms -r:System.Drawing scripts/gen-resx.cs -out:/tmp/gen-resx.exe && mono /tmp/gen-resx.exe
 // Mono only: its ImageListStreamer cannot be serialised from an ImageList, so the streamer is filled by reflection.

@@ -1,4 +1,4 @@
-// Issue 13: the VoD player's own PMA reader and index code on tests/data/player/sample.pma (made by mkpma.py there).
+// The VoD player's own PMA reader and index code on tests/data/player/sample.pma (made by mkpma.py there).
 using System;
 using System.Collections;
 using System.IO;

@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
-// Issue 16: every resource the code loads is embedded under the name it asks for and loads under Mono.
+// Every resource the code loads is embedded under the name it asks for and loads under Mono.
 // Parts whose assembly is not built beside the tests yet are left out until it is.
 public class ResourcesTests
 {
@@ -58,7 +58,7 @@ public class ResourcesTests
 		foreach (string[] a in names())
 		{
 			Assembly oAsm = load(a[0]);
-			// a form the build leaves out (DESIGN §2) needs no resources
+			// a form the build leaves out needs no resources
 			if (oAsm == null || (!a[1].EndsWith("Properties.Resources") && oAsm.GetType(a[1]) == null)) continue;
 			nChecked++;
 			try

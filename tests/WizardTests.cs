@@ -1,4 +1,4 @@
-// Issue 15: InstallSMM's logo download and browser start, the maintenance wizard's server checks (008 Common against
+// InstallSMM's logo download and browser start, the maintenance wizard's server checks (008 Common against
 // scripts/servers.sh) and its upgrade mode, 018's DataUpgrade, on tests/data/wizard/olddata.ldif in a slapd of the test's own.
 extern alias wizard;
 using System;

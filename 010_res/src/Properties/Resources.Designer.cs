@@ -1,4 +1,3 @@
-// Stand-in: only the ResourceManager that ImageResource.getImage/getString read; the resource set itself is the resources issue.
 namespace res.Properties
 {
 	internal class Resources

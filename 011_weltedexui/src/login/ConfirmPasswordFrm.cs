@@ -1,4 +1,3 @@
-// Missing form written from its caller (LocalLoginFrm, first local login): asks for the new password once more.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

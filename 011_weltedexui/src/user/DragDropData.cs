@@ -1,4 +1,3 @@
-// What one dragged list row carries: its directory entry and a marker of the list it came from.
 using weltedex.ldap;
 
 namespace weltedex.ui.user

@@ -1,4 +1,3 @@
-// Written from its callers in 015 and 011: a details ListView that hosts controls over its cells.
 using System;
 using System.Collections;
 using System.Drawing;

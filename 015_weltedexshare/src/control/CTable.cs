@@ -1,4 +1,3 @@
-// Stand-in for the missing weltedex.share.control.CTable, written from its callers in 001, 006 and 011.
 using System;
 using System.Collections;
 using System.Text;

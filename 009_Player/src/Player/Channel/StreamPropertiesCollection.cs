@@ -1,4 +1,3 @@
-// Written from its callers: the stream records a PMA file header lists.
 using System;
 using System.Collections;
 

@@ -1,4 +1,3 @@
-// Written from its callers: the list of index entries a FileIndexTable holds.
 using System;
 using System.Collections;
 

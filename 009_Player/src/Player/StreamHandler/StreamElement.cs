@@ -1,4 +1,3 @@
-// Written from its callers: one parsed packet (time stamp, payload length and its own copy of the payload).
 using System;
 
 namespace Player.StreamHandler

@@ -1,4 +1,3 @@
-// Written from its callers: the drawing half of VoDPlayerVideoHandler (draw, reDraw, reverseDrawing) that the repo lacks.
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;

@@ -1,4 +1,3 @@
-// Written from its callers: the PCM format handed to waveOutOpen (the WAVEFORMATEX layout).
 using System;
 using System.Runtime.InteropServices;
 

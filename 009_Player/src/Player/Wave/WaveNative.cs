@@ -1,4 +1,3 @@
-// Written from its callers: the winmm waveOut calls that WaveOutBuffer and WaveOutPlayer make.
 using System;
 using System.Runtime.InteropServices;
 

@@ -1,4 +1,3 @@
-// Written from its callers: plays PCM through waveOut, asking the filler for each buffer of a ring on a thread of its own.
 using System;
 using System.Threading;
 

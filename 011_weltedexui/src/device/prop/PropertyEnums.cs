@@ -1,5 +1,3 @@
-// Enums the device property forms name and no copy declares; each value is the directory value the
-// other code reads for the same attribute (Common's CMAT_*/AP_MODEL_*/TERMINAL_STATE_* constants).
 using weltedex.comm;
 using weltedex.ldap;
 

@@ -1,6 +1,3 @@
-// Members of weltedex.comm.Common that callers across 011 read and no piece declared. Values come from
-// 018/001/008's copies, from the code that parses the same strings, from the LDAP layout the other
-// PATH_ values follow, or from the Common constants of the same meaning; "?" marks a value no reader fixes.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,4 +1,3 @@
-// Missing class written from its callers (Common.7 EncryptText/DecryptText): symmetric text encryption, Base64 out.
 using System;
 using System.IO;
 using System.Security.Cryptography;

@@ -1,4 +1,3 @@
-// Missing class written from its callers (Common.7 InitVideoLayoutList, the conference screens): one video layout.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,5 +1,3 @@
-// Missing class written from its callers (login, Common.6, tools, util): a managed INI file reader/writer,
-// read and written whole on each call like the Windows profile functions; names match without case.
 using System;
 using System.Collections;
 using System.IO;

@@ -1,4 +1,3 @@
-// The weltedex.ldap type codes that DataUpgrade names and no part declares; each value's source is given beside it.
 namespace weltedex.ldap
 {
 	/// <summary>

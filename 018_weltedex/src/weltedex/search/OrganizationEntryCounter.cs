@@ -1,4 +1,3 @@
-// weltedex.search.OrganizationEntryCounter for DataUpgrade: the id resync (SyncAll) of 011's weltedex.ui.search.OrganizationEntryCounter, over a plain CManager.
 using System;
 using System.Collections;
 using System.Diagnostics;

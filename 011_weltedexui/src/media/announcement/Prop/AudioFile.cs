@@ -1,5 +1,3 @@
-// One custom audio file of an announcement row: the file name on the media server, the name shown,
-// and "1" when it is the one chosen.
 namespace weltedex.ui.media.announcement.Prop
 {
 	public class AudioFile

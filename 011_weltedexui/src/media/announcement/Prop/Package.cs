@@ -1,4 +1,3 @@
-// An announcement package and its announcements as package_info.xml lists them (read by PackageUploadFrm).
 using System;
 using System.Collections;
 

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace weltedex.ui.services.messenger.monitoring
 {
 	/// <summary>
-	/// Messenger twin of MessengerSessionMonitoringFrm: polls the messenger sessions of one presence
+	/// Messenger twin of PhoneSessionMonitoringFrm: polls the messenger sessions of one presence
 	/// group and category ("/exec/show/presence-server/presencegroup/messenger/&lt;group&gt;/&lt;category&gt;/http";
 	/// fields taken in the order of the address-client reply: 0 session id, 1 user id, 2 IP,
 	/// 3 group name, 4 directory version, 5 user DN) and sends directory updates for rows whose
