@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -36,7 +37,7 @@ public class MediaDirectoryUmsTests
 
 	static object Field(object o, string sName)
 	{
-		return o.GetType().GetField(sName, F).GetValue(o);
+		return (o.GetType().GetField(sName, F) ?? o.GetType().BaseType.GetField(sName, F)).GetValue(o);
 	}
 
 	// a media cluster made in its dialog from the seed's media server is what the package screen offers
@@ -139,5 +140,131 @@ public class MediaDirectoryUmsTests
 		{
 			oLdap.deleteEntry(oEntry.getDn());
 		}
+	}
+
+	// the login's SSCP sessions, once the stand-in's server of this kind is bound
+	static void Connect(MenuNode oNode, Func<weltedex.session.SscpServerConnector, weltedex.sscp.provider.SscpProvider> oServer)
+	{
+		DServer oDs = (DServer)oNode.DS;
+		oDs.SscpConnector = new weltedex.session.SscpServerConnector(oNode);
+		for (int i = 0; i < 100 && (oServer(oDs.SscpConnector) == null || !oServer(oDs.SscpConnector).isConnected()); i++) Thread.Sleep(100);
+	}
+
+	// the screen's filter box searched for a word, as Find does
+	static ListView Find(object oFrm, string sWord, string sList)
+	{
+		object oFilter = Field(oFrm, "m_oFilterBox");
+		((ComboBox)Field(oFilter, "cbSearch1")).Text = sWord;
+		oFilter.GetType().GetMethod("btnFind_Click", F).Invoke(oFilter, new object[] { null, EventArgs.Empty });
+		ListView lv = (ListView)Field(oFrm, sList);
+		IntPtr h = lv.Handle;	// the selection of a list lives in its window
+		return lv;
+	}
+
+	// waits, with the window's messages running, until the stand-in logged a line holding every text
+	static void Logged(params string[] asText)
+	{
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		bool bFound = false;
+		for (int i = 0; i < 100 && !bFound; i++, Thread.Sleep(100))
+		{
+			Application.DoEvents();
+			using (StreamReader oLog = new StreamReader(new FileStream(Path.Combine(sDir, ".run", "pbxd", "pbxd.log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+				foreach (string sLine in oLog.ReadToEnd().Split('\n'))
+					bFound |= Array.TrueForAll(asText, t => sLine.Contains(t));
+		}
+		Assert.True(bFound, string.Join(" ", asText));
+	}
+
+	// Create Mail Boxes sends the create request for a number of a pool with a UMS cluster and the box's path lands on
+	// the number; Synchronize Mail Boxes lists it and sends it the synchronize request
+	[Fact]
+	public void MailBoxScreensCreateAndSynchronizeTheBoxOnTheUmsServer()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "u" + sTag));
+		oAttrs.Add("umatUMSList", new CAttribute("umatUMSList", "1"));
+		CLdapEntry oCluster = oLdap.createCommonEntry(Common.PATH_UMS_PREFERENCE, "umatTag", sTag, new string[] { "umocMailCluster" }, oAttrs);
+		oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "p" + sTag));
+		oAttrs.Add("cmatUMSClusterId", new CAttribute("cmatUMSClusterId", sTag));
+		CLdapEntry oPool = oLdap.createCommonEntry(Common.PATH_MEDIA_ADDRESSPOOL, "cmatTag", sTag, new string[] { "cmocAddressPool" }, oAttrs);
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "5"));
+		oAttrs.Add("cmatAddrPoolId", new CAttribute("cmatAddrPoolId", sTag));
+		CLdapEntry oNumber = oLdap.createCommonEntry(Common.PATH_PHONE_NUM, "cmatTag", sTag, new string[] { "cmocAddress", "mdocMediaAddr", "umocMailAddr" }, oAttrs);
+		Connect(oNode, c => c.getUmsSscpConnection("127.0.0.1"));
+		try
+		{
+			weltedex.ui.ums.service.MessageBoxCreateFrm oCreate = new weltedex.ui.ums.service.MessageBoxCreateFrm(oNode);
+			Find(oCreate, sTag, "lvMailBox").Items[0].Selected = true;
+			oCreate.GetType().GetMethod("miOperate_Click", F).Invoke(oCreate, new object[] { null, EventArgs.Empty });
+			Logged("<Type v=\"1\" /><MailBox ai=\"" + sTag + "\" />", "success");
+			Assert.Equal("/hd/storage/UMS_UMS/" + sTag, ((CAttribute)oLdap.getProperty(oNumber.getDn())["umatMailPath"]).Value);
+
+			weltedex.ui.ums.service.SynchronizeMessageBoxFrm oSync = new weltedex.ui.ums.service.SynchronizeMessageBoxFrm(oNode);
+			Find(oSync, sTag, "lvMailBox").Items[0].Selected = true;
+			typeof(weltedex.ui.ums.service.MessageBoxCreateFrm).GetMethod("miOperate_Click", F).Invoke(oSync, new object[] { null, EventArgs.Empty });
+			Logged("<Type v=\"2\" /><MailBox ai=\"" + sTag + "\" />", "success");
+		}
+		finally
+		{
+			((DServer)oNode.DS).SscpConnector.Dispose();
+			oLdap.deleteEntry(oNumber.getDn());
+			oLdap.deleteEntry(oPool.getDn());
+			oLdap.deleteEntry(oCluster.getDn());
+		}
+	}
+
+	// Service Addresses shows a number's ring-back file; RBT Synchronize's File tab shows the number's file that the
+	// media server lacks and asks that server to take it
+	[Fact]
+	public void RbtSynchronizeSendsTheFileTheMediaServerLacks()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "5"));
+		oAttrs.Add("mdatRBT", new CAttribute("mdatRBT", "r" + sTag + ".wav"));
+		oAttrs.Add("mdatMediaFile", new CAttribute("mdatMediaFile", "r" + sTag + ".wav"));
+		CLdapEntry oNumber = oLdap.createCommonEntry(Common.PATH_PHONE_NUM, "cmatTag", sTag, new string[] { "cmocAddress", "mdocMediaAddr" }, oAttrs);
+		Connect(oNode, c => c.getRbtSscpConnection("127.0.0.1"));
+		try
+		{
+			ListView lvAddress = Find(new weltedex.ui.media.service_users.ServiceAddressFrm(oNode), sTag, "lvAddress");
+			Assert.Equal("r" + sTag + ".wav", lvAddress.Items[0].SubItems[3].Text);
+
+			weltedex.ui.media.service.RBTSynchronizeFrm oFrm = new weltedex.ui.media.service.RBTSynchronizeFrm(oNode);
+			IntPtr h = oFrm.Handle;
+			((TabControl)Field(oFrm, "tcSync")).SelectedIndex = 1;
+			ListView lvFile = Find(oFrm, "r" + sTag, "lvFile");
+			Assert.Equal("127.0.0.1", lvFile.Items[0].SubItems[4].Text);
+			lvFile.Items[0].Selected = true;
+			Click(oFrm, "miSynchronize_Click");
+			Logged("<Info type=\"7\" /><Addr v=\"r" + sTag + ".wav\" />", "success");
+		}
+		finally
+		{
+			((DServer)oNode.DS).SscpConnector.Dispose();
+			oLdap.deleteEntry(oNumber.getDn());
+		}
+	}
+
+	// runs a handler with every message box it raises closed
+	static void Click(object o, string sHandler)
+	{
+		System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
+		oCloser.Interval = 200;
+		oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.Close(); };
+		oCloser.Start();
+		try { o.GetType().GetMethod(sHandler, F).Invoke(o, new object[] { null, EventArgs.Empty }); }
+		finally { oCloser.Stop(); }
 	}
 }

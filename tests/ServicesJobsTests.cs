@@ -142,4 +142,32 @@ public class ServicesJobsTests
 		((DServer)oNode.DS).Ldap.deleteEntry(oEntry.getDn());
 		Assert.Contains("recocRecordingGroup", ((CAttribute)oEntry.Attributes["objectClass"]).getValues().ToArray());
 	}
+
+	// C18: the RTP proxy list's dialog refuses an empty entry, then writes the server's network domains on its
+	// profile (rpatNetDomainConf) and the list shows the server
+	[Fact]
+	public void RtpProxyDialogWritesTheNetworkDomainsTheListShows()
+	{
+		MenuNode oNode = Login();
+		oNode.Text = "PBX (127.0.0.1)";
+		string sProfile = "apatTag=1," + Common.PATH_RTPPROXY_PROFILES;
+		weltedex.ui.services.rtpproxy.RtpProxyListFrm oList = new weltedex.ui.services.rtpproxy.RtpProxyListFrm(oNode);
+		weltedex.ui.services.rtpproxy.prop.RtpProxyServerPropertiesFrm oFrm = new weltedex.ui.services.rtpproxy.prop.RtpProxyServerPropertiesFrm(oList, 0);
+		Click(oFrm, "btnOk_Click");
+		Assert.False(((DServer)oNode.DS).Ldap.getProperty(sProfile).ContainsKey("rpatNetDomainConf"));
+
+		((ComboBox)Field(oFrm, "cbRtpProxyServer")).SelectedIndex = 0;
+		oFrm.GetLvIPv4().Items.Add(new MnmItem(new string[] { "lan", "127.0.0.1", "20000 ~ 30000" }, 0, (CLdapEntry)null));
+		Click(oFrm, "btnOk_Click");
+		try
+		{
+			Assert.Equal("name=lan&ip.ver=4&ip=127.0.0.1&min.port.range=20000&max.port.range=30000",
+				((CAttribute)((DServer)oNode.DS).Ldap.getProperty(sProfile)["rpatNetDomainConf"]).Value);
+			Assert.Equal("pbx", oList.GetLvControl().Items[0].SubItems[1].Text);
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.removeProperties(sProfile, new ArrayList(new string[] { "rpatNetDomainConf" }));
+		}
+	}
 }

@@ -782,13 +782,20 @@ class Sscp:
         mb = req.find('MailBox')
         ai = mb.get('ai', '') if mb is not None else ''
         out = [('Type', dict(v=v), None)]
+        ids = ai.split(',')                     # the console's mail box lists send a pool's address ids in one request
+        box = lambda i: dict(a=i, api='1', ai=i, p='1', u=i, ic=0, oc=0, sc=0, dc=0, qt=30720, us=0, b=0)
         with LOCK:
             if v == '1':
-                b.mailboxes[ai] = dict(a=ai, api='1', ai=ai, p='1', u=ai, ic=0, oc=0, sc=0, dc=0, qt=30720, us=0, b=0)
-                self.mail_path(ai, '/hd/storage/UMS_UMS/' + ai)
+                for i in ids:
+                    b.mailboxes[i] = box(i)
+                    self.mail_path(i, '/hd/storage/UMS_UMS/' + i)
+            elif v == '2':                      # a box's configuration set again (synchronize): kept, or made if this server lacks it
+                for i in ids:
+                    b.mailboxes.setdefault(i, box(i))
             elif v == '4':
-                self.mail_path(ai, None)
-                if b.mailboxes.pop(ai, None) is None:
+                for i in ids:
+                    self.mail_path(i, None)
+                if [i for i in ids if b.mailboxes.pop(i, None) is None]:
                     return fail('no such mailbox', tp=1, cp=1)
             elif v == '5':
                 tgt = req.find('Target').get('ai', '')

@@ -538,7 +538,7 @@ namespace weltedex.ui.search
                     break;
 
                 case SEARCH_MEDIA_FILE_SYNC:
-                    oFilterNameCombo.Items.Add(new ListObject(FILTER_MEDIA_FILE, "Message Box"));
+                    oFilterNameCombo.Items.Add(new ListObject(FILTER_MEDIA_FILE, "Media File"));
                     break;
                 case SEARCH_MALICIOUS_NUMBER:
                     oFilterNameCombo.Items.Add(new ListObject(FILTER_PHONE_NUMBER, "Malicious Number"));
@@ -799,15 +799,6 @@ namespace weltedex.ui.search
                     break;
                 case FILTER_ROUTING_LIST:
                     loadListToCombo(ref oComboBox, ref m_oRoutingList);
-                    break;
-
-                case FILTER_MEDIA_FILE:
-                    oComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-                    oComboBox.Items.Add(new ListObject("1", "Garbage"));
-                    if (oComboBox.Items.Count > 0)
-                    {
-                        oComboBox.SelectedIndex = 0;
-                    }
                     break;
 
                 default:

@@ -1,4 +1,3 @@
-// Stand-in: the console's tree opens this window, but no code of it survives beyond the DsForm slot; an empty titled content page.
 using weltedex.share;
 
 namespace weltedex.ui.media.service

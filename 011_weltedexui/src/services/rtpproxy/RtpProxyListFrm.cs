@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Collections;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Forms;
 
 using weltedex.comm;
+using weltedex.ldap;
 using weltedex.share.control;
 using weltedex.share;
 using weltedex.ui.services.rtpproxy.prop;
@@ -184,6 +186,24 @@ namespace weltedex.ui.services.rtpproxy
 		{
 			try
 			{
+				lvRtpProxyList.Items.Clear();
+				ArrayList oServers = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(&(apatModelT=" + Common.AP_MODEL_RTP_PROXY + ")(objectClass=apocDevice))", Common.PATH_DEVICES);
+				for(int i = 0; i < oServers.Count; i++)
+				{
+					// The list holds the RTP proxy servers whose profile carries a network domain configuration.
+					CLdapEntry oEntry = (CLdapEntry)oServers[i];
+					if(!oEntry.Attributes.ContainsKey(Common.RTPPROXY_PROFILEREF)
+						|| !((DServer)m_oServerNode.DS).Ldap.getProperty(((CAttribute)oEntry.Attributes[Common.RTPPROXY_PROFILEREF]).Value).ContainsKey("rpatNetDomainConf"))
+						continue;
+					string[] sItems = new string[] { (lvRtpProxyList.Items.Count + 1).ToString(), ((CAttribute)oEntry.Attributes["cn"]).Value, "", "", "" };
+					if(oEntry.Attributes.ContainsKey("apatModel"))
+						sItems[2] = Common.GetParsedRdnValue(Common.GetRdnText(((CAttribute)oEntry.Attributes["apatModel"]).Value));
+					if(oEntry.Attributes.ContainsKey("apatIpAddress"))
+						sItems[3] = ((CAttribute)oEntry.Attributes["apatIpAddress"]).Value;
+					if(oEntry.Attributes.ContainsKey("description"))
+						sItems[4] = ((CAttribute)oEntry.Attributes["description"]).Value;
+					lvRtpProxyList.Items.Add(new MnmItem(sItems, oEntry));
+				}
 			}
 			catch(Exception e)
 			{
@@ -314,6 +334,7 @@ namespace weltedex.ui.services.rtpproxy
 					while(lvRtpProxyList.SelectedItems.Count > 0)
 					{
 						MnmItem oItem = (MnmItem)lvRtpProxyList.SelectedItems[0];
+						((DServer)m_oServerNode.DS).Ldap.removeProperties(((CAttribute)oItem.Entry.Attributes[Common.RTPPROXY_PROFILEREF]).Value, new ArrayList(new string[] { "rpatNetDomainConf" }));
 						lvRtpProxyList.Items.Remove(oItem);
 					}
 				}
@@ -363,5 +384,10 @@ namespace weltedex.ui.services.rtpproxy
 		{
 			return lvRtpProxyList;
 		}		
+
+		public MenuNode ServerNode
+		{
+			get { return m_oServerNode; }
+		}
 	}
 }

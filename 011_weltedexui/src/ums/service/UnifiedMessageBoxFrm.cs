@@ -1,5 +1,3 @@
-// Written for the tree's "Mail Boxes" node (no code of it survives beyond the DsForm slot): the phone numbers that
-// hold a UMS mail box (umocMailAddr with umatMailPath, as FilterBox searches them); a box's mails open in MailListFrm.
 using System;
 using System.Collections;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Windows.Forms;
 
 using weltedex.share;
@@ -52,6 +53,7 @@ namespace weltedex.ui.services.rtpproxy.prop
 
 			// Load Properties
 			String strServerGroup = (String)m_oItem.SubItems[0].Text;
+			cbNetworkDomain.SelectedIndex = cbNetworkDomain.FindStringExact( strServerGroup );
 
 			tbIpAddress.Text      = m_oItem.SubItems[1].Text;
 
@@ -267,6 +269,12 @@ namespace weltedex.ui.services.rtpproxy.prop
 		{
 			try
 			{
+				DServer oServer = (DServer)m_oFrame.ServerNode.DS;
+				ArrayList oDomains = DeviceFactory.GetNetworkDomainList( oServer, oServer.Host );
+				for( int i = 0; i < oDomains.Count; i++ )
+				{
+					cbNetworkDomain.Items.Add( oDomains[i] );
+				}
 			}
 			catch( Exception exception )
 			{

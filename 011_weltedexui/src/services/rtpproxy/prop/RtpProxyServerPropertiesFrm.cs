@@ -1,10 +1,12 @@
 using System;
 using System.Drawing;
+using System.Collections;
 using System.Windows.Forms;
 using weltedex.share;
 using weltedex.share.control;
 using weltedex;
 using weltedex.comm;
+using weltedex.ldap;
 using System.Diagnostics;
 
 
@@ -77,14 +79,37 @@ namespace weltedex.ui.services.rtpproxy.prop
 		}
 
 		/// <summary>
-		/// The chained constructor has already run by the time the path is stored. Anything it
-		/// calls, such as LoadRtpProxyList, still sees the empty path.
+		/// The chained constructor has already run by the time the path is stored: LoadRtpProxyList
+		/// has listed every RTP proxy server, and the one of the path is selected here.
 		/// </summary>
 		public RtpProxyServerPropertiesFrm(weltedex.ui.services.rtpproxy.RtpProxyListFrm oFrame, int nContentType, string sPath) : this(oFrame, nContentType)
 		{
 			try
 			{
 				m_sCurrentPath = sPath;
+
+				for(int i = 0; i < cbRtpProxyServer.Items.Count; i++)
+				{
+					if(((ListObject)cbRtpProxyServer.Items[i]).GetKey() == sPath)
+						cbRtpProxyServer.SelectedIndex = i;
+				}
+				cbRtpProxyServer.Enabled = false;
+
+				CManager oLdap = ((DServer)ServerNode.DS).Ldap;
+				Hashtable oProfile = oLdap.getProperty(((CAttribute)oLdap.getProperty(sPath)[Common.RTPPROXY_PROFILEREF]).Value);
+				ArrayList oConf = ((CAttribute)oProfile["rpatNetDomainConf"]).getValues();
+				for(int i = 0; i < oConf.Count; i++)
+				{
+					CAttributeToken oToken = new CAttributeToken(oConf[i].ToString());
+					string[] sColumn = new string[3];
+					sColumn[0] = oToken.Name.ContainsKey("name") ? oToken.Name["name"].ToString() : "";
+					sColumn[1] = oToken.Name.ContainsKey("ip") ? oToken.Name["ip"].ToString() : "";
+					sColumn[2] = oToken.Name["min.port.range"] + " ~ " + oToken.Name["max.port.range"];
+					if(oToken.Name.ContainsKey("ip.ver") && int.Parse(oToken.Name["ip.ver"].ToString()) == Common.IP_IPv6)
+						lvIPv6.Items.Add(new MnmItem(sColumn, 0, (CLdapEntry)null));
+					else
+						lvIPv4.Items.Add(new MnmItem(sColumn, 0, (CLdapEntry)null));
+				}
 			}
 			catch(Exception){}	
 		}
@@ -366,6 +391,17 @@ namespace weltedex.ui.services.rtpproxy.prop
 		{
 			try
 			{
+				// A new entry can take an RTP proxy server the list does not hold yet.
+				ArrayList oServers = ((DServer)ServerNode.DS).Ldap.searchAllDirectory("(&(apatModelT=" + Common.AP_MODEL_RTP_PROXY + ")(objectClass=apocDevice))", Common.PATH_DEVICES);
+				for(int i = 0; i < oServers.Count; i++)
+				{
+					CLdapEntry oEntry = (CLdapEntry)oServers[i];
+					bool bListed = false;
+					foreach(MnmItem oItem in m_oFrame.GetLvControl().Items)
+						bListed |= oItem.Entry.getDn() == oEntry.getDn();
+					if(!bListed || m_nContentType != CT_ADD)
+						cbRtpProxyServer.Items.Add(new ListObject(oEntry.getDn(), ((CAttribute)oEntry.Attributes["cn"]).Value));
+				}
 			}catch(Exception){}
 		}
 		#region Button Eevents Handling
@@ -376,6 +412,17 @@ namespace weltedex.ui.services.rtpproxy.prop
 		/// <returns></returns>
 		private bool IsValidate()
 		{
+			if(cbRtpProxyServer.SelectedIndex == -1)
+			{
+				cbRtpProxyServer.Focus();
+				MessageBox.Show(this, "Select RTP proxy server!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
+			}
+			if(lvIPv4.Items.Count == 0 && lvIPv6.Items.Count == 0)
+			{
+				MessageBox.Show(this, "Please enter to network domain!", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
+			}
 			return true;
 		}
 
@@ -385,6 +432,26 @@ namespace weltedex.ui.services.rtpproxy.prop
 			{				
 				try
 				{	
+					// One rpatNetDomainConf value per row, on the profile of the chosen server.
+					ArrayList oConf = new ArrayList();
+					CListView[] lvDomains = new CListView[] { lvIPv4, lvIPv6 };
+					for(int n = 0; n < lvDomains.Length; n++)
+					{
+						foreach(ListViewItem oItem in lvDomains[n].Items)
+						{
+							string[] sRange = oItem.SubItems[2].Text.Split('~');
+							oConf.Add("name=" + oItem.SubItems[0].Text + "&ip.ver=" + (n == 0 ? Common.IP_IPv4 : Common.IP_IPv6) + "&ip=" + oItem.SubItems[1].Text
+								+ "&min.port.range=" + sRange[0].Trim() + "&max.port.range=" + sRange[1].Trim());
+						}
+					}
+					CManager oLdap = ((DServer)ServerNode.DS).Ldap;
+					string sDeviceDn = ((ListObject)cbRtpProxyServer.SelectedItem).GetKey();
+					Hashtable oAttrs = new Hashtable();
+					oAttrs.Add("rpatNetDomainConf", new CAttribute("rpatNetDomainConf", oConf));
+					oLdap.setPropertyMultiValue(((CAttribute)oLdap.getProperty(sDeviceDn)[Common.RTPPROXY_PROFILEREF]).Value, oAttrs);
+
+					m_oFrame.LoadRtpProxyList();
+					this.Close();
 				}
 				catch(Exception ex)
 				{
@@ -499,6 +566,11 @@ namespace weltedex.ui.services.rtpproxy.prop
 		public CListView GetLvIPv6()
 		{
 			return lvIPv6;
+		}
+
+		public MenuNode ServerNode
+		{
+			get { return m_oFrame.ServerNode; }
 		}
 		#endregion
 	}
