@@ -13,6 +13,7 @@ using weltedex.ui.events;
 using weltedex.ui.monitoring;
 using weltedex.ui.statistics.call;
 using weltedex.ui.tools;
+using SystemMonitoringFrm = weltedex.ui.monitoring.SystemMonitoringFrm;
 
 // The console's alarm, event, monitoring, statistics and call-history screens against the local
 // servers of scripts/servers.sh (slapd, PostgreSQL, stubs/pbxd), under Xvfb.

@@ -55,7 +55,9 @@ namespace weltedex.ui.tools
 			taAllActiveCall.Font = new System.Drawing.Font("Microsoft Sans Serif", 8);
 
 			// The order of this list sets both the tab order and the status bar panel order.
-			m_oCmList = MainFrm.GetCallManagerList(oServerNode);
+			m_oCmList = new ArrayList();
+			foreach (weltedex.comm.ConnectInfo oCm in weltedex.comm.CmDataFactory.getDefCmConnectInfos(oServerNode))
+				m_oCmList.Add(new weltedex.share.ListObject(oCm.Host, oCm.HttpPort.ToString(), oCm.HttpId + "&" + oCm.HttpPassword + "&" + oCm.HttpAuthString));
 			
 			InitCmTabPanel();
 			InitCmStatusBar();

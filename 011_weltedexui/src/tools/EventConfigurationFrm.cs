@@ -35,11 +35,11 @@ namespace weltedex.ui.tools
 		private System.Windows.Forms.ContextMenuStrip cmEventSource;
 		private ToolStripMenuItem miProperties;
 		private bool m_bChecked = false;
-		private MainFrm m_oFrame = null;
+		private weltedex.ui.events.EventMonitoringPanel m_oFrame = null;
 
 		public EventConfigurationFrm(MainFrm oFrame, MenuNode oServerNode)
 		{
-			m_oFrame = oFrame;
+			m_oFrame = oFrame.getEventPanel();
 			m_oServerNode= oServerNode;
 			//
 			// Required for Windows Form Designer support

@@ -230,11 +230,11 @@ namespace weltedex.ui.tools {
         /// </summary>
         /// <param name="oSyslog"></param>
         public void ReceivedLogMessage(CSyslog oSyslog) {
-            if (m_oFrame == null || m_oFrame.GetLvEvent() == null) {
+            if (m_oFrame == null || m_oFrame.getEventPanel().GetLvEvent() == null) {
             }else {
                 try {
-                    if (m_oFrame.GetLvEvent().InvokeRequired) {
-                        m_oFrame.GetLvEvent().BeginInvoke(m_oReceivedAsyncDelegate, new object[] { oSyslog });
+                    if (m_oFrame.getEventPanel().GetLvEvent().InvokeRequired) {
+                        m_oFrame.getEventPanel().GetLvEvent().BeginInvoke(m_oReceivedAsyncDelegate, new object[] { oSyslog });
                     }
                 }//try
                 catch (Exception e) {
@@ -244,15 +244,13 @@ namespace weltedex.ui.tools {
         }//end ReceivedLogMessage(CSyslog)
 
         /// <summary>
-        /// Runs on the UI thread through BeginInvoke; order is count, file save, USB state, then
-        /// display filtering.
+        /// Runs on the UI thread through BeginInvoke; order is file save, USB state, then display
+        /// filtering.
         /// </summary>
         public void ReceivedAsyncLogMessage(CSyslog oSyslog) {
-            if (m_oFrame == null || m_oFrame.GetLvEvent() == null) {
+            if (m_oFrame == null || m_oFrame.getEventPanel().GetLvEvent() == null) {
             }
             else {
-                m_oFrame.m_nEventCount++;
-                m_oFrame.lbEventCount.Text = "Event count : " + m_oFrame.m_nEventCount;
 
                 string sReceiveHost = "";
                 // EVENT_SOURCE_TYPE selects the key used for both the source filter and the server
@@ -332,7 +330,7 @@ namespace weltedex.ui.tools {
                 }
                 // Logged messages, a hidden panel or a paused view skip display; the file save
                 // above still happened.
-                if (m_oFrame.pnlEvent.Visible && oSyslog.IsLogging == false && m_oFrame.ckPause.Checked == false) {
+                if (m_oFrame.getEventPanel().Visible && oSyslog.IsLogging == false && m_oFrame.getEventPanel().ckPause.Checked == false) {
                     string sSeparators = "\r";
                     bool bChk = true;
 
@@ -444,7 +442,7 @@ namespace weltedex.ui.tools {
                                 if (i == 0) lviEvent.Tag = 1;
                                 else lviEvent.Tag = 0;
                                 try {
-                                    m_oFrame.GetLvEvent().Items.Add(lviEvent);
+                                    m_oFrame.getEventPanel().GetLvEvent().Items.Add(lviEvent);
 
                                     if (Common.EVENT_COLOR_DISPLAY) {
                                         switch (oSyslog.PRI) {
@@ -477,8 +475,8 @@ namespace weltedex.ui.tools {
                             try {
                                 // On passing the limit the whole list is cleared rather than
                                 // trimmed, so the view restarts empty.
-                                if (m_oFrame.GetLvEvent().Items.Count > Common.EVENT_MONITOR_MAX_LINE) {
-                                    m_oFrame.GetLvEvent().Items.Clear();
+                                if (m_oFrame.getEventPanel().GetLvEvent().Items.Count > Common.EVENT_MONITOR_MAX_LINE) {
+                                    m_oFrame.getEventPanel().GetLvEvent().Items.Clear();
                                 }//if
                             }//try
                             catch (Exception e) {
@@ -486,8 +484,8 @@ namespace weltedex.ui.tools {
                             }//catch
 
                             try {
-                                if (m_oFrame != null && m_oFrame.GetLvEvent() != null) {
-                                    SendMessage(m_oFrame.GetLvEvent().Handle, WM_VSCROLL, (IntPtr)SB_BOTTOM, IntPtr.Zero);
+                                if (m_oFrame != null && m_oFrame.getEventPanel().GetLvEvent() != null) {
+                                    SendMessage(m_oFrame.getEventPanel().GetLvEvent().Handle, WM_VSCROLL, (IntPtr)SB_BOTTOM, IntPtr.Zero);
                                 }
                             }
                             catch (ObjectDisposedException) {

@@ -359,13 +359,13 @@ namespace weltedex.ui.tools
 				// Any earlier manager is disposed first so each reconnect leaves one open
 				// connection; the 4096 and 10000 arguments are passed as they stand.
 				m_oSocketManager = new CSocketMgr (
-					((DServer)m_oServerNode.DS).CM.sHost,
-					((DServer)m_oServerNode.DS).CM.sHttpPort,
+					((DServer)m_oServerNode.DS).CM.Host,
+					((DServer)m_oServerNode.DS).CM.HttpPort,
 					4096,
 					10000,
-					((DServer)m_oServerNode.DS).CM.bAuthentication,
-					((DServer)m_oServerNode.DS).CM.sHttpId ,
-					((DServer)m_oServerNode.DS).CM.sHttpPassword);
+					((DServer)m_oServerNode.DS).CM.HttpAuth,
+					((DServer)m_oServerNode.DS).CM.HttpId ,
+					((DServer)m_oServerNode.DS).CM.HttpPassword);
 			}
 			catch ( Exception exp )
 			{

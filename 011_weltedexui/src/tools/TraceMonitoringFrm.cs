@@ -92,9 +92,9 @@ namespace weltedex.ui.tools
 			m_oFilterList	= null;
             m_oPopupTimer   = null;
 
-			if(m_oFrame.GetSyslogManager() != null)
+			if(m_oFrame.getEventPanel().GetSyslogManager() != null)
 			{
-				m_oFrame.GetSyslogManager().AddSyslogUnit(m_oSyslogUnit = new Defeat(this.ReceivedLogMessage));
+				m_oFrame.getEventPanel().GetSyslogManager().SyslogReceived += new SyslogEventHandler(m_oSyslogUnit = new Defeat(this.ReceivedLogMessage));
 			}
 
 			m_oReceivedAsyncDelegate	= new ReceivedAsyncDelegate(this.ReceivedAsyncLogMessage);
@@ -826,9 +826,9 @@ namespace weltedex.ui.tools
 		{
             // The syslog unit must be removed so that the manager stops calling into a closed
             // form.
-            if (m_oFrame.GetSyslogManager() != null)
+            if (m_oFrame.getEventPanel().GetSyslogManager() != null)
             {
-                m_oFrame.GetSyslogManager().RemoveSyslogUnit(m_oSyslogUnit);
+                m_oFrame.getEventPanel().GetSyslogManager().SyslogReceived -= new SyslogEventHandler(m_oSyslogUnit);
             }
 
 			if(m_oServerNode != null)
@@ -870,7 +870,7 @@ namespace weltedex.ui.tools
 
 		private void btnFilter_Click(object sender, System.EventArgs e)
 		{
-			weltedex.ui.tools.prop.TraceFilterFrm oFrm = new weltedex.ui.tools.prop.TraceFilterFrm(this, m_oFilterList);
+			weltedex.ui.events.prop.TraceFilterFrm oFrm = new weltedex.ui.events.prop.TraceFilterFrm(this, m_oFilterList);
 			oFrm.ShowDialog(this);
 		}
 

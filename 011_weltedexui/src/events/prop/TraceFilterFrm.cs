@@ -26,6 +26,12 @@ namespace weltedex.ui.events.prop
 		private System.Windows.Forms.Button btnCancel;
 
 		private weltedex.ui.events.TraceMonitoringFrm m_oFrame;
+		private weltedex.ui.tools.TraceMonitoringFrm m_oToolsFrame;
+
+		public TraceFilterFrm(weltedex.ui.tools.TraceMonitoringFrm oFrame, ArrayList oFilterList) : this((weltedex.ui.events.TraceMonitoringFrm)null, oFilterList)
+		{
+			m_oToolsFrame = oFrame;
+		}
 
 		public TraceFilterFrm(weltedex.ui.events.TraceMonitoringFrm oFrame, ArrayList oFilterList)
 		{
@@ -195,7 +201,7 @@ namespace weltedex.ui.events.prop
 			{
 				oFilterList.Add(oItem.Tag);
 			}
-			m_oFrame.SetFilterList(oFilterList);
+			if (m_oFrame != null) m_oFrame.SetFilterList(oFilterList); else m_oToolsFrame.SetFilterList(oFilterList);
 			this.DialogResult = DialogResult.OK;
 		}
 	}

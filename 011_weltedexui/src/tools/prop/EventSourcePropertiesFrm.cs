@@ -1165,7 +1165,7 @@ namespace weltedex.ui.tools.prop
 
                     // The whole event document is saved to the startup folder, so edits made to
                     // the device node above only reach disk through this call.
-                    weltedex.comm.Common.Main.GetEventDocument().Save( Application.StartupPath + weltedex.comm.Common.EVENT_SOURCE_FILENAME);
+                    weltedex.comm.Common.Main.getEventPanel().GetEventDocument().Save( Application.StartupPath + weltedex.comm.Common.EVENT_SOURCE_FILENAME);
                     
                     m_oFrame.SetSourceTypeEnable();
                     Close();

@@ -531,7 +531,7 @@ namespace weltedex.ui.tools.prop
         private void getEventSourceFilters()
         {
             lvEventSource.Items.Clear();
-            XmlDocument oEventInfoXMLDoc = m_oMainFrm.GetEventDocument();
+            XmlDocument oEventInfoXMLDoc = m_oMainFrm.getEventPanel().GetEventDocument();
 
             // An empty document leaves the host list empty. The saved source filters then stay as
             // they were when Ok is pressed.

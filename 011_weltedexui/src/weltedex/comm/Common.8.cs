@@ -177,26 +177,6 @@ namespace weltedex.comm
 		public const string IVRCLUSTERPROFILE = "apocPreference";
 		public const string IVR_LIST = "apatList";
 		public const string IVRPROFILE_OWNER = "apatOwner";
-		public const string LDAP_ATTR_CN = "cn";
-		public const string LDAP_ATTR_OU = "ou";
-		public const string LDAP_ATTR_ST = "st";
-		public const string LDAP_ATTR_DESC = "description";
-		public const string LDAP_ATTR_ENTRY_COUNT = "apatEntryCount";
-		public const string LDAP_ATTR_MODEL_TYPE = "apatModelT";
-		public const string LDAP_ATTR_VENDOR_MODEL = "apatModel";
-		public const string LDAP_ATTR_DEVICE_POOL = "apatDevicePoolId";
-		public const string LDAP_ATTR_IPADDRESS = "apatIpAddress";
-		public const string LDAP_ATTR_USER_INPUT_IP = "cmatUserInputIp";
-		public const string LDAP_ATTR_VERSION = "apatVersion";
-		public const string LDAP_ATTR_REGISTRATION_TYPE = "apatRegT";
-		public const string LDAP_ATTR_TERMINAL_REFERENCE = "cmatTerminalRef";
-		public const string LDAP_ATTR_TERMINAL_STATUS = "cmatTerminalState";
-		public const string LDAP_ATTR_ADDRESS_STRING = "cmatAddressString";
-		public const string LDAP_ATTR_OWNER = "cmatOwner";
-		public const string LDAP_ATTR_OWNERNAME = "cmatOwnerName";
-		public const int LDAP_ENTRY_OU = CLdapEntry.TYPE_OU;
-		public const int LDAP_ENTRY_DEV = CLdapEntry.TYPE_DEVICE;
-		public const int LDAP_ENTRY_PROXY = CLdapEntry.TYPE_MCU_DEVICE;
 		// Voice mail service address (services/cm/service)
 		public const string CMOC_ADDRESS = "cmocAddress";
 		public const string ATTR_KEY_TAG = "cmatTag";

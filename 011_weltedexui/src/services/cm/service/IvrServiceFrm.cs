@@ -217,12 +217,12 @@ namespace weltedex.ui.services.cm.service
 					try
 					{
 						oFtpClient	= new FtpClient();
-						oFtpClient.Host = ((weltedex.comm.DServer)m_oServerNode.DS).CM.sHost;
-						oFtpClient.Username = ((weltedex.comm.DServer)m_oServerNode.DS).CM.sFtpId;
-						oFtpClient.Password = ((weltedex.comm.DServer)m_oServerNode.DS).CM.sFtpPassword;
-						oFtpClient.Port = ((weltedex.comm.DServer)m_oServerNode.DS).CM.sFtpPort;
+						oFtpClient.Host = ((weltedex.comm.DServer)m_oServerNode.DS).CM.Host;
+						oFtpClient.Username = ((weltedex.comm.DServer)m_oServerNode.DS).CM.FtpId;
+						oFtpClient.Password = ((weltedex.comm.DServer)m_oServerNode.DS).CM.FtpPassword;
+						oFtpClient.Port = ((weltedex.comm.DServer)m_oServerNode.DS).CM.FtpCtrlPort;
 						oFtpClient.Timeout = 3;
-						oFtpClient.Passive = ((weltedex.comm.DServer)m_oServerNode.DS).CM.bFtpPassive;
+						oFtpClient.Passive = ((weltedex.comm.DServer)m_oServerNode.DS).CM.Passive;
 						oFtpClient.Connect();
 						oFtpClient.ChangeDir("/hd/scenario/");
 						// The downloaded list lands next to the executable and is read back from

@@ -141,7 +141,7 @@ namespace weltedex.ui.services.cm.devices.prop
 		private ColumnHeader chIPv4Preference;
 		private ImageList imageList1;
 		private CCheckBox ckOffNetTransfer;
-		private weltedex.ui.device.component.SetDistinctiveRing m_oDistinctiveRing;
+		private weltedex.ui.component.SetDistinctiveRing m_oDistinctiveRing;
 		private CCheckBox ckEnable;
 		private GroupBox gbFtpInfo;
 		private GroupBox gbHttpInfo;
@@ -805,7 +805,7 @@ namespace weltedex.ui.services.cm.devices.prop
 			this.chIPv6Preference = new System.Windows.Forms.ColumnHeader();
 			this.tpOptions = new System.Windows.Forms.TabPage();
 			this.ckSaveRecentCall = new weltedex.share.control.CCheckBox();
-			this.m_oDistinctiveRing = new weltedex.ui.device.component.SetDistinctiveRing();
+			this.m_oDistinctiveRing = new weltedex.ui.component.SetDistinctiveRing();
 			this.ckOffNetTransfer = new weltedex.share.control.CCheckBox();
 			this.tbMaxRecentCallCount = new weltedex.share.control.CTextBox();
 			this.label30 = new System.Windows.Forms.Label();
@@ -3212,14 +3212,14 @@ namespace weltedex.ui.services.cm.devices.prop
 							}
 						}
 					}
-					((DServer)(m_oServerNode.DS)).CM.sHttpPort = int.Parse(this.tbControlPort.Text);
-					((DServer)(m_oServerNode.DS)).CM.sHttpId = this.tbHttpId.Text;
-					((DServer)(m_oServerNode.DS)).CM.sHttpPassword = this.tbHttpPassword.Text;
-					((DServer)(m_oServerNode.DS)).CM.bAuthentication = this.ckAuthentication.Checked;
-					((DServer)(m_oServerNode.DS)).CM.sFtpPort = int.Parse(this.tbFtpPort.Text);
-					((DServer)(m_oServerNode.DS)).CM.sFtpId = this.tbFtpUserId.Text;
-					((DServer)(m_oServerNode.DS)).CM.sFtpPassword = this.tbFtpUserPassword.Text;
-					((DServer)(m_oServerNode.DS)).CM.bFtpPassive = this.ckPassive.Checked;
+					((DServer)(m_oServerNode.DS)).CM.HttpPort = int.Parse(this.tbControlPort.Text);
+					((DServer)(m_oServerNode.DS)).CM.HttpId = this.tbHttpId.Text;
+					((DServer)(m_oServerNode.DS)).CM.HttpPassword = this.tbHttpPassword.Text;
+					((DServer)(m_oServerNode.DS)).CM.HttpAuth = this.ckAuthentication.Checked;
+					((DServer)(m_oServerNode.DS)).CM.FtpCtrlPort = int.Parse(this.tbFtpPort.Text);
+					((DServer)(m_oServerNode.DS)).CM.FtpId = this.tbFtpUserId.Text;
+					((DServer)(m_oServerNode.DS)).CM.FtpPassword = this.tbFtpUserPassword.Text;
+					((DServer)(m_oServerNode.DS)).CM.Passive = this.ckPassive.Checked;
 
 					Close();
 				}

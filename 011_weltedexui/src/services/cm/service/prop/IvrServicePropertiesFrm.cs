@@ -446,7 +446,7 @@ namespace weltedex.ui.services.cm.service.prop
 
                     if (m_nContentType == CT_ADD)
                     {
-                        OrganizationEntryCounter oCounter = new OrganizationEntryCounter(m_oServerNode, OrganizationEntryCounter.Function.fAddress, OrganizationEntryCounter.OperationMode.omAdd, Common.PATH_ADDRESSES, true);
+                        OrganizationEntryCounter oCounter = new OrganizationEntryCounter(m_oServerNode, Function.fAddress, OperationMode.omAdd, Common.PATH_ADDRESSES, true);
                         // The new tag is the counter's MaxId + 1, for example 41 gives "42".
                         // UpdateCountInfo runs only after the entry is created, so a failed create
                         // leaves the counter untouched.
@@ -534,7 +534,7 @@ namespace weltedex.ui.services.cm.service.prop
             // Ids -1 ("N/A") and 0 have no partition entry to open.
             if (oPartition != null && oPartition.GetId() != -1 && oPartition.GetId() != 0)
             {
-                PartitionPropertiesFrm oDlg = new PartitionPropertiesFrm((PartitionFrm)null, m_oServerNode, oPartition.Entry.getFullPath(), 1);
+                PartitionPropertiesFrm oDlg = new PartitionPropertiesFrm((PartitionFrm)null, m_oServerNode, oPartition.Entry.getFullPath());
                 oDlg.ShowDialog(this);
             }
 		}
@@ -614,11 +614,11 @@ namespace weltedex.ui.services.cm.service.prop
                     try
                     {
                         oFtp = new FtpClient();
-                        oFtp.Host = ((DServer)m_oServerNode.DS).CM.sHost;
-                        oFtp.Username = ((DServer)m_oServerNode.DS).CM.sFtpId;
-                        oFtp.Password = ((DServer)m_oServerNode.DS).CM.sFtpPassword;
-                        oFtp.Port = ((DServer)m_oServerNode.DS).CM.sFtpPort;
-                        oFtp.Passive = ((DServer)m_oServerNode.DS).CM.bFtpPassive;
+                        oFtp.Host = ((DServer)m_oServerNode.DS).CM.Host;
+                        oFtp.Username = ((DServer)m_oServerNode.DS).CM.FtpId;
+                        oFtp.Password = ((DServer)m_oServerNode.DS).CM.FtpPassword;
+                        oFtp.Port = ((DServer)m_oServerNode.DS).CM.FtpCtrlPort;
+                        oFtp.Passive = ((DServer)m_oServerNode.DS).CM.Passive;
                         // A short timeout keeps the dialog from hanging when the server is
                         // unreachable.
                         oFtp.Timeout = 3;
