@@ -2,7 +2,7 @@ using System.Runtime.InteropServices;
 
 // 비디오 코덱 관련 C함수를 정의한 클래스
 
-internal class VideoNative
+internal partial class VideoNative
 {
 
 	// 디코드

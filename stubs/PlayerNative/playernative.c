@@ -1,5 +1,6 @@
 /* Stand-in for the native libraries the player loads by DllImport (xvidcore, avcodec, h264dec, HeaderReader,
- * MotionDetectMV, DDDll, G711, winmm), written from the player's callers; Player.exe.config maps each name here.
+ * MotionDetectMV, DDDll, G711, winmm), written from the player's callers; Player.exe.config maps each name here, and the
+ * console's weltedexui.exe.config the decoders its VideoDecoder calls.
  * Decoding goes to Debian's libavcodec, drawing to X11, audio output to nowhere at real-time pace. */
 #include <libavcodec/avcodec.h>
 #include <X11/Xlib.h>
@@ -14,9 +15,9 @@
 #define CH_NUM 32
 #define CH_SIZE 1036800
 
-/* ---- decoders (xvidcore.dll: MPEG-4, avcodec.dll: H.264) ---- */
+/* ---- decoders (xvidcore.dll: MPEG-4, avcodec.dll: H.264 and H.263) ---- */
 typedef struct { AVCodecContext *ctx; AVFrame *frame; AVPacket *pkt; unsigned char *out; } chan_t;
-static chan_t g_mpeg4[CH_NUM], g_h264[CH_NUM];
+static chan_t g_mpeg4[CH_NUM], g_h264[CH_NUM], g_h263[CH_NUM];
 
 static int chan_open(chan_t *tab, enum AVCodecID codec_id, int w, int h)
 {
@@ -106,30 +107,50 @@ int InitDecoreH264(int x, int y) { return chan_open(g_h264, AV_CODEC_ID_H264, x,
 int DeleteChannelH264(int index) { return chan_close(g_h264, index); }
 
 /* The nine ints of param are passed on unchanged to YV12toRGB24_mmx. Plane and output addresses do not fit an int
- * on 64-bit, so the pointer slots carry tokens (channel and plane) that YV12toRGB24_mmx turns back into the addresses
- * kept here. The output is the caller's result array, a large object that the runtime does not move. */
+ * on 64-bit, so the pointer slots carry tokens (channel and plane; H.263 channels count on after H.264's) that
+ * YV12toRGB24_mmx turns back into the addresses kept here. The output is the caller's result array, a large object
+ * that the runtime does not move. */
 #define TOKEN(id, plane) (((id) + 1) * 4 + (plane))
+
+static int decode_planes(chan_t *tab, int first, unsigned char *source, unsigned char *result, int length, int id, int *param)
+{
+	if (!chan_decode(tab, id, source, length))
+		return 0;
+	AVFrame *f = tab[id].frame;
+	if ((long)f->width * f->height * 3 > CH_SIZE)
+		return 0;
+	tab[id].out = result;
+	int p[9] = { TOKEN(first + id, 0), f->linesize[0], TOKEN(first + id, 1), TOKEN(first + id, 2), f->linesize[1],
+		TOKEN(first + id, 3), f->width, f->height, f->width * 3 };
+	memcpy(param, p, sizeof(p));
+	return 200;
+}
 
 int DecoreDataH264(unsigned char *source, unsigned char *result, int length, int id, int flag, int *param)
 {
-	if (!chan_decode(g_h264, id, source, length))
-		return 0;
-	AVFrame *f = g_h264[id].frame;
-	if ((long)f->width * f->height * 3 > CH_SIZE)
-		return 0;
-	g_h264[id].out = result;
-	int p[9] = { TOKEN(id, 0), f->linesize[0], TOKEN(id, 1), TOKEN(id, 2), f->linesize[1], TOKEN(id, 3),
-		f->width, f->height, f->width * 3 };
-	memcpy(param, p, sizeof(p));
-	return 200;
+	return decode_planes(g_h264, 0, source, result, length, id, param);
+}
+
+void InitHandleH263(void) {}
+
+int InitDecoreH263(int x, int y) { return chan_open(g_h263, AV_CODEC_ID_H263, x, y); }
+
+int DeleteChannelH263(int index) { return chan_close(g_h263, index); }
+
+int DecoreDataH263(unsigned char *source, unsigned char *result, int length, int id, int flag, int *param)
+{
+	return decode_planes(g_h263, CH_NUM, source, result, length, id, param);
 }
 
 static unsigned char *token_ptr(int token)
 {
 	int id = token / 4 - 1, plane = token % 4;
-	if (id < 0 || id >= CH_NUM || !g_h264[id].ctx)
+	if (id < 0 || id >= 2 * CH_NUM)
 		return NULL;
-	return plane == 3 ? g_h264[id].out : g_h264[id].frame->data[plane];
+	chan_t *c = id < CH_NUM ? &g_h264[id] : &g_h263[id - CH_NUM];
+	if (!c->ctx)
+		return NULL;
+	return plane == 3 ? c->out : c->frame->data[plane];
 }
 
 void YV12toRGB24_mmx(int puc_y, int stride_y, int puc_u, int puc_v, int stride_uv, int puc_out, int width_y, int height_y,

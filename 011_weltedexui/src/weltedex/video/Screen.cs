@@ -175,7 +175,17 @@ namespace weltedex.video
 			if (width == 0 || height == 0)
 				return;
 
-			bitmap = new Bitmap(width, height, width * 3, System.Drawing.Imaging.PixelFormat.Format24bppRgb, source);
+			// copied row by row: Mono's libgdiplus does not draw a 24-bit bitmap made over outside memory
+			Bitmap oBitmap = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+			System.Drawing.Imaging.BitmapData oData = oBitmap.LockBits(new Rectangle(0, 0, width, height), System.Drawing.Imaging.ImageLockMode.WriteOnly, oBitmap.PixelFormat);
+			byte[] oRow = new byte[width * 3];
+			for (int y = 0; y < height; y++)
+			{
+				System.Runtime.InteropServices.Marshal.Copy(new IntPtr(source.ToInt64() + y * oRow.Length), oRow, 0, oRow.Length);
+				System.Runtime.InteropServices.Marshal.Copy(oRow, 0, new IntPtr(oData.Scan0.ToInt64() + y * oData.Stride), oRow.Length);
+			}
+			oBitmap.UnlockBits(oData);
+			bitmap = oBitmap;
 		}
 
 		private void Screen_Paint(object sender, System.Windows.Forms.PaintEventArgs e)

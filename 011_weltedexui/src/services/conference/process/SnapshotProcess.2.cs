@@ -10,13 +10,12 @@ namespace weltedex.ui.services.conference.process
 {
 	/// <summary>
 	/// The decoding half of SnapshotProcess: turns one downloaded snapshot into 24-bit pixels for
-	/// the panel's snapshot screen. JPEG snapshots are decoded with System.Drawing; the console
-	/// carries no MPEG-4/H.263/H.264 decoder, so those frames are logged and skipped.
+	/// the panel's snapshot screen. JPEG snapshots are decoded with System.Drawing, MPEG-4, H.263
+	/// and H.264 frames by VideoDecoder, each with a decoder of its own.
 	/// </summary>
 	public partial class SnapshotProcess
 	{
-		// The screen's bitmap wraps this buffer without copying, so it stays pinned until the
-		// next frame replaces it.
+		// The JPEG pixels stay pinned until the next frame replaces them.
 		private byte[] m_oPixels = null;
 		private GCHandle m_oPixelsHandle;
 
@@ -24,7 +23,37 @@ namespace weltedex.ui.services.conference.process
 		{
 			if (m_nCodec != FORMAT_JPEG)
 			{
-				DebugView.Debug.println("snapshot codec " + m_nCodec + " is not decoded here (JPEG only)");
+				byte[] oPicture = null;
+				int nId;
+				switch (m_nCodec)
+				{
+					case CODEC_H263 :
+						nId = VideoDecoder.DecoderInit_H263(m_nWidth, m_nHeight);
+						if (VideoDecoder.DecoderMain_H263(oFrame, nLen, nId, true) == VideoDecoder.SUCCESS)
+							oPicture = VideoDecoder.result_H263[nId];
+						VideoDecoder.DecoderDelete_H263(nId);
+						break;
+					case CODEC_H264 :
+						nId = VideoDecoder.DecoderInit_H264(m_nWidth, m_nHeight);
+						if (VideoDecoder.DecoderMain_H264(oFrame, nLen, nId, true) == VideoDecoder.SUCCESS)
+							oPicture = VideoDecoder.result_H264[nId];
+						VideoDecoder.DecoderDelete_H264(nId);
+						break;
+					default :
+						nId = VideoDecoder.DecoderInit(m_nWidth, m_nHeight);
+						if (VideoDecoder.DecoderMain(oFrame, nLen, nId, true) == VideoDecoder.SUCCESS)
+							oPicture = VideoDecoder.result[nId];
+						VideoDecoder.DecoderDelete(nId);
+						break;
+				}
+				if (oPicture == null)
+				{
+					DebugView.Debug.println("snapshot codec " + m_nCodec + ": no picture decoded");
+					return;
+				}
+				GCHandle oHandle = GCHandle.Alloc(oPicture, GCHandleType.Pinned);
+				m_oFrame.GetSnapshotScr().drawImage(oHandle.AddrOfPinnedObject(), m_nWidth, m_nHeight);
+				oHandle.Free();
 				return;
 			}
 			using (MemoryStream oStream = new MemoryStream(oFrame, 0, nLen))
