@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -91,6 +94,47 @@ public class ServicesJobsTests
 		((DServer)oNode.DS).Ldap.deleteEntry(oEntry.getDn());
 		Assert.StartsWith("audio.codec=", Value(oEntry, "confatPartyInfo"));
 		Assert.Equal(nRows + 1, oList.GetLvControl().Items.Count);
+	}
+
+	// C15: the picture file the MCU holds for a conference shows, decoded, in the active conference panel's snapshot screen
+	[Fact]
+	public void ActiveConferenceSnapshotShowsTheMcusPicture()
+	{
+		MenuNode oNode = Login();
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
+		using (TcpClient oControl = new TcpClient("127.0.0.1", 5990))
+		{
+			byte[] abLine = Encoding.ASCII.GetBytes("snapshot 7101 " + Path.Combine(sDir, "tests", "data", "conference", "snapshot.mpeg4") + " 320 240\n");
+			oControl.GetStream().Write(abLine, 0, abLine.Length);
+			new StreamReader(oControl.GetStream()).ReadLine();
+		}
+		Form oWindow = new Form();
+		ActiveConferencesFrm oList = new ActiveConferencesFrm(oNode);
+		oWindow.Controls.Add(oList);
+		oWindow.Show();
+		ActiveConferencePanel oPanel = (ActiveConferencePanel)((TabControl)Field(oList, "tcConference")).TabPages[0].Controls[0];
+		http.CSocketMgr oHttp = new http.CSocketMgr(oPanel.Host, oPanel.CtrlPort, oPanel.HttpAuth, oPanel.HttpId, oPanel.HttpPwd);
+		oHttp.startConf("7101");
+		try
+		{
+			string sId = null;
+			foreach (http.CConfList oConf in oHttp.getConfList()) if (oConf.sConfNumber == "7101") sId = oConf.sConfId;
+			oPanel.GetType().GetField("m_sSelectedSessionId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oPanel, sId);
+			Click(oPanel, "miSnaphot_Click");
+
+			weltedex.video.Screen oScreen = oPanel.GetSnapshotScr();
+			for (int i = 0; i < 100 && Field(oScreen, "bitmap") == null; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			Bitmap oShown = new Bitmap(oScreen.Width, oScreen.Height);
+			oScreen.DrawToBitmap(oShown, new Rectangle(0, 0, oShown.Width, oShown.Height));
+			// the test picture's colour bars, not the screen's grey
+			Assert.NotEqual(oShown.GetPixel(oShown.Width / 16, oShown.Height / 2), oShown.GetPixel(oShown.Width * 15 / 16, oShown.Height / 2));
+		}
+		finally
+		{
+			oHttp.stopConf("7101");
+			oWindow.Close();
+		}
 	}
 
 	// C16: an IVR cluster keeps the tags of the IVR servers moved into it

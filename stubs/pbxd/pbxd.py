@@ -8,7 +8,9 @@
   pbxd.py ctl LINE...              send one control line: alarm L M S TEXT | call add FROM TO | call clear |
                                    register NUMBER [0|1] | media add TYPE [FILE [ATTR=VALUE...]] | transcoding add |
                                    presence add messenger|phone GROUP USER [STATUS [old]] |
-                                   mail add ADDRESS_ID | event TEXT (syslog line to the registered consoles) | state
+                                   mail add ADDRESS_ID | event TEXT (syslog line to the registered consoles) |
+                                   snapshot NUMBER FILE [WIDTH HEIGHT] (the picture file of conference NUMBER's snapshot,
+                                   an absolute path ending in .mpeg4, .h263, .h264 or .jpeg; default size 640 480) | state
 
 All servers share one state: the box's running configuration (changed by CLI over SSCP and over
 HTTP), conferences, calls, registrations, sessions, mailboxes and the files under the FTP root.
@@ -67,6 +69,7 @@ class Box:
         self.presence = []                     # presence clients (ctl presence add): id, kind, group, user, status, old
         self.uploads = {}                      # upload session id -> dict
         self.mailboxes = {}                    # address id -> dict
+        self.snapshots = {}                    # conference number -> (picture file, width, height) (ctl snapshot)
         self.mails = {}                        # address id -> list of mails
         self.em_clients = {}                   # (ip, dataport) -> registration
         self.syslog_targets = set()
@@ -217,6 +220,9 @@ class Box:
                      r'party userclass \S+|party (?:assign|release)-floor|floor-full \S+|arrange \S+|layout \S+) (.*)$', line)
         if m:
             return self.conference(m.group(1), m.group(2).split())
+        m = re.match(r'conference snapshot (start|stop)(?: iframe freerun)? (\S+) (\S+)$', line)
+        if m:
+            return self.snapshot(*m.groups())
         m = re.match(r'call-manager call drop (\S+)$', line)
         if m:
             return '' if self.calls.pop(m.group(1), None) else 'no such call ' + m.group(1)
@@ -291,6 +297,28 @@ class Box:
             else:
                 p['vmute' if op.endswith('video') else 'mute'] = 0 if 'unmute' in op else 1
         return '1'
+
+    def snapshot(self, op, conf, arg):
+        """snapshot start answers the snapshot session, the picture's size and the path the console fetches it from
+        over HTTP (its suffix, the codec, is the suffix of the conference's picture file); stop answers 1"""
+        c = next((c for c in self.confs.values() if str(c['id']) == conf or c['no'] == conf), None)
+        if c is None:
+            return '2<SP>no such conference'
+        if op == 'stop':
+            return '1'
+        if c['no'] not in self.snapshots:
+            return '2<SP>no snapshot picture'
+        f, w, h = self.snapshots[c['no']]
+        sess, codec = self.next_id(), f.rsplit('.', 1)[-1]
+        return '<SP>'.join(['1', 'ok', str(sess), conf, codec, str(w), str(h), '/snapshot/%s/%d.%s' % (c['no'], sess, codec), arg])
+
+    def snapshot_file(self, path):
+        """the bytes of the picture file of a snapshot path's conference (/snapshot/NUMBER/SESSION.CODEC), read on each fetch"""
+        try:
+            with open(self.snapshots[path.split('/')[2]][0], 'rb') as f:
+                return f.read()
+        except (IndexError, KeyError, OSError):
+            return b''
 
     def iface(self, name, unit):
         return 'in %s %s' % (name, unit)
@@ -923,6 +951,12 @@ class HttpHandler(socketserver.StreamRequestHandler):
             want = base64.b64encode(('%s:%s' % (box.a.http_id, box.a.http_pwd)).encode()).decode()
             if box.find(None, 'http auth') and auth != want:
                 body = 'You must be authenticated to use this service!'
+            elif path.startswith('/snapshot/'):     # the picture alone: the console reads this reply raw
+                data = box.snapshot_file(path)
+                log('http: %s -> %d bytes' % (path, len(data)))
+                self.wfile.write(data)
+                self.wfile.flush()
+                continue
             else:
                 body = self.run(box, path)
             log('http: %s -> %r' % (path, body[:200]))
@@ -1054,6 +1088,9 @@ def make_control(box, sscp):
                     for t in targets:
                         u.sendto(line.encode('utf-8'), t)
                 return 'ok %d' % len(targets)
+            if w[0] == 'snapshot':
+                box.snapshots[w[1]] = (w[2], int((w[3:] + ['640'])[0]), int((w[4:] + ['480'])[0]))
+                return 'ok'
             if w[0] == 'state':
                 return repr(dict(sessions=[(s.role, s.peer, s.bound, s.mode) for s in box.sessions], confs=box.confs,
                                  calls=box.calls, regs=box.regs, em=list(box.em_clients)))
