@@ -111,6 +111,32 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
 		oLdap.deleteEntry(((CLdapEntry)oUsers[0]).getDn());
 	}
+	// Servers > Add MCU Server makes an MCU device that the list shows
+	[Fact]
+	public void McuServerAddedFromTheServerListIsListed()
+	{
+		MenuNode oNode = Login();
+		string sName = "mcu" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		ServerPropertiesFrm oFrm = new ServerPropertiesFrm(oNode, ContentType.ctAdd);
+		foreach (string sField in new string[] { "tbServerName", "tbUserId" })
+		{
+			CTextBox tb = (CTextBox)typeof(ServerPropertiesFrm).GetField(sField, F).GetValue(oFrm);
+			tb.disableFlag();	// as typed
+			tb.Text = sName;
+		}
+		Timer oCloser = Closer();
+		typeof(ServerPropertiesFrm).GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		oCloser.Stop();
+
+		ServerListFrm oList = new ServerListFrm(oNode);
+		oList.LoadServerList();
+		MnmItem oItem = null;
+		foreach (MnmItem i in oList.GetLvControl().Items)
+			if (i.Text == sName) oItem = i;
+		Assert.NotNull(oItem);
+		((DServer)oNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
+		Assert.Equal(Common.AP_MODEL_MCU, oItem.Type);
+	}
 	// a remote call manager added through its dialog is listed by the Remote Call Managers window
 	[Fact]
 	public void RemoteCallManagerAddedIsListed()

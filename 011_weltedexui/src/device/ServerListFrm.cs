@@ -298,6 +298,7 @@ namespace weltedex.ui.device
 					int modelType = 0;
 					// These fields are reset for each entry so that values from the previous entry
 					// do not carry over.
+					strModel = "";
 					strIP = "";
 					strDescription = "";
 					strDevicePool = "";
@@ -481,8 +482,8 @@ namespace weltedex.ui.device
 				this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
 				// The same dialog class is used for editing in miProperties_Click, where it is
-				// given 1 and an entry path.
-				weltedex.ui.device.prop.ServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.ServerPropertiesFrm(m_oServerNode);
+				// given an entry path.
+				weltedex.ui.device.prop.ServerPropertiesFrm frmProperties = new weltedex.ui.device.prop.ServerPropertiesFrm(m_oServerNode, weltedex.comm.ContentType.ctAdd);
 				frmProperties.ShowDialog(this);
 				LoadServerList();
 			}

@@ -70,6 +70,18 @@ namespace weltedex.ui.device.prop
 		}
 
 		/// <summary>
+		/// Add MCU Server of the server list: the General and MCU tabs, and OK creates the device.
+		/// </summary>
+		public ServerPropertiesFrm( weltedex.share.MenuNode oServerNode, weltedex.comm.ContentType oContentType )
+			: this( oServerNode )
+		{
+			m_oContentType = oContentType;
+			this.tcServer.TabPages.Clear();
+			this.tcServer.TabPages.Add( tpGeneral );
+			this.tcServer.TabPages.Add( tpMcu );
+		}
+
+		/// <summary>
 		/// The chained constructor has already loaded the device and added tabs from its profile
 		/// references. This constructor clears those tabs and rebuilds them from the given model
 		/// type, so General comes first, then at most one service tab, then Status.

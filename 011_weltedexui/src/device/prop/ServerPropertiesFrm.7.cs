@@ -321,7 +321,19 @@ namespace weltedex.ui.device.prop
 					updateTranscodingProfile();
 				}
 
-				((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sDeviceDn, hash);
+				if (m_oContentType == ContentType.ctAdd)
+				{
+					weltedex.ui.search.OrganizationEntryCounter oCounter = new weltedex.ui.search.OrganizationEntryCounter(m_oServerNode, weltedex.ui.search.Function.fTerminal, weltedex.ui.search.OperationMode.omAdd, Common.PATH_DEVICES, false, false);
+					string sTag = (oCounter.MaxId + 1).ToString();
+					hash.Add("apatTag", new CAttribute("apatTag", sTag));
+					hash.Add("apatModelT", new CAttribute("apatModelT", Common.AP_MODEL_MCU.ToString()));
+					((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, "apocDevice", hash);
+					oCounter.UpdateCountInfo();
+				}
+				else
+				{
+					((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sDeviceDn, hash);
+				}
 				// Runs only after the device entry has been written. The connector is rebuilt so
 				// that it reconnects using the interface addresses just saved. Rebuilding before
 				// the write would reconnect with the old addresses.
