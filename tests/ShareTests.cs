@@ -143,6 +143,18 @@ public class ShareTests
 		Assert.True(dtp.isChanged());
 	}
 
+	// Mono's spinner does not take the first typed text after a Value that left its text as it was
+	[Fact]
+	public void NumericUpDownTakesATypedNumber()
+	{
+		CNumericUpDown ud = new CNumericUpDown();
+		ud.Value = 0;
+		foreach (Control c in ud.Controls)
+			if (c is TextBox) c.Text = "5";	// as typed into its text box
+		Assert.True(ud.isChanged());
+		Assert.Equal(5, ud.Value);
+	}
+
 	[Fact]
 	public void TextBoxKeepsTheLoadedTextAsBeforeTextWhileTheUserTypes()
 	{

@@ -24,6 +24,8 @@ namespace weltedex.share.control
 		{
 			get
 			{
+				// typed text first: Mono may not count typing as a user edit, and base.Value keeps the old value
+				ValidateEditText();
 				return base.Value;
 			}
 			set
@@ -35,7 +37,7 @@ namespace weltedex.share.control
 
 		public bool isChanged()
 		{
-			if(nBeforeValue != base.Value)
+			if(nBeforeValue != this.Value)
 				return true;
 			else
 				return false;
