@@ -58,6 +58,7 @@ public class ConsoleTests
 		oWindow.Controls.Add(oLogin);
 		oWindow.Show();
 		((TextBox)typeof(WebLoginFrm).GetField("tbPwd", F).GetValue(oLogin)).Text = oSettings.SelectSingleNode("/smm/ldap-server/password").InnerText;
+		Common.DM = null;	// another test's
 		typeof(WebLoginFrm).GetMethod("btnOk_Click", F).Invoke(oLogin, new object[] { null, EventArgs.Empty });
 
 		MenuNode oServer = (MenuNode)Common.Main.GetServerNodeList()[0];
@@ -68,6 +69,19 @@ public class ConsoleTests
 			Assert.True(oDs.IsConnected());
 			Assert.False(oWindow.Controls.Contains(oLogin));
 			Assert.Equal(UserLevel.ulAdmin, oDs.Level);	// apatUserLevel 1 of the seed's administrator
+
+			// smm.ini [Database] Enable: the login connected the call statistics' database; lost, a query's Reconnect (OK) runs it
+			Assert.NotNull(Common.DM);
+			Common.DM = null;
+			System.Windows.Forms.Timer oOk = new System.Windows.Forms.Timer();
+			oOk.Interval = 200;
+			oOk.Tick += delegate { foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) if (f.Modal && f.AcceptButton != null) f.AcceptButton.PerformClick(); };
+			oOk.Start();
+			weltedex.ui.statistics.call.CallUsageStatisticsFrm oStatistics = new weltedex.ui.statistics.call.CallUsageStatisticsFrm(Common.Main, oServer);
+			IntPtr h = oStatistics.Handle;
+			oStatistics.LoadStatistics(DateTime.Now);
+			oOk.Stop();
+			Assert.NotEqual(0, ((XPTable.Models.Table)oStatistics.GetType().GetField("tStatistics", F).GetValue(oStatistics)).RowCount);
 
 			MenuNode oPartition = Find(oServer, MenuNode.NT_PARTITION, null);
 			oPartition.TreeView.SelectedNode = oPartition;

@@ -134,7 +134,8 @@ namespace weltedex.ui
 
 		/// <summary>
 		/// bInit: the first connection of a login; its failure is thrown to the login, and on
-		/// success the user level, the call manager and the SSCP connector are set up.
+		/// success the user level, the call manager, the SSCP connector and the statistics
+		/// database are set up.
 		/// bReconnect: only a lost connection is opened again (DirectoryServerMonitoring calls
 		/// this every 30 s from its own thread, so nothing here touches a control).
 		/// </summary>
@@ -168,6 +169,9 @@ namespace weltedex.ui
 			oDs.CM = Common.GetCmDefConnectInfo(oServerNode);
 			oDs.SscpConnector = new SscpServerConnector(oServerNode);
 			m_oCmServerNodeHash[oDs.CM.Host] = oServerNode;
+			// the call statistics' database of smm.ini [Database], when enabled there
+			if (Common.DB_ENABLE && Common.DM == null)
+				InitDB();
 			try
 			{
 				m_oEventMonitoringPanel.updateEventSource(oServerNode);

@@ -307,7 +307,7 @@ namespace weltedex.ui.statistics.call
 		public void LoadStatistics(DateTime oDateTime)
 		{
 			// A null Common.DM means there is no database connection; the user either reconnects,
-			// which does not run the query, or the window closes.
+			// which then runs the query, or the window closes.
 			if (Common.DM == null)
 			{
 				DialogResult	eChoice = System.Windows.Forms.DialogResult.None;
@@ -318,6 +318,8 @@ namespace weltedex.ui.statistics.call
 				if (eChoice == DialogResult.OK)
 				{
 					m_oParent.InitDB();
+					if (Common.DM != null)
+						LoadStatistics(oDateTime);
 				}
 				else
 				{

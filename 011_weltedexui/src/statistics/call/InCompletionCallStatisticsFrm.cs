@@ -335,6 +335,8 @@ namespace weltedex.ui.statistics.call
 				if( oRes == DialogResult.OK )
 				{
 					m_oParent.InitDB();
+					if( weltedex.comm.Common.DM != null )
+						LoadStatistics( oDateTime );
 				}
 				else
 				{

@@ -223,14 +223,18 @@ namespace weltedex.ui.statistics.call
 
         public void LoadStatistics(DateTime oDateTime)
         {
-            // A null data manager means there is no database connection. Choosing OK only
-            // reconnects and does not run the query, while Cancel closes the window.
+            // A null data manager means there is no database connection. Choosing OK
+            // reconnects and then runs the query, while Cancel closes the window.
             if (Common.DM == null)
             {
                 DialogResult oRes = MessageBox.Show(this, "Database server '" + Common.DB_HOST + ":" + Common.DB_PORT + "' is down or unavailable. Reconnect database server?",
                     "Reconnect", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
                 if (oRes == DialogResult.OK)
+                {
                     m_oParent.InitDB();
+                    if (Common.DM != null)
+                        LoadStatistics(oDateTime);
+                }
                 else
                 {
                     Close();
