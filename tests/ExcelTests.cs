@@ -25,8 +25,7 @@ public class ExcelTests
 		return oDoc.SelectSingleNode(sXPath).InnerText;
 	}
 
-	[Fact]
-	public void LocationExportedToXlsIsImportedBack()
+	static MenuNode Login()
 	{
 		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
 		DServer oDs = new DServer();
@@ -37,6 +36,58 @@ public class ExcelTests
 		oDs.Connect();
 		MenuNode oNode = new MenuNode("PBX");
 		oNode.DS = oDs;
+		return oNode;
+	}
+
+	static CLdapEntry Address(DServer oDs, string sPath, string sTag, params string[] sAttrs)
+	{
+		Hashtable oAttrs = new Hashtable();
+		for (int i = 0; i < sAttrs.Length; i += 2)
+			oAttrs.Add(sAttrs[i], new CAttribute(sAttrs[i], sAttrs[i + 1]));
+		return oDs.Ldap.createCommonEntry(sPath, "cmatTag", sTag, "cmocAddress", oAttrs);
+	}
+
+	// a hunt group of one phone number: its number in the hunt group sheet (an error opens a message box: run aside)
+	[Fact]
+	public void HuntGroupOfOneNumberIsExported()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "1").getDn();
+		string sHunt = Address(oDs, Common.PATH_HUNT_GROUP, sTag, "cmatAddressString", "7" + sTag, "cmatAddressT", "3", "cmatHuntModeT", "1", "cmatHuntGroups", sTag + "=0").getDn();
+		ArrayList oNumbers = new ArrayList();
+		Exception oError = null;
+		Thread oRun = new Thread(delegate ()
+		{
+			try
+			{
+				ExcelExportImport oFrm = new ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, null, oNode, ExcelExportImport.PT_EXCEL_EXPORT);
+				oFrm.m_oExcelProgressFrm = new ExcelProgressFrm(oFrm);
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				for (int i = 4; i < 30; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+				new weltedex.ui.util.excel.call.ExportCall(oNode).exportHuntGroup(oWB, oFrm);
+				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.call.ExportCall.HUNT_GROUP];
+				for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++) oNumbers.Add(((Excel.Range)oWS.Cells[r, 6]).Value2);
+			}
+			catch (Exception e) { oError = e; }
+		});
+		oRun.SetApartmentState(ApartmentState.STA);
+		oRun.IsBackground = true;
+		oRun.Start();
+		bool bDone = oRun.Join(60000);
+		oDs.Ldap.deleteEntry(sHunt);
+		oDs.Ldap.deleteEntry(sPhone);
+		Assert.True(bDone, "the export did not finish");
+		Assert.Null(oError);
+		Assert.Contains("8" + sTag, oNumbers.ToArray());
+	}
+
+	[Fact]
+	public void LocationExportedToXlsIsImportedBack()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
 		string sName = "xl" + Guid.NewGuid().ToString("N").Substring(0, 8), sFile = Path.Combine(Path.GetTempPath(), sName + ".xls");
 		Hashtable oAttrs = new Hashtable();
 		oAttrs.Add("cn", new CAttribute("cn", sName));

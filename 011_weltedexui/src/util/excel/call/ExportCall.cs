@@ -2467,12 +2467,14 @@ namespace weltedex.ui.util.excel.call
                             }
                             else
                             {
-                                // A single member is looked up under the general address path with
-                                // no type check, so its number always goes to Phone Number.
+                                // A single member is looked up under the path for its type, as above.
                                 String sTag = hunt_groups;
                                 cmatHuntGroup = sTag.Split('=');
 
-                                dn = "cmatTag=" + cmatHuntGroup[0] + "," + Common.PATH_ADDRESSES;
+                                if (cmatHuntGroup[1].CompareTo("100") != 0)
+                                    dn = "cmatTag=" + cmatHuntGroup[0] + "," + Common.PATH_PHONE_NUM;
+                                else
+                                    dn = "cmatTag=" + cmatHuntGroup[0] + "," + Common.PATH_HUNT_GROUP;
 
                                 ht_value = ((DServer)m_oServerNode.DS).Ldap.getProperty(dn);
                                 if (ht_value.ContainsKey("cmatPartitionId"))
