@@ -111,6 +111,17 @@ public class ServicesJobsTests
 		Assert.Equal(((MnmItem)lvServer.Items[0]).Id, Value(oEntry, "apatList"));
 	}
 
+	// C16: Refresh lists the IVR servers' scenarios anew, so one deleted since the list was loaded goes
+	[Fact]
+	public void IvrScenarioRefreshDropsADeletedScenario()
+	{
+		weltedex.ui.services.ivr.IvrScenarioPanel oPanel = new weltedex.ui.services.ivr.IvrScenarioPanel(Login(), new string[0], "1");
+		ListView lv = (ListView)Field(oPanel, "lvScenario");
+		lv.Items.Add(new MnmItem(new string[] { "deleted", "", "" }));
+		Click(oPanel, "miRefresh_Click");
+		Assert.Empty(lv.Items);
+	}
+
 	// C17: a presence server preference lists the presence servers chosen for it
 	[Fact]
 	public void PresencePreferenceDialogStoresItsServers()

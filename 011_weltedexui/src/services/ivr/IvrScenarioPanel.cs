@@ -213,9 +213,8 @@ namespace weltedex.ui.services.ivr
 										XmlAttribute attDesc = (XmlAttribute)xNode.Attributes.GetNamedItem("desc");
 										
 										// Names already listed are skipped, so a scenario present
-										// on several servers, or a repeated refresh, adds only one
-										// row; its path comes from the first server that reported
-										// it.
+										// on several servers adds only one row; its path comes
+										// from the first server that reported it.
 										if (!isRegScenario(attName.Value)) { 										
 											// Column 1 is left empty here and is filled from the
 											// directory afterwards.
@@ -324,6 +323,7 @@ namespace weltedex.ui.services.ivr
 
 		void miRefresh_Click(object sender, System.EventArgs e)
 		{
+			lvScenario.Items.Clear();
 			for (int i = 0; i < m_oProviders.Length; i++) {
 				if (m_oProviders[i] != null) {
 					try {
