@@ -61,6 +61,7 @@ public class ConsoleTests
 			try { Open(); } catch (Exception e) { oError = e; }
 		};
 		Application.Idle += oOpen;
+		Common.DM = null;	// another test's
 		typeof(weltedex.ui.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] {
 			oLdap["username"].InnerText, oLdap["password"].InnerText, oLdap["ip"].InnerText, oLdap["port"].InnerText, "dc=minetor,dc=com" } });
 		if (oError != null) throw oError;
@@ -76,6 +77,19 @@ public class ConsoleTests
 			Assert.True(oDs.IsConnected());
 			Assert.Null(Common.Main.Parent.Controls["webLogin"]);
 			Assert.Equal(UserLevel.ulAdmin, oDs.Level);	// apatUserLevel 1 of the seed's administrator
+
+			// smm.ini [Database] Enable: the login connected the call statistics' database; lost, a query's Reconnect (OK) runs it
+			Assert.NotNull(Common.DM);
+			Common.DM = null;
+			System.Windows.Forms.Timer oOk = new System.Windows.Forms.Timer();
+			oOk.Interval = 200;
+			oOk.Tick += delegate { foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) if (f.Modal && f.AcceptButton != null) f.AcceptButton.PerformClick(); };
+			oOk.Start();
+			weltedex.ui.statistics.call.CallUsageStatisticsFrm oStatistics = new weltedex.ui.statistics.call.CallUsageStatisticsFrm(Common.Main, oServer);
+			IntPtr h = oStatistics.Handle;
+			oStatistics.LoadStatistics(DateTime.Now);
+			oOk.Stop();
+			Assert.NotEqual(0, ((XPTable.Models.Table)oStatistics.GetType().GetField("tStatistics", F).GetValue(oStatistics)).RowCount);
 
 			MenuNode oPartition = Find(oServer, MenuNode.NT_PARTITION, null);
 			oPartition.TreeView.SelectedNode = oPartition;
