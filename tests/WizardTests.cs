@@ -7,6 +7,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using wizard::weltedex.ui.comm;
 
@@ -105,16 +106,20 @@ public class WizardTests
 			"include /etc/ldap/schema/inetorgperson.schema\ninclude " + Data + "/../../011_weltedexui/data/ldap/weltedex.schema\n" +
 			"pidfile " + sDir + "/slapd.pid\nmodulepath /usr/lib/ldap\nmoduleload back_mdb\naccess to * by users write by * read\n" +
 			"database mdb\nsuffix \"dc=minetor,dc=com\"\nrootdn \"cn=Manager,dc=minetor,dc=com\"\nrootpw secret\ndirectory " + sDir + "\n");
-		// the seed's servers are of today's layout: the old data names none (8.43 rebuilds every server it finds)
-		string sSeed = sDir + "/seed.ldif";
-		File.WriteAllText(sSeed, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(Data + "/../../011_weltedexui/data/ldap/seed.ldif"), "\napatModelT: [^\n]*", ""));
-		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + sSeed);
+		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/../../011_weltedexui/data/ldap/seed.ldif");
 		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/wizard/olddata.ldif");
 		Run("/usr/sbin/slapd", "-f " + sConf + " -h ldap://127.0.0.1:" + nPort + "/");
 		try
 		{
-			wizard::upgrade.DataUpgrade.prvUpgrade("127.0.0.1", nPort.ToString(), "dc=minetor,dc=com", "cn=Manager,dc=minetor,dc=com", "secret", 30, 8.43);
-			Assert.Equal("Complete", wizard::upgrade.DataUpgrade.prvGetUpgradVersion());
+			Common.LDAP_PORT = nPort;
+			Common.LDAP_DN = "";
+			MForm.m_oVersionInformationFrm = new wizard::weltedex.ui.conf.VersionInformationFrm(null);
+			((ComboBox)typeof(wizard::weltedex.ui.conf.VersionInformationFrm).GetField("cbVersion", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MForm.m_oVersionInformationFrm)).Text = "8.43";
+			new wizard::weltedex.ui.conf.InformationFrm(null).Show();
+			while (!(Application.OpenForms[Application.OpenForms.Count - 1] is wizard::weltedex.ui.CompleteFrm))
+				Application.DoEvents();
+			Assert.Equal((int)ResultProcess.SUCCESS, Common.RESULT_PROCESS);
+			Application.OpenForms[Application.OpenForms.Count - 1].Close();
 
 			weltedex.ldap.CManager oLdap = new weltedex.ldap.CManager("127.0.0.1", nPort.ToString(), "dc=minetor,dc=com", "cn=Manager,dc=minetor,dc=com", "secret", 15000);
 			string sAddresses = "ou=addresses,ou=domain,ou=APCM_C1,dc=minetor,dc=com";
