@@ -5,6 +5,7 @@ using System.IO;
 using Player.Channel;
 using Player.StreamHandler;
 using Player.UI;
+using Player.Wave;
 using Xunit;
 
 public class PlayerTests
@@ -94,5 +95,21 @@ public class PlayerTests
 			Assert.Equal(360, oReader.m_oTypes.Count);
 		}
 		File.Delete(sPath);
+	}
+
+	[Fact]
+	public void DisposingTheWaveOutDuringPlaybackHandsBackThePlayingBufferUnplayed()
+	{
+		// As WaveManager.Start makes it: 8 kHz 16-bit mono, five buffers of 10000 bytes (0.625 s each).
+		string sSink = Path.GetTempFileName();
+		Environment.SetEnvironmentVariable("PLAYER_WAVE_OUT", sSink);
+		WaveOutPlayer oPlayer = new WaveOutPlayer(-1, new WaveFormat(8000, 16, 1), 1000 * 10, 5, delegate(IntPtr data, int size, int timeStamp) { });
+		System.Threading.Thread.Sleep(100);
+		oPlayer.Finished = true;
+		// Dispose waits for the first buffer to end, then resets while the second one plays.
+		oPlayer.Dispose();
+		Environment.SetEnvironmentVariable("PLAYER_WAVE_OUT", null);
+		Assert.Equal(10000, new FileInfo(sSink).Length);
+		File.Delete(sSink);
 	}
 }

@@ -335,13 +335,20 @@ static void *wave_run(void *arg)
 			pthread_cond_wait(&dev->cond, &dev->lock);
 			continue;
 		}
+		long ns = (long)it->hdr.dwBufferLength * 1000000000L / dev->bytes_per_sec;
+		struct timespec ts;
+		clock_gettime(CLOCK_REALTIME, &ts);
+		ns += ts.tv_nsec;
+		ts.tv_sec += ns / 1000000000L;
+		ts.tv_nsec = ns % 1000000000L;
+		/* the buffer stays at the head while it plays, so that a reset hands it back too */
+		while (dev->head == it && !dev->closing && pthread_cond_timedwait(&dev->cond, &dev->lock, &ts) == 0)
+			;
+		if (dev->head != it || dev->closing)
+			continue;
 		dev->head = it->next;
 		if (!dev->head)
 			dev->tail = NULL;
-		pthread_mutex_unlock(&dev->lock);
-		long ns = (long)it->hdr.dwBufferLength * 1000000000L / dev->bytes_per_sec;
-		struct timespec ts = { ns / 1000000000L, ns % 1000000000L };
-		nanosleep(&ts, NULL);
 		const char *sink = getenv("PLAYER_WAVE_OUT");
 		FILE *f = sink ? fopen(sink, "ab") : NULL;
 		if (f) {
@@ -351,7 +358,6 @@ static void *wave_run(void *arg)
 		if (dev->proc)
 			dev->proc(dev, WOM_DONE, dev->instance, &it->hdr, 0);
 		free(it);
-		pthread_mutex_lock(&dev->lock);
 	}
 	pthread_mutex_unlock(&dev->lock);
 	return NULL;
@@ -392,13 +398,14 @@ int waveOutWrite(wave_dev *dev, WAVEHDR *hdr, int size)
 	return 0;
 }
 
-/* Hands every pending buffer back at once. */
+/* Hands every pending buffer back at once, the playing one too; the device calls back under its lock, so none
+ * comes after this returns. */
 int waveOutReset(wave_dev *dev)
 {
 	pthread_mutex_lock(&dev->lock);
 	wave_item *it = dev->head;
 	dev->head = dev->tail = NULL;
-	pthread_mutex_unlock(&dev->lock);
+	pthread_cond_signal(&dev->cond);
 	while (it) {
 		wave_item *next = it->next;
 		if (dev->proc)
@@ -406,6 +413,7 @@ int waveOutReset(wave_dev *dev)
 		free(it);
 		it = next;
 	}
+	pthread_mutex_unlock(&dev->lock);
 	return 0;
 }
 
