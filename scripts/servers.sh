@@ -89,7 +89,7 @@ start_pg() {
 start_ftp() {
 	local d=$RUN/ftp
 	if [ "$ME" != 0 ]; then echo "vsftpd skipped: needs root (local user login)"; return 0; fi
-	mkdir -p "$d/empty" "$FTP_ROOT"/hd/{alarm,ldap/ldap-data,minetor/sys_announ/3.1/ENG,scenario/welcome,storage/UMS_UMS,tone,upload}
+	mkdir -p "$d/empty" "$FTP_ROOT"/hd/{alarm,cdr,ldap/ldap-data,minetor/sys_announ/3.1/ENG,scenario/welcome,storage/UMS_UMS,tone,upload}
 	[ -f "$FTP_ROOT/hd/scenario/project.lst" ] || echo '<projects><project name="welcome" path="welcome"/></projects>' > "$FTP_ROOT/hd/scenario/project.lst"
 	id -u $FTP_USER > /dev/null 2>&1 || useradd --system --no-create-home --home-dir "$FTP_ROOT" --shell /bin/sh $FTP_USER || return 1
 	echo "$FTP_USER:$FTP_PW" | chpasswd && chown -R $FTP_USER: "$FTP_ROOT"

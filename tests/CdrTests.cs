@@ -12,7 +12,7 @@ using XPTable.Models;
 
 // The four cdr.exe reports through each form's own loading code (Execute, as its worker thread
 // runs it) against the PostgreSQL of scripts/servers.sh (settings/cdr/cdr.xml), on call records
-// inserted here under their own node address.
+// inserted here under their own node address; call usage also on SQLite, from the call manager's log.
 public class CdrTests : IDisposable
 {
 	const string NODE = "cdr-test";
@@ -126,6 +126,33 @@ public class CdrTests : IDisposable
 		Assert.Equal(new[] { "1", "11", "4", "3", "1", "135" }, Row(oForm, 0));
 		Assert.Equal(new[] { "2", "12", "2", "1", "1", "120" }, Row(oForm, 1));
 		Assert.Equal(new[] { "3", "13", "1", "0", "1", "0" }, Row(oForm, 2));
+	}
+
+	[Fact]
+	public void CallUsageOnSQLiteLoadsTheDaysLogFromTheCallManagersCdrFolder()
+	{
+		// the call manager's log of the day where the device keeps it, /hd/cdr on its FTP (the seed's PBX device)
+		string sLog = Path.Combine(Path.GetTempPath(), "cdr-20200311.log");
+		File.WriteAllText(sLog, "call_id=1&call_datetime=2020-03-11 09:10:00&call_duration=60&call_state_cause=900\n");
+		FtpClient ftp = new FtpClient("127.0.0.1", "pbxadmin", "router", 30, 2121);
+		ftp.ChangeDir("/hd/cdr");
+		ftp.Upload(sLog);
+		ftp.Close();
+		// as cdr.exe starts with <database type="sqlite"/>: its own store, and the node of the directory it logged in to
+		Common.DBt = DatabaseType.dtSQLite;
+		Common.CDR_FOLDER = Common.CDR_TMP_FOLDER = Path.Combine(Path.GetTempPath(), "cdr" + Guid.NewGuid().ToString("N"));
+		Common.CDR = new CdrManager();
+		MenuNode oNode = Node();
+		weltedex.comm.DServer oDs = (weltedex.comm.DServer)oNode.DS;
+		oDs.CM.Host = oDs.Host = "127.0.0.1";
+		oDs.Port = 3389;
+		oDs.UserId = "Manager";
+		oDs.Password = "secret";
+		oDs.Connect();
+		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(oNode);
+		try { Load(oForm, new DateTime(2020, 3, 11), false); }
+		finally { Common.DBt = DatabaseType.dtPostgres; }
+		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
 	}
 
 	static string[] Row(object oForm, int nRow)
