@@ -91,4 +91,49 @@ public class SelmerexTests
 			oMain.getProvider().sendCli(new string[] { "con t", "snmp port " + sOld, "end" });
 		}
 	}
+
+	[Fact]
+	public void BackupThenRestoreBringsBackTheBlocksAfterTheMediaServiceOne()
+	{
+		// the media service the console's announcement settings change (SSCP), then a DHCP pool after it
+		weltedex.sscp.provider.SscpMediaProvider oMedia = new weltedex.sscp.provider.SscpMediaProvider("127.0.0.1", 5041);
+		oMedia.connect();
+		oMedia.beginBinding("127.0.0.1");
+		oMedia.binding("127.0.0.1");
+		oMedia.SscpReqChangeMediaServiceNotify(4, "1000", 0);
+		Thread.Sleep(500);
+		oMedia.Dispose();
+		string sPool = "ip dhcp pool t" + Guid.NewGuid().ToString("N").Substring(0, 6), sFile = Path.GetTempFileName() + ".cfg";
+		using (Form oForm = new Form())
+		{
+			WebMainPage oMain = Login(oForm);
+			oMain.getProvider().sendCli(new string[] { "con t", sPool, "range 10.1.1.10 10.1.1.20", "end" });
+			BackupRestorePage oPage = new BackupRestorePage(oMain);
+			oForm.Controls.Add(oPage);
+			// the file dialogs get sFile, the question is answered OK
+			System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer();
+			oAnswer.Interval = 300;
+			oAnswer.Tick += delegate
+			{
+				foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+					if (f.Modal)
+					{
+						foreach (Control c in f.Controls)
+							if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = sFile;
+						foreach (Control c in f.Controls)
+							if (c is Button && (c.Text == "Save" || c.Text == "Open" || c.Text == "OK")) ((Button)c).PerformClick();
+					}
+			};
+			oAnswer.Start();
+			Find<Button>(oPage, "btnBackup").PerformClick();
+			Wait(delegate { return File.Exists(sFile) && File.ReadAllText(sFile).Contains(sPool); });
+			oMain.getProvider().sendCli(new string[] { "con t", "no " + sPool, "end" });
+			Find<Button>(oPage, "btnRestore").PerformClick();
+			Wait(delegate { return Find<Label>(oPage, "lbStatus").Text.Contains("restored"); });
+			oAnswer.Stop();
+			Assert.Contains(sPool + "\n range 10.1.1.10 10.1.1.20", ((weltedex.sscp.manager.SscpCliResult)oMain.getProvider().sendCli("show run")).ResultText);
+			oMain.getProvider().sendCli(new string[] { "con t", "no " + sPool, "end" });
+		}
+		File.Delete(sFile);
+	}
 }

@@ -40,7 +40,7 @@ def category(cmd):
 # ---------------------------------------------------------------------------------------------
 CONTEXTS = [r'in \S+ \S+$', r'voice-port \S+$', r'dial-peer voice \d+ \S+$', r'ip dhcp pool \S+$',
             r'controller e1 \S+$', r'ldap$', r'ldapclient$', r'sip-ua$', r'voice service voip$',
-            r'dyndns \S+$', r'script ntpdate \S+$']
+            r'dyndns \S+$', r'script ntpdate \S+$', r'media-service$']
 MULTI = ('dns name-server', 'ip route', 'ipv6 route', 'server ', 'logging host', 'sip-server',
          'ip connect', 'access-list', 'replica', 'channel-group')
 KEYLEN = {'ip address': 2, 'ipv6 address': 2, 'ppp pap': 2, 'ppp chap': 3, 'clock timezone': 2,
