@@ -134,4 +134,23 @@ public class DeviceJobsTests
 		Assert.NotNull(oItem);
 		((DServer)oNode.DS).Ldap.deleteEntry(((MnmItem)oItem).Entry.getDn());
 	}
+
+	// System > appliance time zone: the dialog selects the zone the call manager reports ("show clock-http")
+	[Fact]
+	public void TimeZoneDialogSelectsTheZoneOfTheCallManager()
+	{
+		MenuNode oNode = Login();
+		System.Threading.Thread.Sleep(3000);	// the login's connector binds the call manager's session on threads of its own
+		using (weltedex.ui.system.prop.SystemTimeZoneChangeFrm oFrm = new weltedex.ui.system.prop.SystemTimeZoneChangeFrm(oNode))
+		{
+			oFrm.Show();
+			ComboBox cbTimeZone = (ComboBox)oFrm.GetType().GetField("cbTimeZone", F).GetValue(oFrm);
+			for (int i = 0; i < 100 && cbTimeZone.SelectedIndex == 0; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(50);
+			}
+			Assert.Equal("GMT", ((TimeZoneItem)cbTimeZone.SelectedItem).TimeZoneName);
+		}
+	}
 }

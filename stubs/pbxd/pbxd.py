@@ -74,7 +74,7 @@ class Box:
         self.replication = 'enable'
         self.counter = 0
         self.started = time.time()
-        for line in ['hostname pbx', 'clock timezone UTC 0 0', 'username root password 7 %s administrator' % a.http_pwd,
+        for line in ['hostname pbx', 'clock timezone GMT 0 0', 'username root password 7 %s administrator' % a.http_pwd,
                      'ftp server', 'ftp port control %d data %d' % (a.ftp_port, a.ftp_port - 1),
                      'http server', 'http port %d' % a.http, 'http auth', 'telnet server', 'telnet port 23',
                      'snmp port 161', 'logging on', 'logging event 6', 'dns name-server 127.0.0.1',
@@ -374,7 +374,7 @@ class Box:
         if what == 'voip-interface config':
             return '\r\n'.join(l.replace(' 0/', '0/') for l in self.lines('voice service voip') if l.startswith('voip-interface'))
         if what == 'clock-http':
-            tz = self.value(None, 'clock timezone', 'UTC 0 0').split()
+            tz = self.value(None, 'clock timezone', 'GMT 0 0').split()
             return sp.join(tz[:3] + time.strftime('%Y/%m/%d %H:%M:%S %a').split())
         if what == 'username-http':
             return sp.join(l.split()[1] for l in self.lines(None) if l.startswith('username '))
