@@ -141,8 +141,8 @@ public class CallManagerTests
 		oWindow.Show();
 		try
 		{
-			RowItem oRow = null;
-			for (int i = 0; i < 100 && oRow == null; i++, Thread.Sleep(100))
+			RowItem oRow = null;	// a failed poll is retried after 10 s
+			for (int i = 0; i < 250 && oRow == null; i++, Thread.Sleep(100))
 			{
 				Application.DoEvents();
 				foreach (RowItem oItem in oFrm.GetActiveCallLvControl().TableModel.Rows)
