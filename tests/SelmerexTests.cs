@@ -110,7 +110,9 @@ public class SelmerexTests
 			oMain.getProvider().sendCli(new string[] { "con t", sPool, "range 10.1.1.10 10.1.1.20", "end" });
 			BackupRestorePage oPage = new BackupRestorePage(oMain);
 			oForm.Controls.Add(oPage);
-			// the file dialogs get sFile, the question is answered OK
+			// the file dialogs get sFile, the question is answered OK; Mono's dialogs open in the folder last used, and one that
+			// no longer exists stops them on an error box
+			typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("RemoveClassValue").Invoke(null, new object[] { "FileDialog", "LastFolder" });
 			System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer();
 			oAnswer.Interval = 300;
 			oAnswer.Tick += delegate
