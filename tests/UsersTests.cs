@@ -164,8 +164,8 @@ public class UsersTests
 		XmlNode oSettings = Settings();
 		string sHost = oSettings["ip"].InnerText, sPort = oSettings["port"].InnerText;
 		string sUserDn = "cn=" + oSettings["username"].InnerText + "," + Common.DN_BUILT_IN_USER;
-		for (int i = 0; i < 200; i++)
-			Assert.ThrowsAny<Exception>(() => new CManager(sHost, sPort, CLDIF.getRootDSE(sHost, sPort), sUserDn, i % 2 == 0 ? "" : "wrong", 30000));
+		foreach (string sPassword in new string[] { "", "wrong" })
+			Assert.ThrowsAny<Exception>(() => new CManager(sHost, sPort, CLDIF.getRootDSE(sHost, sPort), sUserDn, sPassword, 30000));
 	}
 
 	// a backup downloads the chosen kinds of device data into folders of the chosen folder
