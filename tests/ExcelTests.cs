@@ -47,7 +47,31 @@ public class ExcelTests
 		return oDs.Ldap.createCommonEntry(sPath, "cmatTag", sTag, "cmocAddress", oAttrs);
 	}
 
-	// a hunt group of one phone number: its number in the hunt group sheet (an error opens a message box: run aside)
+	// an error inside the exporters and importers opens a message box: they run aside, with the export window and
+	// its progress window, so that it fails the test; false when they did not finish
+	static bool RunAside(MenuNode oNode, Action<ExcelExportImport> oWork, out Exception oError)
+	{
+		DServer oDs = (DServer)oNode.DS;
+		Exception oCaught = null;
+		Thread oRun = new Thread(delegate ()
+		{
+			try
+			{
+				ExcelExportImport oFrm = new ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, null, oNode, ExcelExportImport.PT_EXCEL_EXPORT);
+				oFrm.m_oExcelProgressFrm = new ExcelProgressFrm(oFrm);
+				oWork(oFrm);
+			}
+			catch (Exception e) { oCaught = e; }
+		});
+		oRun.SetApartmentState(ApartmentState.STA);
+		oRun.IsBackground = true;
+		oRun.Start();
+		bool bDone = oRun.Join(60000);
+		oError = oCaught;
+		return bDone;
+	}
+
+	// a hunt group of one phone number: its number in the hunt group sheet
 	[Fact]
 	public void HuntGroupOfOneNumberIsExported()
 	{
@@ -57,25 +81,15 @@ public class ExcelTests
 		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "1").getDn();
 		string sHunt = Address(oDs, Common.PATH_HUNT_GROUP, sTag, "cmatAddressString", "7" + sTag, "cmatAddressT", "3", "cmatHuntModeT", "1", "cmatHuntGroups", sTag + "=0").getDn();
 		ArrayList oNumbers = new ArrayList();
-		Exception oError = null;
-		Thread oRun = new Thread(delegate ()
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 		{
-			try
-			{
-				ExcelExportImport oFrm = new ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, null, oNode, ExcelExportImport.PT_EXCEL_EXPORT);
-				oFrm.m_oExcelProgressFrm = new ExcelProgressFrm(oFrm);
-				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-				for (int i = 4; i < 30; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
-				new weltedex.ui.util.excel.call.ExportCall(oNode).exportHuntGroup(oWB, oFrm);
-				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.call.ExportCall.HUNT_GROUP];
-				for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++) oNumbers.Add(((Excel.Range)oWS.Cells[r, 6]).Value2);
-			}
-			catch (Exception e) { oError = e; }
-		});
-		oRun.SetApartmentState(ApartmentState.STA);
-		oRun.IsBackground = true;
-		oRun.Start();
-		bool bDone = oRun.Join(60000);
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			for (int i = 4; i < 30; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+			new weltedex.ui.util.excel.call.ExportCall(oNode).exportHuntGroup(oWB, oFrm);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.call.ExportCall.HUNT_GROUP];
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++) oNumbers.Add(((Excel.Range)oWS.Cells[r, 6]).Value2);
+		}, out oError);
 		oDs.Ldap.deleteEntry(sHunt);
 		oDs.Ldap.deleteEntry(sPhone);
 		Assert.True(bDone, "the export did not finish");
@@ -94,32 +108,22 @@ public class ExcelTests
 		oAttrs.Add("apatProps", new CAttribute("apatProps", "total.band=512&audio.band=128&video.band=384"));
 		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_LOCATIONS, "apatTag", "9" + new Random().Next(100000), "apocLocation", oAttrs).getDn();
 		ArrayList oBack = null;
-		Exception oError = null;
-		// an error inside the exporters and importers opens a message box: run them aside so that it fails the test
-		Thread oRun = new Thread(delegate ()
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 		{
-			try
-			{
-				ExcelExportImport oFrm = new ExcelExportImport(oDs.Host, oDs.Port.ToString(), oDs.UserId, oDs.Password, null, oNode, ExcelExportImport.PT_EXCEL_EXPORT);
-				oFrm.m_oExcelProgressFrm = new ExcelProgressFrm(oFrm);
-				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-				new ExportSystem(oNode).exportLocation(oWB, oFrm);
-				oWB.SaveAs(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
-					Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-				oDs.Ldap.deleteEntry(sDn);
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			new ExportSystem(oNode).exportLocation(oWB, oFrm);
+			oWB.SaveAs(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+				Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+			oDs.Ldap.deleteEntry(sDn);
 
-				Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
-				Excel.Workbook oRead = new Excel.ApplicationClass().Workbooks.Open(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
-					Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-				new ImportSystem(oNode).importLocation(oRead, oFrm);
-				oBack = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_LOCATIONS);
-			}
-			catch (Exception e) { oError = e; }
-		});
-		oRun.SetApartmentState(ApartmentState.STA);
-		oRun.IsBackground = true;
-		oRun.Start();
-		Assert.True(oRun.Join(60000), "export/import did not finish");
+			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+			Excel.Workbook oRead = new Excel.ApplicationClass().Workbooks.Open(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+				Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+			new ImportSystem(oNode).importLocation(oRead, oFrm);
+			oBack = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_LOCATIONS);
+		}, out oError);
+		Assert.True(bDone, "export/import did not finish");
 		File.Delete(sFile);
 		Assert.Null(oError);
 

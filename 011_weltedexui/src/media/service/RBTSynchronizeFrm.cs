@@ -204,9 +204,7 @@ namespace weltedex.ui.media.service
 				ArrayList arrEntries = oLdap.searchAllDirectory(e.Filter, Common.PATH_ADDRESSES);
 				if (tcSync.SelectedIndex == 0)
 				{
-					Hashtable oPoolNames = new Hashtable();
-					foreach (ListObject oPool in Common.GetAddressPoolArrayList(oLdap))
-						oPoolNames[oPool.GetKey()] = oPool.ToString();
+					Hashtable oPoolNames = Common.GetAddressPoolList(oLdap);
 					lvData.Items.Clear();
 					for (int i = 0; i < arrEntries.Count; i++)
 					{

@@ -119,9 +119,7 @@ namespace weltedex.ui.media.service_users
 			try
 			{
 				CManager oLdap = ((DServer)m_oServerNode.DS).Ldap;
-				Hashtable oPoolNames = new Hashtable();
-				foreach (ListObject oPool in Common.GetAddressPoolArrayList(oLdap))
-					oPoolNames[oPool.GetKey()] = oPool.ToString();
+				Hashtable oPoolNames = Common.GetAddressPoolList(oLdap);
 				string[] sAttrs = new string[] { "mdatRBT", "mdatMoH", "mdatCID" };
 
 				lvAddress.Items.Clear();

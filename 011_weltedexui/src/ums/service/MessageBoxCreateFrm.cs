@@ -155,9 +155,7 @@ namespace weltedex.ui.ums.service
 			try
 			{
 				CManager oLdap = ((DServer)m_oServerNode.DS).Ldap;
-				Hashtable oPoolNames = new Hashtable();
-				foreach (ListObject oPool in Common.GetAddressPoolArrayList(oLdap))
-					oPoolNames[oPool.GetKey()] = oPool.ToString();
+				Hashtable oPoolNames = Common.GetAddressPoolList(oLdap);
 
 				ArrayList arrEntries = oLdap.searchAllDirectory(sFilter, Common.PATH_ADDRESSES);
 				for (int i = 0; i < arrEntries.Count; i++)

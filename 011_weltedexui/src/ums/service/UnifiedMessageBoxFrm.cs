@@ -110,14 +110,7 @@ namespace weltedex.ui.ums.service
 			try
 			{
 				CManager oLdap = ((DServer)m_oServerNode.DS).Ldap;
-				Hashtable oPoolNames = new Hashtable();
-				ArrayList arrPools = oLdap.searchDirectory("(objectClass=cmocAddressPool)", Common.GetSearchBaseDnText(Common.PATH_MEDIA_ADDRESSPOOL));
-				for (int i = 0; i < arrPools.Count; i++)
-				{
-					CLdapEntry oPool = (CLdapEntry)arrPools[i];
-					if (oPool.Attributes.ContainsKey("cmatTag") && oPool.Attributes.ContainsKey("cn"))
-						oPoolNames[((CAttribute)oPool.Attributes["cmatTag"]).Value] = ((CAttribute)oPool.Attributes["cn"]).Value;
-				}
+				Hashtable oPoolNames = Common.GetAddressPoolList(oLdap);
 
 				ArrayList arrEntries = oLdap.searchAllDirectory("(&(umatMailPath=*)(objectClass=umocMailAddr))", Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM));
 				for (int i = 0; i < arrEntries.Count; i++)
