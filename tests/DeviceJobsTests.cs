@@ -111,21 +111,26 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
 		oLdap.deleteEntry(((CLdapEntry)oUsers[0]).getDn());
 	}
-	// Servers > Add MCU Server makes an MCU device that the list shows
+	// Servers > Add MCU Server makes an MCU device that the list shows, whose Properties show the MCU tab's port and
+	// service state given at add, and the call manager is told of the enabled MCU
 	[Fact]
 	public void McuServerAddedFromTheServerListIsListed()
 	{
 		MenuNode oNode = Login();
+		System.Threading.Thread.Sleep(3000);	// the login's connector binds the call manager's session on threads of its own
+		Type t = typeof(ServerPropertiesFrm);
 		string sName = "mcu" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		ServerPropertiesFrm oFrm = new ServerPropertiesFrm(oNode, ContentType.ctAdd);
 		foreach (string sField in new string[] { "tbServerName", "tbUserId" })
 		{
-			CTextBox tb = (CTextBox)typeof(ServerPropertiesFrm).GetField(sField, F).GetValue(oFrm);
+			CTextBox tb = (CTextBox)t.GetField(sField, F).GetValue(oFrm);
 			tb.disableFlag();	// as typed
 			tb.Text = sName;
 		}
+		((CTextBox)t.GetField("tbMcuSignalingPort", F).GetValue(oFrm)).Text = "5093";
+		((CheckBox)t.GetField("ckEnableMcuService", F).GetValue(oFrm)).Checked = true;	// as clicked
 		Timer oCloser = Closer();
-		typeof(ServerPropertiesFrm).GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
 		oCloser.Stop();
 
 		ServerListFrm oList = new ServerListFrm(oNode);
@@ -134,8 +139,18 @@ public class DeviceJobsTests
 		foreach (MnmItem i in oList.GetLvControl().Items)
 			if (i.Text == sName) oItem = i;
 		Assert.NotNull(oItem);
-		((DServer)oNode.DS).Ldap.deleteEntry(oItem.Entry.getDn());
+		ServerPropertiesFrm oProps = new ServerPropertiesFrm(oNode, oItem.Entry.getDn());
+		bool bMcuTab = ((TabControl)t.GetField("tcServer", F).GetValue(oProps)).TabPages.Contains((TabPage)t.GetField("tpMcu", F).GetValue(oProps));
+		string sPort = ((CTextBox)t.GetField("tbMcuSignalingPort", F).GetValue(oProps)).Text;
+		bool bEnabled = ((CheckBox)t.GetField("ckEnableMcuService", F).GetValue(oProps)).Checked;
+		string sProfile = (string)t.GetField("m_sMcuProfileDn", F).GetValue(oProps);
+		oProps.Dispose();
+		DeviceFactory.RemoveMCUDevice(oNode, oItem.Entry);
 		Assert.Equal(Common.AP_MODEL_MCU, oItem.Type);
+		Assert.True(bMcuTab);
+		Assert.Equal("5093", sPort);
+		Assert.True(bEnabled);
+		MediaDirectoryUmsTests.Logged("call-manager server mcu update " + Common.GetRdnValue(sProfile));
 	}
 	// a remote call manager added through its dialog is listed by the Remote Call Managers window
 	[Fact]

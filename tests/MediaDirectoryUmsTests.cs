@@ -162,7 +162,7 @@ public class MediaDirectoryUmsTests
 	}
 
 	// waits, with the window's messages running, until the stand-in logged a line holding every text
-	static void Logged(params string[] asText)
+	internal static void Logged(params string[] asText)
 	{
 		string sDir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);

@@ -327,7 +327,15 @@ namespace weltedex.ui.device.prop
 					string sTag = (oCounter.MaxId + 1).ToString();
 					hash.Add("apatTag", new CAttribute("apatTag", sTag));
 					hash.Add("apatModelT", new CAttribute("apatModelT", Common.AP_MODEL_MCU.ToString()));
-					((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, "apocDevice", hash);
+					// MCU profile tag: the data upgrade's MCU_TAG (400000) plus the device tag
+					string sProfileTag = (400000 + int.Parse(sTag)).ToString();
+					Hashtable oProfile = new Hashtable();
+					oProfile.Add("apatTag", new CAttribute("apatTag", sProfileTag));
+					oProfile.Add("apatOwner", new CAttribute("apatOwner", "apatTag=" + sTag + "," + Common.PATH_DEVICES));
+					m_sMcuProfileDn = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_CONFERENCE_RESOURCE, "apatTag", sProfileTag, new string[] {"apocProfile", "confocMcuProfile"}, oProfile).getDn();
+					hash.Add("confatProfileRef", new CAttribute("confatProfileRef", m_sMcuProfileDn));
+					((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] {"apocDevice", "confocDevice"}, hash);
+					updateMcuProfile();
 					oCounter.UpdateCountInfo();
 				}
 				else
