@@ -2,12 +2,15 @@ using System.Runtime.InteropServices;
 
 // 비디오 코덱 관련 C함수를 정의한 클래스
 
-internal partial class VideoNative
+public class VideoNative
 {
 
 	// 디코드
 	[DllImport("xvidcore.dll")]
 	public static extern void DecoreData(byte[] source, byte[] result, int length, int id, int flag, int[] mv_info, int deblock);
+
+	[DllImport("xvidcore.dll")]
+	public static extern void DecoreData(byte[] source, byte[] result, int length, int id, int flag, int[] mv_info);
 
 	// 초기화
 	[DllImport("xvidcore.dll")]
@@ -39,6 +42,18 @@ internal partial class VideoNative
 	//핸들 할당
 	[DllImport("avcodec.dll")]
 	public static extern void InitHandleH264();
+
+	[DllImport("avcodec.dll")]
+	public static extern int DecoreDataH263(byte[] source, byte[] result, int length, int id, int flag, int[] param);
+
+	[DllImport("avcodec.dll")]
+	public static extern int InitDecoreH263(int x, int y);
+
+	[DllImport("avcodec.dll")]
+	public static extern int DeleteChannelH263(int index);
+
+	[DllImport("avcodec.dll")]
+	public static extern void InitHandleH263();
 
 
 	//YUV테 RGB 컬러 스페이스 변환

@@ -1,3 +1,5 @@
+extern alias player;
+using VideoNative = player::VideoNative;
 using System;
 using System.Diagnostics;
 
