@@ -96,6 +96,29 @@ public class ServicesJobsTests
 		Assert.Equal(nRows + 1, oList.GetLvControl().Items.Count);
 	}
 
+	// C15: Add Conference opens once the README's MCU (tests/data/conference/mcu.ldif) is added, its party limit
+	// from the MCU profiles' capacity
+	[Fact]
+	public void ConferenceDialogOpensBesideTheSampleMcu()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
+		System.Diagnostics.Process.Start("ldapadd", "-x -H ldap://" + oDs.Host + ":" + oDs.Port + " -D cn=Manager," + Common.DN_BASE
+			+ " -w secret -f " + Path.Combine(sDir, "tests", "data", "conference", "mcu.ldif")).WaitForExit();
+		try
+		{
+			ConferencePropertiesFrm oFrm = new ConferencePropertiesFrm(new ConferenceFrm(oNode), oNode);
+			Assert.Equal(33, ((NumericUpDown)Field(oFrm, "udMaxParty")).Maximum);
+		}
+		finally
+		{
+			foreach (string sDn in new string[] { "apatTag=2," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=2," + Common.PATH_DEVICES,
+				"cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oDs.Ldap.deleteEntry(sDn);
+		}
+	}
+
 	// C15: the picture file the MCU holds for a conference shows, decoded, in the active conference panel's snapshot screen
 	[Fact]
 	public void ActiveConferenceSnapshotShowsTheMcusPicture()
