@@ -71,30 +71,35 @@ public class ExcelTests
 		return bDone;
 	}
 
-	// a hunt group of one phone number: its number in the hunt group sheet
+	// a phone number and a hunt group of it, both in the default address pool (tag 1) as a voice line's number and
+	// an imported hunt group are: the number in the phone number sheet and in the hunt group sheet
 	[Fact]
 	public void HuntGroupOfOneNumberIsExported()
 	{
 		MenuNode oNode = Login();
 		DServer oDs = (DServer)oNode.DS;
 		string sTag = (900000 + new Random().Next(99999)).ToString();
-		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "1").getDn();
-		string sHunt = Address(oDs, Common.PATH_HUNT_GROUP, sTag, "cmatAddressString", "7" + sTag, "cmatAddressT", "3", "cmatHuntModeT", "1", "cmatHuntGroups", sTag + "=0").getDn();
+		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1").getDn();
+		string sHunt = Address(oDs, Common.PATH_HUNT_GROUP, sTag, "cmatAddressString", "7" + sTag, "cmatAddressT", "3", "cmatHuntModeT", "1", "cmatHuntGroups", sTag + "=0", "cmatAddrPoolId", "1").getDn();
 		ArrayList oNumbers = new ArrayList();
 		Exception oError;
 		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 		{
 			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			for (int i = 4; i < 30; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+			for (int i = 4; i < 28; i++) oWB.Worksheets.Add();	// the sheets the exports before them add
+			new weltedex.ui.util.excel.call.ExportCall(oNode).exportAddress(oWB, oFrm);
+			oWB.Worksheets.Add();
 			new weltedex.ui.util.excel.call.ExportCall(oNode).exportHuntGroup(oWB, oFrm);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.call.ExportCall.HUNT_GROUP];
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets["phone num"];
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++) oNumbers.Add(((Excel.Range)oWS.Cells[r, 2]).Value2);
+			oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.call.ExportCall.HUNT_GROUP];
 			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++) oNumbers.Add(((Excel.Range)oWS.Cells[r, 6]).Value2);
 		}, out oError);
 		oDs.Ldap.deleteEntry(sHunt);
 		oDs.Ldap.deleteEntry(sPhone);
 		Assert.True(bDone, "the export did not finish");
 		Assert.Null(oError);
-		Assert.Contains("8" + sTag, oNumbers.ToArray());
+		Assert.Equal(2, Array.FindAll(oNumbers.ToArray(), o => ("8" + sTag).Equals(o)).Length);
 	}
 
 	[Fact]
