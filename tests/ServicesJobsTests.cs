@@ -221,8 +221,8 @@ public class ServicesJobsTests
 		Assert.Contains("recocRecordingGroup", ((CAttribute)oEntry.Attributes["objectClass"]).getValues().ToArray());
 	}
 
-	// C18: the RTP proxy list's dialog refuses an empty entry, then writes the server's network domains on its
-	// profile (rpatNetDomainConf) and the list shows the server
+	// C18: the RTP proxy list's dialog refuses an empty entry, then writes the network domain its domain dialog offers
+	// (the call manager's) on the server's profile (rpatNetDomainConf) and the list shows the server
 	[Fact]
 	public void RtpProxyDialogWritesTheNetworkDomainsTheListShows()
 	{
@@ -235,11 +235,14 @@ public class ServicesJobsTests
 		Assert.False(((DServer)oNode.DS).Ldap.getProperty(sProfile).ContainsKey("rpatNetDomainConf"));
 
 		((ComboBox)Field(oFrm, "cbRtpProxyServer")).SelectedIndex = 0;
-		oFrm.GetLvIPv4().Items.Add(new MnmItem(new string[] { "lan", "127.0.0.1", "20000 ~ 30000" }, 0, (CLdapEntry)null));
+		weltedex.ui.services.rtpproxy.prop.RtpProxyNetworkDomainPropertiesFrm oDomain = new weltedex.ui.services.rtpproxy.prop.RtpProxyNetworkDomainPropertiesFrm(oFrm, 0);
+		((ComboBox)Field(oDomain, "cbNetworkDomain")).SelectedIndex = 0;	// the call manager's network domain, from the seed
+		Typed(oDomain, "tbIpAddress", "127.0.0.1");
+		Click(oDomain, "btnOk_Click");
 		Click(oFrm, "btnOk_Click");
 		try
 		{
-			Assert.Equal("name=lan&ip.ver=4&ip=127.0.0.1&min.port.range=20000&max.port.range=30000",
+			Assert.Equal("name=lan&ip.ver=4&ip=127.0.0.1&min.port.range=20000&max.port.range=40000",
 				((CAttribute)((DServer)oNode.DS).Ldap.getProperty(sProfile)["rpatNetDomainConf"]).Value);
 			Assert.Equal("pbx", oList.GetLvControl().Items[0].SubItems[1].Text);
 		}
