@@ -92,6 +92,40 @@ public class SelmerexTests
 		}
 	}
 
+	// IP Setting: a changed DHCP range, then DHCP Off, each applied and read back by the page opened anew
+	[Fact]
+	public void IpSettingPageAppliesTheDhcpRangeThenDhcpOff()
+	{
+		using (Form oForm = new Form())
+		{
+			WebMainPage oMain = Login(oForm);
+			oMain.getProvider().sendCli(new string[] { "con t", "ip dhcp pool default", "range 192.168.10.100 192.168.10.150", "dhcp server", "end" });
+			foreach (string sRange in new string[] { "192.168.10.200", null })
+			{
+				IPSettingPage oPage = new IPSettingPage(oMain.getProvider());
+				oForm.Controls.Add(oPage);
+				TextBox tbRange = Find<TextBox>(oPage, "tbDhcpRange1");
+				Wait(delegate { return Find<TextBox>(oPage, "tbDnsPrimary").Text.Length > 0; });	// the last reply of the page's load
+				if (sRange != null)
+				{
+					tbRange.SelectAll();
+					tbRange.SelectedText = sRange;
+				}
+				else Find<RadioButton>(oPage, "rbDhcpOff").PerformClick();
+				Find<Button>(oPage, "btnApply").PerformClick();
+				Wait(delegate { return !Find<Button>(oPage, "btnApply").Enabled; });
+				oPage.Dispose();
+
+				IPSettingPage oAgain = new IPSettingPage(oMain.getProvider());
+				oForm.Controls.Add(oAgain);
+				Wait(delegate { return Find<TextBox>(oAgain, "tbDnsPrimary").Text.Length > 0; });
+				Assert.Equal(sRange == null, Find<RadioButton>(oAgain, "rbDhcpOff").Checked);
+				if (sRange != null) Assert.Equal(sRange, Find<TextBox>(oAgain, "tbDhcpRange1").Text);
+				oAgain.Dispose();
+			}
+		}
+	}
+
 	[Fact]
 	public void BackupThenRestoreBringsBackTheBlocksAfterTheMediaServiceOne()
 	{

@@ -48,7 +48,7 @@ MULTI = ('dns name-server', 'ip route', 'ipv6 route', 'server ', 'logging host',
 KEYLEN = {'ip address': 2, 'ipv6 address': 2, 'ppp pap': 2, 'ppp chap': 3, 'clock timezone': 2,
           'username': 2, 'ftp port': 2, 'fax protocol': 2, 'fax rate': 2, 'input gain': 2,
           'output gain': 2, 'caller-id type': 2, 'connection plar': 1, 'rep-cfg': 2,
-          'authentication username': 1, 'call-manager cdr': 4}
+          'authentication username': 1, 'call-manager cdr': 4, 'range': 1, 'network': 1}
 FLAGS = ('server', 'auth', 'on', 'enable', 'disable', 'off')
 VOICE_PORTS = [('0', str(p), 'fxs') for p in range(4)] + [('1', str(p), 'fxo') for p in range(2)]
 E1_PORTS = [('2', '0')]
@@ -162,6 +162,8 @@ class Box:
                 elif mode == 'exec':
                     out.append('% Unknown command: ' + line)
                 elif line.startswith('no '):
+                    if any(re.match(p, line[3:]) for p in CONTEXTS):     # a block is removed from the top level
+                        ctx = None
                     self.remove(ctx, line[3:])
                 elif any(re.match(p, line) for p in CONTEXTS):
                     ctx = line
