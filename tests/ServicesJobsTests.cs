@@ -96,6 +96,29 @@ public class ServicesJobsTests
 		Assert.Equal(nRows + 1, oList.GetLvControl().Items.Count);
 	}
 
+	// C15: Add Conference opens once the README's MCU (tests/data/conference/mcu.ldif) is added, its party limit
+	// from the MCU profiles' capacity
+	[Fact]
+	public void ConferenceDialogOpensBesideTheSampleMcu()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
+		System.Diagnostics.Process.Start("ldapadd", "-x -H ldap://" + oDs.Host + ":" + oDs.Port + " -D cn=Manager," + Common.DN_BASE
+			+ " -w secret -f " + Path.Combine(sDir, "tests", "data", "conference", "mcu.ldif")).WaitForExit();
+		try
+		{
+			ConferencePropertiesFrm oFrm = new ConferencePropertiesFrm(new ConferenceFrm(oNode), oNode);
+			Assert.Equal(33, ((NumericUpDown)Field(oFrm, "udMaxParty")).Maximum);
+		}
+		finally
+		{
+			foreach (string sDn in new string[] { "apatTag=2," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=2," + Common.PATH_DEVICES,
+				"cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oDs.Ldap.deleteEntry(sDn);
+		}
+	}
+
 	// C15: the picture file the MCU holds for a conference shows, decoded, in the active conference panel's snapshot screen
 	[Fact]
 	public void ActiveConferenceSnapshotShowsTheMcusPicture()
@@ -198,8 +221,8 @@ public class ServicesJobsTests
 		Assert.Contains("recocRecordingGroup", ((CAttribute)oEntry.Attributes["objectClass"]).getValues().ToArray());
 	}
 
-	// C18: the RTP proxy list's dialog refuses an empty entry, then writes the server's network domains on its
-	// profile (rpatNetDomainConf) and the list shows the server
+	// C18: the RTP proxy list's dialog refuses an empty entry, then writes the network domain its domain dialog offers
+	// (the call manager's) on the server's profile (rpatNetDomainConf) and the list shows the server
 	[Fact]
 	public void RtpProxyDialogWritesTheNetworkDomainsTheListShows()
 	{
@@ -212,11 +235,14 @@ public class ServicesJobsTests
 		Assert.False(((DServer)oNode.DS).Ldap.getProperty(sProfile).ContainsKey("rpatNetDomainConf"));
 
 		((ComboBox)Field(oFrm, "cbRtpProxyServer")).SelectedIndex = 0;
-		oFrm.GetLvIPv4().Items.Add(new MnmItem(new string[] { "lan", "127.0.0.1", "20000 ~ 30000" }, 0, (CLdapEntry)null));
+		weltedex.ui.services.rtpproxy.prop.RtpProxyNetworkDomainPropertiesFrm oDomain = new weltedex.ui.services.rtpproxy.prop.RtpProxyNetworkDomainPropertiesFrm(oFrm, 0);
+		((ComboBox)Field(oDomain, "cbNetworkDomain")).SelectedIndex = 0;	// the call manager's network domain, from the seed
+		Typed(oDomain, "tbIpAddress", "127.0.0.1");
+		Click(oDomain, "btnOk_Click");
 		Click(oFrm, "btnOk_Click");
 		try
 		{
-			Assert.Equal("name=lan&ip.ver=4&ip=127.0.0.1&min.port.range=20000&max.port.range=30000",
+			Assert.Equal("name=lan&ip.ver=4&ip=127.0.0.1&min.port.range=20000&max.port.range=40000",
 				((CAttribute)((DServer)oNode.DS).Ldap.getProperty(sProfile)["rpatNetDomainConf"]).Value);
 			Assert.Equal("pbx", oList.GetLvControl().Items[0].SubItems[1].Text);
 		}
