@@ -5,7 +5,7 @@ cd "$(dirname "$0")/.."
 
 APT_PACKAGES="mono-complete libmono-ldap4.0-cil xvfb xauth imagemagick x11-utils
  slapd ldap-utils postgresql vsftpd python3
- gcc libc6-dev libavcodec-dev libx11-dev fonts-baekmuk fonts-liberation xdg-utils chromium"
+ gcc libc6-dev libavcodec-dev libx11-dev fonts-baekmuk fonts-liberation xdg-utils chromium ffmpeg"
 
 missing=""
 for p in $APT_PACKAGES; do

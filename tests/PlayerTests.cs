@@ -1,7 +1,10 @@
-// The VoD player's own PMA reader and index code on tests/data/player/sample.pma (made by mkpma.py there).
+// The VoD player's own PMA reader and index code, and its window playing tests/data/player/sample.pma (made by mkpma.py there).
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Player.Channel;
 using Player.StreamHandler;
 using Player.UI;
@@ -76,6 +79,7 @@ public class PlayerTests
 			oOut.Write(oSample, 0, 342 + nDataSize);
 
 		Player.Resources.FormResources.Init();
+		VoDPlayer.tipForm = new Player.HideForm();
 		using (VoDPlayer oPlayer = new VoDPlayer())
 		using (FileStream oFile = new FileStream(sPath, FileMode.Open, FileAccess.Read))
 		{
@@ -111,5 +115,83 @@ public class PlayerTests
 		Environment.SetEnvironmentVariable("PLAYER_WAVE_OUT", null);
 		Assert.Equal(10000, new FileInfo(sSink).Length);
 		File.Delete(sSink);
+	}
+
+	// Seek-bar clicks, Pause, Start, play to the end, Stop, Start: the player's threads leave the window's controls to the
+	// window's thread, and the time follows the position.
+	[Fact]
+	public void SeekPauseStopStartChangeTheWindowOnItsOwnThread()
+	{
+		string sSink = Path.GetTempFileName();
+		Environment.SetEnvironmentVariable("PLAYER_WAVE_OUT", sSink);
+		VoDPlayer oPlayer = null;
+		ArrayList oOffThread = ArrayList.Synchronized(new ArrayList());
+		ManualResetEvent oShown = new ManualResetEvent(false);
+		Thread t = new Thread(delegate ()
+		{
+			// The player's tooltip is one window for the process, shown by the player's constructor on its own thread.
+			Player.Resources.FormResources.Init();
+			VoDPlayer.tipForm = new Player.HideForm();
+			oPlayer = new VoDPlayer(SamplePath);
+			Watch(oPlayer, Thread.CurrentThread, oOffThread);
+			oPlayer.Shown += delegate { oShown.Set(); };
+			Application.Run(oPlayer);
+		});
+		t.SetApartmentState(ApartmentState.STA);
+		t.IsBackground = true;
+		t.Start();
+		Assert.True(oShown.WaitOne(20000));
+		try
+		{
+			VoDPlayerModeToolPanel oPanel = oPlayer.getVoDPlayerModeToolPanel();
+			foreach (int nX in new int[] { 300, 100, 370, 160, 330, 40, 230 })
+				Press(oPlayer, "randomAccessBar", nX, 500);
+			Assert.InRange(oPanel.getCurrentTime(), 3000, 4000);
+			Press(oPlayer, "pauseButton", 5, 1000);
+			Press(oPlayer, "startButton", 5, 0);
+			for (int i = 0; i < 50 && oPanel.getCurrentTime() < 5500; i++)
+				Thread.Sleep(100);
+			Assert.InRange(oPanel.getCurrentTime(), 5500, 6000);
+			Press(oPlayer, "stopButton", 5, 500);
+			Press(oPlayer, "startButton", 5, 1500);
+			Assert.InRange(oPanel.getCurrentTime(), 500, 2500);
+		}
+		finally
+		{
+			oPlayer.Invoke(new MethodInvoker(oPlayer.Close));
+			t.Join(10000);
+			Environment.SetEnvironmentVariable("PLAYER_WAVE_OUT", null);
+		}
+		Assert.True(new FileInfo(sSink).Length > 0);
+		File.Delete(sSink);
+		Assert.Empty(oOffThread);
+	}
+
+	static void Watch(Control c, Thread oWindow, ArrayList oOffThread)
+	{
+		EventHandler oCheck = delegate { if (Thread.CurrentThread != oWindow) oOffThread.Add(c.GetType().Name + " " + c.Text); };
+		c.TextChanged += oCheck;
+		c.LocationChanged += oCheck;
+		c.EnabledChanged += oCheck;
+		c.Paint += delegate { oCheck(c, EventArgs.Empty); };
+		foreach (Control o in c.Controls)
+			Watch(o, oWindow, oOffThread);
+	}
+
+	// A mouse press and release at x on one of the mode panel's controls (on the seek bar: its track), then a wait.
+	static void Press(VoDPlayer oPlayer, string sControl, int nX, int nWait)
+	{
+		BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+		oPlayer.Invoke(new MethodInvoker(delegate
+		{
+			Control c = (Control)typeof(VoDPlayerModeToolPanel).GetField(sControl, F).GetValue(oPlayer.getVoDPlayerModeToolPanel());
+			if (c is UserTrackBar)
+				c = ((UserTrackBar)c).getBar();
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, nX, 3, 0);
+			typeof(Control).GetMethod("OnMouseDown", F).Invoke(c, new object[] { e });
+			typeof(Control).GetMethod("OnMouseUp", F).Invoke(c, new object[] { e });
+			typeof(Control).GetMethod("OnClick", F).Invoke(c, new object[] { EventArgs.Empty });
+		}));
+		Thread.Sleep(nWait);
 	}
 }

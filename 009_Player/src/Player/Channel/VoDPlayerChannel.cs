@@ -302,6 +302,12 @@ namespace Player.Channel
 			{
 				return;
 			}
+			// The file-reading thread hands the panels' updates to the window's thread.
+			if (this.vodPlayer.InvokeRequired)
+			{
+				this.vodPlayer.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.setPMAProperties));
+				return;
+			}
 			if (this.vodPlayer.getVoDPlayerModeToolPanel() != null)
 			{
 				this.vodPlayer.getVoDPlayerModeToolPanel().setPMAProperties(this.pmaProperties);

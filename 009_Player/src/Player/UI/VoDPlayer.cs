@@ -124,6 +124,8 @@ namespace Player.UI
 			InitializeComponent();
 			this.initialize();
 			vodPlayerModeToolPanel.pressStartButton();
+			// The file-reading thread hands its updates to the window, so the window exists before it starts.
+			this.CreateHandle();
 			this.Start( fileName );
 		}
 

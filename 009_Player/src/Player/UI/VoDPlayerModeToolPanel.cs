@@ -559,6 +559,9 @@ namespace Player.UI
         public void setCurrentTime(long current)
         {
             try {
+                // The video and audio threads report the position; the controls change on the window's thread.
+                if (InvokeRequired) { BeginInvoke(new MethodInvoker(delegate { setCurrentTime(current); })); return; }
+
                 // Nothing updates until properties are set, while the channel is inactive or
                 // disabled, or while a seek request is running. This way a position reported
                 // during a seek cannot move the slider back.
@@ -679,6 +682,8 @@ namespace Player.UI
         /// </summary>
         public void pressStartButton()
         {
+            // A seek ends on the video or audio thread; the buttons change on the window's thread.
+            if (InvokeRequired) { BeginInvoke(new MethodInvoker(pressStartButton)); return; }
             this.stopButton.Enabled = true;
             this.pauseButton.Enabled = true;
             this.startButton.Enabled = false;
