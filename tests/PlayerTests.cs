@@ -146,15 +146,13 @@ public class PlayerTests
 			VoDPlayerModeToolPanel oPanel = oPlayer.getVoDPlayerModeToolPanel();
 			foreach (int nX in new int[] { 300, 100, 370, 160, 330, 40, 230 })
 				Press(oPlayer, "randomAccessBar", nX, 500);
-			Assert.InRange(oPanel.getCurrentTime(), 3000, 4000);
+			Assert.InRange(WaitForTime(oPanel, 3000, 4000), 3000, 4000);
 			Press(oPlayer, "pauseButton", 5, 1000);
 			Press(oPlayer, "startButton", 5, 0);
-			for (int i = 0; i < 50 && oPanel.getCurrentTime() < 5500; i++)
-				Thread.Sleep(100);
-			Assert.InRange(oPanel.getCurrentTime(), 5500, 6000);
+			Assert.InRange(WaitForTime(oPanel, 5500, 6000), 5500, 6000);
 			Press(oPlayer, "stopButton", 5, 500);
-			Press(oPlayer, "startButton", 5, 1500);
-			Assert.InRange(oPanel.getCurrentTime(), 500, 2500);
+			Press(oPlayer, "startButton", 5, 1000);
+			Assert.InRange(WaitForTime(oPanel, 500, 2500), 500, 2500);
 		}
 		finally
 		{
@@ -165,6 +163,13 @@ public class PlayerTests
 		Assert.True(new FileInfo(sSink).Length > 0);
 		File.Delete(sSink);
 		Assert.Empty(oOffThread);
+	}
+
+	static long WaitForTime(VoDPlayerModeToolPanel oPanel, long nFrom, long nTo)
+	{
+		for (int i = 0; i < 50 && (oPanel.getCurrentTime() < nFrom || oPanel.getCurrentTime() > nTo); i++)
+			Thread.Sleep(100);
+		return oPanel.getCurrentTime();
 	}
 
 	static void Watch(Control c, Thread oWindow, ArrayList oOffThread)

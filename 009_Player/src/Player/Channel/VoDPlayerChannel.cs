@@ -272,6 +272,12 @@ namespace Player.Channel
 			{
 				return;
 			}
+			// The file-reading thread calls this as a growing file is indexed again.
+			if (this.vodPlayer.InvokeRequired)
+			{
+				this.vodPlayer.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.setPMAProperties));
+				return;
+			}
 			if (this.vodPlayer.getVoDPlayerModeToolPanel() != null)
 			{
 				this.vodPlayer.getVoDPlayerModeToolPanel().setPMAProperties(this.pmaProperties);
