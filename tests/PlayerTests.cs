@@ -156,7 +156,7 @@ public class PlayerTests
 		}
 		finally
 		{
-			oPlayer.Invoke(new MethodInvoker(oPlayer.Close));
+			oPlayer.BeginInvoke(new MethodInvoker(oPlayer.Close));
 			t.Join(10000);
 			Environment.SetEnvironmentVariable("PLAYER_WAVE_OUT", null);
 		}
@@ -187,7 +187,7 @@ public class PlayerTests
 	static void Press(VoDPlayer oPlayer, string sControl, int nX, int nWait)
 	{
 		BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
-		oPlayer.Invoke(new MethodInvoker(delegate
+		IAsyncResult oPressed = oPlayer.BeginInvoke(new MethodInvoker(delegate
 		{
 			Control c = (Control)typeof(VoDPlayerModeToolPanel).GetField(sControl, F).GetValue(oPlayer.getVoDPlayerModeToolPanel());
 			if (c is UserTrackBar)
@@ -197,6 +197,8 @@ public class PlayerTests
 			typeof(Control).GetMethod("OnMouseUp", F).Invoke(c, new object[] { e });
 			typeof(Control).GetMethod("OnClick", F).Invoke(c, new object[] { EventArgs.Empty });
 		}));
+		Assert.True(oPressed.AsyncWaitHandle.WaitOne(30000), sControl + " did not answer");
+		oPlayer.EndInvoke(oPressed);
 		Thread.Sleep(nWait);
 	}
 }
