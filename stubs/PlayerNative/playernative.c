@@ -1,6 +1,6 @@
 /* Stand-in for the native libraries the player loads by DllImport (xvidcore, avcodec, h264dec, HeaderReader,
- * MotionDetectMV, DDDll, G711, winmm), written from the player's callers; Player.exe.config maps each name here, and the
- * console's smm.exe.config the decoders its VideoDecoder calls.
+ * MotionDetectMV, DDDll, G711, winmm), written from the player's callers; Player.exe.config maps each name here, beside
+ * Player.exe and beside smm.exe, whose conference snapshot VideoDecoder calls Player.exe's VideoNative.
  * Decoding goes to Debian's libavcodec, drawing to X11, audio output to nowhere at real-time pace. */
 #include <libavcodec/avcodec.h>
 #include <X11/Xlib.h>
