@@ -102,6 +102,50 @@ public class ExcelTests
 		Assert.Equal(2, Array.FindAll(oNumbers.ToArray(), o => ("8" + sTag).Equals(o)).Length);
 	}
 
+	// Tools > Excel import: each mode as its dialog names it, picked there and run on a phone number sheet of one row
+	// that the directory does not hold yet; the upgrade keeps the row's tag, the add gives it a new one
+	[Fact]
+	public void PhoneNumberSheetIsImportedAsTheModeDialogNamesIt()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sNumber = "8" + sTag;
+		ArrayList oKept = null, oAdded = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = "phone num";
+			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "PhoneNum";
+			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sNumber;
+			Pick("keep the sheet's tags");
+			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(oWB, oFrm);
+			oKept = oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM);
+			Pick("new tags");
+			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(oWB, oFrm);
+			oAdded = oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM);
+		}, out oError);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "the import did not finish");
+		Assert.Null(oError);
+		Assert.Equal(sTag, ((CAttribute)((CLdapEntry)oKept[0]).Attributes["cmatTag"]).Value);
+		Assert.Equal(2, oAdded.Count);
+		Assert.Single(oAdded.ToArray(), o => ((CAttribute)((CLdapEntry)o).Attributes["cmatTag"]).Value != sTag);
+	}
+
+	// checks the mode dialog's option whose label has sText and presses OK, as the user picks the mode
+	static void Pick(string sText)
+	{
+		ExcelModeFrm oMode = new ExcelModeFrm();
+		System.Windows.Forms.RadioButton oPicked = null;
+		foreach (System.Windows.Forms.Control oRadio in oMode.Controls.Find("gbMode", false)[0].Controls)
+			if (oRadio.Text.Contains(sText)) oPicked = (System.Windows.Forms.RadioButton)oRadio;
+		oPicked.Checked = true;	// null, and so an error, when no option names the mode
+		typeof(ExcelModeFrm).GetMethod("btnOk_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(oMode, new object[] { null, EventArgs.Empty });
+	}
+
 	[Fact]
 	public void LocationExportedToXlsIsImportedBack()
 	{

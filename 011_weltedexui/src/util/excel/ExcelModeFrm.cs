@@ -5,8 +5,9 @@ using weltedex.comm;
 namespace weltedex.ui.util.excel
 {
 	/// <summary>
-	/// Asks how an Excel import treats what the directory already holds: add the sheet's rows as
-	/// new entries, or upgrade (the rows keep their tags and replace the entries). OK sets
+	/// Asks how an Excel import tags the sheet's rows: add them as new entries under new tags, or
+	/// upgrade (the rows keep their sheet's tags, for a directory that does not hold them yet; an
+	/// entry already there is not replaced: creating it gives ENTRY_ALREADY_EXISTS). OK sets
 	/// Common.EXCEL_MODE.
 	/// </summary>
 	public class ExcelModeFrm : System.Windows.Forms.Form
@@ -52,7 +53,7 @@ namespace weltedex.ui.util.excel
 			this.rbAdd.Name = "rbAdd";
 			this.rbAdd.Size = new System.Drawing.Size(240, 20);
 			this.rbAdd.TabIndex = 0;
-			this.rbAdd.Text = "Add (new entries)";
+			this.rbAdd.Text = "Add (rows get new tags)";
 			// 
 			// rbUpgrade
 			// 
@@ -60,7 +61,7 @@ namespace weltedex.ui.util.excel
 			this.rbUpgrade.Name = "rbUpgrade";
 			this.rbUpgrade.Size = new System.Drawing.Size(240, 20);
 			this.rbUpgrade.TabIndex = 1;
-			this.rbUpgrade.Text = "Upgrade (replace existing entries)";
+			this.rbUpgrade.Text = "Upgrade (rows keep the sheet's tags)";
 			// 
 			// btnOk
 			// 
