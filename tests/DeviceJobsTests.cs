@@ -111,8 +111,8 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
 		oLdap.deleteEntry(((CLdapEntry)oUsers[0]).getDn());
 	}
-	// Servers > Add MCU Server makes an MCU device that the list shows, whose Properties show the MCU tab's port and
-	// service state given at add, and the call manager is told of the enabled MCU
+	// Servers > Add MCU Server makes an MCU device that the list shows, also after an OK the directory refused, whose
+	// Properties show the MCU tab's port and service state given at add, and the call manager is told of the enabled MCU
 	[Fact]
 	public void McuServerAddedFromTheServerListIsListed()
 	{
@@ -121,16 +121,20 @@ public class DeviceJobsTests
 		Type t = typeof(ServerPropertiesFrm);
 		string sName = "mcu" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		ServerPropertiesFrm oFrm = new ServerPropertiesFrm(oNode, ContentType.ctAdd);
-		foreach (string sField in new string[] { "tbServerName", "tbUserId" })
+		((CTextBox)t.GetField("tbMcuSignalingPort", F).GetValue(oFrm)).Text = "5093";
+		((CheckBox)t.GetField("ckEnableMcuService", F).GetValue(oFrm)).Checked = true;	// as clicked
+		Timer oCloser = Closer();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		int nProfiles = oLdap.searchAllDirectory("(objectClass=confocMcuProfile)", Common.PATH_CONFERENCE_RESOURCE).Count;
+		// first OK with the name left empty: the directory refuses it and no MCU profile is left; then OK with the name typed
+		foreach (string sField in new string[] { "tbUserId", "tbServerName" })
 		{
 			CTextBox tb = (CTextBox)t.GetField(sField, F).GetValue(oFrm);
 			tb.disableFlag();	// as typed
 			tb.Text = sName;
+			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			if (sField == "tbUserId") Assert.Equal(nProfiles, oLdap.searchAllDirectory("(objectClass=confocMcuProfile)", Common.PATH_CONFERENCE_RESOURCE).Count);
 		}
-		((CTextBox)t.GetField("tbMcuSignalingPort", F).GetValue(oFrm)).Text = "5093";
-		((CheckBox)t.GetField("ckEnableMcuService", F).GetValue(oFrm)).Checked = true;	// as clicked
-		Timer oCloser = Closer();
-		t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
 		oCloser.Stop();
 
 		ServerListFrm oList = new ServerListFrm(oNode);

@@ -332,9 +332,9 @@ namespace weltedex.ui.device.prop
 					Hashtable oProfile = new Hashtable();
 					oProfile.Add("apatTag", new CAttribute("apatTag", sProfileTag));
 					oProfile.Add("apatOwner", new CAttribute("apatOwner", "apatTag=" + sTag + "," + Common.PATH_DEVICES));
-					m_sMcuProfileDn = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_CONFERENCE_RESOURCE, "apatTag", sProfileTag, new string[] {"apocProfile", "confocMcuProfile"}, oProfile).getDn();
-					hash.Add("confatProfileRef", new CAttribute("confatProfileRef", m_sMcuProfileDn));
+					hash.Add("confatProfileRef", new CAttribute("confatProfileRef", "apatTag=" + sProfileTag + "," + Common.PATH_CONFERENCE_RESOURCE));
 					((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] {"apocDevice", "confocDevice"}, hash);
+					m_sMcuProfileDn = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_CONFERENCE_RESOURCE, "apatTag", sProfileTag, new string[] {"apocProfile", "confocMcuProfile"}, oProfile).getDn();
 					updateMcuProfile();
 					oCounter.UpdateCountInfo();
 				}
