@@ -96,8 +96,8 @@ public class ServicesJobsTests
 		Assert.Equal(nRows + 1, oList.GetLvControl().Items.Count);
 	}
 
-	// C15: Add Conference opens once the README's MCU (tests/data/conference/mcu.ldif) is added, its party limit
-	// from the MCU profiles' capacity
+	// C15: Add Conference opens once the README's MCU (tests/data/conference/mcu.ldif) is added, beside an MCU profile
+	// without a capacity (as Add MCU Server makes it), its party limit from the MCU profiles' capacity
 	[Fact]
 	public void ConferenceDialogOpensBesideTheSampleMcu()
 	{
@@ -107,6 +107,9 @@ public class ServicesJobsTests
 		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
 		System.Diagnostics.Process.Start("ldapadd", "-x -H ldap://" + oDs.Host + ":" + oDs.Port + " -D cn=Manager," + Common.DN_BASE
 			+ " -w secret -f " + Path.Combine(sDir, "tests", "data", "conference", "mcu.ldif")).WaitForExit();
+		Hashtable oProfile = new Hashtable();
+		oProfile.Add("apatTag", new CAttribute("apatTag", "400099"));
+		oDs.Ldap.createCommonEntry(Common.PATH_CONFERENCE_RESOURCE, "apatTag", "400099", new string[] { "apocProfile", "confocMcuProfile" }, oProfile);
 		try
 		{
 			ConferencePropertiesFrm oFrm = new ConferencePropertiesFrm(new ConferenceFrm(oNode), oNode);
@@ -114,8 +117,8 @@ public class ServicesJobsTests
 		}
 		finally
 		{
-			foreach (string sDn in new string[] { "apatTag=2," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=2," + Common.PATH_DEVICES,
-				"cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oDs.Ldap.deleteEntry(sDn);
+			foreach (string sDn in new string[] { "apatTag=400099," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=2," + Common.PATH_CONFERENCE_RESOURCE,
+				"apatTag=2," + Common.PATH_DEVICES, "cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oDs.Ldap.deleteEntry(sDn);
 		}
 	}
 

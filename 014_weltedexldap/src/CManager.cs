@@ -1614,9 +1614,10 @@ namespace weltedex.ldap
 							}
 							Novell.Directory.Ldap.LdapAttributeSet attributeSet = nextEntry.getAttributeSet();
 
-							// Every matching entry must have sName with integer values; a missing
-							// attribute or non-numeric value throws.
+							// An entry without sName is skipped; a non-numeric value throws.
 							Novell.Directory.Ldap.LdapAttribute tempAttribute = attributeSet.getAttribute(sName);
+							if(tempAttribute != null)
+							{
 								string[] sValues = tempAttribute.StringValueArray;
 								for(int i=0; i<sValues.Length; i++)
 								{
@@ -1626,6 +1627,7 @@ namespace weltedex.ldap
 										nTmpUid = nValue;
 
 								}
+							}
 						}
 					}
 				}

@@ -218,12 +218,13 @@ namespace weltedex.ui.services.conference.prop
 				}
 				else
 				{
-					// Any model not matched above takes its limit from the directory's
-					// apatPartityCapacity attribute minus one, e.g. a capacity of 33 gives a
-					// maximum of 32. A non-numeric or absent value makes int.Parse throw, which
+					// Any model not matched above takes its limit from the largest
+					// apatPartyCapacity of the MCU profiles: getUid gives it plus one, which is
+					// taken off, e.g. a capacity of 33 gives a maximum of 33. Profiles without the
+					// attribute are skipped; a non-numeric value makes getUid throw, which
 					// the catch below logs and rethrows, so the dialog is never built.
 					m_nMaxPartyNumber = int.Parse(((weltedex.comm.DServer)m_oServerNode.DS).Ldap.getUid(Common.PATH_CONFERENCE_RESOURCE, "(objectClass=confocMcuProfile)", "apatPartyCapacity"))-1;
-					// A directory capacity of 1 leaves zero after the subtraction, so 32 is used
+					// No profile with a capacity leaves zero after the subtraction, so 32 is used
 					// instead. Only exactly zero is replaced here.
 					if(m_nMaxPartyNumber == 0) m_nMaxPartyNumber = 32;
 				}
