@@ -1,7 +1,9 @@
 // The console's start: smm's Main, given "id password host port baseDn", logs in through WebLoginFrm to the slapd of
 // scripts/servers.sh with the built-in user of settings/ldap-servers.xml, and MainFrm opens screens from its tree.
 using System;
+using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -23,6 +25,20 @@ public class ConsoleTests
 			if (oFound != null) return oFound;
 		}
 		return null;
+	}
+
+	// chooses the server's node of one of MainFrm's own node types
+	static void Choose(MenuNode oServer, string sType)
+	{
+		MenuNode oNode = Find(oServer, (int)typeof(weltedex.ui.MainFrm).GetField(sType, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null), null);
+		oNode.TreeView.SelectedNode = oNode;
+	}
+
+	static void Threads(Control oControl, ArrayList oThreads)
+	{
+		foreach (FieldInfo oField in oControl.GetType().GetFields(F))
+			if (oField.FieldType == typeof(Thread) && oField.GetValue(oControl) != null) oThreads.Add(oField.GetValue(oControl));
+		foreach (Control oChild in oControl.Controls) Threads(oChild, oThreads);
 	}
 
 	// a failed login shows a message box: the console runs on a thread of its own that the test can give up on
@@ -71,7 +87,7 @@ public class ConsoleTests
 	{
 		MenuNode oServer = (MenuNode)Common.Main.GetServerNodeList()[0];
 		DServer oDs = (DServer)oServer.DS;
-		string sOu = null;
+		string sOu = null, sCluster = null, sBox = null;
 		try
 		{
 			Assert.True(oDs.IsConnected());
@@ -104,10 +120,47 @@ public class ConsoleTests
 			oOu.TreeView.SelectedNode = oOu;
 			Assert.Equal(sOu, oForms.m_oUserListFrm.CurrentDn);
 			Assert.False(oForms.m_oPartitionFrm.Visible);
+
+			// Scenarios and Mail Boxes, chosen again, show an IVR cluster and a mail box made since
+			Choose(oServer, "NT_IVR_SCENARIO");
+			MenuNode oMailBoxes = Find(oServer, MenuNode.NT_UMS_MAIL_BOXES, null);
+			oMailBoxes.TreeView.SelectedNode = oMailBoxes;
+			Hashtable oAttrs = new Hashtable();
+			string sTag = oDs.Ldap.getUid(Common.PATH_IVR_CLUSTER, "(apatTag=*)", "apatTag");
+			oAttrs.Add("apatTag", new weltedex.ldap.CAttribute("apatTag", sTag));
+			oAttrs.Add("cn", new weltedex.ldap.CAttribute("cn", sName));
+			oAttrs.Add("apatList", new weltedex.ldap.CAttribute("apatList", "1"));	// the seed's IVR server, as the cluster dialog names it
+			sCluster = oDs.Ldap.createCommonEntry(Common.PATH_IVR_CLUSTER, "apatTag", sTag, "apocPreference", oAttrs).getDn();
+			sTag = (900000 + new Random().Next(99999)).ToString();
+			oAttrs = new Hashtable();
+			oAttrs.Add("cmatTag", new weltedex.ldap.CAttribute("cmatTag", sTag));
+			oAttrs.Add("cmatAddressString", new weltedex.ldap.CAttribute("cmatAddressString", sTag));
+			oAttrs.Add("cmatAddressT", new weltedex.ldap.CAttribute("cmatAddressT", "5"));
+			oAttrs.Add("umatMailPath", new weltedex.ldap.CAttribute("umatMailPath", "/hd/storage/UMS_UMS/" + sTag));
+			sBox = oDs.Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM), "cmatTag", sTag,
+				new string[] { "cmocAddress", "mdocMediaAddr", "umocMailAddr" }, oAttrs).getDn();
+			Choose(oServer, "NT_IVR_SCENARIO");
+			TabControl oClusters = (TabControl)oForms.m_oIvrScenarioListFrm.GetType().GetField("tabControl", F).GetValue(oForms.m_oIvrScenarioListFrm);
+			Assert.Contains(oClusters.TabPages.Cast<TabPage>(), p => p.Text == sName);
+			oMailBoxes.TreeView.SelectedNode = oMailBoxes;
+			ListView oBoxes = (ListView)oForms.m_oUnifiedMessageBoxFrm.GetType().GetField("lvMailBox", F).GetValue(oForms.m_oUnifiedMessageBoxFrm);
+			Assert.Contains(oBoxes.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == sTag);
+
+			// File > Logout ends the server's screens: the monitoring panels' polling threads stop
+			Choose(oServer, "NT_RECORDING_SYSTEM_MONITORING");
+			Choose(oServer, "NT_IVR_SESSION_MONITORING");
+			ArrayList oThreads = new ArrayList();
+			Threads(oForms.m_oRecordingMonitoringFrm, oThreads);
+			Threads(oForms.m_oIvrSessionMonitoringFrm, oThreads);
+			Assert.Equal(2, oThreads.Count);
+			foreach (string sDn in new string[] { sOu, sCluster, sBox }) oDs.Ldap.deleteEntry(sDn, true);
+			sOu = sCluster = sBox = null;
+			typeof(weltedex.ui.MainFrm).GetMethod("closeServers", F).Invoke(Common.Main, null);
+			foreach (Thread t in oThreads) Assert.True(t.Join(5000), t.Name + " polls on after the logout");
 		}
 		finally
 		{
-			if (sOu != null) oDs.Ldap.deleteEntry(sOu, true);
+			foreach (string sDn in new string[] { sOu, sCluster, sBox }) if (sDn != null) oDs.Ldap.deleteEntry(sDn, true);
 			typeof(weltedex.ui.MainFrm).GetMethod("closeServers", F).Invoke(Common.Main, null);
 			Common.Main.FindForm().Close();
 		}

@@ -292,11 +292,11 @@ namespace weltedex.ui
 				DServer oDs = (DServer)oServerNode.DS;
 				try
 				{
-					// the server's windows (the hidden alarm list too) go with it
+					// the server's windows and screens (the hidden alarm list too) go with it, their polling threads with them
 					foreach (System.Reflection.FieldInfo oField in typeof(DsForm).GetFields())
 					{
-						if (oField.GetValue(oServerNode.Forms) is Form)
-							((Form)oField.GetValue(oServerNode.Forms)).Dispose();
+						if (oField.GetValue(oServerNode.Forms) is Control)
+							((Control)oField.GetValue(oServerNode.Forms)).Dispose();
 					}
 					if (oDs.SscpConnector != null)
 						oDs.SscpConnector.Dispose();
@@ -1128,6 +1128,7 @@ namespace weltedex.ui
 				case MenuNode.NT_UMS_MAIL_BOXES:
 					if (oForms.m_oUnifiedMessageBoxFrm == null)
 						oForms.m_oUnifiedMessageBoxFrm = new weltedex.ui.ums.service.UnifiedMessageBoxFrm(oServerNode);
+					oForms.m_oUnifiedMessageBoxFrm.LoadMailBoxList();
 					showContent(oForms.m_oUnifiedMessageBoxFrm);
 					break;
 				case MenuNode.NT_UMS_CREATE_MAIL_BOXES:
@@ -1160,6 +1161,7 @@ namespace weltedex.ui
 				case NT_IVR_SCENARIO:
 					if (oForms.m_oIvrScenarioListFrm == null)
 						oForms.m_oIvrScenarioListFrm = new weltedex.ui.services.ivr.IvrScenarioListFrm(oServerNode);
+					oForms.m_oIvrScenarioListFrm.loadIvrCluster();
 					showContent(oForms.m_oIvrScenarioListFrm);
 					break;
 				case MenuNode.NT_IVR_SERVICE:

@@ -31,7 +31,6 @@ namespace weltedex.ui.services.ivr
 			m_oServerNode = oServerNode;
 			InitializeComponent();
 			initComponent();
-			loadIvrCluster();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -95,9 +94,10 @@ namespace weltedex.ui.services.ivr
 		/// <summary>
 		/// Builds one tab per cluster entry that has a board list; entries without one get no tab.
 		/// </summary>
-		private void loadIvrCluster()
+		public void loadIvrCluster()
 		{
-			tabControl.TabPages.Clear();
+			while (tabControl.TabPages.Count > 0)
+				tabControl.TabPages[0].Dispose();
 
 			string sCondition = "(objectClass=apocPreference)";
 			ArrayList s = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sCondition, Common.PATH_IVR_CLUSTER);
