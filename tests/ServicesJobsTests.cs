@@ -119,11 +119,14 @@ public class ServicesJobsTests
 		}
 	}
 
-	// C15: the picture file the MCU holds for a conference shows, decoded, in the active conference panel's snapshot screen
+	// C15: the participants panel lists all four parties of a conference whose layout seats two; the picture file the MCU
+	// holds for the conference shows, decoded, in the snapshot screen
 	[Fact]
 	public void ActiveConferenceSnapshotShowsTheMcusPicture()
 	{
 		MenuNode oNode = Login();
+		Common.InitVideoLayoutList();
+		Common.SESSION_REPORT_INTERVAL = 1;
 		string sDir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
 		using (TcpClient oControl = new TcpClient("127.0.0.1", 5990))
@@ -141,9 +144,14 @@ public class ServicesJobsTests
 		oHttp.startConf("7101");
 		try
 		{
-			string sId = null;
-			foreach (http.CConfList oConf in oHttp.getConfList()) if (oConf.sConfNumber == "7101") sId = oConf.sConfId;
-			oPanel.GetType().GetField("m_sSelectedSessionId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oPanel, sId);
+			foreach (string sParty in new string[] { "301", "302", "303", "304" })
+				oHttp.SendCli("/configure/call-manager/conference/addparty/7101/" + sParty);
+			XPTable.Models.Table taSession = oPanel.GetSessionListControl(), taParty = oPanel.GetPartyListControl();
+			for (int i = 0; i < 50 && taSession.TableModel.Rows.Count == 0; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			taSession.TableModel.Selections.SelectCell(0, 0);
+			Click(oPanel, "taSession_DoubleClick");
+			for (int i = 0; i < 50 && taParty.TableModel.Rows.Count < 4; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			Assert.Equal(4, taParty.TableModel.Rows.Count);
 			Click(oPanel, "miSnaphot_Click");
 
 			weltedex.video.Screen oScreen = oPanel.GetSnapshotScr();
@@ -155,6 +163,7 @@ public class ServicesJobsTests
 		}
 		finally
 		{
+			Common.SESSION_REPORT_INTERVAL = 10;
 			oHttp.stopConf("7101");
 			oWindow.Close();
 		}

@@ -472,8 +472,11 @@ class Box:
         m = re.match(r'conference session (\S+)$', what)
         if m:
             c = next((c for c in self.confs.values() if str(c['id']) == m.group(1) or c['no'] == m.group(1)), None)
+            # as an MCU, seats parties up to the layout's seats (A<n>_x: n+1, S<n>: n), the others at -1
+            lay = re.match(r'(A?)\D*(\d*)', (c or {}).get('video', ''))
+            seats = int(lay.group(2) or 0) + len(lay.group(1))
             return ''.join('<TR><TD>' + '<TD>'.join([p, 'card0', p, p, str(v['state']), a.host, '1' if v['class'] == '1' else '0',
-                                                    v['class'], v['media'], p, str(v['mute']), str(v['vmute']), str(i), str(v['floor']), '5', '5'])
+                                                    v['class'], v['media'], p, str(v['mute']), str(v['vmute']), str(i if i < seats else -1), str(v['floor']), '5', '5'])
                            for i, (p, v) in enumerate((c or {'parties': {}})['parties'].items()))
         if what == 'call-manager call http':
             # fields in the order of http.CActiveCall's constructor: id, calling number and name, called number
