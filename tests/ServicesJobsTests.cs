@@ -120,13 +120,15 @@ public class ServicesJobsTests
 	}
 
 	// C15: the participants panel lists all four parties of a conference whose layout seats two; the picture file the MCU
-	// holds for the conference shows, decoded, in the snapshot screen
+	// holds for the conference shows, decoded, in the snapshot screen, refreshed at interval 0, the screen's threads
+	// leaving its repaints to the window's thread
 	[Fact]
 	public void ActiveConferenceSnapshotShowsTheMcusPicture()
 	{
 		MenuNode oNode = Login();
 		Common.InitVideoLayoutList();
 		Common.SESSION_REPORT_INTERVAL = 1;
+		Common.CONFERENCE_SNAPSHOT_INTERVAL = 0;
 		string sDir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
 		using (TcpClient oControl = new TcpClient("127.0.0.1", 5990))
@@ -139,6 +141,8 @@ public class ServicesJobsTests
 		ActiveConferencesFrm oList = new ActiveConferencesFrm(oNode);
 		oWindow.Controls.Add(oList);
 		oWindow.Show();
+		ArrayList oOffThread = ArrayList.Synchronized(new ArrayList());
+		Watch(oWindow, oOffThread);
 		ActiveConferencePanel oPanel = (ActiveConferencePanel)((TabControl)Field(oList, "tcConference")).TabPages[0].Controls[0];
 		http.CSocketMgr oHttp = new http.CSocketMgr(oPanel.Host, oPanel.CtrlPort, oPanel.HttpAuth, oPanel.HttpId, oPanel.HttpPwd);
 		oHttp.startConf("7101");
@@ -155,18 +159,29 @@ public class ServicesJobsTests
 			Click(oPanel, "miSnaphot_Click");
 
 			weltedex.video.Screen oScreen = oPanel.GetSnapshotScr();
-			for (int i = 0; i < 100 && Field(oScreen, "bitmap") == null; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(10)) Application.DoEvents();
 			Bitmap oShown = new Bitmap(oScreen.Width, oScreen.Height);
 			oScreen.DrawToBitmap(oShown, new Rectangle(0, 0, oShown.Width, oShown.Height));
 			// the test picture's colour bars, not the screen's grey
 			Assert.NotEqual(oShown.GetPixel(oShown.Width / 16, oShown.Height / 2), oShown.GetPixel(oShown.Width * 15 / 16, oShown.Height / 2));
+			Assert.Empty(oOffThread.ToArray());
 		}
 		finally
 		{
 			Common.SESSION_REPORT_INTERVAL = 10;
+			Common.CONFERENCE_SNAPSHOT_INTERVAL = 5;
 			oHttp.stopConf("7101");
 			oWindow.Close();
 		}
+	}
+
+	// records a repaint of c or of a control in it that a thread other than the window's asks for
+	static void Watch(Control c, ArrayList oOffThread)
+	{
+		System.Threading.Thread oWindow = System.Threading.Thread.CurrentThread;
+		c.Invalidated += delegate { if (System.Threading.Thread.CurrentThread != oWindow) oOffThread.Add(c.GetType().Name + " " + c.Name); };
+		foreach (Control o in c.Controls)
+			Watch(o, oOffThread);
 	}
 
 	// C16: an IVR cluster keeps the tags of the IVR servers moved into it

@@ -159,7 +159,8 @@ namespace weltedex.video
 			height = h;
 
 			createSnapShot(ptr);
-			this.Invalidate();
+			// the snapshot thread draws; the control repaints on the window's thread
+			if (InvokeRequired) BeginInvoke(new MethodInvoker(Invalidate)); else Invalidate();
 		}
 
 		private void Cleanup()
@@ -223,7 +224,7 @@ namespace weltedex.video
 		public void Clear()
 		{
 			bitmap = null;
-			Invalidate();
+			if (InvokeRequired) BeginInvoke(new MethodInvoker(Invalidate)); else Invalidate();
 		}
 	}
 }

@@ -85,7 +85,7 @@ namespace weltedex.ui.services.conference.process
 
 					System.Windows.Forms.TabPage tabPage = (System.Windows.Forms.TabPage) m_pnlFrame.Parent;
 					
-					tabPage.ImageIndex = 0;
+					OnWindow(delegate { tabPage.ImageIndex = 0; });
 					System.Collections.IEnumerator oItem = m_pnlFrame.m_oFrame.sbConference.Panels.GetEnumerator();
 					while (oItem.MoveNext()) 
 					{
@@ -95,7 +95,7 @@ namespace weltedex.ui.services.conference.process
 						// only the first match.
 						if(oPanel.Text.IndexOf(m_sMcuHost) != -1)
 						{
-							oPanel.Text = m_sMcuHost + " (Ok)";
+							OnWindow(delegate { oPanel.Text = m_sMcuHost + " (Ok)"; });
 							break;
 						}  
 					}
@@ -249,7 +249,7 @@ namespace weltedex.ui.services.conference.process
 
 					if(tabPage != null)
 					{
-						tabPage.ImageIndex = 1;
+						OnWindow(delegate { tabPage.ImageIndex = 1; });
 					}
 					((XPTable.Models.Table)m_pnlFrame.GetSessionListControl()).TableModel.Rows.Clear();
 					((XPTable.Models.Table)m_pnlFrame.GetPartyListControl()).TableModel.Rows.Clear();
@@ -260,7 +260,7 @@ namespace weltedex.ui.services.conference.process
 						System.Windows.Forms.StatusBarPanel oPanel = (System.Windows.Forms.StatusBarPanel) oItem.Current;
 						if(oPanel.Text.IndexOf(m_sMcuHost) != -1)
 						{
-							oPanel.Text = m_sMcuHost + " (Connect fail)";
+							OnWindow(delegate { oPanel.Text = m_sMcuHost + " (Connect fail)"; });
 							break;
 						}
 					}
@@ -269,6 +269,15 @@ namespace weltedex.ui.services.conference.process
 				}
 				System.Threading.Thread.Sleep(comm.Common.SESSION_REPORT_INTERVAL * 1000);
 			} // end of while
+		}
+
+		// The tab's icon and the status bar change on the window's thread, once the conference window has its handle.
+		private void OnWindow(System.Windows.Forms.MethodInvoker oChange)
+		{
+			if(m_pnlFrame.m_oFrame.InvokeRequired)
+				m_pnlFrame.m_oFrame.BeginInvoke(oChange);
+			else
+				oChange();
 		}
 
 		private string GetConferenceNumber(string sNumber)
