@@ -121,7 +121,7 @@ public class ServicesJobsTests
 
 	// C15: the participants panel lists all four parties of a conference whose layout seats two; the picture file the MCU
 	// holds for the conference shows, decoded, in the snapshot screen, refreshed at interval 0, the screen's threads
-	// leaving its repaints to the window's thread
+	// leaving its repaints to the window's thread; a snapshot read returns when more waits than its buffer holds
 	[Fact]
 	public void ActiveConferenceSnapshotShowsTheMcusPicture()
 	{
@@ -165,6 +165,17 @@ public class ServicesJobsTests
 			// the test picture's colour bars, not the screen's grey
 			Assert.NotEqual(oShown.GetPixel(oShown.Width / 16, oShown.Height / 2), oShown.GetPixel(oShown.Width * 15 / 16, oShown.Height / 2));
 			Assert.Empty(oOffThread.ToArray());
+			// more of the MCU's replies waiting than the buffer holds (as after a while at interval 0) fill it
+			http.CSocketMgr oSnapshot = new http.CSocketMgr(oPanel.Host, oPanel.CtrlPort, 1036800, 10, oPanel.HttpAuth, oPanel.HttpId, oPanel.HttpPwd);
+			byte[] abData = new byte[1024];
+			System.Threading.Tasks.Task<int> oRead = System.Threading.Tasks.Task.Run(() =>
+			{
+				oSnapshot.DownloadSnapshot("/snapshot/7101/1.mpeg4", ref abData);
+				System.Threading.Thread.Sleep(500);
+				return oSnapshot.DownloadSnapshot("/snapshot/7101/1.mpeg4", ref abData);
+			});
+			Assert.True(oRead.Wait(5000));
+			Assert.Equal(abData.Length, oRead.Result);
 		}
 		finally
 		{

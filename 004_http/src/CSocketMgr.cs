@@ -679,10 +679,9 @@ namespace http
 				if (stream.CanRead)
 				{
 					int nReadSum = 0;
-					// Reading stops as soon as no more data is buffered. Data that arrives later
-					// is not read. The caller's array must be large enough, because reads fill
-					// oData from nReadSum toward its end.
-					while(stream.DataAvailable) 
+					// Reading stops as soon as no more data is buffered, or once oData is full. Data
+					// that arrives later, or that does not fit, is left for the next call.
+					while(stream.DataAvailable && nReadSum < oData.Length) 
 					{
 						nReadSum += stream.Read(oData, nReadSum, oData.Length-nReadSum);
 						System.Diagnostics.Trace.Write(".");
