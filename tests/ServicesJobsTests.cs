@@ -122,11 +122,16 @@ public class ServicesJobsTests
 		}
 	}
 
-	// C15: the picture file the MCU holds for a conference shows, decoded, in the active conference panel's snapshot screen
+	// C15: the participants panel lists all four parties of a conference whose layout seats two; the picture file the MCU
+	// holds for the conference shows, decoded, in the snapshot screen, refreshed at interval 0, the screen's threads
+	// leaving its repaints to the window's thread; a snapshot read returns when more waits than its buffer holds
 	[Fact]
 	public void ActiveConferenceSnapshotShowsTheMcusPicture()
 	{
 		MenuNode oNode = Login();
+		Common.InitVideoLayoutList();
+		Common.SESSION_REPORT_INTERVAL = 1;
+		Common.CONFERENCE_SNAPSHOT_INTERVAL = 0;
 		string sDir = AppDomain.CurrentDomain.BaseDirectory;
 		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
 		using (TcpClient oControl = new TcpClient("127.0.0.1", 5990))
@@ -139,28 +144,58 @@ public class ServicesJobsTests
 		ActiveConferencesFrm oList = new ActiveConferencesFrm(oNode);
 		oWindow.Controls.Add(oList);
 		oWindow.Show();
+		ArrayList oOffThread = ArrayList.Synchronized(new ArrayList());
+		Watch(oWindow, oOffThread);
 		ActiveConferencePanel oPanel = (ActiveConferencePanel)((TabControl)Field(oList, "tcConference")).TabPages[0].Controls[0];
 		http.CSocketMgr oHttp = new http.CSocketMgr(oPanel.Host, oPanel.CtrlPort, oPanel.HttpAuth, oPanel.HttpId, oPanel.HttpPwd);
 		oHttp.startConf("7101");
 		try
 		{
-			string sId = null;
-			foreach (http.CConfList oConf in oHttp.getConfList()) if (oConf.sConfNumber == "7101") sId = oConf.sConfId;
-			oPanel.GetType().GetField("m_sSelectedSessionId", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oPanel, sId);
+			foreach (string sParty in new string[] { "301", "302", "303", "304" })
+				oHttp.SendCli("/configure/call-manager/conference/addparty/7101/" + sParty);
+			XPTable.Models.Table taSession = oPanel.GetSessionListControl(), taParty = oPanel.GetPartyListControl();
+			for (int i = 0; i < 50 && taSession.TableModel.Rows.Count == 0; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			taSession.TableModel.Selections.SelectCell(0, 0);
+			Click(oPanel, "taSession_DoubleClick");
+			for (int i = 0; i < 50 && taParty.TableModel.Rows.Count < 4; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			Assert.Equal(4, taParty.TableModel.Rows.Count);
 			Click(oPanel, "miSnaphot_Click");
 
 			weltedex.video.Screen oScreen = oPanel.GetSnapshotScr();
-			for (int i = 0; i < 100 && Field(oScreen, "bitmap") == null; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(10)) Application.DoEvents();
 			Bitmap oShown = new Bitmap(oScreen.Width, oScreen.Height);
 			oScreen.DrawToBitmap(oShown, new Rectangle(0, 0, oShown.Width, oShown.Height));
 			// the test picture's colour bars, not the screen's grey
 			Assert.NotEqual(oShown.GetPixel(oShown.Width / 16, oShown.Height / 2), oShown.GetPixel(oShown.Width * 15 / 16, oShown.Height / 2));
+			Assert.Empty(oOffThread.ToArray());
+			// more of the MCU's replies waiting than the buffer holds (as after a while at interval 0) fill it
+			http.CSocketMgr oSnapshot = new http.CSocketMgr(oPanel.Host, oPanel.CtrlPort, 1036800, 10, oPanel.HttpAuth, oPanel.HttpId, oPanel.HttpPwd);
+			byte[] abData = new byte[1024];
+			System.Threading.Tasks.Task<int> oRead = System.Threading.Tasks.Task.Run(() =>
+			{
+				oSnapshot.DownloadSnapshot("/snapshot/7101/1.mpeg4", ref abData);
+				System.Threading.Thread.Sleep(500);
+				return oSnapshot.DownloadSnapshot("/snapshot/7101/1.mpeg4", ref abData);
+			});
+			Assert.True(oRead.Wait(5000));
+			Assert.Equal(abData.Length, oRead.Result);
 		}
 		finally
 		{
+			Common.SESSION_REPORT_INTERVAL = 10;
+			Common.CONFERENCE_SNAPSHOT_INTERVAL = 5;
 			oHttp.stopConf("7101");
 			oWindow.Close();
 		}
+	}
+
+	// records a repaint of c or of a control in it that a thread other than the window's asks for
+	static void Watch(Control c, ArrayList oOffThread)
+	{
+		System.Threading.Thread oWindow = System.Threading.Thread.CurrentThread;
+		c.Invalidated += delegate { if (System.Threading.Thread.CurrentThread != oWindow) oOffThread.Add(c.GetType().Name + " " + c.Name); };
+		foreach (Control o in c.Controls)
+			Watch(o, oOffThread);
 	}
 
 	// C16: an IVR cluster keeps the tags of the IVR servers moved into it
