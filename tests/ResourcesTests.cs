@@ -118,7 +118,15 @@ public class ResourcesTests
 			object[] aArgs = new object[aParams.Length];
 			for (int i = 0; i < aArgs.Length; i++)
 				if (aParams[i].ParameterType.IsValueType) aArgs[i] = Activator.CreateInstance(aParams[i].ParameterType);
-			try { ((IDisposable)aCtors[0].Invoke(aArgs)).Dispose(); nBuilt++; }
+			try
+			{
+				int nThreads = System.Diagnostics.Process.GetCurrentProcess().Threads.Count;
+				IDisposable oBuilt = (IDisposable)aCtors[0].Invoke(aArgs);
+				// a screen's polling thread fails at once on the null server it is given: Mono dies when an abort
+				// (the screen's Dispose) meets the NullReferenceException being made, so the thread first reaches its wait
+				if (System.Diagnostics.Process.GetCurrentProcess().Threads.Count > nThreads) System.Threading.Thread.Sleep(200);
+				oBuilt.Dispose(); nBuilt++;
+			}
 			catch (Exception e)
 			{
 				for (Exception x = e; x != null; x = x.InnerException)
