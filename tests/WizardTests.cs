@@ -116,8 +116,10 @@ public class WizardTests
 			MForm.m_oVersionInformationFrm = new wizard::weltedex.ui.conf.VersionInformationFrm(null);
 			((ComboBox)typeof(wizard::weltedex.ui.conf.VersionInformationFrm).GetField("cbVersion", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MForm.m_oVersionInformationFrm)).Text = "8.43";
 			new wizard::weltedex.ui.conf.InformationFrm(null).Show();
-			while (!(Application.OpenForms[Application.OpenForms.Count - 1] is wizard::weltedex.ui.CompleteFrm))
+			DateTime oUntil = DateTime.Now.AddSeconds(60);
+			while (!(Application.OpenForms[Application.OpenForms.Count - 1] is wizard::weltedex.ui.CompleteFrm) && DateTime.Now < oUntil)
 				Application.DoEvents();
+			Assert.True(DateTime.Now < oUntil, "the wizard stopped at " + Application.OpenForms[Application.OpenForms.Count - 1].Text);
 			Assert.Equal((int)ResultProcess.SUCCESS, Common.RESULT_PROCESS);
 			Application.OpenForms[Application.OpenForms.Count - 1].Close();
 
