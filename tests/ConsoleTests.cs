@@ -155,6 +155,8 @@ public class ConsoleTests
 			Assert.Equal(2, oThreads.Count);
 			foreach (string sDn in new string[] { sOu, sCluster, sBox }) oDs.Ldap.deleteEntry(sDn, true);
 			sOu = sCluster = sBox = null;
+			Choose(oServer, "NT_IVR_SCENARIO");	// with the cluster gone, the message shows again when none is left
+			Assert.Equal(oClusters.TabCount == 0, ((Label)oForms.m_oIvrScenarioListFrm.GetType().GetField("lbStatus", F).GetValue(oForms.m_oIvrScenarioListFrm)).Visible);
 			typeof(weltedex.ui.MainFrm).GetMethod("closeServers", F).Invoke(Common.Main, null);
 			foreach (Thread t in oThreads) Assert.True(t.Join(5000), t.Name + " polls on after the logout");
 		}

@@ -98,6 +98,7 @@ namespace weltedex.ui.services.ivr
 		{
 			while (tabControl.TabPages.Count > 0)
 				tabControl.TabPages[0].Dispose();
+			lbStatus.Visible=true;
 
 			string sCondition = "(objectClass=apocPreference)";
 			ArrayList s = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sCondition, Common.PATH_IVR_CLUSTER);
