@@ -111,13 +111,20 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
 		oLdap.deleteEntry(((CLdapEntry)oUsers[0]).getDn());
 	}
-	// Servers > Add MCU Server makes an MCU device that the list shows, also after an OK the directory refused, whose
+	// Servers > Add MCU Server, beside the README's MCU (tests/data/conference/mcu.ldif), makes an MCU device with the
+	// directory's MCU model that the list and Conference > MCUs show, also after an OK the directory refused, whose
 	// Properties show the MCU tab's port and service state given at add, and the call manager is told of the enabled MCU
 	[Fact]
 	public void McuServerAddedFromTheServerListIsListed()
 	{
 		MenuNode oNode = Login();
 		System.Threading.Thread.Sleep(3000);	// the login's connector binds the call manager's session on threads of its own
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!Directory.Exists(Path.Combine(sDir, "tests", "data"))) sDir = Path.GetDirectoryName(sDir);
+		System.Diagnostics.Process oAdd = System.Diagnostics.Process.Start("ldapadd", "-x -H ldap://" + ((DServer)oNode.DS).Host + ":" + ((DServer)oNode.DS).Port
+			+ " -D cn=Manager," + Common.DN_BASE + " -w secret -f " + Path.Combine(sDir, "tests", "data", "conference", "mcu.ldif"));
+		oAdd.WaitForExit();
+		Assert.Equal(0, oAdd.ExitCode);
 		Type t = typeof(ServerPropertiesFrm);
 		string sName = "mcu" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		ServerPropertiesFrm oFrm = new ServerPropertiesFrm(oNode, ContentType.ctAdd);
@@ -149,7 +156,16 @@ public class DeviceJobsTests
 		bool bEnabled = ((CheckBox)t.GetField("ckEnableMcuService", F).GetValue(oProps)).Checked;
 		string sProfile = (string)t.GetField("m_sMcuProfileDn", F).GetValue(oProps);
 		oProps.Dispose();
+		weltedex.ui.services.conference.ConferenceMcuListFrm oMcus = new weltedex.ui.services.conference.ConferenceMcuListFrm(oNode);
+		oMcus.loadMcuProfileList();
+		System.Collections.Generic.List<string> oMcuRows = new System.Collections.Generic.List<string>();
+		foreach (ListViewItem i in oMcus.GetListControl().Items) oMcuRows.Add(i.SubItems[1].Text + " " + i.SubItems[2].Text);
 		DeviceFactory.RemoveMCUDevice(oNode, oItem.Entry);
+		foreach (string sDn in new string[] { "apatTag=409001," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=9001," + Common.PATH_DEVICES,
+			"cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oLdap.deleteEntry(sDn);
+		Assert.Equal("MCU", oItem.SubItems[1].Text);
+		Assert.Contains(sName + " MCU", oMcuRows);
+		Assert.Contains("mcu AP-MC1000", oMcuRows);
 		Assert.Equal(Common.AP_MODEL_MCU, oItem.Type);
 		Assert.True(bMcuTab);
 		Assert.Equal("5093", sPort);

@@ -117,8 +117,8 @@ public class ServicesJobsTests
 		}
 		finally
 		{
-			foreach (string sDn in new string[] { "apatTag=400099," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=2," + Common.PATH_CONFERENCE_RESOURCE,
-				"apatTag=2," + Common.PATH_DEVICES, "cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oDs.Ldap.deleteEntry(sDn);
+			foreach (string sDn in new string[] { "apatTag=400099," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=409001," + Common.PATH_CONFERENCE_RESOURCE,
+				"apatTag=9001," + Common.PATH_DEVICES, "cn=AP-MC1000," + Common.PATH_DEVICE_MODEL }) oDs.Ldap.deleteEntry(sDn);
 		}
 	}
 

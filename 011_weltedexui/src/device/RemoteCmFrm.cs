@@ -519,7 +519,7 @@ namespace weltedex.ui.device
 							}
 						}
 
-						ProcessStartInfo p = new ProcessStartInfo("smm.exe");
+						ProcessStartInfo p = new ProcessStartInfo(System.IO.Path.Combine(Common.SMM_FOLDER, "smm.exe"));
 						p.UseShellExecute = true;
 						// The argument order is id, password, IP address, port, base DN. An empty
 						// value still leaves its separating space, so positions do not shift.

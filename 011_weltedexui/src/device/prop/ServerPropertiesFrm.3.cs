@@ -79,6 +79,12 @@ namespace weltedex.ui.device.prop
 			this.tcServer.TabPages.Clear();
 			this.tcServer.TabPages.Add( tpGeneral );
 			this.tcServer.TabPages.Add( tpMcu );
+			ArrayList oModels = ((DServer)m_oServerNode.DS).Ldap.searchDirectory( "(&(objectClass=apocModel)(apatModelT=" + Common.AP_MODEL_MCU + "))", Common.PATH_DEVICE_MODEL );
+			if( oModels.Count > 0 )
+			{
+				m_sModelDn = ((CLdapEntry)oModels[0]).getDn();
+				this.tbModel.Text = Common.GetRdnValue( m_sModelDn );
+			}
 		}
 
 		/// <summary>
