@@ -1,6 +1,7 @@
 // The console's device jobs (trunks, end-user terminals, remote call managers) against the servers of scripts/servers.sh, under Xvfb.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -13,6 +14,7 @@ using weltedex.share.control;
 using weltedex.ui;
 using weltedex.ui.device;
 using weltedex.ui.device.prop;
+using weltedex.ui.services.conference;
 
 public class DeviceJobsTests
 {
@@ -156,9 +158,9 @@ public class DeviceJobsTests
 		bool bEnabled = ((CheckBox)t.GetField("ckEnableMcuService", F).GetValue(oProps)).Checked;
 		string sProfile = (string)t.GetField("m_sMcuProfileDn", F).GetValue(oProps);
 		oProps.Dispose();
-		weltedex.ui.services.conference.ConferenceMcuListFrm oMcus = new weltedex.ui.services.conference.ConferenceMcuListFrm(oNode);
+		ConferenceMcuListFrm oMcus = new ConferenceMcuListFrm(oNode);
 		oMcus.loadMcuProfileList();
-		System.Collections.Generic.List<string> oMcuRows = new System.Collections.Generic.List<string>();
+		List<string> oMcuRows = new List<string>();
 		foreach (ListViewItem i in oMcus.GetListControl().Items) oMcuRows.Add(i.SubItems[1].Text + " " + i.SubItems[2].Text);
 		DeviceFactory.RemoveMCUDevice(oNode, oItem.Entry);
 		foreach (string sDn in new string[] { "apatTag=409001," + Common.PATH_CONFERENCE_RESOURCE, "apatTag=9001," + Common.PATH_DEVICES,

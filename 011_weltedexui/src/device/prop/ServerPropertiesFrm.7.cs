@@ -327,7 +327,10 @@ namespace weltedex.ui.device.prop
 					string sTag = (oCounter.MaxId + 1).ToString();
 					hash.Add("apatTag", new CAttribute("apatTag", sTag));
 					hash.Add("apatModelT", new CAttribute("apatModelT", Common.AP_MODEL_MCU.ToString()));
-					if (m_sModelDn.CompareTo("") != 0) hash.Add("apatModel", new CAttribute("apatModel", m_sModelDn));
+					if (m_sModelDn.CompareTo("") != 0)
+					{
+						hash.Add("apatModel", new CAttribute("apatModel", m_sModelDn));
+					}
 					// MCU profile tag: the data upgrade's MCU_TAG (400000) plus the device tag
 					string sProfileTag = (400000 + int.Parse(sTag)).ToString();
 					Hashtable oProfile = new Hashtable();
