@@ -41,6 +41,38 @@ public class ConsoleTests
 		foreach (Control oChild in oControl.Controls) Threads(oChild, oThreads);
 	}
 
+	static Control Box(Control oForm, string sName)
+	{
+		return (Control)oForm.GetType().GetField(sName, F).GetValue(oForm);
+	}
+
+	// chooses UMS > Global Configuration, coming from another node as a click does
+	static Form ChooseUms(MenuNode oServer, MenuNode oOther)
+	{
+		oOther.TreeView.SelectedNode = oOther;
+		MenuNode oNode = Find(oServer, MenuNode.NT_UMS_SERVICE_CONFIGURATION, null);
+		oNode.TreeView.SelectedNode = oNode;
+		return ((DsForm)oServer.Forms).m_oUMSGlobalConfigurationFrm;
+	}
+
+	// types the values into their boxes and presses OK, which closes the screen (a refusal opens a message box)
+	static void SaveUms(MenuNode oServer, MenuNode oOther, params string[] sValues)
+	{
+		Form oUms = ChooseUms(oServer, oOther);
+		for (int i = 0; i < sValues.Length; i += 2)
+		{
+			((weltedex.share.control.CTextBox)Box(oUms, sValues[i])).disableFlag();
+			Box(oUms, sValues[i]).Text = sValues[i + 1];
+		}
+		oUms.GetType().GetMethod("btnOK_Click", F).Invoke(oUms, new object[] { null, EventArgs.Empty });
+		Assert.True(oUms.IsDisposed);
+	}
+
+	static void RestoreUms(DServer oDs, string sUmsDn, string sUmsProps)
+	{
+		oDs.Ldap.setPropertyMultiValue(sUmsDn, new Hashtable { { "umatProps", new weltedex.ldap.CAttribute("umatProps", sUmsProps, false) } });
+	}
+
 	// a failed login shows a message box: the console runs on a thread of its own that the test can give up on
 	[Fact]
 	public void LoginOpensTheTreeWhoseNodesOpenTheirScreens()
@@ -87,7 +119,8 @@ public class ConsoleTests
 	{
 		MenuNode oServer = (MenuNode)Common.Main.GetServerNodeList()[0];
 		DServer oDs = (DServer)oServer.DS;
-		string sOu = null, sCluster = null, sBox = null;
+		string sOu = null, sCluster = null, sBox = null, sUmsProps = null;
+		string sUmsDn = Common.GetSearchBaseDnText("umatTag=1, " + Common.PATH_UMS_GLOBAL_CONFIG);
 		try
 		{
 			Assert.True(oDs.IsConnected());
@@ -146,6 +179,20 @@ public class ConsoleTests
 			ListView oBoxes = (ListView)oForms.m_oUnifiedMessageBoxFrm.GetType().GetField("lvMailBox", F).GetValue(oForms.m_oUnifiedMessageBoxFrm);
 			Assert.Contains(oBoxes.Items.Cast<ListViewItem>(), i => i.SubItems[1].Text == sTag);
 
+			// UMS > Global Configuration shows what is stored: the seed's values are saved unchanged, values saved show
+			// when the screen is chosen again, and a later save of another value keeps them
+			sUmsProps = ((weltedex.ldap.CAttribute)oDs.Ldap.getProperty(sUmsDn)["umatProps"]).Value;
+			SaveUms(oServer, oMailBoxes);
+			SaveUms(oServer, oMailBoxes, "tbAudioLengthMax", "90", "tbHDDQuota", "50");
+			Form oUms = ChooseUms(oServer, oMailBoxes);
+			Assert.Equal("90 50", Box(oUms, "tbAudioLengthMax").Text + " " + Box(oUms, "tbHDDQuota").Text);
+			oUms.Close();
+			SaveUms(oServer, oMailBoxes, "tbVideoLengthMax", "120");
+			string sSaved = ((weltedex.ldap.CAttribute)oDs.Ldap.getProperty(sUmsDn)["umatProps"]).Value;
+			Assert.Contains("audio_length_max=90&video_length_min=3&video_length_max=120&quota=51200&", sSaved);
+			RestoreUms(oDs, sUmsDn, sUmsProps);
+			sUmsProps = null;
+
 			// File > Logout ends the server's screens: the monitoring panels' polling threads stop
 			Choose(oServer, "NT_RECORDING_SYSTEM_MONITORING");
 			Choose(oServer, "NT_IVR_SESSION_MONITORING");
@@ -163,6 +210,7 @@ public class ConsoleTests
 		finally
 		{
 			foreach (string sDn in new string[] { sOu, sCluster, sBox }) if (sDn != null) oDs.Ldap.deleteEntry(sDn, true);
+			if (sUmsProps != null) RestoreUms(oDs, sUmsDn, sUmsProps);
 			typeof(weltedex.ui.MainFrm).GetMethod("closeServers", F).Invoke(Common.Main, null);
 			Common.Main.FindForm().Close();
 		}

@@ -63,6 +63,43 @@ public class DeviceTests
 		((DServer)oNode.DS).Ldap.deleteEntry(((CLdapEntry)oPools[0]).getDn());
 	}
 
+	// System > Locations: a Limited location clicked to Unlimited is stored so, and clicked back to Limited with new
+	// bandwidths too; the loaded choice unchecked its partner, whose click must still count as a change
+	[Fact]
+	public void LocationSwitchedBetweenLimitedAndUnlimitedIsStored()
+	{
+		MenuNode oNode = Login();
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		string sDn = Create(oNode, "ou=locations,ou=common," + s_sBase, sTag, "apocLocation", "cn", "lc" + sTag,
+			"apatProps", "total.band=2048&audio.band=1024&video.band=1024").getDn();
+		try
+		{
+			Assert.Equal("total.band=-1&audio.band=1024&video.band=1024", SaveLocation(oNode, sDn, "rbUnlimited"));
+			Assert.Equal("total.band=512&audio.band=256&video.band=256", SaveLocation(oNode, sDn, "rbTotal", "512", "256", "256"));
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.deleteEntry(sDn);
+		}
+	}
+
+	// opens the location's dialog, clicks the radio button, types total, audio and video bandwidth, OK: the stored props
+	static string SaveLocation(MenuNode oNode, string sDn, string sRadio, params string[] sBands)
+	{
+		BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+		LocationPropertiesFrm oFrm = new LocationPropertiesFrm(null, oNode, sDn);
+		((System.Windows.Forms.RadioButton)typeof(LocationPropertiesFrm).GetField(sRadio, F).GetValue(oFrm)).PerformClick();
+		string[] sBoxes = { "tbTotal", "tbAudioBandwidth", "tbVideoBandwidth" };
+		for (int i = 0; i < sBands.Length; i++)
+		{
+			weltedex.share.control.CTextBox tb = (weltedex.share.control.CTextBox)typeof(LocationPropertiesFrm).GetField(sBoxes[i], F).GetValue(oFrm);
+			tb.disableFlag();
+			tb.Text = sBands[i];
+		}
+		typeof(LocationPropertiesFrm).GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		return ((CAttribute)((DServer)oNode.DS).Ldap.getProperty(sDn)["apatProps"]).Value;
+	}
+
 	// the organization's devices land on the tab of their kind: servers, trunks, terminals
 	[Fact]
 	public void DeviceListSortsTheOrganizationsDevicesByKind()

@@ -135,6 +135,51 @@ public class ExcelTests
 		Assert.Single(oAdded.ToArray(), o => ((CAttribute)((CLdapEntry)o).Attributes["cmatTag"]).Value != sTag);
 	}
 
+	// the seed's region, device pool and device profile exported unchanged and imported back in each mode: the built-in
+	// rows named default are updated, neither refused as existing nor added a second time
+	[Fact]
+	public void DefaultRegionDevicePoolAndDeviceProfileAreImportedBackOnce()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string[] sPaths = { Common.PATH_REGIONS, Common.PATH_DEVICE_POOL, Common.PATH_DEVPROFILE };
+		ArrayList oBefore = Dns(oDs, sPaths), oDefaults = new ArrayList();
+		Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+		Exception oError = null;
+		bool bDone = true;
+		// the export, then an import in each mode, each in a window of its own as the menu opens one
+		foreach (string sMode in new string[] { null, "keep the sheet's tags", "new tags" })
+			if (bDone && oError == null) bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+			{
+				if (sMode == null)
+				{
+					oWB.Worksheets.Add();	// the sheet the export before them adds
+					new ExportSystem(oNode).exportDevicePool(oWB, oFrm);
+					new ExportSystem(oNode).exportRegion(oWB, oFrm);
+					for (int i = 7; i < 10; i++) oWB.Worksheets.Add();
+					new ExportSystem(oNode).exportDeviceProfile(oWB, oFrm);
+					return;
+				}
+				Pick(sMode);
+				new ImportSystem(oNode).importRegion(oWB, oFrm);
+				new ImportSystem(oNode).importDevicePool(oWB, oFrm);
+				new ImportSystem(oNode).ImportDeviceProfile(oWB, oFrm);
+				foreach (string sPath in sPaths) oDefaults.Add(oDs.Ldap.searchDirectory("(cn=default)", sPath).Count);
+			}, out oError);
+		foreach (string sDn in Dns(oDs, sPaths)) if (!oBefore.Contains(sDn)) oDs.Ldap.deleteEntry(sDn);
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(new object[] { 1, 1, 1, 1, 1, 1 }, oDefaults.ToArray());
+	}
+
+	static ArrayList Dns(DServer oDs, string[] sPaths)
+	{
+		ArrayList oDns = new ArrayList();
+		foreach (string sPath in sPaths)
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(objectClass=*)", sPath)) oDns.Add(oEntry.getDn());
+		return oDns;
+	}
+
 	// checks the mode dialog's option whose label has sText and presses OK, as the user picks the mode
 	static void Pick(string sText)
 	{

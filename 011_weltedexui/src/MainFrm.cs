@@ -1123,6 +1123,7 @@ namespace weltedex.ui
 				case MenuNode.NT_UMS_SERVICE_CONFIGURATION:
 					if (oForms.m_oUMSGlobalConfigurationFrm == null || oForms.m_oUMSGlobalConfigurationFrm.IsDisposed)
 						oForms.m_oUMSGlobalConfigurationFrm = new weltedex.ui.ums.system.UMSGlobalConfigurationFrm(oServerNode);
+					oForms.m_oUMSGlobalConfigurationFrm.SetConfiguration();
 					showForm(oForms.m_oUMSGlobalConfigurationFrm);
 					break;
 				case MenuNode.NT_UMS_MAIL_BOXES:

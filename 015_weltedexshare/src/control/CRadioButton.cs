@@ -3,8 +3,8 @@ using System.Windows.Forms;
 namespace weltedex.share.control
 {
 	/// <summary>
-	/// RadioButton that remembers a baseline like CCheckBox. Only assignments through this
-	/// class's Checked update it; user clicks and the group's automatic unchecking change
+	/// RadioButton that remembers a baseline like CCheckBox. Assignments through this class's
+	/// Checked update it, and those of the buttons the group unchecks with it; user clicks change
 	/// base.Checked alone.
 	/// </summary>
 	public class CRadioButton : System.Windows.Forms.RadioButton, IDataModel
@@ -26,6 +26,10 @@ namespace weltedex.share.control
 			{
 				base.Checked = value;
 				bBeforeCheck = value;
+				if (value && AutoCheck && Parent != null)
+					foreach (Control oSibling in Parent.Controls)
+						if (oSibling is CRadioButton && ((CRadioButton)oSibling).AutoCheck)
+							((CRadioButton)oSibling).bBeforeCheck = ((CRadioButton)oSibling).Checked;
 			}
 		}
 
