@@ -27,9 +27,14 @@ namespace weltedex.share.control
 				base.Checked = value;
 				bBeforeCheck = value;
 				if (value && AutoCheck && Parent != null)
+				{
 					foreach (Control oSibling in Parent.Controls)
-						if (oSibling is CRadioButton && ((CRadioButton)oSibling).AutoCheck)
-							((CRadioButton)oSibling).bBeforeCheck = ((CRadioButton)oSibling).Checked;
+					{
+						CRadioButton oRadio = oSibling as CRadioButton;
+						if (oRadio != null && oRadio.AutoCheck)
+							oRadio.bBeforeCheck = oRadio.Checked;
+					}
+				}
 			}
 		}
 
