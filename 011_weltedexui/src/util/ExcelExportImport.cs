@@ -1439,6 +1439,11 @@ namespace weltedex.ui.util
 		/// </summary>
 		public void updateCategoryProgress( string sType, string sCategory )
 		{
+			if( m_oExcelProgressFrm.InvokeRequired && m_oExcelProgressFrm.IsHandleCreated )
+			{
+				m_oExcelProgressFrm.Invoke( m_oShowCategoryDelegate, new object[]{ sType, sCategory } );
+				return;
+			}
 			if(m_nProcessType == PT_EXCEL_EXPORT)
 			{
 				switch(sCategory)
@@ -1489,6 +1494,11 @@ namespace weltedex.ui.util
 		/// </summary>
 		public void updateProgress( string type, string sCategory, int nCount, int i, string sText )
 		{
+			if( m_oExcelProgressFrm.InvokeRequired && m_oExcelProgressFrm.IsHandleCreated )
+			{
+				m_oExcelProgressFrm.Invoke( m_oShowDelegate, new object[]{ type, sCategory, nCount, i, sText } );
+				return;
+			}
 			float fTotal = 0.0f;
 			
 			fTotal = 100.0f/(float)nCount;
