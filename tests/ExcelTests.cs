@@ -191,6 +191,81 @@ public class ExcelTests
 		typeof(ExcelModeFrm).GetMethod("btnOk_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(oMode, new object[] { null, EventArgs.Empty });
 	}
 
+	// a number with call waiting and multi-group call on, exported to an .xls, removed and imported back with its tag,
+	// keeps both: Excel reads the sheet's TRUE back as a boolean
+	[Fact]
+	public void CallWaitingAndMultiGroupCallOfANumberAreImportedBack()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sFile = Path.Combine(Path.GetTempPath(), "cw" + sTag + ".xls");
+		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1",
+			"cmatIsUseCallWaiting", "TRUE", "cmatIsViewPGList", "TRUE").getDn();
+		Hashtable oBack = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			for (int i = 4; i < 28; i++) oWB.Worksheets.Add();	// the sheets the exports before them add
+			new weltedex.ui.util.excel.call.ExportCall(oNode).exportAddress(oWB, oFrm);
+			// the header and this number's row alone: an upgrade adds each row of the sheet to the directory
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets["phone num"];
+			Excel.Workbook oOne = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oOneWS = (Excel.Worksheet)oOne.Worksheets.Add();
+			oOneWS.Name = "phone num";
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++)
+				if (sTag.Equals(((Excel.Range)oWS.Cells[r, 1]).Value2))
+					for (int c = 1; c <= oWS.UsedRange.Columns.Count; c++)
+					{
+						oOneWS.Cells[1, c] = ((Excel.Range)oWS.Cells[1, c]).Value2;
+						oOneWS.Cells[2, c] = ((Excel.Range)oWS.Cells[r, c]).Value2;
+					}
+			oOne.SaveAs(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+				Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+			oDs.Ldap.deleteEntry(sPhone);
+			Pick("keep the sheet's tags");
+			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(new Excel.ApplicationClass().Workbooks.Open(sFile, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+				Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing), oFrm);
+			oBack = oDs.Ldap.getProperty(sPhone);
+		}, out oError);
+		File.Delete(sFile);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "export/import did not finish");
+		Assert.Null(oError);
+		Assert.Equal("TRUE", ((CAttribute)oBack["cmatIsUseCallWaiting"]).Value);
+		Assert.Equal("TRUE", ((CAttribute)oBack["cmatIsViewPGList"]).Value);
+	}
+
+	// an AAR group in two-stage dialing mode, exported and added back, is stored in the form its dialog checks
+	[Fact]
+	public void TwoStageDialingModeOfAnAARGroupIsImportedBack()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sName = "aar" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", sName));
+		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "is.2stage=TRUE&con.timer=3000"));
+		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_AAR, "cmatTag", "9" + new Random().Next(100000), "cmocAAR", oAttrs).getDn();
+		ArrayList oBack = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			for (int i = 4; i < 44; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+			new weltedex.ui.util.excel.call.ExportCall(oNode).exportAARGroup(oWB, oFrm);
+			oDs.Ldap.deleteEntry(sDn);
+			Pick("new tags");
+			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAARGroup(oWB, oFrm);
+			oBack = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_AAR);
+		}, out oError);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_AAR)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "export/import did not finish");
+		Assert.Null(oError);
+		Assert.Equal("is.2stage=TRUE&con.timer=3000", ((CAttribute)((CLdapEntry)oBack[0]).Attributes["cmatProps"]).Value);
+	}
+
 	[Fact]
 	public void LocationExportedToXlsIsImportedBack()
 	{

@@ -182,11 +182,12 @@ namespace Microsoft.Office.Interop.Excel
 			return m_oCells.TryGetValue(Key(nRow, nColumn), out oValue) ? oValue : null;
 		}
 
-		/// <summary>Stores a cell value; a leading apostrophe only marks text and is not kept.</summary>
+		/// <summary>Stores a cell value; a leading apostrophe only marks text and is not kept; other text reading TRUE or FALSE is kept as a boolean.</summary>
 		internal void SetValue(int nRow, int nColumn, object oValue)
 		{
 			string sValue = oValue as string;
 			if (sValue != null && sValue.StartsWith("'")) oValue = sValue.Substring(1);
+			else if (sValue != null && (sValue.ToUpperInvariant() == "TRUE" || sValue.ToUpperInvariant() == "FALSE")) oValue = sValue.ToUpperInvariant() == "TRUE";
 			if (oValue == null || (oValue as string) == "")
 			{
 				m_oCells.Remove(Key(nRow, nColumn));

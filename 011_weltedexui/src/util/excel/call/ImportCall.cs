@@ -2350,7 +2350,7 @@ namespace weltedex.ui.util.excel.call
                                     sConnTimer = asAddressRow[nIndexCell];
                                     break;
                                 case "TwoStageDialingMode":
-                                    sDialMode = asAddressRow[nIndexCell];
+                                    sDialMode = asAddressRow[nIndexCell].ToUpper();
                                     break;
                                 default:
                                     break;
@@ -3885,7 +3885,7 @@ namespace weltedex.ui.util.excel.call
                                     sbBuffer.Append("&frame.packet="+asRow[i]); // 20061212
                                     break;
                                 case "PlayAnnouncementWhenCallFail":
-                                    sbBuffer.Append("&cause.all="+asRow[i]);  // 20061212
+                                    sbBuffer.Append("&cause.all="+asRow[i].ToUpper());  // 20061212
                                     break;
                                 default:
                                     break;
