@@ -142,6 +142,15 @@ public class CdrTests : IDisposable
 		Common.DBt = DatabaseType.dtSQLite;
 		Common.CDR_FOLDER = Common.CDR_TMP_FOLDER = Path.Combine(Path.GetTempPath(), "cdr" + Guid.NewGuid().ToString("N"));
 		Common.CDR = new CdrManager();
+		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(Connected());
+		try { Load(oForm, new DateTime(2020, 3, 11), false); }
+		finally { Common.DBt = DatabaseType.dtPostgres; }
+		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
+	}
+
+	// the node of the directory cdr.exe logged in to
+	static MenuNode Connected()
+	{
 		MenuNode oNode = Node();
 		weltedex.comm.DServer oDs = (weltedex.comm.DServer)oNode.DS;
 		oDs.CM.Host = oDs.Host = "127.0.0.1";
@@ -149,10 +158,52 @@ public class CdrTests : IDisposable
 		oDs.UserId = "Manager";
 		oDs.Password = "secret";
 		oDs.Connect();
-		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(oNode);
-		try { Load(oForm, new DateTime(2020, 3, 11), false); }
-		finally { Common.DBt = DatabaseType.dtPostgres; }
-		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
+		return oNode;
+	}
+
+	// Select Device lists a phone as the console makes it: its terminal one level down, under ou=terminal, owned by
+	// its device; picking it gives the terminal's tag to the report
+	[Fact]
+	public void DeviceSelectListsAPhoneUnderTheTerminalFolder()
+	{
+		MenuNode oNode = Connected();
+		weltedex.ldap.CManager oLdap = ((weltedex.comm.DServer)oNode.DS).Ldap;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "ph" + sTag;
+		string sTerminal = "cmatTag=" + sTag + "," + Common.PATH_TERMINAL, sDevice = "apatTag=" + sTag + "," + Common.PATH_DEVICES;
+		oLdap.createCommonEntry(Common.PATH_TERMINAL, "cmatTag", sTag, "cmocTerminal", Attributes("cmatTerminalT", "11", "cmatOwnerName", sName, "cmatOwner", sDevice));
+		oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, Attributes("cn", sName, "apatModelT", "7",
+			"apatModel", "cn=General IP Phone,ou=device_model,ou=common," + Common.DN_BASE, "cmatTerminalRef", sTerminal));
+		weltedex.share.control.CTextBox tbName = new weltedex.share.control.CTextBox();
+		ArrayList oTerminalId = new ArrayList();
+		cdr.ui.statistics.call.prop.DeviceSelectFrm oFrm = new cdr.ui.statistics.call.prop.DeviceSelectFrm(ref tbName, ref oTerminalId, oNode);
+		Table tDevice = (Table)Field(oFrm, "tDevice");
+		bool bListed = false;
+		try
+		{
+			oFrm.GetType().GetMethod("btnSearch_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			foreach (Row oRow in tDevice.TableModel.Rows)
+				if (oRow.Cells[0].Text == sName)
+				{
+					tDevice.TableModel.Selections.SelectCell(oRow.Index, 0);
+					bListed = true;
+				}
+			if (bListed) oFrm.GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		}
+		finally
+		{
+			oLdap.deleteEntry(sDevice);
+			oLdap.deleteEntry(sTerminal);
+		}
+		Assert.True(bListed, "the phone is not listed");
+		Assert.Equal(sName, tbName.Text);
+		Assert.Equal(new object[] { sTag }, oTerminalId.ToArray());
+	}
+
+	static Hashtable Attributes(params string[] s)
+	{
+		Hashtable oAttrs = new Hashtable();
+		for (int i = 0; i < s.Length; i += 2) oAttrs.Add(s[i], new weltedex.ldap.CAttribute(s[i], s[i + 1]));
+		return oAttrs;
 	}
 
 	static string[] Row(object oForm, int nRow)

@@ -402,7 +402,7 @@ namespace cdr.ui.statistics.call.prop
             try
             {                    
                 string[] arrText = new string[4];
-                ArrayList oLdapResult = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sbFilter.ToString(), strPath);
+                ArrayList oLdapResult = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sbFilter.ToString(), strPath);
 
                 // The first row is always a pseudo-entry with no directory entry. Picking it
                 // returns "<ALL>" as the name and an empty terminal-id list.
