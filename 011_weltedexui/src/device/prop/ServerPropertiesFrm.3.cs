@@ -399,6 +399,7 @@ namespace weltedex.ui.device.prop
 				this.lvRtpProxyIPv6.addedItems();
 				// This must run after every service tab is added, because loadSscpConnections
 				// opens a connection only for the tabs that are present.
+				this.CreateHandle();
 				initSscpConnection();
 				loadLicenseInfo();
 				loadSscpConnections();

@@ -29,6 +29,11 @@ namespace weltedex.ui.device.prop
 
 		private void OnSscpStatusReceived(int nCommandId, int nCommandType, uint nTarget, object nRequestMsg, object arg, string sSessionIp)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new SscpReceivedHandler(OnSscpStatusReceived), new object[] { nCommandId, nCommandType, nTarget, nRequestMsg, arg, sSessionIp });
+				return;
+			}
 			try
 			{
 				switch (nCommandId)
@@ -226,6 +231,11 @@ namespace weltedex.ui.device.prop
 
 		private void OnSscpReceived(int nCommandId, int nCommandType, uint nTarget, object nRequestMsg, object arg, string sSessionIp)
 		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new SscpReceivedHandler(OnSscpReceived), new object[] { nCommandId, nCommandType, nTarget, nRequestMsg, arg, sSessionIp });
+				return;
+			}
 			try
 			{
 				switch (nCommandId)
