@@ -30,6 +30,8 @@ include $seed/weltedex.schema
 pidfile $d/slapd.pid
 modulepath /usr/lib/ldap
 moduleload back_mdb
+# searches ask for up to 1000 entries, or for all (CManager.SearchLimitEnable): slapd's default stops at 500
+sizelimit unlimited
 access to dn.base="" by * read
 access to dn.base="cn=Subschema" by * read
 access to * by users write by anonymous auth
