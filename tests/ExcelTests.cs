@@ -39,12 +39,17 @@ public class ExcelTests
 		return oNode;
 	}
 
-	static CLdapEntry Address(DServer oDs, string sPath, string sTag, params string[] sAttrs)
+	static Hashtable Attributes(params string[] sAttrs)
 	{
 		Hashtable oAttrs = new Hashtable();
 		for (int i = 0; i < sAttrs.Length; i += 2)
 			oAttrs.Add(sAttrs[i], new CAttribute(sAttrs[i], sAttrs[i + 1]));
-		return oDs.Ldap.createCommonEntry(sPath, "cmatTag", sTag, "cmocAddress", oAttrs);
+		return oAttrs;
+	}
+
+	static CLdapEntry Address(DServer oDs, string sPath, string sTag, params string[] sAttrs)
+	{
+		return oDs.Ldap.createCommonEntry(sPath, "cmatTag", sTag, "cmocAddress", Attributes(sAttrs));
 	}
 
 	// an error inside the exporters and importers opens a message box: they run aside, with the export window and
@@ -244,10 +249,8 @@ public class ExcelTests
 		MenuNode oNode = Login();
 		DServer oDs = (DServer)oNode.DS;
 		string sName = "aar" + Guid.NewGuid().ToString("N").Substring(0, 8);
-		Hashtable oAttrs = new Hashtable();
-		oAttrs.Add("cn", new CAttribute("cn", sName));
-		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "is.2stage=TRUE&con.timer=3000"));
-		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_AAR, "cmatTag", "9" + new Random().Next(100000), "cmocAAR", oAttrs).getDn();
+		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_AAR, "cmatTag", "9" + new Random().Next(100000), "cmocAAR",
+			Attributes("cn", sName, "cmatProps", "is.2stage=TRUE&con.timer=3000")).getDn();
 		ArrayList oBack = null;
 		Exception oError;
 		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
@@ -272,10 +275,8 @@ public class ExcelTests
 		MenuNode oNode = Login();
 		DServer oDs = (DServer)oNode.DS;
 		string sName = "xl" + Guid.NewGuid().ToString("N").Substring(0, 8), sFile = Path.Combine(Path.GetTempPath(), sName + ".xls");
-		Hashtable oAttrs = new Hashtable();
-		oAttrs.Add("cn", new CAttribute("cn", sName));
-		oAttrs.Add("apatProps", new CAttribute("apatProps", "total.band=512&audio.band=128&video.band=384"));
-		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_LOCATIONS, "apatTag", "9" + new Random().Next(100000), "apocLocation", oAttrs).getDn();
+		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_LOCATIONS, "apatTag", "9" + new Random().Next(100000), "apocLocation",
+			Attributes("cn", sName, "apatProps", "total.band=512&audio.band=128&video.band=384")).getDn();
 		ArrayList oBack = null;
 		Exception oError;
 		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)

@@ -397,9 +397,9 @@ namespace weltedex.ui.device.prop
 				this.lvInterface.addedItems();
 				this.lvRtpProxyIPv4.addedItems();
 				this.lvRtpProxyIPv6.addedItems();
+				this.CreateHandle();
 				// This must run after every service tab is added, because loadSscpConnections
 				// opens a connection only for the tabs that are present.
-				this.CreateHandle();
 				initSscpConnection();
 				loadLicenseInfo();
 				loadSscpConnections();
