@@ -170,8 +170,8 @@ public class CdrTests : IDisposable
 		weltedex.ldap.CManager oLdap = ((weltedex.comm.DServer)oNode.DS).Ldap;
 		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "ph" + sTag;
 		string sTerminal = "cmatTag=" + sTag + "," + Common.PATH_TERMINAL, sDevice = "apatTag=" + sTag + "," + Common.PATH_DEVICES;
-		oLdap.createCommonEntry(Common.PATH_TERMINAL, "cmatTag", sTag, "cmocTerminal", Attributes("cmatTerminalT", "11", "cmatOwnerName", sName, "cmatOwner", sDevice));
-		oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, Attributes("cn", sName, "apatModelT", "7",
+		oLdap.createCommonEntry(Common.PATH_TERMINAL, "cmatTag", sTag, "cmocTerminal", ExcelTests.Attributes("cmatTerminalT", "11", "cmatOwnerName", sName, "cmatOwner", sDevice));
+		oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, ExcelTests.Attributes("cn", sName, "apatModelT", "7",
 			"apatModel", "cn=General IP Phone,ou=device_model,ou=common," + Common.DN_BASE, "cmatTerminalRef", sTerminal));
 		weltedex.share.control.CTextBox tbName = new weltedex.share.control.CTextBox();
 		ArrayList oTerminalId = new ArrayList();
@@ -197,13 +197,6 @@ public class CdrTests : IDisposable
 		Assert.True(bListed, "the phone is not listed");
 		Assert.Equal(sName, tbName.Text);
 		Assert.Equal(new object[] { sTag }, oTerminalId.ToArray());
-	}
-
-	static Hashtable Attributes(params string[] s)
-	{
-		Hashtable oAttrs = new Hashtable();
-		for (int i = 0; i < s.Length; i += 2) oAttrs.Add(s[i], new weltedex.ldap.CAttribute(s[i], s[i + 1]));
-		return oAttrs;
 	}
 
 	static string[] Row(object oForm, int nRow)

@@ -39,7 +39,7 @@ public class ExcelTests
 		return oNode;
 	}
 
-	static Hashtable Attributes(params string[] sAttrs)
+	internal static Hashtable Attributes(params string[] sAttrs)
 	{
 		Hashtable oAttrs = new Hashtable();
 		for (int i = 0; i < sAttrs.Length; i += 2)

@@ -186,8 +186,9 @@ namespace Microsoft.Office.Interop.Excel
 		internal void SetValue(int nRow, int nColumn, object oValue)
 		{
 			string sValue = oValue as string;
+			bool bValue;
 			if (sValue != null && sValue.StartsWith("'")) oValue = sValue.Substring(1);
-			else if (sValue != null && (sValue.ToUpperInvariant() == "TRUE" || sValue.ToUpperInvariant() == "FALSE")) oValue = sValue.ToUpperInvariant() == "TRUE";
+			else if (bool.TryParse(sValue, out bValue)) oValue = bValue;
 			if (oValue == null || (oValue as string) == "")
 			{
 				m_oCells.Remove(Key(nRow, nColumn));
