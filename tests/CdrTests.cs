@@ -161,18 +161,21 @@ public class CdrTests : IDisposable
 		return oNode;
 	}
 
-	// Select Device lists a phone as the console makes it: its terminal one level down, under ou=terminal, owned by
-	// its device; picking it gives the terminal's tag to the report
-	[Fact]
-	public void DeviceSelectListsAPhoneUnderTheTerminalFolder()
+	// Select Device lists a phone and a trunk gateway as the console makes them: the phone's terminal under ou=terminal,
+	// found through its device (model 7), the gateway's under ou=trunk, found through its owner (model 99), each owned by
+	// its device; picking one gives its terminal's tag to the report
+	[Theory]
+	[InlineData("ph", "ou=terminal", "11", "7", "cn=General IP Phone,ou=device_model,ou=common,dc=minetor,dc=com")]
+	[InlineData("gw", "ou=trunk", "1", "99", "cn=Trunk,ou=devices,dc=minetor,dc=com")]
+	public void DeviceSelectPicksATerminalOfAPhoneOrATrunkGateway(string sPrefix, string sFolder, string sTerminalT, string sModelT, string sModel)
 	{
 		MenuNode oNode = Connected();
 		weltedex.ldap.CManager oLdap = ((weltedex.comm.DServer)oNode.DS).Ldap;
-		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "ph" + sTag;
-		string sTerminal = "cmatTag=" + sTag + "," + Common.PATH_TERMINAL, sDevice = "apatTag=" + sTag + "," + Common.PATH_DEVICES;
-		oLdap.createCommonEntry(Common.PATH_TERMINAL, "cmatTag", sTag, "cmocTerminal", ExcelTests.Attributes("cmatTerminalT", "11", "cmatOwnerName", sName, "cmatOwner", sDevice));
-		oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, ExcelTests.Attributes("cn", sName, "apatModelT", "7",
-			"apatModel", "cn=General IP Phone,ou=device_model,ou=common," + Common.DN_BASE, "cmatTerminalRef", sTerminal));
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = sPrefix + sTag, sPath = sFolder + "," + Common.PATH_TERMINALS;
+		string sTerminal = "cmatTag=" + sTag + "," + sPath, sDevice = "apatTag=" + sTag + "," + Common.PATH_DEVICES;
+		oLdap.createCommonEntry(sPath, "cmatTag", sTag, "cmocTerminal", ExcelTests.Attributes("cmatTerminalT", sTerminalT, "cmatOwnerName", sName, "cmatOwner", sDevice));
+		oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, ExcelTests.Attributes("cn", sName, "apatModelT", sModelT,
+			"apatModel", sModel, "cmatTerminalRef", sTerminal));
 		weltedex.share.control.CTextBox tbName = new weltedex.share.control.CTextBox();
 		ArrayList oTerminalId = new ArrayList();
 		cdr.ui.statistics.call.prop.DeviceSelectFrm oFrm = new cdr.ui.statistics.call.prop.DeviceSelectFrm(ref tbName, ref oTerminalId, oNode);
@@ -194,7 +197,7 @@ public class CdrTests : IDisposable
 			oLdap.deleteEntry(sDevice);
 			oLdap.deleteEntry(sTerminal);
 		}
-		Assert.True(bListed, "the phone is not listed");
+		Assert.True(bListed, sName + " is not listed");
 		Assert.Equal(sName, tbName.Text);
 		Assert.Equal(new object[] { sTag }, oTerminalId.ToArray());
 	}

@@ -489,9 +489,10 @@ namespace cdr.ui.statistics.call.prop
                             arrText[3] = "";
                         }
 
-                        // The row gets a newly built entry for the owner, not the properties just
-                        // read. btnOk_Click reads terminal ids from this entry's attributes.
+                        // The row gets an entry for the owner holding the properties just read;
+                        // btnOk_Click reads terminal ids from this entry's attributes.
                         CLdapEntry oLdapEntry = new CLdapEntry("dc=minetor,dc=com", Common.GetRdnText(sOwner), sOwner, 5);
+                        oLdapEntry.m_oAttributes = htResult;
                         PartyItem item = new PartyItem(arrText, oLdapEntry);
                         this.tDevice.TableModel.Rows.Add(item);
 
