@@ -237,12 +237,8 @@ namespace Player.UI
 				Marshal.Copy(row, 0, new IntPtr(data.Scan0.ToInt64() + y * data.Stride), row.Length);
 			}
 			bitmap.UnlockBits(data);
-			Thread snapshotThread = new Thread(new ThreadStart(onSnapshot));
-			snapshotThread.Name = "CreateSnapshot";
-			// SaveFileDialog needs a single-threaded apartment, so the dialog runs on its own STA
-			// thread.
-			snapshotThread.SetApartmentState(ApartmentState.STA);
-			snapshotThread.Start();
+			// The dialog is shown on the window's thread, which owns this control.
+			BeginInvoke(new MethodInvoker(onSnapshot));
 		}
 
 		public void onSnapshot()
