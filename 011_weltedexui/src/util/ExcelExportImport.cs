@@ -484,6 +484,11 @@ namespace weltedex.ui.util
 		/// </summary>
 		private void finishExcel()
 		{
+			if( m_oExcelProgressFrm != null && m_oExcelProgressFrm.InvokeRequired && m_oExcelProgressFrm.IsHandleCreated )
+			{
+				m_oExcelProgressFrm.Invoke( new closeHandler( finishExcel ) );
+				return;
+			}
 			try
 			{
 				m_fProgressCount = 0.0f;
@@ -736,6 +741,11 @@ namespace weltedex.ui.util
 		/// </summary>
 		private void finishExcel(bool bExit)
 		{
+			if( m_oExcelProgressFrm != null && m_oExcelProgressFrm.InvokeRequired && m_oExcelProgressFrm.IsHandleCreated )
+			{
+				m_oExcelProgressFrm.Invoke( new finishHandler( finishExcel ), new object[]{ bExit } );
+				return;
+			}
 			try
 			{
 				if(bExit == true)
@@ -1628,6 +1638,7 @@ namespace weltedex.ui.util
 		}
 
 		private delegate void closeHandler();
+		private delegate void finishHandler(bool bExit);
 		// *** the methords of ExcelExportImport class ***
 		// private void event handler
 		private void ExcelExportImport_Closed(object sender, System.EventArgs e)

@@ -325,12 +325,15 @@ namespace weltedex.ui.util
                         //Upgrade 파일 목록 가져오면서 업그레이드 파일 받기
                         prvCheckUpgradeServer();
                         prvGetData();
-                        System.Windows.Forms.MessageBox.Show(
-                            this,
-                            "Backup completed successfully!!!",
-                            "Message",
-                            System.Windows.Forms.MessageBoxButtons.OK,
-                            System.Windows.Forms.MessageBoxIcon.Asterisk);
+                        prvOnFormThread(delegate
+                        {
+                            System.Windows.Forms.MessageBox.Show(
+                                this,
+                                "Backup completed successfully!!!",
+                                "Message",
+                                System.Windows.Forms.MessageBoxButtons.OK,
+                                System.Windows.Forms.MessageBoxIcon.Asterisk);
+                        });
                         break;
                     case 1:
                         prvUpload();
@@ -346,27 +349,34 @@ namespace weltedex.ui.util
 			{
                 // The message names port 80 no matter which port actually failed.
                 weltedex.debug.DebugView.Debug.println("Code: " + sEx.ErrorCode.ToString() + " " + sEx.StackTrace.ToString());
-                System.Windows.Forms.MessageBox.Show(
-                    this, 
-                    "Can't connect to call manager on '" + m_sServerIp + ":80'" + "\r\n" + sEx.Message,
-                    "Error", System.Windows.Forms.MessageBoxButtons.OK,
-                    System.Windows.Forms.MessageBoxIcon.Error);
+                prvOnFormThread(delegate
+                {
+                    System.Windows.Forms.MessageBox.Show(
+                        this, 
+                        "Can't connect to call manager on '" + m_sServerIp + ":80'" + "\r\n" + sEx.Message,
+                        "Error", System.Windows.Forms.MessageBoxButtons.OK,
+                        System.Windows.Forms.MessageBoxIcon.Error);
+                });
 			}
 			catch(Exception ex) 
 			{
 				weltedex.debug.DebugView.Debug.println(ex.ToString());                
-                System.Windows.Forms.MessageBox.Show(
-                    this,
-                    ex.Message,
-                    "Error",
-                    System.Windows.Forms.MessageBoxButtons.OK,
-                    System.Windows.Forms.MessageBoxIcon.Error);
+                prvOnFormThread(delegate
+                {
+                    System.Windows.Forms.MessageBox.Show(
+                        this,
+                        ex.Message,
+                        "Error",
+                        System.Windows.Forms.MessageBoxButtons.OK,
+                        System.Windows.Forms.MessageBoxIcon.Error);
+                });
 			}
 			finally 
 			{
-                // The form is closed before the thread reference is cleared. When this runs on the
-                // worker itself, IsAlive is true, so Abort stops the current thread at this point.
-                this.Close();
+                // The form is closed on its own thread before the thread reference is cleared. When
+                // this runs on the worker itself, IsAlive is true, so Abort stops the current thread
+                // at this point.
+                prvOnFormThread(this.Close);
                 if (m_oThread != null && m_oThread.IsAlive)
                 {
                     m_oThread.Abort();
@@ -376,6 +386,20 @@ namespace weltedex.ui.util
 
             
 		}
+
+        // The worker's message boxes and its closing of the form run on the form's thread while
+        // the form has a handle; a form closed by the user has none.
+        private void prvOnFormThread(MethodInvoker oMethod)
+        {
+            if (this.InvokeRequired && this.IsHandleCreated)
+            {
+                this.Invoke(oMethod);
+            }
+            else
+            {
+                oMethod();
+            }
+        }
 
         private bool prvGetData()
         {
@@ -1377,12 +1401,15 @@ namespace weltedex.ui.util
 
             // This message appears only when no exception escaped the block above. Errors rethrown
             // above are reported by prvShowTotalProgress instead.
-            System.Windows.Forms.MessageBox.Show(
-                this,
-                "Call manager is now rebooting...",
-                "Rebooting..",
-                System.Windows.Forms.MessageBoxButtons.OK,
-                System.Windows.Forms.MessageBoxIcon.Asterisk);
+            prvOnFormThread(delegate
+            {
+                System.Windows.Forms.MessageBox.Show(
+                    this,
+                    "Call manager is now rebooting...",
+                    "Rebooting..",
+                    System.Windows.Forms.MessageBoxButtons.OK,
+                    System.Windows.Forms.MessageBoxIcon.Asterisk);
+            });
             return true;
         }
 
