@@ -34,11 +34,11 @@ public class ConsoleTests
 		oNode.TreeView.SelectedNode = oNode;
 	}
 
-	static void Threads(Control oControl, ArrayList oThreads)
+	static void Threads(object oObject, ArrayList oThreads)
 	{
-		foreach (FieldInfo oField in oControl.GetType().GetFields(F))
-			if (oField.FieldType == typeof(Thread) && oField.GetValue(oControl) != null) oThreads.Add(oField.GetValue(oControl));
-		foreach (Control oChild in oControl.Controls) Threads(oChild, oThreads);
+		foreach (FieldInfo oField in oObject.GetType().GetFields(F))
+			if (oField.FieldType == typeof(Thread) && oField.GetValue(oObject) != null) oThreads.Add(oField.GetValue(oObject));
+		if (oObject is Control) foreach (Control oChild in ((Control)oObject).Controls) Threads(oChild, oThreads);
 	}
 
 	static Control Box(Control oForm, string sName)
@@ -193,13 +193,17 @@ public class ConsoleTests
 			RestoreUms(oDs, sUmsDn, sUmsProps);
 			sUmsProps = null;
 
-			// File > Logout ends the server's screens: the monitoring panels' polling threads stop
+			// File > Logout ends the server's screens: the monitoring panels' and the Device Summary's polling threads stop
 			Choose(oServer, "NT_RECORDING_SYSTEM_MONITORING");
 			Choose(oServer, "NT_IVR_SESSION_MONITORING");
+			MenuNode oDevices = Find(oServer, MenuNode.NT_DEVICE_MONITORING, null);
+			oDevices.TreeView.SelectedNode = oDevices;
+			((ToolStripMenuItem)oForms.m_oDeviceMonitoringFrm.GetType().GetField("miDeviceSummary", F).GetValue(oForms.m_oDeviceMonitoringFrm)).PerformClick();
 			ArrayList oThreads = new ArrayList();
 			Threads(oForms.m_oRecordingMonitoringFrm, oThreads);
 			Threads(oForms.m_oIvrSessionMonitoringFrm, oThreads);
-			Assert.Equal(2, oThreads.Count);
+			Threads(oForms.m_oDeviceSummaryFrm.GetType().GetField("m_oPolling", F).GetValue(oForms.m_oDeviceSummaryFrm), oThreads);
+			Assert.Equal(4, oThreads.Count);
 			foreach (string sDn in new string[] { sOu, sCluster, sBox }) oDs.Ldap.deleteEntry(sDn, true);
 			sOu = sCluster = sBox = null;
 			Choose(oServer, "NT_IVR_SCENARIO");	// with the cluster gone, the message shows again when none is left

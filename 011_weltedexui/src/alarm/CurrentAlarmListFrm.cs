@@ -47,12 +47,13 @@ namespace weltedex.ui.alarm
                     while (oEnumerator.MoveNext())
                     {
                         oProvider = oEnumerator.Value as SscpProvider;
-                        // The host_port key ensures each provider is subscribed once, even though
-                        // the scan repeats every 10 seconds.
-                        if (oProvider != null && !m_oEventHash.ContainsKey(oProvider.Host + "_" + oProvider.SscpPort))
+                        // Keyed by the provider itself, each one is subscribed once, even though the
+                        // scan repeats every 10 seconds; a connector rebuilt with the same hosts and
+                        // ports brings new providers, which are subscribed too.
+                        if (oProvider != null && !m_oEventHash.ContainsKey(oProvider))
                         {
                             oProvider.OnSscpReceived += new SscpReceivedHandler(oProvider_OnSscpReceived);
-                            m_oEventHash.Add(oProvider.Host + "_" + oProvider.SscpPort, "");
+                            m_oEventHash.Add(oProvider, "");
                             DebugView.Debug.println("[alarm: " + m_oServerNode.Text + "] alarm event add (" + oProvider.Host + ":" + oProvider.SscpPort + ")");
                         }
                     }

@@ -56,6 +56,7 @@ namespace weltedex.ui.device
 		{
 			if( disposing )
 			{
+				closePing();
 				if(components != null)
 				{
 					components.Dispose();
