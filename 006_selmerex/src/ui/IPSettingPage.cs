@@ -19,6 +19,10 @@ namespace selmerex.ui
         public IPSettingPage(SscpCmProvider oProvider)
         {
             InitializeComponent();
+            // The replies to the query sent below are handed to the UI thread through this
+            // window, so it exists before the query goes out; without it a reply was handled on
+            // the provider's thread while the page's text boxes were being made.
+            CreateHandle();
 
             m_oProvider = oProvider;            
 			m_oProvider.OnSscpReceived += new SscpReceivedHandler(m_oProvider_OnSscpReceived);
