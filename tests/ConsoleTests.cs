@@ -193,17 +193,21 @@ public class ConsoleTests
 			RestoreUms(oDs, sUmsDn, sUmsProps);
 			sUmsProps = null;
 
-			// File > Logout ends the server's screens: the monitoring panels' and the Device Summary's polling threads stop
+			// File > Logout ends the server's screens: the monitoring panels' and both Device Summaries' polling threads stop
 			Choose(oServer, "NT_RECORDING_SYSTEM_MONITORING");
 			Choose(oServer, "NT_IVR_SESSION_MONITORING");
 			MenuNode oDevices = Find(oServer, MenuNode.NT_DEVICE_MONITORING, null);
-			oDevices.TreeView.SelectedNode = oDevices;
-			((ToolStripMenuItem)oForms.m_oDeviceMonitoringFrm.GetType().GetField("miDeviceSummary", F).GetValue(oForms.m_oDeviceMonitoringFrm)).PerformClick();
 			ArrayList oThreads = new ArrayList();
 			Threads(oForms.m_oRecordingMonitoringFrm, oThreads);
 			Threads(oForms.m_oIvrSessionMonitoringFrm, oThreads);
-			Threads(oForms.m_oDeviceSummaryFrm.GetType().GetField("m_oPolling", F).GetValue(oForms.m_oDeviceSummaryFrm), oThreads);
-			Assert.Equal(4, oThreads.Count);
+			for (int i = 0; i < 2; i++)
+			{
+				oMailBoxes.TreeView.SelectedNode = oMailBoxes;
+				oDevices.TreeView.SelectedNode = oDevices;
+				((ToolStripMenuItem)oForms.m_oDeviceMonitoringFrm.GetType().GetField("miDeviceSummary", F).GetValue(oForms.m_oDeviceMonitoringFrm)).PerformClick();
+				Threads(oForms.m_oDeviceSummaryFrm.GetType().GetField("m_oPolling", F).GetValue(oForms.m_oDeviceSummaryFrm), oThreads);
+			}
+			Assert.Equal(6, oThreads.Count);
 			foreach (string sDn in new string[] { sOu, sCluster, sBox }) oDs.Ldap.deleteEntry(sDn, true);
 			sOu = sCluster = sBox = null;
 			Choose(oServer, "NT_IVR_SCENARIO");	// with the cluster gone, the message shows again when none is left

@@ -873,11 +873,13 @@ namespace weltedex.ui.alarm
         }
 
         /// <summary>
-        /// A new summary form is created and stored on the node's forms on every click, replacing
-        /// any earlier one.
+        /// A new summary form is created and stored on the node's forms on every click; the one it
+        /// replaces is disposed first, which stops its polling.
         /// </summary>
         private void miDeviceSummary_Click(object sender, EventArgs e)
         {
+            if ((m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm != null)
+                (m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm.Dispose();
             (m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm = new weltedex.ui.device.DeviceSummaryFrm(m_oServerNode);
             Common.Main.showContent((m_oServerNode.Forms as DsForm).m_oDeviceSummaryFrm);
         }
