@@ -231,15 +231,20 @@ public class UsersTests
 		}
 	}
 
-	// the open debug log window shows what the console prints
+	// the open debug log window shows what the console prints, and keeps its latest lines within its bound
 	[Fact]
 	public void DebugLogWindowShowsPrintedLines()
 	{
 		weltedex.debug.DebugView.showDebug();
+		RichTextBox oPrint = (RichTextBox)typeof(weltedex.debug.DebugFrm).GetField("oPrint", F).GetValue(weltedex.debug.DebugView.Debug);
 		string sLine = NewName();
 		weltedex.debug.DebugView.Debug.println(sLine);
 		Application.DoEvents();
-		Assert.Contains(sLine, ((RichTextBox)typeof(weltedex.debug.DebugFrm).GetField("oPrint", F).GetValue(weltedex.debug.DebugView.Debug)).Text);
+		Assert.Contains(sLine, oPrint.Text);
+		for (int i = 0; i < 500; i++) weltedex.debug.DebugView.Debug.println(i + new string('x', 1000));
+		Application.DoEvents();
+		Assert.EndsWith("499" + new string('x', 1000) + "\n", oPrint.Text);
+		Assert.InRange(oPrint.TextLength, 1, 202000);
 		weltedex.debug.DebugView.Debug.Hide();
 	}
 }

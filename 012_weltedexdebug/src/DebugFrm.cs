@@ -283,12 +283,24 @@ namespace weltedex.debug
                     savelog(sOut);
                     // the open log window shows the line too, on its own thread
                     if (Visible)
-                        BeginInvoke(new PrintInvokeHandler(oPrint.AppendText), new object[] { sOut + "\n" });
+                        BeginInvoke(new PrintInvokeHandler(show), new object[] { sOut + "\n" });
                 }
                 catch (Exception)
                 {
                 }
             }
+        }
+
+        // Mono's text box takes longer for each append the more text it holds, until the window
+        // stops the console; so past 200,000 characters the older half goes, up to a line start.
+        private void show(string sLine)
+        {
+            if (oPrint.TextLength > 200000)
+            {
+                oPrint.Select(0, oPrint.Text.IndexOf('\n', oPrint.TextLength / 2) + 1);
+                oPrint.SelectedText = "";
+            }
+            oPrint.AppendText(sLine);
         }
 
         public void println(bool bDebugFlag, string sDebugText)
