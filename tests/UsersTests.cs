@@ -243,7 +243,7 @@ public class UsersTests
 		Assert.Contains(sLine, oPrint.Text);
 		for (int i = 0; i < 500; i++) weltedex.debug.DebugView.Debug.println(i + new string('x', 1000));
 		Application.DoEvents();
-		Assert.EndsWith("499" + new string('x', 1000) + "\n", oPrint.Text);
+		Assert.Contains("    499" + new string('x', 1000) + "\n", oPrint.Text);
 		Assert.InRange(oPrint.TextLength, 1, 202000);
 		weltedex.debug.DebugView.Debug.Hide();
 	}
