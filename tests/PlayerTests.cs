@@ -144,6 +144,8 @@ public class PlayerTests
 		try
 		{
 			VoDPlayerModeToolPanel oPanel = oPlayer.getVoDPlayerModeToolPanel();
+			// Seeks once playback runs, as a user sees it: a press while the receiver's own start still runs overlapped its audio start.
+			Assert.InRange(WaitForTime(oPanel, 1, 6000), 1, 6000);
 			foreach (int nX in new int[] { 300, 100, 370, 160, 330, 40, 230 })
 				Press(oPlayer, "randomAccessBar", nX, 500);
 			Assert.InRange(WaitForTime(oPanel, 3000, 4000), 3000, 4000);
