@@ -94,6 +94,8 @@ start_ftp() {
 	mkdir -p "$d/empty" "$FTP_ROOT"/hd/{alarm,cdr,ldap/ldap-data,minetor/sys_announ/3.1/ENG,scenario/welcome,storage/UMS_UMS,tone,upload}
 	[ -f "$FTP_ROOT/hd/scenario/project.lst" ] || echo '<projects><project name="welcome" path="welcome"/></projects>' > "$FTP_ROOT/hd/scenario/project.lst"
 	id -u $FTP_USER > /dev/null 2>&1 || useradd --system --no-create-home --home-dir "$FTP_ROOT" --shell /bin/sh $FTP_USER || return 1
+	# vsftpd changes into the user's home before local_root: a home left by a removed checkout refuses every login
+	[ -d "$(getent passwd $FTP_USER | cut -d: -f6)" ] || usermod --home "$FTP_ROOT" $FTP_USER || return 1
 	echo "$FTP_USER:$FTP_PW" | chpasswd && chown -R $FTP_USER: "$FTP_ROOT"
 	cat > "$d/vsftpd.conf" <<CONF
 listen=YES
