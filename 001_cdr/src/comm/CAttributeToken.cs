@@ -64,9 +64,9 @@ namespace cdr.comm
 				// A token with no value separator, such as "flag", is left out of the table but
 				// stays in m_sToken.
 				if(asValue.Length<2)continue;
-				// Hashtable.Add throws on a duplicate key, so "a=1&a=2" fails the parse; calling
-				// parse again on the same object re-adds every key and throws the same way.
-				m_oTokenHash.Add(asValue[0],asValue[1]);
+				// A duplicate key keeps the last value, so "a=1&a=2" stores "2" for a; calling
+				// parse again on the same object overwrites every key.
+				m_oTokenHash[asValue[0]] = asValue[1];
 			}	
 		}	
 
