@@ -195,14 +195,14 @@ namespace cdr.comm
         public static string PATH_SCHEDULE_TEMPLATE = "ou=schedule_template, " + PATH_COMMON;	// APCM_TIMEZONE_SCHEDULE_TEMPLATE_RDN
 
         /// <summary>
-        /// A path starting with '.' is appended to Application.StartupPath with no separator added:
-        /// ".\cdr.xml" becomes StartupPath followed directly by ".\cdr.xml". An empty string throws
+        /// A path starting with '.' is joined to Application.StartupPath with a separator:
+        /// ".\cdr.xml" becomes StartupPath followed by "\.\cdr.xml". An empty string throws
         /// on sPath[0].
         /// </summary>
         public static string AbsolutePath(string sPath)
         {
             if (sPath[0].CompareTo('.') == 0)
-                return Application.StartupPath + sPath;
+                return Path.Combine(Application.StartupPath, sPath);
             else
                 return sPath;
         }
