@@ -36,9 +36,9 @@ namespace weltedex.comm
 			Hashtable sHash = new Hashtable();
 			for(int i=0; i<m_sToken.Length; i++) 
 			{
-				// Every token must contain sDelim. A token without it has no index 1, so the
-				// indexer throws.
+				// A token without sDelim has no index 1, so it is skipped.
 				string[] sTempString = m_sToken[i].Split(char.Parse(sDelim));
+				if(sTempString.Length < 2) continue;
 				// Hashtable.Add throws on a duplicate key. For example, "a=1,a=2" fails on the
 				// second pair.
 				sHash.Add(sTempString[0],sTempString[1]);
@@ -57,6 +57,7 @@ namespace weltedex.comm
 			for(int i=0; i<m_sToken.Length; i++) 
 			{
 				string[] sTempString = m_sToken[i].Split(char.Parse(sDelim));
+				if(sTempString.Length < 2) continue;
 				// Only the first two parts are kept. With "=" as the delimiter, "k=v=w" yields key
 				// k and value v.
 				weltedex.share.ListObject obj = new share.ListObject(sTempString[0],sTempString[1]);				
@@ -76,6 +77,7 @@ namespace weltedex.comm
 			for(int i=0; i<m_sToken.Length; i++) 
 			{
 				string[] sTempString = m_sToken[i].Split(char.Parse(sDelim));
+				if(sTempString.Length < 2) continue;
 				// This is the same split as GetArrayTokens, with the two parts passed in the
 				// opposite order.
 				weltedex.share.ListObject obj = new share.ListObject(sTempString[1],sTempString[0]);				
