@@ -13,10 +13,10 @@ namespace Player.UI
 		// Variable declarations
 		private int id = -1;
 		private bool init = false;
-		private bool isDraw = true;
+		private volatile bool isDraw = true;
 		private DrawNative.Rect rect = new DrawNative.Rect();
 		protected Player.Channel.ChannelBase channel = null;
-		private bool isCreate = false;
+		private volatile bool isCreate = false;
 		private int width = 0;
 		private int height = 0;
 		public int screenX = 0;
@@ -95,6 +95,7 @@ namespace Player.UI
 				// Clearing isDraw first stops new frames from starting; the wait below then lets a
 				// frame already in progress finish before the id is released.
 				isDraw = false;
+				Thread.MemoryBarrier();
 
 				while (isCreate)
 				{
@@ -120,6 +121,7 @@ namespace Player.UI
 		public void setIsDraw(bool flag)
 		{
 			this.isDraw = flag;
+			Thread.MemoryBarrier();
 
 			while (isCreate)
 			{
@@ -136,6 +138,8 @@ namespace Player.UI
 		{
 			try
 			{
+				isCreate = true;
+				Thread.MemoryBarrier();
 				if (isDraw == false || CanFocus == false)
 				{
 					return;
@@ -202,6 +206,10 @@ namespace Player.UI
 				height = h;
 			}
 			catch (Exception)
+			{
+				isCreate = false;
+			}
+			finally
 			{
 				isCreate = false;
 			}
