@@ -476,7 +476,7 @@ namespace Player.UI {
 				if (videoHandler != null) {
 					videoHandler.setDrawing(true);
 				}
-				Refresh();
+				BeginInvoke(new MethodInvoker(Refresh));
 			} 
 		}
 
