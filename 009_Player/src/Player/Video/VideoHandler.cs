@@ -131,6 +131,9 @@ namespace Player.Video
 				// How long until this frame is due: beginTime plus its timestamp minus now. With
 				// beginTime 36000000, timestamp 1500 and now 36001200, the wait is 300 ms.
 				long frameTime = beginTime + element.getTimeStamp() - currentTime;
+				// The clock wraps at midnight; bring the wait back into the current day.
+				while(frameTime > 12L*3600*1000)
+					frameTime -= 24L*3600*1000;
 
 				// A late frame still sleeps 1 ms instead of being skipped, so a backlog drains as
 				// fast as it can.
@@ -337,9 +340,17 @@ namespace Player.Video
 				Thread.Sleep(1);
 
 			if(ID >= 0) {
-				// Always goes through the MPEG-4 delete call, whatever the codec ID is.
-				while(VideoDecoder.DecoderDelete(ID) == VideoDecoder.WAIT)
-					Thread.Sleep(1);
+				// Uses the delete call that matches the codec ID.
+				if(getCodecID() == VIDEO_CODEC_H264)
+				{
+					while(VideoDecoder.DecoderDelete_H264(ID) == VideoDecoder.WAIT)
+						Thread.Sleep(1);
+				}
+				else
+				{
+					while(VideoDecoder.DecoderDelete(ID) == VideoDecoder.WAIT)
+						Thread.Sleep(1);
+				}
 			}
 			ID = -1;
 		}
