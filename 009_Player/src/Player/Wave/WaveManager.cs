@@ -72,6 +72,13 @@ namespace Player.Wave
 			// A failure to open output is swallowed, and player keeps whatever value it had.
 			try
 			{
+				if(player != null)
+				{
+					player.Finished = true;
+					player.Dispose();
+					player = null;
+				}
+
 				finished = false;
 				
 				// 8000 Hz, 16-bit, mono, the format the G711 decoder produces.
