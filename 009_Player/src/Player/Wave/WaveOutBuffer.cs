@@ -97,9 +97,10 @@ namespace Player.Wave
 				}
 				if (playEvent != null)
 				{
-					// Waits for the completion signal so the event is not closed while the device
-					// still holds the buffer.
-					playEvent.WaitOne();
+					// While a buffer is playing, waits for the completion signal so the event is not
+					// closed while the device still holds the buffer.
+					if (playing)
+						playEvent.WaitOne();
 					playEvent.Close();
 					playEvent = null;
 				}
@@ -174,7 +175,7 @@ namespace Player.Wave
 		{
 			if (playing)
 			{
-				playing = playEvent.WaitOne();
+				playing = !playEvent.WaitOne();
 			}
 		}
 
