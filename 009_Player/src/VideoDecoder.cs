@@ -467,17 +467,23 @@ public class VideoDecoder
 			errorIndex++;
 			// On failure the frame is written to a numbered file in the working directory;
 			// CreateNew throws if that file already exists.
-			if (CheckFrame(source, len) == 0)
+			try
 			{
-				FileStream fs = new FileStream("DecordingError_I_Frame_" + errorIndex + ".dat", FileMode.CreateNew);
-				fs.Write(source, 0, len);
-				fs.Close();
+				if (CheckFrame(source, len) == 0)
+				{
+					FileStream fs = new FileStream("DecordingError_I_Frame_" + errorIndex + ".dat", FileMode.CreateNew);
+					fs.Write(source, 0, len);
+					fs.Close();
+				}
+				else
+				{
+					FileStream fs = new FileStream("DecordingError_P_Frame_" + errorIndex + ".dat", FileMode.CreateNew);
+					fs.Write(source, 0, len);
+					fs.Close();
+				}
 			}
-			else
+			catch (IOException)
 			{
-				FileStream fs = new FileStream("DecordingError_P_Frame_" + errorIndex + ".dat", FileMode.CreateNew);
-				fs.Write(source, 0, len);
-				fs.Close();
 			}
 
 			return FAIL;
