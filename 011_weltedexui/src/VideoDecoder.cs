@@ -99,16 +99,16 @@ public class VideoDecoder
 		{
 		
 			if (w <= 0 || h <= 0)
+			{
+				isDecoding = false;
 				return FAIL;
+			}
 			
 
 			id = VideoNative.InitDecore(w, h);				
 				
-			// isDecoding is cleared only when the native id is valid; after a negative id or a bad
-			// size it stays true and every later MPEG-4 create or delete returns WAIT.
-			if(id>-1){
-				isDecoding = false;
-			}
+			// isDecoding is cleared whether or not the native id is valid.
+			isDecoding = false;
 			return id;
 		}  
 		catch (Exception ex) 
@@ -146,10 +146,12 @@ public class VideoDecoder
 		try 
 		{
 		
-			// An early FAIL here leaves isDecodingH264 set, so all later H.264 creates and deletes
-			// return WAIT.
+			// An early FAIL here clears isDecodingH264 before returning.
 			if (w <= 0 || h <= 0)
+			{
+				isDecodingH264 = false;
 				return FAIL;
+			}
 			
 			id = VideoNative.InitDecoreH264(w, h); 
 			Trace.WriteLine("[H264Decode] CreateDecoder : "+w+" : "+h+" #############  ID : "+ id.ToString());
@@ -196,10 +198,12 @@ public class VideoDecoder
 		try 
 		{
 		
-			// An early FAIL here leaves isDecodingH263 set, so all later H.263 creates and deletes
-			// return WAIT.
+			// An early FAIL here clears isDecodingH263 before returning.
 			if (w <= 0 || h <= 0)
+			{
+				isDecodingH263 = false;
 				return FAIL;
+			}
 			
 			id = VideoNative.InitDecoreH263(w, h);
 			Trace.WriteLine("[H263Decode] CreateDecoder : "+w+" : "+h+" #############  ID : "+ id.ToString());			
