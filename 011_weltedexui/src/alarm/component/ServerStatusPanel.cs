@@ -2,6 +2,7 @@
 
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
@@ -164,9 +165,11 @@ namespace weltedex.ui.alarm.component
 
         private void initSscp()
         {
-            // Reuses a provider that is still connected. Otherwise a new one is fetched and the
-            // handler is attached again. The old provider's subscription is not removed here.
+            // Reuses a provider that is still connected. Otherwise the old provider's subscription
+            // is removed, a new one is fetched and the handler is attached again.
             if (m_oProvider != null && m_oProvider.isConnected()) return;
+            if (m_oProvider != null)
+                m_oProvider.OnSscpReceived -= ServerStatusPanel_OnSscpReceived;
         
                 // Model types not listed leave m_oProvider as it was, which may be a disconnected
                 // provider or null.
@@ -746,22 +749,25 @@ namespace weltedex.ui.alarm.component
             int nRet = 0;
             try
             {
-                // Drops the last character as the unit suffix and parses the rest as an integer.
-                // "123M" gives 123 MB, "512K" gives 0 because of integer division, and "3.8G" or
-                // "0" fail to parse and return 0 after logging, so gigabyte partitions add
-                // nothing.
-                int n = int.Parse(sSizeText.Substring(0, sSizeText.Length - 1));
+                // Drops the last character as the unit suffix and parses the rest as a number.
+                // "123M" gives 123 MB, "512K" gives 0 after truncation, "3.8G" gives 3891 MB,
+                // and "0" fails to parse and returns 0 after logging.
+                double n = double.Parse(sSizeText.Substring(0, sSizeText.Length - 1), CultureInfo.InvariantCulture);
                 if (sSizeText.EndsWith("B"))
                 {
-                    nRet = n/(1024*1024); // B
+                    nRet = (int) (n/(1024*1024)); // B
                 }
                 else if (sSizeText.EndsWith("K"))
                 {
-                    nRet = n/1024; // KB
+                    nRet = (int) (n/1024); // KB
+                }
+                else if (sSizeText.EndsWith("G"))
+                {
+                    nRet = (int) (n*1024); // GB
                 }
                 else
                 {
-                    nRet = n; // MB
+                    nRet = (int) n; // MB
                 }
             }
             catch (Exception e)
