@@ -766,6 +766,9 @@ namespace weltedex.ui.device
 			// CurrentDn is set before the thread starts because loadTerminalList reads it for the
 			// search base.
 			CurrentDn = sCurrentBaseDn;
+			m_lvDevice.Items.Clear();
+			m_lvDevice.BeginUpdate();
+			this.Cursor = Cursors.WaitCursor;
 			m_oLoadingProcess = new Thread(new ThreadStart(loadTerminalList));
 			m_oLoadingProcess.IsBackground = true;
 			m_oLoadingProcess.Name = "LoadTerminalList..";
@@ -777,9 +780,6 @@ namespace weltedex.ui.device
 
 		private void loadTerminalList()
 		{
-			m_lvDevice.Items.Clear();
-			m_lvDevice.BeginUpdate();
-			this.Cursor = Cursors.WaitCursor;
 
 			
 			string[] aDeviceList = {"", "", "", "", "", "", "", "", "", ""};
@@ -809,13 +809,17 @@ namespace weltedex.ui.device
 				ArrayList objectList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, weltedex.comm.Common.GetSearchBaseDnText(CurrentDn));
 
 				//Print Current Location
-				this.m_tbCurrDn.Text = weltedex.comm.Common.ConvertDnToTreePath(((DServer)m_oServerNode.DS).Ldap, CurrentDn);
-				// The parent button is disabled at the devices root or when no DN is set, so Back
-				// cannot climb above it.
-				if(CurrentDn == Common.DN_DEVICES || CurrentDn == "")
-					this.m_btnToParents.Enabled = false;
-				else
-					this.m_btnToParents.Enabled = true;
+				string sTreePath = weltedex.comm.Common.ConvertDnToTreePath(((DServer)m_oServerNode.DS).Ldap, CurrentDn);
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					this.m_tbCurrDn.Text = sTreePath;
+					// The parent button is disabled at the devices root or when no DN is set, so Back
+					// cannot climb above it.
+					if(CurrentDn == Common.DN_DEVICES || CurrentDn == "")
+						this.m_btnToParents.Enabled = false;
+					else
+						this.m_btnToParents.Enabled = true;
+				}));
 
 				for(int i = 0; i < objectList.Count; i++)
 				{
@@ -857,7 +861,7 @@ namespace weltedex.ui.device
 							aDeviceList[8]             = "";
 							aDeviceList[9]             = sDescription;
 
-							m_lvDevice.Items.Add(new MnmItem(aDeviceList, 0, entry));
+							PostTerminalRow(new MnmItem(aDeviceList, 0, entry));
 						}
 					}
 					else if(entry.m_nEntryType == (int)weltedex.comm.Common.LDAP_ENTRY_DEV || entry.m_nEntryType == (int)weltedex.comm.Common.LDAP_ENTRY_PROXY)
@@ -933,7 +937,7 @@ namespace weltedex.ui.device
 						else
 						{													
 							//Terminals
-							ArrayList listTerminals = ((CAttribute)entry.Attributes[Common.LDAP_ATTR_TERMINAL_REFERENCE]).getValues();
+							ArrayList listTerminals = entry.Attributes.ContainsKey(Common.LDAP_ATTR_TERMINAL_REFERENCE) ? ((CAttribute)entry.Attributes[Common.LDAP_ATTR_TERMINAL_REFERENCE]).getValues() : new ArrayList();
 							StringBuilder oStrBuilder = new StringBuilder();
 							if(listTerminals.Count > 0)
 							{
@@ -1104,16 +1108,12 @@ namespace weltedex.ui.device
 						if (this.InvokeRequired) 
 						{
 							// It's on a different thread, so use Invoke.
-							InvokeTerminalUpdateHandler _delegate = new InvokeTerminalUpdateHandler(OnInvokeTerminalUpdate);
-							object[] args = { oItem };
-							this.BeginInvoke(_delegate, args);
+							PostTerminalRow(oItem);
 						}
 					}
 				}	
-				m_lvDevice.EndUpdate();
-				
 				// Sorting runs after all rows are queued, using the remembered column and order.
-				SortListByName();
+				this.BeginInvoke(new MethodInvoker(SortListByName));
 			}			
 			catch(Exception exp)
 			{
@@ -1121,13 +1121,29 @@ namespace weltedex.ui.device
 			}
 			finally 
 			{
-				Trace.WriteLine("검색 종료됨 : " +  m_lvDevice.Items.Count.ToString()  );
-				pnlTotal.Text = "Total Terminals : " + Common.GetTerminalTotalCount(((DServer)m_oServerNode.DS).Ldap);
-				// A status request is created after every load, including a failed one, with the
-				// list passed by reference.
-				TerminalStatusRequest oTerminalStatu = new TerminalStatusRequest(ref m_lvDevice, m_oServerNode);
-				this.Cursor = Cursors.Default;
+				this.BeginInvoke(new MethodInvoker(m_lvDevice.EndUpdate));
+				string sTotal = "Total Terminals : " + Common.GetTerminalTotalCount(((DServer)m_oServerNode.DS).Ldap);
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					Trace.WriteLine("검색 종료됨 : " +  m_lvDevice.Items.Count.ToString()  );
+					pnlTotal.Text = sTotal;
+					// A status request is created after every load, including a failed one, with the
+					// list passed by reference.
+					TerminalStatusRequest oTerminalStatu = new TerminalStatusRequest(ref m_lvDevice, m_oServerNode);
+					this.Cursor = Cursors.Default;
+				}));
 			}
+		}
+
+		private void PostTerminalRow(MnmItem oItem)
+		{
+			Thread oLoader = Thread.CurrentThread;
+			// Rows from a loader that has since been replaced are dropped on arrival.
+			this.BeginInvoke(new MethodInvoker(delegate
+			{
+				if(oLoader == m_oLoadingProcess)
+					OnInvokeTerminalUpdate(oItem);
+			}));
 		}
 
 		private delegate void InvokeTerminalUpdateHandler(MnmItem oItem);
@@ -1889,24 +1905,24 @@ namespace weltedex.ui.device
 
 			ClearTerminalList();
 
-			if(e.IsExtendedSearch())
-			{
-				// An extended search covers the whole terminal tree. A normal search covers only
-				// the current location.
-				sBaseDn = weltedex.comm.Common.GetSearchBaseDnText(weltedex.comm.Common.PATH_TERMINAL);
-				reference = weltedex.comm.Common.GetDeviceEntryList(((DServer)m_oServerNode.DS).Ldap);
-			}
-			else
-			{
-				sBaseDn = weltedex.comm.Common.GetSearchBaseDnText(CurrentDn);
-				reference = weltedex.comm.Common.GetTerminalEntryList(((DServer)m_oServerNode.DS).Ldap);
-			}
-			Hashtable devicePoolList = weltedex.comm.Common.GetDevicePoolList(((DServer)m_oServerNode.DS).Ldap);
-
-			System.Diagnostics.Trace.WriteLine(" filter= " + e.Filter);
-			
 			try 
 			{
+				if(e.IsExtendedSearch())
+				{
+					// An extended search covers the whole terminal tree. A normal search covers only
+					// the current location.
+					sBaseDn = weltedex.comm.Common.GetSearchBaseDnText(weltedex.comm.Common.PATH_TERMINAL);
+					reference = weltedex.comm.Common.GetDeviceEntryList(((DServer)m_oServerNode.DS).Ldap);
+				}
+				else
+				{
+					sBaseDn = weltedex.comm.Common.GetSearchBaseDnText(CurrentDn);
+					reference = weltedex.comm.Common.GetTerminalEntryList(((DServer)m_oServerNode.DS).Ldap);
+				}
+				Hashtable devicePoolList = weltedex.comm.Common.GetDevicePoolList(((DServer)m_oServerNode.DS).Ldap);
+
+				System.Diagnostics.Trace.WriteLine(" filter= " + e.Filter);
+			
 				string[] aDevice = {"", "", "", "", "", "", "", "", "", ""};
 
 				// lockout 사용자의 검색 가능을 위해 search limit 체크를 우회한다.
