@@ -348,7 +348,7 @@ namespace weltedex.ui.device
 				MessageBox.Show(this, "Please enter to organization name.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return false;
 			}
-			else if(m_iInputType == IT_ADD && m_sOldName.CompareTo(tbOrganizationName.Text) != 0
+			else if(m_sOldName.CompareTo(tbOrganizationName.Text) != 0
 				&& Common.IsDuplicateName(((DServer)(m_oServerNode.DS)).Ldap, Common.PATH_DEVICES, "ou", tbOrganizationName.Text) == true)
 			{
 				MessageBox.Show(this, "Already exist same name '" + tbOrganizationName.Text + "'.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
