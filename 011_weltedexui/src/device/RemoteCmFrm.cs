@@ -263,10 +263,12 @@ namespace weltedex.ui.device
 					// state is read here.
 					nRegState = 100;
 					
-					// These two are reset for each entry, so a missing attribute gives an empty
+					// These are reset for each entry, so a missing attribute gives an empty
 					// cell.
 					sIpAddress = "";
 					sDescription = "";
+					sModel = "";
+					sDevicePoolName = "";
 					if( oCurrentLdapEntry.Attributes.ContainsKey("description")) 
 					{
 						sDescription = ((CAttribute)oCurrentLdapEntry.Attributes["description"]).Value;
