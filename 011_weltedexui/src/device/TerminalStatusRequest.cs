@@ -28,8 +28,8 @@ namespace weltedex.ui.device
         }
 
         /// <summary>
-        /// Matches updateTerminalState so the update can be posted to the UI thread with
-        /// BeginInvoke.
+        /// Matches updateTerminalState so the update can be run on the UI thread with
+        /// Invoke.
         /// </summary>
         private delegate void TerminalStatusHandler(System.Collections.ArrayList oResult,     ref System.Collections.Hashtable oCmTerminalHash);
 
@@ -130,6 +130,8 @@ namespace weltedex.ui.device
             // for code 2. Device lists also clear the registered call server column.
             if (m_oReTerminalIds.Count > 0)
             {
+                System.Windows.Forms.MethodInvoker oFinalPass = delegate
+                {
                 for (int i = 0; i < m_oReTerminalIds.Count; i++)
                 {
                     string sKey = m_oReTerminalIds[i].ToString();
@@ -179,6 +181,18 @@ namespace weltedex.ui.device
                             }
                         }
                     }
+                }
+                };
+                try
+                {
+                    if (m_oLv.InvokeRequired)
+                        m_oLv.Invoke(oFinalPass);
+                    else
+                        oFinalPass();
+                }
+                catch (Exception ex)
+                {
+                    weltedex.debug.DebugView.Debug.println("TerminalStatusRequest(2): " + ex.ToString());
                 }
             }
         }
@@ -361,14 +375,14 @@ namespace weltedex.ui.device
         }
 
         /// <summary>
-        /// Off the UI thread, BeginInvoke posts the update and returns without waiting. The next
-        /// batch may therefore be sent before this one is shown.
+        /// Off the UI thread, Invoke runs the update on the UI thread and waits for it, so the
+        /// next batch is sent only after this one is shown.
         /// </summary>
         private void invokeUpdateTerminalState(System.Collections.ArrayList oResult, ref System.Collections.Hashtable oCmTerminalHash)
         {
             if (m_oLv.InvokeRequired)
             {
-                m_oLv.BeginInvoke(new TerminalStatusHandler(updateTerminalState), new object[] { oResult, oCmTerminalHash });
+                m_oLv.Invoke(new TerminalStatusHandler(updateTerminalState), new object[] { oResult, oCmTerminalHash });
             }
             else
             {
