@@ -290,7 +290,9 @@ namespace weltedex.ui.device.component
 			get
 			{
 				ListObject oListObj = (ListObject) cbCallingNumber.SelectedItem;			
-				// Throws if nothing is selected, which cannot happen after Init has set index 0.
+				// Returns the default id -1 if nothing is selected.
+				if (oListObj == null)
+					return -1;
 				return oListObj.GetId();
 			}
 			set
@@ -317,6 +319,8 @@ namespace weltedex.ui.device.component
 			get
 			{
 				ListObject oListObj = (ListObject) cbCalledNumber.SelectedItem;			
+				if (oListObj == null)
+					return -1;
 				return oListObj.GetId();
 			}
 			set
