@@ -1143,11 +1143,18 @@ namespace weltedex.ui.device.prop
             {
                 if (IsValidField())
                 {
+                    int n_port;
+                    if (!int.TryParse(tbPort.Text, out n_port))
+                    {
+                        tbPort.Focus();
+                        System.Windows.Forms.MessageBox.Show(this, "Please enter to FTP port.", "Warning", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                        return;
+                    }
                     int n_type = 0;
                     if (rbGeneral.Checked)
                         n_type = 1;
                     UpgradeFileUploadFrm frm = new UpgradeFileUploadFrm(this, oRow,
-                        tbUserId.Text, tbUserPassword.Text, int.Parse(tbPort.Text), ckPassiveMode.Checked, n_type);
+                        tbUserId.Text, tbUserPassword.Text, n_port, ckPassiveMode.Checked, n_type);
                     frm.ShowDialog(this);
                 }
             }
