@@ -543,7 +543,8 @@ namespace weltedex.ui.device.prop
                         int nTrueIpType = weltedex.comm.Common.IsValidIPAddress(tbIpAddress.Text);                                                   
                         // IsValidIPAddress returns 4 or 6 for a valid address. IPv6 is stored in
                         // expanded form so it compares equal to other expanded values. Any other
-                        // result leaves apatIpAddress out of the write entirely.
+                        // result stops the save with a warning, unless the text is empty, which
+                        // leaves apatIpAddress out of the write entirely.
                         if (nTrueIpType == 4)
                         {
                             htAttr.Add("apatIpAddress", new weltedex.ldap.CAttribute("apatIpAddress", tbIpAddress.Text, false));
@@ -551,6 +552,12 @@ namespace weltedex.ui.device.prop
                         else if (nTrueIpType == 6)
                         {   
                             htAttr.Add("apatIpAddress", new weltedex.ldap.CAttribute("apatIpAddress", weltedex.comm.Common.expandIpv6Addr(tbIpAddress.Text), false));
+                        }
+                        else if (tbIpAddress.Text.Length > 0)
+                        {
+                            MessageBox.Show(this, "Invalid IP address '" + tbIpAddress.Text + "'.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            tbIpAddress.Focus();
+                            return;
                         }
                     }
 
