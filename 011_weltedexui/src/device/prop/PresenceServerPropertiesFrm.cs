@@ -869,10 +869,10 @@ namespace weltedex.ui.device.prop
                     }
                     else
                     {
-                        // Only the address attributes are removed explicitly when blank. The write
-                        // below replaces the listed attributes but does not clear any that are
-                        // left out, so an emptied address would otherwise keep its old stored
-                        // value.
+                        // The address and description attributes are removed explicitly when blank.
+                        // The write below replaces the listed attributes but does not clear any
+                        // that are left out, so an emptied field would otherwise keep its old
+                        // stored value.
                         ArrayList oRmList = new ArrayList();                        
                         if(tbIpAddress.Text.CompareTo("") == 0)
                         {
@@ -881,6 +881,10 @@ namespace weltedex.ui.device.prop
                         if (tbIpv6Address.Text.CompareTo("") == 0)
                         {
                             oRmList.Add("apatIp6Address");
+                        }
+                        if (tbDescription.Text.Length == 0)
+                        {
+                            oRmList.Add("description");
                         }
                         if (oRmList.Count > 0)
                         {
