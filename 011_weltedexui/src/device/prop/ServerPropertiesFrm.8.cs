@@ -75,6 +75,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex)
 			{
 				Debug.println(ex.ToString());
+				MessageBox.Show(this, "Media Server update failed! : " + ex.Message, "Media Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -165,6 +166,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex)
 			{
 				Debug.println(ex.ToString());
+				MessageBox.Show(this, "Unified Messaging Server update failed! : " + ex.Message, "Unified Messaging Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -236,6 +238,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex)
 			{
 				Debug.println(ex.ToString());
+				MessageBox.Show(this, "RTP Proxy Server update failed! : " + ex.Message, "RTP Proxy Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -268,6 +271,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex)
 			{
 				Debug.println(ex.ToString());
+				MessageBox.Show(this, "Recording Server update failed! : " + ex.Message, "Recording Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -300,6 +304,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex)
 			{
 				Debug.println(ex.ToString());
+				MessageBox.Show(this, "IVR Server update failed! : " + ex.Message, "IVR Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -334,6 +339,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex)
 			{
 				Debug.println(ex.ToString());
+				MessageBox.Show(this, "Transcoding Server update failed! : " + ex.Message, "Transcoding Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
