@@ -259,8 +259,8 @@ namespace weltedex.ui.device.prop
 					tbMacAddress.Text = ((CAttribute)htTermInfo["cmatMac"]).Value;			
 
 				// Protocol Type
-                if (htTermInfo.ContainsKey("cmatSigProtocolT"))
-                    m_oAutoRegistration.IPVersion = int.Parse(((CAttribute)htTermInfo["cmatSigProtocolT"]).Value);
+                if (htTermInfo.ContainsKey("cmatNetProtocolT"))
+                    m_oAutoRegistration.IPVersion = int.Parse(((CAttribute)htTermInfo["cmatNetProtocolT"]).Value);
 
                 // Signaling IP
                 if (htTermInfo.ContainsKey("cmatUserInputIp"))
@@ -1799,8 +1799,8 @@ namespace weltedex.ui.device.prop
 					ArrayList alSupportCallWaiting   = new ArrayList();
 					ArrayList alTerminalId           = new ArrayList();
 
-					// Every address created here has cmatAddressT 5. It is written only when
-					// adding.
+					// Every address created here has cmatAddressT 5. It is written only when an
+					// address entry is created.
 					alAddressType.Add(5);
 					alForwards.Add(GetForwardsAttributeString());
 					if(ckUseCallWaiting.Checked)
@@ -2059,12 +2059,26 @@ namespace weltedex.ui.device.prop
 					{
 						((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sTerminalDn, htTerminal);
 						((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sDeviceDn,   htDevice);
+						sArgTerminalNum = Common.GetParsedRdnValue(Common.GetRdnText(m_sTerminalDn));
                         // With a changed number, a new address entry is created under the new tag
-                        // instead of updating m_sAddressDn. cmatTag is added here because the add
-                        // branch above only sets it when adding.
+                        // instead of updating m_sAddressDn. cmatTag and the values the branch above
+                        // sets only when adding or when edited are added here, so the entry is whole.
                         if (m_sOldPhoneNumber.CompareTo(tbPhoneNumber.Text) != 0)
                         {
                             htPhoneNumber.Add("cmatTag", new CAttribute("cmatTag", sArgAddressNum, true));
+                            htPhoneNumber["cmatAddressT"] = new CAttribute("cmatAddressT", alAddressType, true);
+                            htPhoneNumber["cmatuid"] = new CAttribute("cmatuid", tbUserId.Text, false);
+                            htPhoneNumber["cmatTerminalId"] = new CAttribute("cmatTerminalId", sArgTerminalNum, false);
+                            htPhoneNumber["apatUserRef"] = new CAttribute("apatUserRef", "cn=" + tbUserId.Text + "," + Common.PATH_USERS, false);
+                            htPhoneNumber["cmatIsUseCallWaiting"] = new CAttribute("cmatIsUseCallWaiting", alSupportCallWaiting, false);
+                            htPhoneNumber["cmatCallPriority"] = new CAttribute("cmatCallPriority", cbCallPriority.SelectedIndex.ToString(), false);
+                            htPhoneNumber["cmatIsEmergency"] = new CAttribute("cmatIsEmergency", ckEmergency.Checked ? "TRUE" : "FALSE", false);
+                            if (loSelected != null)
+                                htPhoneNumber["cmatCIDShowT"] = new CAttribute("cmatCIDShowT", loSelected.GetKey(), false);
+                            if (tbCID.Text.Length > 0)
+                                htPhoneNumber["cmatMyCID"] = new CAttribute("cmatMyCID", tbCID.Text, false);
+                            else
+                                htPhoneNumber.Remove("cmatMyCID");
                             ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.PATH_PHONE_NUM, "cmatTag", sArgAddressNum, "cmocAddress", htPhoneNumber);
 
                             // Call servers are only told to reset the terminal when a host is set.
