@@ -77,8 +77,8 @@ namespace weltedex.ui.device.prop
 				}
 			}
 			this.ckAfterLogin.Checked = oRow.IsAfterLoginUpdate;
-			// The content type changes to modify only after the row is loaded, so the
-			// duplicate-name check in OK is skipped when editing.
+			// The content type changes to modify only after the row is loaded; when editing,
+			// the duplicate-name check in OK applies only if the model name is changed.
 			m_nContentType = CT_MODIFY;
 		}
 		/// <summary> 
@@ -244,7 +244,7 @@ namespace weltedex.ui.device.prop
 			try
 			{
 				//중복체크
-				if (m_nContentType == CT_ADD && m_oFrame.IsRegModelName((string)this.cbUploadModel.SelectedItem) )
+				if ((m_nContentType == CT_ADD || ((string)this.cbUploadModel.SelectedItem).CompareTo((String)(m_oRow.Cells[0].Text)) != 0) && m_oFrame.IsRegModelName((string)this.cbUploadModel.SelectedItem) )
 				{
 					System.Windows.Forms.MessageBox.Show(this, "Already registered model name!", "Warning", 
 						MessageBoxButtons.OK, MessageBoxIcon.Warning);
