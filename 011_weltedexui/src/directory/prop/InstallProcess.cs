@@ -209,23 +209,23 @@ namespace weltedex.ui.directory.prop
 					{
 						ExecuteInstall();
 						if(m_oParent != null)
-							m_oParent.Close();
+							prvRunOn(m_oParent, new MethodInvoker(m_oParent.Close));
 					}
 					catch(ThreadAbortException threadEx)
 					{
 						prvNotifyProgress(new ProgressEvent("Directroy install cancelled by user!"));
 						if(m_oParent != null)
-							m_oParent.GetInstallButton().Enabled = true;
+							prvRunOn(m_oParent, new MethodInvoker(prvEnableInstallButton));
 						
-						MessageBox.Show(m_oParent, "Directroy install cancelled by user!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oParent, "Directroy install cancelled by user!");
 					}
 					catch(Exception ex)
 					{
 						prvNotifyProgress(new ProgressEvent(ex.Message));
 						if(m_oParent != null)
-							m_oParent.GetInstallButton().Enabled = true;
+							prvRunOn(m_oParent, new MethodInvoker(prvEnableInstallButton));
 						
-						MessageBox.Show(m_oParent, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oParent, ex.Message);
 					}
 					finally
 					{
@@ -233,7 +233,7 @@ namespace weltedex.ui.directory.prop
 						// cursor on m_oParent. This branch is only valid when the object was built
 						// with the properties form constructor.
 						prvNotifyProgress(new ProgressEvent("", 100));
-						m_oParent.Cursor = Cursors.Default;
+						prvRunOn(m_oParent, new MethodInvoker(prvResetParentCursor));
 					}
 					
 					break;
@@ -243,38 +243,39 @@ namespace weltedex.ui.directory.prop
 					{
 						ExecuteSynchronize();
 						if(m_oSyncFrm != null)
-							m_oSyncFrm.Close();
+							prvRunOn(m_oSyncFrm, new MethodInvoker(m_oSyncFrm.Close));
 					}
 					catch(ThreadAbortException threadEx)
 					{
 						prvNotifyProgress(new ProgressEvent("Directroy synchronize cancelled by user!"));
 						if(m_oSyncFrm != null)
-							m_oSyncFrm.GetSyncButton().Enabled = true;
+							prvRunOn(m_oSyncFrm, delegate { m_oSyncFrm.GetSyncButton().Enabled = true; });
 						
-						MessageBox.Show(m_oSyncFrm, "Directroy synchronize cancelled by user!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oSyncFrm, "Directroy synchronize cancelled by user!");
 					}
 					catch(Exception ex)
 					{
 						prvNotifyProgress(new ProgressEvent(ex.Message));
 						if(m_oSyncFrm != null)
-							m_oSyncFrm.GetSyncButton().Enabled = true;
+							prvRunOn(m_oSyncFrm, delegate { m_oSyncFrm.GetSyncButton().Enabled = true; });
 						
-						MessageBox.Show(m_oSyncFrm, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oSyncFrm, ex.Message);
 					}
 					finally
 					{
 						if(m_oSyncFrm != null)
+						prvRunOn(m_oSyncFrm, delegate
 						{	
 							m_oSyncFrm.GetCancelButton().Text = "Close";
 							m_oSyncFrm.Cursor = Cursors.Default;
-						}
+						});
 					}
 					
 					break;	
 				case ET_LDIF_EXPORT:	
 					try
 					{
-						m_oProgressFrm.Cursor = Cursors.WaitCursor;
+						prvRunOn(m_oProgressFrm, delegate { m_oProgressFrm.Cursor = Cursors.WaitCursor; });
 						
 						// The source call manager is locked with the last argument false, and the
 						// finally block below unlocks it with true. The unlock therefore runs even
@@ -286,11 +287,11 @@ namespace weltedex.ui.directory.prop
 					{
 						prvNotifyProgress(new ProgressEvent("Directroy export cancelled by user!"));
 						
-						MessageBox.Show(m_oProgressFrm, "Directroy export cancelled by user!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oProgressFrm, "Directroy export cancelled by user!");
 					}
 					catch(Exception ex)
 					{
-						MessageBox.Show(m_oProgressFrm, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oProgressFrm, ex.Message);
 					}
 					finally
 					{
@@ -298,10 +299,11 @@ namespace weltedex.ui.directory.prop
 						weltedex.comm.Common.CallManagerLock( m_sSrcHost, m_nSrcCtrlPort, true, m_sSrcFtpId, m_sSrcFtpPwd, true);
 						prvNotifyProgress(new ProgressEvent("", 100));
 						if(m_oProgressFrm != null)
+						prvRunOn(m_oProgressFrm, delegate
 						{
 							m_oProgressFrm.GetButton().Text = "Close";	
 							m_oProgressFrm.Cursor = Cursors.Default;
-						}
+						});
 					}
 					
 					break;
@@ -312,7 +314,7 @@ namespace weltedex.ui.directory.prop
 					bool isSuccess = false;
 					try
 					{	
-						m_oProgressFrm.Cursor = Cursors.WaitCursor;
+						prvRunOn(m_oProgressFrm, delegate { m_oProgressFrm.Cursor = Cursors.WaitCursor; });
 						CmClusterLock(false);
 							
 						bool isRemoveAllEntry = false;
@@ -329,11 +331,11 @@ namespace weltedex.ui.directory.prop
 					catch(ThreadAbortException threadEx)
 					{
 						prvNotifyProgress(new ProgressEvent("Directroy export cancelled by user!"));
-						MessageBox.Show(m_oProgressFrm, "Directroy export cancelled by user!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oProgressFrm, "Directroy export cancelled by user!");
 					}
 					catch(Exception ex)
 					{
-						MessageBox.Show(m_oProgressFrm, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oProgressFrm, ex.Message);
 					}
 					finally
 					{
@@ -344,14 +346,15 @@ namespace weltedex.ui.directory.prop
 						if (m_oProgressFrm != null)
 						{
 							prvNotifyProgress(new ProgressEvent("", 100));
-							m_oProgressFrm.GetButton().Text = "Close";
-							m_oProgressFrm.Cursor = Cursors.Default;
+							prvRunOn(m_oProgressFrm, delegate { m_oProgressFrm.GetButton().Text = "Close"; m_oProgressFrm.Cursor = Cursors.Default; });
 						} 
 						
 						if(isSuccess)
 						{
-						if(MessageBox.Show(m_oProgressFrm, "Do you want to reboot call manager to apply the changes?",
-														"Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) 
+						DialogResult oReboot = DialogResult.No;
+						prvRunOn(m_oProgressFrm, delegate { oReboot = MessageBox.Show(m_oProgressFrm, "Do you want to reboot call manager to apply the changes?",
+														"Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question); });
+						if(oReboot == DialogResult.Yes) 
 							{
 								CSocketMgr oSoc = null; 
 								try
@@ -363,8 +366,8 @@ namespace weltedex.ui.directory.prop
 								// which still names it as owner.
 								oSoc.SendTcpCli("/configure/reboot");
 									if(m_oProgressFrm != null)
-									m_oProgressFrm.Close();
-										MessageBox.Show( m_oProgressFrm, "Reboot system ok!", "Reboot", MessageBoxButtons.OK, MessageBoxIcon.Information);										
+									prvRunOn(m_oProgressFrm, new MethodInvoker(m_oProgressFrm.Close));
+										prvRunOn(m_oProgressFrm, delegate { MessageBox.Show( m_oProgressFrm, "Reboot system ok!", "Reboot", MessageBoxButtons.OK, MessageBoxIcon.Information); });										
 								}
 								catch(Exception ex)
 								{
@@ -398,15 +401,15 @@ namespace weltedex.ui.directory.prop
 					{
 						prvNotifyProgress(new ProgressEvent("Directroy remove cancelled by user!"));
 						
-						MessageBox.Show(m_oProgressFrm, "Directroy remove cancelled by user!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oProgressFrm, "Directroy remove cancelled by user!");
 					}
 					catch(Exception ex)
 					{
-						MessageBox.Show(m_oProgressFrm, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oProgressFrm, ex.Message);
 					}
 					finally
 					{
-						m_oProgressFrm.Cursor = Cursors.Default;
+						prvRunOn(m_oProgressFrm, delegate { m_oProgressFrm.Cursor = Cursors.Default; });
 					}
 						
 					break;
@@ -419,28 +422,28 @@ namespace weltedex.ui.directory.prop
 												m_nDestCtrlPort,
 												m_oDirectroyList); 
 						if(m_oParent != null)
-							m_oParent.Close();
+							prvRunOn(m_oParent, new MethodInvoker(m_oParent.Close));
 					}
 					catch(ThreadAbortException threadEx)
 					{
 						prvNotifyProgress(new ProgressEvent("Directroy modify cancelled by user!"));
 						if(m_oParent != null)
-							m_oParent.GetInstallButton().Enabled = true;
+							prvRunOn(m_oParent, new MethodInvoker(prvEnableInstallButton));
 						
 						
-						MessageBox.Show(m_oParent, "Directroy modify cancelled by user!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oParent, "Directroy modify cancelled by user!");
 					}
 					catch(Exception ex)
 					{
 						prvNotifyProgress(new ProgressEvent(ex.Message));
 						if(m_oParent != null)
-							m_oParent.GetInstallButton().Enabled = true;
+							prvRunOn(m_oParent, new MethodInvoker(prvEnableInstallButton));
 						
-						MessageBox.Show(m_oParent, ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						prvShowError(m_oParent, ex.Message);
 					}
 					finally
 					{
-						m_oParent.Cursor = Cursors.Default;
+						prvRunOn(m_oParent, new MethodInvoker(prvResetParentCursor));
 					}
 					
 					break;			
@@ -577,7 +580,7 @@ namespace weltedex.ui.directory.prop
 				// this point still leaves the call managers unlocked.
 				CmClusterLock(true);
 				if(m_oParent !=null)
-					m_oParent.AddDirectroyEntry();
+					prvRunOn(m_oParent, new MethodInvoker(m_oParent.AddDirectroyEntry));
 			}
 			catch(Exception ex)
 			{
@@ -585,6 +588,7 @@ namespace weltedex.ui.directory.prop
 				try
 				{
 					CmClusterLock(true);
+					weltedex.comm.Common.CallManagerLock(m_sDestHost, m_nDestCtrlPort, true, m_sDestFtpUserId, m_sDestFtpUserPassword, true);
 				}
 				catch(Exception exe)
 				{}
@@ -743,7 +747,7 @@ namespace weltedex.ui.directory.prop
 			{
 				if(m_oProgressFrm != null)
 				{
-					m_oProgressFrm.RemoveDirectoryEntry();
+					prvRunOn(m_oProgressFrm, new MethodInvoker(m_oProgressFrm.RemoveDirectoryEntry));
 					
 				}
 				
@@ -923,6 +927,9 @@ namespace weltedex.ui.directory.prop
 						
 						oHttpSvr2.SendTcpCli("/configure/write/");
 						prvNotifyProgress(new ProgressEvent("Successfully directory server removed!", 100));
+						// The success message is shown only after the removed host itself was updated.
+						if(m_oProgressFrm != null)
+							prvRunOn(m_oProgressFrm, delegate { MessageBox.Show(m_oProgressFrm, "Successfully directory server removed!", "Complete", MessageBoxButtons.OK, MessageBoxIcon.Information); });
 				}
 				catch(Exception ex)
 				{
@@ -934,10 +941,7 @@ namespace weltedex.ui.directory.prop
 						oHttpSvr2.Dispose();
 					if(m_oProgressFrm != null)
 					{
-						// The success message is shown from the finally block, so it also appears
-						// when the removed host itself failed and the exception is being rethrown.
-						MessageBox.Show(m_oProgressFrm, "Successfully directory server removed!", "Complete", MessageBoxButtons.OK, MessageBoxIcon.Information);
-						m_oProgressFrm.Close();
+						prvRunOn(m_oProgressFrm, new MethodInvoker(m_oProgressFrm.Close));
 					}
 				}
 				((DServer)m_oServerNode.DS).Ldap.Disconnect();           
@@ -1092,7 +1096,7 @@ namespace weltedex.ui.directory.prop
 						prvNotifyProgress(new ProgressEvent("Successfully Smart Directory Server Installed! Server Rebooting..!"));
 						
 						if(m_oParent !=null)
-							m_oParent.AddDirectroyEntry();
+							prvRunOn(m_oParent, new MethodInvoker(m_oParent.AddDirectroyEntry));
 						
 				}
 				catch(Exception ex)
@@ -1736,6 +1740,29 @@ namespace weltedex.ui.directory.prop
 		private void OnLdifEvent(weltedex.ldap.LdifEvent oEvent)
 		{
 			prvNotifyProgress(new ProgressEvent(oEvent.Message, oEvent.GaugeValue));
+		}
+		
+		private void prvRunOn(Control oForm, MethodInvoker oMethod)
+		{
+			if(oForm != null && oForm.InvokeRequired)
+				oForm.Invoke(oMethod);
+			else
+				oMethod();
+		}
+		
+		private void prvEnableInstallButton()
+		{
+			m_oParent.GetInstallButton().Enabled = true;
+		}
+		
+		private void prvResetParentCursor()
+		{
+			m_oParent.Cursor = Cursors.Default;
+		}
+		
+		private void prvShowError(Control oOwner, string sMessage)
+		{
+			prvRunOn(oOwner, delegate { MessageBox.Show(oOwner, sMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
 		}
 	}
 }
