@@ -915,7 +915,7 @@ namespace weltedex.ui.directory.prop
 															this.ckPassiveMode,
 															this.tbHost};
 
-				if( Common.isUpdateAttribute( m_oContentType, this.tbName ) )
+				if( Common.isUpdateAttribute( m_oContentType, arrPorps ) )
 				{
 					StringBuilder sb = new StringBuilder();
 					sb.Append( "ctrl.port=" ).Append( this.tbControlPort.Text ).Append("&" );
