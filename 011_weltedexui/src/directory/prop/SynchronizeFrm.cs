@@ -182,9 +182,12 @@ namespace weltedex.ui.directory.prop
                 ArrayList SmartDirList = ((weltedex.comm.DServer) m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=apocDirectory)", weltedex.comm.Common.PATH_GLOBAL);
                 for(int i=0; i<SmartDirList.Count ; i++ ) {
                     CLdapEntry oSmartDir = (CLdapEntry) SmartDirList[i];
-                    string apatProps = ((CAttribute) oSmartDir.Attributes["apatProps"]).Value;
-                    CAttributeTokenizer oTokenizer = new CAttributeTokenizer(apatProps, "&");
-                    string cur_ip_addr = oTokenizer.GetKeyByValue("user.input.ip", "=");
+                    string cur_ip_addr = "";
+                    if( oSmartDir.Attributes.ContainsKey("apatProps") ) {
+                        string apatProps = ((CAttribute) oSmartDir.Attributes["apatProps"]).Value;
+                        CAttributeTokenizer oTokenizer = new CAttributeTokenizer(apatProps, "&");
+                        cur_ip_addr = oTokenizer.GetKeyByValue("user.input.ip", "=");
+                    }
 
                     // Sources whose address parses to a different IP version than the target
                     // server's are skipped, so the list holds only same-version directories; an
