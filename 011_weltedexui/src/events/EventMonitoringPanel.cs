@@ -771,7 +771,7 @@ namespace weltedex.ui.events
             this.btnFaultOn.TabIndex = 16;
             this.btnFaultOn.TabStop = false;
             this.btnFaultOn.Tag = "0";
-            this.btnFaultOn.Click += new System.EventHandler(this.btnFaultOff_MouseEnter);
+            this.btnFaultOn.Click += new System.EventHandler(this.btnFaultOff_Click);
             this.btnFaultOn.MouseEnter += new System.EventHandler(this.btnFaultOff_MouseEnter);
             // 
             // tFault
