@@ -93,7 +93,7 @@ namespace weltedex.ui.events
 																					  this.columnHeader4});
 			this.lvFault.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.lvFault.Font = new System.Drawing.Font("Courier New", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.lvFault.ForeColor = System.Drawing.Color.Black;
+			this.lvFault.ForeColor = System.Drawing.Color.White;
 			this.lvFault.FullRowSelect = true;
 			this.lvFault.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
 			this.lvFault.Location = new System.Drawing.Point(0, 0);
