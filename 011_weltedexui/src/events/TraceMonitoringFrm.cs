@@ -943,7 +943,7 @@ namespace weltedex.ui.events
 
 		private void miCallId_Click(object sender, System.EventArgs e)
 		{
-			SetColumnVisible( miCallId, chCalled );
+			SetColumnVisible( miCallId, chCallId );
 		}
 
 		private void PopupTimerEvent( Object myObject, EventArgs myEventArgs )
