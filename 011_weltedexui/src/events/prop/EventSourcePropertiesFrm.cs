@@ -1274,6 +1274,8 @@ namespace weltedex.ui.events.prop
 									strSql = "update \"T_EVENT_CONFIG\" set log_info='"+EscapeSql(oResultStr.ToString())+"' where device_ip='"+EscapeSql(this.tbHost.Text)+"'";
 								}
 								weltedex.comm.Common.DM.ExecuteNonQuery(strSql);
+								this.m_sOldEventLoggingFilter = oResultStr.ToString();
+								this.m_iContentType = CT_MODIFY;
 							}
 							catch (Exception ex) 
 							{
