@@ -151,11 +151,15 @@ namespace weltedex.ui.events.prop
 		}
 
 		/// <summary>
-		/// Closing only hides the form. The instance and its search history survive, so the owner
+		/// Closing by the user only hides the form. The instance and its search history survive, so the owner
 		/// can show the same dialog again.
 		/// </summary>
 		private void LogFindDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			if (e.CloseReason != CloseReason.UserClosing)
+			{
+				return;
+			}
 			this.Visible = false;
 			e.Cancel = true;
 		}
