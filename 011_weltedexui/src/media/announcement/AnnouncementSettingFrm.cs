@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 
@@ -72,10 +73,12 @@ namespace weltedex.ui.media.announcement
         public void levelControl()
         {
             // Monitor-level users lose the context menu, so Properties and Schedule cannot be
-            // opened. Double-click is still wired to the properties dialog.
+            // opened. Select and Save are disabled, and double-click returns at once for them.
             if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
             {
                 tAnnouncementList.ContextMenuStrip = null;
+                btnSelect.Enabled = false;
+                btnSave.Enabled = false;
             }
         }
         #endregion
@@ -284,25 +287,28 @@ namespace weltedex.ui.media.announcement
                 this.cModelAnnouncement.Columns.Add(cModelDescription);
                 this.cModelAnnouncement.Columns.Add(cModelCustomItem);                
 
-                ArrayList sortList = new ArrayList();
+                List<string> sortList = new List<string>();
 
                 foreach (DictionaryEntry item in m_oVersionHash)
                 {
                     // Versions are sorted as numbers, not as text, so "10.0" sorts after "9.5". A
                     // version string that is not a number throws a FormatException here. It is
                     // caught below and the column list is left half built.
-                    double nValue = double.Parse(item.Value.ToString());
-                    sortList.Add(nValue);
+                    double nValue = double.Parse(item.Value.ToString(), CultureInfo.InvariantCulture);
+                    sortList.Add(item.Value.ToString());
                 }
 
-                sortList.Sort();
+                sortList.Sort(delegate(string a, string b)
+                {
+                    return double.Parse(a, CultureInfo.InvariantCulture).CompareTo(double.Parse(b, CultureInfo.InvariantCulture));
+                });
 
                 for (int i = 0; i < sortList.Count; i++)
                 {
-                    // The header and combo text are the reformatted double, not the stored string.
-                    // For example, "1.500" becomes "1.5". Save and the properties dialog compare
+                    // The header and combo text are the stored version string, so they match the
+                    // versions held in announcement entries. Save and the properties dialog compare
                     // against these headers.
-                    string sVersion = sortList[i].ToString();
+                    string sVersion = sortList[i];
                     ListObject oItem = new ListObject(sVersion, sVersion);
                     cbVersion.Items.Add(oItem);
 
@@ -460,10 +466,9 @@ namespace weltedex.ui.media.announcement
                                 {
                                     XPTable.Models.Column oColumn = cModelAnnouncement.Columns[k];
 
-                                    // Matching is by exact header text. Headers are built from
-                                    // double.ToString() of the parsed version, so "1.000" in the
-                                    // entry becomes header "1". That version then never matches
-                                    // and its box stays unchecked.
+                                    // Matching is by exact header text. Headers hold the
+                                    // stored version strings, so an entry matches the column
+                                    // of the same version.
                                     if (oColumn.Text.CompareTo(announcementData.Version) == 0)
                                     {
                                         oRowItem.Cells[k].BackColor = Color.Pink;
@@ -926,6 +931,10 @@ namespace weltedex.ui.media.announcement
 
         private void tAnnouncementList_DoubleClick(object sender, EventArgs e)
         {
+            if (((DServer)m_oServerNode.DS).Level == UserLevel.ulMonitor)
+            {
+                return;
+            }
             try 
 	        {
                 // This is shared by double-click and the Properties menu item. Only the first
