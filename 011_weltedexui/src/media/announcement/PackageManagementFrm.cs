@@ -541,6 +541,7 @@ namespace weltedex.ui.media.announcement
 				for (int i = 0; i < aEntry.Count; i++)
 				{
 					bIsAcrive = false;
+					arrList = new ArrayList();
 					CLdapEntry entry = (CLdapEntry)aEntry[i];
 					// The s... values are declared outside the loop, so an entry that lacks an
 					// attribute shows the value from the previous entry.
@@ -550,8 +551,8 @@ namespace weltedex.ui.media.announcement
 					}
 					if (entry.Attributes.ContainsKey("mdatAnnRef"))
 					{
-						// arrList keeps its value from the previous entry when this entry has no
-						// mdatAnnRef, so that row gets the previous package's announcement list.
+						// arrList is reset for each entry, so an entry without mdatAnnRef gets an
+						// empty announcement list.
 						arrList = ((CAttribute)entry.Attributes["mdatAnnRef"]).getValues();
 						for (int k = 0; k < arrList.Count; k++)
 						{
@@ -691,10 +692,9 @@ namespace weltedex.ui.media.announcement
 			// branch below and leaves the directory entries untouched.
 			if (result.ResultId == 0 || result.ResultId == 20)
 			{
-				// The package to delete is taken from the table's current selection when the reply
-				// arrives, not from m_oSelectedItem, so the selection must not change while a
-				// delete is pending.
-				RowItem oDelItem = (RowItem)tPackageList.SelectedItems[0];
+				// The package to delete is the row saved in m_oSelectedItem when the request was
+				// sent, so a later change of the table selection does not affect it.
+				RowItem oDelItem = m_oSelectedItem;
 
 				// 삭제할 Package내의 Announcement Active를 False처리한다
 				for (int i = 0; i < oDelItem.AnnouncementList.Count; i++)
@@ -712,7 +712,7 @@ namespace weltedex.ui.media.announcement
 							// Each announcement value that names the deleted package's version
 							// (cell 3) is dropped; the remaining values are kept unchanged and
 							// written back.
-							if (!sStrTmp.Contains(@"version=" + oDelItem.Cells[3].Text))
+							if (new CAttributeTokenizer(sStrTmp, "&").GetKeyByValue("version", "=") != oDelItem.Cells[3].Text)
 							{
 								arList.Add(sStrTmp);
 							}
@@ -1136,9 +1136,8 @@ namespace weltedex.ui.media.announcement
 						for (int k = 0; k < arrTmp.Count; k++)
 						{
 							string sStrTmp = arrTmp[k].ToString();
-							// The match uses Contains, so a version that is a prefix of another
-							// version, such as "1" and "10", matches both values.
-							if (sStrTmp.Contains("version=" + item.Cells[3].Text))
+							// Only values whose version equals this package's version are changed.
+							if (new CAttributeTokenizer(sStrTmp, "&").GetKeyByValue("version", "=") == item.Cells[3].Text)
 							{
 								if (item.Cells[8].Text.CompareTo("in service") == 0)
 								{
