@@ -53,8 +53,9 @@ namespace weltedex.ui.media.channel
 		{
 			properties = new PMAProperties();
 			properties.setFilePath(pmaFile.Name);
-			// The length is parsed from its decimal text, so a file of 2 GB or more throws an
-			// OverflowException here instead of returning false.
+			// The length is parsed from its decimal text; a file of 2 GB or more does not fit
+			// and is rejected.
+			if (pmaFile.Length > int.MaxValue) return false;
 			int nLen = int.Parse(pmaFile.Length.ToString());
 			properties.setFileLength(nLen);
 			byte[] data = new byte[150];
