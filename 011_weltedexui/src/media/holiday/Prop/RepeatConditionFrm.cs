@@ -304,8 +304,8 @@ namespace weltedex.ui.media.holiday.Prop
                 string sEndDate = dtpEndDate.Value.ToString("yyyyMMdd");
 
                 // The picker's enabled state, not the checkbox, decides whether an end date is
-                // saved. When it is disabled the end date becomes empty, so neither apatDtplED nor
-                // apatDtplIsED is added below.
+                // saved. When it is disabled the end date becomes empty, so apatDtplED is not
+                // added below.
                 if (!dtpEndDate.Enabled)
                 {
                     sEndDate = "";
@@ -339,7 +339,7 @@ namespace weltedex.ui.media.holiday.Prop
                 {
                     oApatObject.Add("apatDtplED", new CAttribute("apatDtplED", sEndDate, false));
                 }
-                if (sEndDate.Length != 0)
+                if (sIsEndDate.Length != 0)
                 {
                     oApatObject.Add("apatDtplIsED", new CAttribute("apatDtplIsED", sIsEndDate, false));
                 }
