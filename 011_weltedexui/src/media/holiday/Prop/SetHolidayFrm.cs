@@ -254,7 +254,7 @@ namespace weltedex.ui.media.holiday.Prop
             // 
             // SetHolidayFrm
             // 
-            this.AcceptButton = this.btnCancel;
+            this.AcceptButton = this.btnOk;
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(394, 283);
@@ -553,9 +553,8 @@ namespace weltedex.ui.media.holiday.Prop
             {
                 hash.Add("apatDtplED", new CAttribute("apatDtplED",sED, false));
             }
-            // apatDtplIsED is written only when an end date exists, so a cleared end date leaves
-            // no "0" flag behind.
-            if (sED.Length != 0)
+            // apatDtplIsED is always written, so a cleared end date stores the "0" flag.
+            if (sIsED.Length != 0)
             {
                 hash.Add("apatDtplIsED", new CAttribute("apatDtplIsED", sIsED, false));
             }
@@ -667,6 +666,7 @@ namespace weltedex.ui.media.holiday.Prop
             row.Id = sTag;
             row.StartDate = sStartDate;
             row.EndDate = sEndDate;
+            row.Duration = sDay;
             // The flags are always "0" or "1" from GetIsCharForCheck, so int.Parse does not fail
             // here.
             row.IsEndDate = int.Parse(sIsEndDate);
