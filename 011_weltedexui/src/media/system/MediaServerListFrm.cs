@@ -613,6 +613,11 @@ namespace weltedex.ui.media.system
 
 		private void miProperties_Click(object sender, System.EventArgs e)
 		{
+			if(m_lvMediaServer.SelectedItems.Count == 0)
+			{
+				return;
+			}
+
             try
             {
                 // The wait cursor stays on while the modal dialog is open. The finally block
