@@ -156,11 +156,12 @@ public class MediaServerPreferenceFrm : ContentControl, IUserLevel {
 
     /// <summary>
     /// Users at monitor level lose the list's own context menus. The menu set on the control itself
-    /// in the constructor is not touched here.
+    /// in the constructor is removed as well.
     /// </summary>
     public void levelControl() {
         if (((DServer) m_oServerNode.DS).Level ==
             UserLevel.ulMonitor) {
+            ContextMenu = null;
             lvMediaServerPref.ContextMenu = null;
             lvMediaServerPref.ContextMenuStrip = null;
         }
