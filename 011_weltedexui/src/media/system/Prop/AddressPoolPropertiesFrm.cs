@@ -528,7 +528,7 @@ namespace weltedex.ui.media.system.Prop
                         MnmItem oItem = (MnmItem)oRemoveItems[i];
                         // An address that was removed and then added back is still in the list, so
                         // it is not reassigned.
-                        if (!m_lvSelectedPhoneNumber.Items.Contains(oItem))
+                        if (!IsRegPhoneNumber(oItem.Id))
                         {
                             ((DServer)m_oServerNode.DS).Ldap.removeOneProperty(oItem.Entry.getDn(), "cmatAddrPoolId", ((CAttribute)oItem.Entry.Attributes["cmatAddrPoolId"]).Value);
                             ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(oItem.Entry.getDn(), oHash2);
@@ -537,9 +537,14 @@ namespace weltedex.ui.media.system.Prop
 
                     this.Close();
                 }
+                else
+                {
+                    this.DialogResult = System.Windows.Forms.DialogResult.None;
+                }
             }
             catch (Exception ee)
             {
+                this.DialogResult = System.Windows.Forms.DialogResult.None;
                 System.Windows.Forms.MessageBox.Show(ee.Message);
                 Common.Main.TimeoutRestart(m_oServerNode, ee.Message);
             }
