@@ -708,13 +708,12 @@ namespace weltedex.ui.media.system.Prop
 						}
 	
 						// 기존값 제거
-						for(int k=0; k<alValues.Count; k++)
+						for(int k=alValues.Count-1; k>=0; k--)
 						{
 							if(alValues[k].ToString().CompareTo(m_sCurrentPreferenceId) == 0)
 							{
-								// RemoveAt shifts the following values down one place while k
-								// still goes up, so the value right after a removed one is not
-								// checked in this pass.
+								// The values are walked from the end, so RemoveAt shifts only
+								// values that were already checked.
 								alValues.RemoveAt(k);
 							}
 						}
@@ -737,9 +736,8 @@ namespace weltedex.ui.media.system.Prop
 						}
 					}
 					
-					// The cluster id is appended to every member's existing values. Nothing checks
-					// whether the id is already there, so saving the same members again adds it a
-					// second time.
+					// The cluster id is appended to every member's existing values when it is not
+					// already there.
 					for(int i=0;i<this.m_lvPref.Items.Count;i++)
 					{
 						string sMedisServerId = ((MnmItem)m_lvPref.Items[i]).Id;
@@ -753,7 +751,17 @@ namespace weltedex.ui.media.system.Prop
 							alValues = ((CAttribute)htAttr["cmatMediaClusterId"]).getValues();
 						}		
 
-						alValues.Add(this.m_sCurrentPreferenceId);
+						bool bHasId = false;
+						for(int k=0; k<alValues.Count; k++)
+						{
+							if(alValues[k].ToString().CompareTo(this.m_sCurrentPreferenceId) == 0)
+							{
+								bHasId = true;
+								break;
+							}
+						}
+						if(bHasId == false)
+							alValues.Add(this.m_sCurrentPreferenceId);
 
 						Hashtable htCluId = new Hashtable();
 						htCluId.Add("cmatMediaClusterId", new CAttribute("cmatMediaClusterId", alValues, false));
