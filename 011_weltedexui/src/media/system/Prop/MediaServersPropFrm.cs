@@ -547,15 +547,15 @@ namespace weltedex.ui.media.system.Prop
                 }
 
                 // FTP Information
-                if (Common.isUpdateAttribute(cTypeFlag, tbFtpPort) && tbFtpPort.Text.Length > 0)
+                if (tbFtpPort.Text.Length > 0)
                 {
                     sbProps.Append("&ftp.port=").Append(tbFtpPort.Text);
                 }
-                if (Common.isUpdateAttribute(cTypeFlag, tbFtpUserId) && tbFtpUserId.Text.Length > 0)
+                if (tbFtpUserId.Text.Length > 0)
                 {
                     sbProps.Append("&ftp.id=").Append(tbFtpUserId.Text);
                 }
-                if (Common.isUpdateAttribute(cTypeFlag, tbFtpUserPassword) && tbFtpUserPassword.Text.Length > 0)
+                if (tbFtpUserPassword.Text.Length > 0)
                 {
                     sbProps.Append("&ftp.pwd=").Append(tbFtpUserPassword.Text);
                 }
@@ -573,9 +573,9 @@ namespace weltedex.ui.media.system.Prop
 
 
                
-                // The props string is stored only when the enable box or the domain changed; a
-                // change to the FTP fields alone does not put apatProps into the update.
-                IDataModel[] oEnableService = { ckbEnableService, cbNetworkDomain };
+                // The props string is stored when the enable box, the domain or any FTP field
+                // changed.
+                IDataModel[] oEnableService = { ckbEnableService, cbNetworkDomain, tbFtpPort, tbFtpUserId, tbFtpUserPassword, ckPassive };
                 // sbProps always holds at least is.enable, so the length test never blocks the
                 // write.
                 if (Common.isUpdateAttribute(cTypeFlag, oEnableService) && sbProps.Length > 0)
@@ -671,14 +671,14 @@ namespace weltedex.ui.media.system.Prop
                     m_oItem.SubItems[4].Text = sStatus;
 
                     Hashtable htProps = new Hashtable();
-                    StringBuilder sbProps = new StringBuilder();
-                    // When the entry has no inservice yet, apatProps is written again holding only
-                    // netdomain.name, replacing the string saved just before.
+                    StringBuilder sbProps = new StringBuilder(sProps);
+                    // When the entry has no inservice yet, apatProps is written again with the
+                    // stored keys kept and netdomain.name added when it is missing.
                     if (sInService == "")
                     {
-                        if (cbNetworkDomain.Text.CompareTo("N/A") != 0 && cbNetworkDomain.Text.Length > 0)
+                        if (!oToken.Name.ContainsKey("netdomain.name") && cbNetworkDomain.Text.CompareTo("N/A") != 0 && cbNetworkDomain.Text.Length > 0)
                         {
-                            sbProps.Append("netdomain.name=").Append(cbNetworkDomain.Text);
+                            sbProps.Append("&netdomain.name=").Append(cbNetworkDomain.Text);
                         }
                        
                         if (sbProps.Length > 0)
