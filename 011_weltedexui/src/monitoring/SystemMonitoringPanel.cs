@@ -403,6 +403,7 @@ namespace weltedex.ui.monitoring
 			if(m_oProvider != null)
 			{
 				m_oProvider.OnSscpReceived -= new SscpReceivedHandler(SSCPSessionEvent);
+				m_oProvider.OnSscpReceived -= m_oProvider_OnSscpReceived;
 			} 
 
 			this.trCpuHistory.Dispose();
@@ -2814,6 +2815,14 @@ namespace weltedex.ui.monitoring
 				m_oProcess.Abort();
 				m_oProcess = null;
 			}
+			if(m_oProvider != null)
+			{
+				// The provider belongs to the current host, so it is unhooked and dropped; the
+				// next worker fetches and subscribes to its own.
+				m_oProvider.OnSscpReceived -= new SscpReceivedHandler(SSCPSessionEvent);
+				m_oProvider.OnSscpReceived -= m_oProvider_OnSscpReceived;
+				m_oProvider = null;
+			}
 			if(m_oSocket != null)
 			{
 				// The HTTP socket is disposed after the worker is stopped, so the loop cannot use
@@ -2864,20 +2873,44 @@ namespace weltedex.ui.monitoring
 			weltedex.debug.DebugView.Debug.println(weltedex.debug.DebugView.DEBUG_SSCP, sMessage);
 		}
 
+		private void runOnUi(MethodInvoker oAction)
+		{
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(oAction);
+			}
+			else
+			{
+				oAction();
+			}
+		}
+
+		private void setTabImage(TabPage oPage, int nImageIndex)
+		{
+			if (oPage == null)
+			{
+				throw new ArgumentNullException("oPage");
+			}
+			runOnUi(delegate { oPage.ImageIndex = nImageIndex; });
+		}
+
 		private void MediaServerRun()
 		{
 			while(true)
 			{	
 				// The gauge is reset to 0 of 100 at the start of every pass, before new counts
 				// arrive by event.
-				lcMediasession.Maximum = 100;
-				lcMediasession.Value = 0;
-				lcMediasession.Invalidate();
+				runOnUi(delegate
+				{
+					lcMediasession.Maximum = 100;
+					lcMediasession.Value = 0;
+					lcMediasession.Invalidate();
+				});
 
 				try
 				{
-					// The inner catch swallows failures of a single poll, so the loop keeps
-					// running and the status line is still written.
+					// The inner catch passes failures of a poll on to the outer handler, which
+					// resets the provider.
 					try
 					{
 						TabPage oPage	= (TabPage)this.Parent;
@@ -2903,7 +2936,7 @@ namespace weltedex.ui.monitoring
 
 							// Image index 0 marks the parent tab as connected, and index 1 marks
 							// it as failed.
-							oPage.ImageIndex = 0;
+							setTabImage(oPage, 0);
 							oProvider.SscpReqGetMediaSessionSize(1,0);
 							oProvider.SscpReqGetMediaUploadSessionSize(1, 0);
 							// The transcoding count CLI is sent only when this is not the current
@@ -2930,9 +2963,11 @@ namespace weltedex.ui.monitoring
 					}
 					catch (System.Exception)
 					{
+						throw;
 					}
 
-					lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") Connected ok!";
+					string sConnected = "(" + m_sHost + ":" + m_nPort.ToString() + ") Connected ok!";
+					runOnUi(delegate { lbStatus.Text = sConnected; });
 				}
 				catch (System.Threading.ThreadAbortException)
 				{
@@ -2944,9 +2979,15 @@ namespace weltedex.ui.monitoring
 					{
 						// Clearing the provider makes the next pass fetch and subscribe to a fresh
 						// connection.
+						if (m_oProvider != null)
+							m_oProvider.OnSscpReceived -= new SscpReceivedHandler(SSCPSessionEvent);
 						m_oProvider = null;
-						lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") " + e.Message;
-						oPage.ImageIndex = 1;
+						string sError = "(" + m_sHost + ":" + m_nPort.ToString() + ") " + e.Message;
+						runOnUi(delegate
+						{
+							lbStatus.Text = sError;
+							oPage.ImageIndex = 1;
+						});
 					}
 					weltedex.debug.DebugView.Debug.println(e.ToString());
 
@@ -2962,9 +3003,12 @@ namespace weltedex.ui.monitoring
 			while(true)
 			{	
 				
-				lcUMSsession.Maximum = 100;
-				lcUMSsession.Value = 0;
-				lcUMSsession.Invalidate();
+				runOnUi(delegate
+				{
+					lcUMSsession.Maximum = 100;
+					lcUMSsession.Value = 0;
+					lcUMSsession.Invalidate();
+				});
 
 				try
 				{
@@ -2993,7 +3037,7 @@ namespace weltedex.ui.monitoring
 						{
 							oProvider = (SscpUmsProvider)m_oProvider;
 
-							oPage.ImageIndex = 0;
+							setTabImage(oPage, 0);
 							oProvider.SscpReqGetUMSSessionSize(13,0);
 		
 							if(!this.m_oCurrentSystem)
@@ -3013,9 +3057,11 @@ namespace weltedex.ui.monitoring
 					}
 					catch (System.Exception)
 					{
+						throw;
 					}
 
-					lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") Connected ok!";
+					string sConnected = "(" + m_sHost + ":" + m_nPort.ToString() + ") Connected ok!";
+					runOnUi(delegate { lbStatus.Text = sConnected; });
 				}
 				catch (System.Threading.ThreadAbortException)
 				{
@@ -3025,9 +3071,15 @@ namespace weltedex.ui.monitoring
 					TabPage oPage = (TabPage) this.Parent;
 					if (oPage != null)
 					{
+						if (m_oProvider != null)
+							m_oProvider.OnSscpReceived -= new SscpReceivedHandler(SSCPSessionEvent);
 						m_oProvider = null;
-						lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") " + e.Message;
-						oPage.ImageIndex = 1;
+						string sError = "(" + m_sHost + ":" + m_nPort.ToString() + ") " + e.Message;
+						runOnUi(delegate
+						{
+							lbStatus.Text = sError;
+							oPage.ImageIndex = 1;
+						});
 					}
 					weltedex.debug.DebugView.Debug.println(e.ToString());
 
@@ -3049,7 +3101,7 @@ namespace weltedex.ui.monitoring
 				{
 					initSocket();
 					TabPage oPage = (TabPage) this.Parent; 
-					oPage.ImageIndex = 0;
+					setTabImage(oPage, 0);
 
 					// System figures are polled only while the System tab exists; the
 					// current-system constructor removes it.
@@ -3143,7 +3195,7 @@ namespace weltedex.ui.monitoring
 								}
 							}
 
-							oPage.ImageIndex = 0;
+							setTabImage(oPage, 0);
 							((weltedex.sscp.provider.SscpRecordingProvider )m_oProvider).sendGetMediaSessionSize();
 							((weltedex.sscp.provider.SscpRecordingProvider )m_oProvider).SscpReqSystemInfo(1);
 						}
@@ -3162,7 +3214,7 @@ namespace weltedex.ui.monitoring
 								}
 							}
 
-							oPage.ImageIndex = 0;
+							setTabImage(oPage, 0);
 							((weltedex.sscp.provider.SscpIvrProvider)m_oProvider).sendGetMediaSessionSize();
 							if(!this.m_oCurrentSystem)
 							{
@@ -3184,7 +3236,7 @@ namespace weltedex.ui.monitoring
 								}
 							}
 
-							oPage.ImageIndex = 0;
+							setTabImage(oPage, 0);
 							if(!this.m_oCurrentSystem)
 							{
 								((weltedex.sscp.provider.SscpTranscodingProvider)m_oProvider).beginSendCli("show all-session transcoding count http");
@@ -3197,7 +3249,8 @@ namespace weltedex.ui.monitoring
 						weltedex.debug.DebugView.Debug.println("Monitoring Error: " + ex.ToString());
 					}
 
-					lbStatus.Text = "(" + m_sHost + ":" + m_nHttpPort.ToString() + ") Connected ok!";
+					string sConnected = "(" + m_sHost + ":" + m_nHttpPort.ToString() + ") Connected ok!";
+					runOnUi(delegate { lbStatus.Text = sConnected; });
 				}
 				catch (System.Threading.ThreadAbortException ex)
 				{
@@ -3209,9 +3262,13 @@ namespace weltedex.ui.monitoring
 				catch (System.Exception e)
 				{
 					TabPage oPage = (TabPage) this.Parent; 
-					if(oPage != null)
-						oPage.ImageIndex = 1;
-					lbStatus.Text = "(" + m_sHost + ":" + m_nHttpPort.ToString() + ") " + e.Message;
+					string sError = "(" + m_sHost + ":" + m_nHttpPort.ToString() + ") " + e.Message;
+					runOnUi(delegate
+					{
+						if(oPage != null)
+							oPage.ImageIndex = 1;
+						lbStatus.Text = sError;
+					});
 					weltedex.debug.DebugView.Debug.println(e.ToString());
 
 					// After a failure, the loop waits 5 seconds and tries to rebuild the socket;
@@ -3294,10 +3351,10 @@ namespace weltedex.ui.monitoring
 						{
 							SscpCliResult oRes = (SscpCliResult)arg;
 
-							// A non-zero result shows the server's error text and skips parsing.
+							// A non-zero result logs the server's error text and skips parsing.
 							if (oRes.ResultId != 0)
 							{
-								MessageBox.Show(this, oRes.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+								weltedex.debug.DebugView.Debug.println("Monitoring Error: " + oRes.ResultName);
 								break;
 							}
 							
@@ -3574,10 +3631,13 @@ namespace weltedex.ui.monitoring
 				} 
 				else if(m_oCategory == MonitoringCategory.mcMedia)
 				{
-					lbRBT.Text = sscpRes.RBTCount.ToString();
-					lbMoH.Text = sscpRes.MoHCount.ToString();
-					lbCID.Text = sscpRes.CIDCount.ToString();
-					lbAnno.Text = sscpRes.AnnoCount.ToString();
+					runOnUi(delegate
+					{
+						lbRBT.Text = sscpRes.RBTCount.ToString();
+						lbMoH.Text = sscpRes.MoHCount.ToString();
+						lbCID.Text = sscpRes.CIDCount.ToString();
+						lbAnno.Text = sscpRes.AnnoCount.ToString();
+					});
 					// The total is the sum of the four kinds. For example, RBT 2, MoH 3, CID 1 and
 					// Anno 4 give 10 sessions.
 					int nCount = sscpRes.RBTCount + sscpRes.MoHCount + sscpRes.CIDCount + sscpRes.AnnoCount;
@@ -3662,11 +3722,14 @@ namespace weltedex.ui.monitoring
 			}
 			if (sscpRes.ResultId == 0)
 			{
-				lbUploadRBT.Text = sscpRes.RBTCount.ToString();
-				lbUploadMoH.Text = sscpRes.MoHCount.ToString();
-				lbUploadCID.Text = sscpRes.CIDCount.ToString();
-				lbUploadAnno.Text = sscpRes.AnnoCount.ToString();
-				lbUploadPackage.Text = sscpRes.Anno_PackageCount.ToString();
+				runOnUi(delegate
+				{
+					lbUploadRBT.Text = sscpRes.RBTCount.ToString();
+					lbUploadMoH.Text = sscpRes.MoHCount.ToString();
+					lbUploadCID.Text = sscpRes.CIDCount.ToString();
+					lbUploadAnno.Text = sscpRes.AnnoCount.ToString();
+					lbUploadPackage.Text = sscpRes.Anno_PackageCount.ToString();
+				});
 				// Upload totals also include package sessions. For example, 1+0+2+0 plus 3
 				// packages gives 6.
 				int nCount = sscpRes.RBTCount + sscpRes.MoHCount + sscpRes.CIDCount + sscpRes.AnnoCount + sscpRes.Anno_PackageCount;
