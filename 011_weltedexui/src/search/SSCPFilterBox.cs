@@ -624,8 +624,12 @@ namespace weltedex.ui.search
 					{
 						// Quota Space is typed in one unit and stored 1024 times larger, so "5"
 						// becomes "5120". Only the Simple (free-text) box gets this scaling. A
-						// non-numeric or overflowing entry makes int.Parse throw here.
-						oSearch = (int.Parse(oSearch)*1024).ToString();
+						// non-numeric or out-of-range entry is sent as typed.
+						int nQuota;
+						if(int.TryParse(oSearch, out nQuota))
+						{
+							oSearch = ((long)nQuota*1024).ToString();
+						}
 					}
 				}
 			}
