@@ -3083,11 +3083,17 @@ namespace weltedex.ui.services.cm.devices.prop
 							string tmid_ipv6 = "";
 							if (lvi.SubItems[2].Text.CompareTo("IPv4") == 0)
 							{
-								tmid_ipv4 = ((CAttribute)lvi.Entry.Attributes["cmatTerminalId"]).Value;
+								if (lvi.Entry.Attributes.ContainsKey("cmatTerminalId"))
+								{
+									tmid_ipv4 = ((CAttribute)lvi.Entry.Attributes["cmatTerminalId"]).Value;
+								}
 							}
 							else
 							{
-								tmid_ipv6 = ((CAttribute)lvi.Entry.Attributes["cmatTerminal6Id"]).Value;
+								if (lvi.Entry.Attributes.ContainsKey("cmatTerminal6Id"))
+								{
+									tmid_ipv6 = ((CAttribute)lvi.Entry.Attributes["cmatTerminal6Id"]).Value;
+								}
 							}
 							if (tmid_ipv4.CompareTo("") != 0)
 							{
