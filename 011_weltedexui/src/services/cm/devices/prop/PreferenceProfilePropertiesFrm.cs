@@ -799,6 +799,7 @@ namespace weltedex.ui.services.cm.devices.prop
 						this.m_lvClusterCm.Items.Add(value);
 
 						m_lvCm.Items.Remove(item);
+						lp--;
 					}
 					else
 					{
