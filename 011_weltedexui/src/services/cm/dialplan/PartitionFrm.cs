@@ -676,11 +676,14 @@ namespace weltedex.ui.services.cm.dialplan
 		private void m_lvPartition_ColumnClick(object sender, System.Windows.Forms.ColumnClickEventArgs e)
 		{
 			m_oComparer.Column = e.Column;
-			// bNumeric is set only for the No. column and is never cleared here, so a later click
-			// on a text column still sorts numerically until SortDefault resets it.
+			// bNumeric is set for the No. column and cleared for the text columns.
 			if (e.Column == 0) // No.
 			{
 				m_oComparer.bNumeric = true;
+			}
+			else
+			{
+				m_oComparer.bNumeric = false;
 			}
 			// Each click on a column reverses the direction, even when a different column was
 			// clicked than last time.
