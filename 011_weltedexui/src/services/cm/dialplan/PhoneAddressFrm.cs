@@ -423,7 +423,13 @@ namespace weltedex.ui.services.cm.dialplan
 						// are shown together and the counter restarts at zero.
 						if(m_nClusterSeq == m_oUMSSessionHash.Count)
 						{
+							foreach(DictionaryEntry entry in m_oUMSSessionHash)
+							{
+								SscpUmsProvider oSSCPUmsProvider = (SscpUmsProvider)entry.Value;
+								oSSCPUmsProvider.OnSscpReceived -= new SscpReceivedHandler(SSCPSessionEvent);
+							}
 							m_nClusterSeq = 0;
+							m_oAddressPoolList.Clear();
 							LoadFailMessageBox(oSSCPOperateMailBox);
 						}
 					}
@@ -455,6 +461,25 @@ namespace weltedex.ui.services.cm.dialplan
 			// The operation count covers every number deleted since the last report, so it is
 			// reset only after the dialog closes.
 			m_nOperateCount = 0;
+		}
+
+		private void RemoveQueuedMailBoxId(string sId)
+		{
+			ArrayList alEmptyPools = new ArrayList();
+			foreach (DictionaryEntry entry in m_oAddressPoolList)
+			{
+				StringBuilder oSbAddrId = (StringBuilder)entry.Value;
+				ArrayList alIds = new ArrayList(oSbAddrId.ToString().Split(','));
+				if (!alIds.Contains(sId))
+					continue;
+				alIds.Remove(sId);
+				oSbAddrId.Length = 0;
+				oSbAddrId.Append(String.Join(",", (string[])alIds.ToArray(typeof(string))));
+				if (oSbAddrId.Length == 0)
+					alEmptyPools.Add(entry.Key);
+			}
+			foreach (object oKey in alEmptyPools)
+				m_oAddressPoolList.Remove(oKey);
 		}
 
         public void LoadPhoneAddressList()
@@ -672,28 +697,27 @@ namespace weltedex.ui.services.cm.dialplan
 						if (entry.Attributes.ContainsKey("cmatPartitionId"))
 						{
                             sPartitionId = ((weltedex.ldap.CAttribute)entry.Attributes["cmatPartitionId"]).Value;
-							// A partition id with no matching partition makes the lookup null, so
-							// the row throws and is left out of the list; the same applies to the
-							// group lookups below.
-							items[2] = _Mgrps[sPartitionId].ToString();
+							// A partition id with no matching partition leaves the column empty;
+							// the same applies to the group lookups below.
+							items[2] = Convert.ToString(_Mgrps[sPartitionId]);
 						}
 
 						if (entry.Attributes.ContainsKey("cmatPickupGroupId"))
 						{
 							sPickupGroupId = ((weltedex.ldap.CAttribute)entry.Attributes["cmatPickupGroupId"]).Value;
-							items[3] = _Pgps[sPickupGroupId].ToString();
+							items[3] = Convert.ToString(_Pgps[sPickupGroupId]);
 						}
 
 						if (entry.Attributes.ContainsKey("cmatCallClassId"))
 						{
 							sCallClassId = ((weltedex.ldap.CAttribute)entry.Attributes["cmatCallClassId"]).Value;
-							items[4] = _Group[sCallClassId].ToString();
+							items[4] = Convert.ToString(_Group[sCallClassId]);
 						}
                         
 						if (entry.Attributes.ContainsKey("cmatParkGroupId"))
 						{
                             sParkGroupId = ((weltedex.ldap.CAttribute)entry.Attributes["cmatParkGroupId"]).Value;
-							items[5] = _Subnets[sParkGroupId].ToString();
+							items[5] = Convert.ToString(_Subnets[sParkGroupId]);
 						}
                         if (_htHunt.ContainsKey(sTerminalId))
                         {
@@ -899,14 +923,16 @@ namespace weltedex.ui.services.cm.dialplan
 								}
 								else if (dlgResult == DialogResult.No)
 								{
-									// A skipped number keeps its entry, but its id may already be
-									// queued for mailbox removal above.
+									// A skipped number keeps its entry and its id is taken back
+									// out of the mailbox removal queue.
+									RemoveQueuedMailBoxId(sId);
 									continue;
 								}
 								else if (dlgResult == DialogResult.Cancel)
 								{
 									// Breaking out still runs the mailbox request and renumbering
 									// below for numbers already deleted.
+									RemoveQueuedMailBoxId(sId);
 									break;
 								}
 							}
@@ -1138,11 +1164,10 @@ namespace weltedex.ui.services.cm.dialplan
 											ArrayList aliParticipants = ((weltedex.ldap.CAttribute)pEntry.Attributes["confatParticipantInfo"]).getValues();
 											for (int j = 0; j < aliParticipants.Count; j++)
 											{
-												// Participants are matched by substring, so
-												// "addrNum=12" also matches a participant with
-												// number 123; only the first match per room is
+												// Participants are matched on the whole addrNum
+												// field; only the first match per room is
 												// removed.
-												if (aliParticipants[j].ToString().IndexOf("addrNum=" + sAddressString) != -1)
+												if (Array.IndexOf(aliParticipants[j].ToString().Split('&', ','), "addrNum=" + sAddressString) != -1)
 												{
 													// confatParticipantInfo: terType=phoneIp,addrNum=1
 													((weltedex.comm.DServer)m_oServerNode.DS).Ldap.removeOneProperty(pEntry.getDn(), "confatParticipantInfo", aliParticipants[j].ToString());
@@ -1357,7 +1382,7 @@ namespace weltedex.ui.services.cm.dialplan
 						ArrayList aliParticipants = ((weltedex.ldap.CAttribute)entry.Attributes["confatParticipantInfo"]).getValues();
 						for (int j = 0; j < aliParticipants.Count; j++)
 						{
-							if (aliParticipants[j].ToString().IndexOf("addrNum=" + sAddressString) != -1)
+							if (Array.IndexOf(aliParticipants[j].ToString().Split('&', ','), "addrNum=" + sAddressString) != -1)
 							{
 								// confatParticipantInfo: terType=phoneIp,addrNum=1
 								return true;
