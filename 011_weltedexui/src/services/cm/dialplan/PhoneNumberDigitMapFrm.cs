@@ -373,6 +373,8 @@ namespace weltedex.ui.services.cm.dialplan
                 {
                     // Always takes SelectedItems[0] rather than indexing forward, because each
                     // pass removes that item from the selection.
+                    bool bDeleted = false;
+                    string strError = null;
                     while (lvDigitMap.SelectedItems.Count > 0)
                     {
                         MnmItem oItem = (MnmItem)this.lvDigitMap.SelectedItems[0];
@@ -385,16 +387,25 @@ namespace weltedex.ui.services.cm.dialplan
                             catch (Exception ex)
                             {
                                 weltedex.debug.DebugView.Debug.println(ex.ToString());
+                                strError = ex.Message;
+                                oItem.Selected = false;
+                                continue;
                             }
+                            bDeleted = true;
                         }
-                        // Removing the row shrinks SelectedItems, which is what ends the loop; the
-                        // row is removed even when the directory delete failed and was only
-                        // logged, so the list can drop entries still on the server.
+                        // Removing the row shrinks SelectedItems, which is what ends the loop; a
+                        // row whose directory delete failed is deselected and kept instead.
                         this.lvDigitMap.SelectedItems[0].Remove();
                     }
-                    // Runs once after all deletes, even if every individual delete failed, since
-                    // those failures are caught inside the loop.
-                    Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_ADDRESSES);
+                    // Runs once after all deletes, only if at least one delete succeeded.
+                    if (bDeleted)
+                    {
+                        Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, Common.PATH_ADDRESSES);
+                    }
+                    if (strError != null)
+                    {
+                        MessageBox.Show(strError);
+                    }
                 }
                 catch (Exception ex)
                 {
