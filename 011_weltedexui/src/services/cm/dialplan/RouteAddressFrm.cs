@@ -688,14 +688,14 @@ namespace weltedex.ui.services.cm.dialplan
                     }
 
                     // A trunk id takes precedence over a routing-list id when both are present. An
-                    // id missing from its map throws a NullReferenceException here.
+                    // id missing from its map leaves the column blank.
                     if (oEntry.Attributes.ContainsKey("cmatTrunkId"))
                     {
-                        cols[3] = m_oTerminalList[((CAttribute)(oEntry.Attributes["cmatTrunkId"])).Value].ToString();
+                        cols[3] = Convert.ToString(m_oTerminalList[((CAttribute)(oEntry.Attributes["cmatTrunkId"])).Value]);
                     }
                     else if (oEntry.Attributes.ContainsKey("cmatRoutingListId"))
                     {
-                        cols[3] = m_oRoutingList[((CAttribute)(oEntry.Attributes["cmatRoutingListId"])).Value].ToString();
+                        cols[3] = Convert.ToString(m_oRoutingList[((CAttribute)(oEntry.Attributes["cmatRoutingListId"])).Value]);
                     }
 
                     int nRouteModeT;
