@@ -376,8 +376,9 @@ namespace weltedex.ui.services.cm.dialplan
                                 else if (result == DialogResult.No)
                                 {
                                     // The item stays in the list and its entry is left in the
-                                    // directory. Because it is still SelectedItems[0], the next
-                                    // pass fetches it again.
+                                    // directory. It is deselected so the next pass fetches the
+                                    // next selected item.
+                                    item.Selected = false;
                                     continue;
                                 }
                                 else if (result == DialogResult.Cancel)
@@ -444,8 +445,8 @@ namespace weltedex.ui.services.cm.dialplan
                         // deleted, after its entry is gone.
                         weltedex.comm.Common.UpdateLastModAttr(((DServer)m_oServerNode.DS).Ldap, weltedex.comm.Common.PATH_ROUTING_LIST);
                         // Removing the first selected item is what moves the loop on. A pass that
-                        // skips through continue leaves its item selected, so the next pass reads
-                        // that same item again rather than the next one.
+                        // skips through continue deselects its item instead, so the next pass
+                        // reads the next one.
                         lvRoutingList.SelectedItems[0].Remove();
                     }
                 }
