@@ -414,6 +414,8 @@ namespace weltedex.ui.services.cm.dialplan
 										Hashtable ht = new Hashtable();
 										ht.Add("cmatProps", new CAttribute( "cmatProps", szTransNew.ToString(), false ));
 										((DServer)this.m_oServerNode.DS).Ldap.setPropertyMultiValue(rEntry.getDn(), ht);
+									} else {
+										((DServer)this.m_oServerNode.DS).Ldap.removeOneProperty( rEntry.getDn(), "cmatProps", cmatProps);
 									}
 								}
 
