@@ -701,7 +701,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 							((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(item.Entry.getDn(), hashtable);                        
 							IsChangedAddr = true;
 						}
-						catch(Exception ex){}
+						catch(Exception ex){ MessageBox.Show(this, "Phone number (" + item.Text + ") was not linked: " + ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
 					}
 
 					for (int i = 0; i < m_oRegRoutingPatterns.SelectedList.NewItems.Count; i++)
@@ -712,7 +712,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 							((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(item.Entry.getDn(), hashtable);                        
 							IsChangedAddr = true;
 						}
-						catch(Exception ex){}
+						catch(Exception ex){ MessageBox.Show(this, "Routing pattern (" + item.Text + ") was not linked: " + ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning); }
 					}		
 					
 					for (int i = 0; i < m_oRegPhoneNumbers.SelectedList.RemoveItems.Count; i++)
