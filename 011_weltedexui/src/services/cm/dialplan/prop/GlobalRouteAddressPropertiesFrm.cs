@@ -442,9 +442,9 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						item.SubItems[2].Text = tbDescription.Text;
 					}
 
-					// Marks the translation-rules container as modified after every successful add
+					// Marks the cluster-addresses container as modified after every successful add
 					// or edit.
-					Common.UpdateLastModAttr(((DServer)(m_oServerNode.DS)).Ldap, Common.GetSearchBaseDnText(Common.PATH_TRANSLATION_RULES));
+					Common.UpdateLastModAttr(((DServer)(m_oServerNode.DS)).Ldap, Common.GetSearchBaseDnText(Common.PATH_CLUSTER_ADDRESSES));
 					this.Close();
 				}
 			}
