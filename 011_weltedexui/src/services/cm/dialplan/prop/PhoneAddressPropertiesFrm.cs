@@ -2202,14 +2202,17 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                 return;
             }
 
-            // A result id of 0 counts as success. When every session has reported success, the
-            // counter and the pool set are reset for the next save.
+            bool bAllReplied = false;
+            // A result id of 0 counts as success. When every session has replied, the counter and
+            // the pool set are reset for the next save, and failures of other sessions are shown.
             if (m_oRetOperateMailBox.ResultId == 0) {
                 m_nClusterSeq++;
 
                 if (m_nClusterSeq == m_oUMSSessionHash.Count) {
                     m_nClusterSeq = 0;
                     m_oAddressPoolList.Clear();
+                    if (m_oMessageBoxHash.Count > 0) LoadFailMessageBox(m_oRetOperateMailBox);
+                    bAllReplied = true;
                 }
                 Trace.WriteLine("SSCP Operate MessageBox 성공! resultCode[" + m_oRetOperateMailBox.ResultId + "]");
             } else {
@@ -2233,6 +2236,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                     if (m_nClusterSeq == m_oUMSSessionHash.Count) {
                         m_nClusterSeq = 0;
                         LoadFailMessageBox(m_oRetOperateMailBox);
+                        bAllReplied = true;
                     }
                 } else {
                     if (!m_oMessageBoxHash.ContainsKey(sSessionIp)) {
@@ -2248,10 +2252,11 @@ namespace weltedex.ui.services.cm.dialplan.prop {
 
                 Trace.WriteLine("SSCP Operate MessageBox 실패! resultCode[" + m_oRetOperateMailBox.ResultId + "]");
             }
-            // The dialog closes after every reply, so later replies from other servers can arrive
-            // after the form has closed.
-            this.Cursor = Cursors.Default;
-            Close();
+            // The dialog closes only once every mailbox server has sent its final reply.
+            if (bAllReplied) {
+                this.Cursor = Cursors.Default;
+                Close();
+            }
         }
 
         private delegate void FailMessageBoxHandeler(ArrayList oFailMessageBox, SSCPOperateMailBox oSSCPOperateMailBox);
