@@ -1007,11 +1007,15 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					else if(m_oContentType == ContentType.ctModify)
 					{
 						ArrayList removeAttrNames = new ArrayList();
-						if(tbDescription.Text.Length == 0)
+						if(tbDescription.Text.Length == 0 && Common.isUpdateAttribute(m_oContentType, tbDescription))
 						{
 							removeAttrNames.Add("description");
 						}
 						((DServer)(m_oServerNode.DS)).Ldap.setPropertyMultiValue(m_sCurrentPath, oProps);
+						if(removeAttrNames.Count > 0)
+						{
+							((DServer)(m_oServerNode.DS)).Ldap.removeProperties(m_sCurrentPath, removeAttrNames);
+						}
 
 						if(m_oFrame != null)
 						{
