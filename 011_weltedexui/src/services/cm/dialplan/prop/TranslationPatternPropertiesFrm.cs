@@ -555,8 +555,8 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					
 					// The translation widget uses -1 for "not set". Only set ids are written,
 					// joined by "&": calling 3 and called 7 give "calling=3&called=7", called only
-					// gives "called=7", and neither gives an empty string, which is then not
-					// written at all.
+					// gives "called=7", and neither gives an empty string, which is left out on
+					// add and deletes the stored value on modify.
 					int nCallingId = m_oTranslation.CallingId;
 					int nCalledId = m_oTranslation.CalledId;
 					
@@ -573,9 +573,16 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						sbTransValue.Append("called=" + nCalledId);
 					}
 
-					if (Common.isUpdateAttribute(this.m_oContentType, m_oTranslation) && sbTransValue.Length > 0) 
+					if (Common.isUpdateAttribute(this.m_oContentType, m_oTranslation)) 
 					{
-						oAttrList.Add("cmatTranslation", new CAttribute("cmatTranslation", sbTransValue.ToString(), false));
+						if (sbTransValue.Length > 0) 
+						{
+							oAttrList.Add("cmatTranslation", new CAttribute("cmatTranslation", sbTransValue.ToString(), false));
+						} 
+						else if (m_oContentType == ContentType.ctModify) 
+						{
+							oAttrList.Add("cmatTranslation", new CAttribute("cmatTranslation", LdapModificationType.amtDelete));
+						}
 					}
 
 					if (Common.isUpdateAttribute(this.m_oContentType, ckEmergency)) 
