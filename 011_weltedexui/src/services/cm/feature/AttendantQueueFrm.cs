@@ -273,8 +273,8 @@ namespace weltedex.ui.services.cm.feature
 					int nSelectedItemCount = lvQueue.SelectedItems.Count;
 
 					// Loops once per row that was selected when the handler started. A "No" answer
-					// skips the removal below, so the same row stays at index 0 and is offered
-					// again on the next pass.
+					// skips the removal below and unselects the row, so the next selected row
+					// moves to index 0 for the next pass.
 					for (int selectedItemIndex = nSelectedItemCount - 1; selectedItemIndex >= 0; selectedItemIndex--)
 					{
 						// The index stays 0 because each pass removes the first selected row at
@@ -361,6 +361,7 @@ namespace weltedex.ui.services.cm.feature
 								}
 								else if (dlgResult == DialogResult.No)
 								{
+									item.Selected = false;
 									continue;
 								}
 								else if (dlgResult == DialogResult.Cancel)
