@@ -330,7 +330,6 @@ namespace weltedex.ui.services.cm.feature
 									for (int count_Hunt = 0; count_Hunt < addressHGList.Count; count_Hunt++)
 									{	
 										CLdapEntry entry = (CLdapEntry)addressHGList[count_Hunt];
-										((DServer)m_oServerNode.DS).Ldap.deleteEntry(entry.getDn());
 
 										// Removing Hunt Group Number From Address Hunt Groups
 										string sValue = ((CAttribute)entry.Attributes["cmatHuntGroups"]).Value;
@@ -352,14 +351,14 @@ namespace weltedex.ui.services.cm.feature
 											// The entry ends the value, so removal starts one
 											// character earlier to take the preceding separator
 											// instead; with a single entry and nothing before it,
-											// nIndex-1 is -1 and Remove throws.
-											sValue = sValue.Remove(nIndex-1, nLen);
+											// only the entry itself is removed.
+											sValue = (nIndex > 0) ? sValue.Remove(nIndex-1, nLen) : sValue.Remove(nIndex, nLen-1);
 										}
 
 										ArrayList valList = new ArrayList();
 										valList.Add(sValue);
 										entry.Attributes["cmatHuntGroups"] = new CAttribute("cmatHuntGroups", valList, false);
-										((DServer)m_oServerNode.DS).Ldap.setProperty(entry.getDn(), entry.Attributes);
+										((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(entry.getDn(), entry.Attributes);
 									}
 									((DServer)m_oServerNode.DS).Ldap.deleteEntry(oMnmItem.Entry.getDn());
 				 				}
@@ -643,7 +642,15 @@ namespace weltedex.ui.services.cm.feature
 
 		private void miRefresh_Click(object sender, System.EventArgs e)
 		{
-			LoadHuntList();
+			try
+			{
+				LoadHuntList();
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(ex.Message);
+				Common.Main.TimeoutRestart(m_oServerNode, ex.Message);
+			}
 		}
 	}
 }
