@@ -268,8 +268,8 @@ namespace weltedex.ui.services.cm.feature
                                 {
                                     // Detach the filter from every device that uses it before
                                     // deleting the filter entry itself.
-                                    string sFilter = "(&(cmatMaliciousCallFilter=" + EscapeFilterValue(Id) + ")(objectClass=cmocDevice))";
-                                    ArrayList aryDevices = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_DEVICES);
+                                    string sFilter = "(&(cmatMaliciousCallFilterId=" + EscapeFilterValue(Id) + ")(objectClass=cmocTerminal))";
+                                    ArrayList aryDevices = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
                                     for (int i = 0; i < aryDevices.Count; i++)
                                     {
                                         CLdapEntry oEntry = (CLdapEntry)aryDevices[i];
@@ -375,8 +375,8 @@ namespace weltedex.ui.services.cm.feature
             {
                 // The id is escaped so that characters such as '*' or ')' cannot widen or break
                 // the device search.
-                string sFilter = "(&(cmatMaliciousCallFilter=" + EscapeFilterValue(sId) + ")(objectClass=cmocDevice))";
-                ArrayList aryDevices = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_DEVICES);
+                string sFilter = "(&(cmatMaliciousCallFilterId=" + EscapeFilterValue(sId) + ")(objectClass=cmocTerminal))";
+                ArrayList aryDevices = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
                 // A single matching device is enough to count the filter as bound.
                 if (aryDevices.Count > 0) return true;
 
