@@ -537,8 +537,8 @@ namespace weltedex.ui.services.cm.feature.prop
 			{
 				if(IsValidateInputField() == false) return;
 				
-				// If no control changed, the form closes without writing. This also skips any
-				// membership changes made in the phone-number list.
+				// If no control changed, the form closes without writing. Numbers added to or
+				// removed from the phone-number list count as a change of that list.
 				if(Common.isChangedControl(this)==false) { this.Close(); return; }
 
 				Hashtable hash = new Hashtable();
