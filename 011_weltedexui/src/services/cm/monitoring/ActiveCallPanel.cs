@@ -645,8 +645,14 @@ namespace weltedex.ui.services.cm.monitoring
                     try
                     {
                         ArrayList oList		= m_oSocket.GetActiveCallList();
-                        TabPage t			= (TabPage)m_oFrame.Parent;
-                        t.ImageIndex		= 0;						
+                        if(m_oFrame.InvokeRequired)
+                        {
+                            m_oFrame.BeginInvoke((MethodInvoker)delegate
+                            {
+                                TabPage t			= (TabPage)m_oFrame.Parent;
+                                if(t != null)	t.ImageIndex		= 0;
+                            });
+                        }
                         // m_nExceptCount is reset only on success, so one good poll returns the
                         // loop to the normal interval.
                         m_nExceptCount		= 0;
@@ -660,21 +666,27 @@ namespace weltedex.ui.services.cm.monitoring
                     } 
                     catch(Exception e)
                     {
-                        TabPage t		= (TabPage)m_oFrame.Parent;
-                        if(t != null)	t.ImageIndex	= 1;
-
-                        m_oFrame.GetActiveCallLvControl().TableModel.Rows.Clear();
-                        m_oFrame.m_oActiveCallFrm.GetActiveCallLvControl().TableModel.Rows.Clear();
-
-                        IEnumerator enumPanels = m_oFrame.m_oActiveCallFrm.sbActiveCall.Panels.GetEnumerator();
-                        StatusBarPanel panel;
-                        while(enumPanels.MoveNext())
+                        if(m_oFrame.InvokeRequired)
                         {
-                            panel = (StatusBarPanel) enumPanels.Current;
-                            if (panel.Text.IndexOf(m_sHost) != -1)
+                            m_oFrame.BeginInvoke((MethodInvoker)delegate
                             {
-                                panel.Text	= m_sHost + " (Connect fail)"; break;
-                            }
+                                TabPage t		= (TabPage)m_oFrame.Parent;
+                                if(t != null)	t.ImageIndex	= 1;
+
+                                m_oFrame.GetActiveCallLvControl().TableModel.Rows.Clear();
+                                m_oFrame.m_oActiveCallFrm.RemoveActiveCall(m_sHost);
+
+                                IEnumerator enumPanels = m_oFrame.m_oActiveCallFrm.sbActiveCall.Panels.GetEnumerator();
+                                StatusBarPanel panel;
+                                while(enumPanels.MoveNext())
+                                {
+                                    panel = (StatusBarPanel) enumPanels.Current;
+                                    if (panel.Text.IndexOf(m_sHost) != -1)
+                                    {
+                                        panel.Text	= m_sHost + " (Connect fail)"; break;
+                                    }
+                                }
+                            });
                         }
 
                         // The old socket is disposed only when it is still active; the reference
