@@ -2330,7 +2330,7 @@ namespace weltedex.ui.services.conference
 								{ //Empty.
 									continue;
 								}
-								else if (arrValues[j].ToString().IndexOf(weltedex.comm.Common.CONF_PARTY_ATTR_ADDR_NUM+"="+
+								else if (System.Array.IndexOf(arrValues[j].ToString().Split(weltedex.comm.Common.CONFERENCE_SSC_DELIMTER), weltedex.comm.Common.CONF_PARTY_ATTR_ADDR_NUM+"="+
 									tmpPartyItem.Cells[1].Text) != -1)
 								{ //Exist.
 									tmpPartyItem.Tag = 1; //For skip.
