@@ -464,6 +464,12 @@ namespace weltedex.ui.services.conference
                 for(int l_nIndex=0; l_nIndex<oResults.Count; l_nIndex++)
                 {
                     ldap.CLdapEntry oLDE = (ldap.CLdapEntry)oResults[l_nIndex];
+                    sHostName   = "127.0.0.1";
+                    sHostPort   = "80";
+                    sHostId     = "root";
+                    sHostPwd    = "router";
+                    sHostAuth   = "TRUE";
+                    sModel      = "";
                     if( oLDE.Attributes.ContainsKey("apatOwner") )
                     {
                         sMcuProfileDn   = ((ldap.CAttribute)oLDE.Attributes["apatOwner"]).Value;
