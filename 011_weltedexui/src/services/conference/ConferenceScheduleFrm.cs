@@ -516,8 +516,8 @@ namespace weltedex.ui.services.conference
                 return;
             }
             // Each pass removes SelectedItems[0] from the list, so the loop shrinks the selection
-            // until it is empty. The item is removed even when the directory delete or the notify
-            // fails, so a failed delete disappears from view until the next refresh.
+            // until it is empty. An item whose directory delete fails is deselected and stays in
+            // the list, and the error is shown.
             while (lvConferenceSchedule.SelectedItems.Count > 0)
             {
                 MnmItem item = (MnmItem)lvConferenceSchedule.SelectedItems[0];
@@ -528,6 +528,7 @@ namespace weltedex.ui.services.conference
                     String tag = ((weltedex.ldap.CAttribute)item.Entry.Attributes["cmatTag"]).Value;
 
                     ((DServer)this.m_oServerNode.DS).Ldap.deleteEntry(item.Entry.getDn());
+                    item.Remove();
 
                     // Sent only after deleteEntry returns; if the delete throws, the call manager
                     // is not told.
@@ -538,8 +539,10 @@ namespace weltedex.ui.services.conference
                 catch (Exception ex)
                 {
                     weltedex.debug.DebugView.Debug.println(ex.ToString());
+                    MessageBox.Show(this, ex.Message, "Error",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    item.Selected = false;
                 }
-                item.Remove();
             }
 
 
