@@ -388,6 +388,15 @@ namespace weltedex.ui.services.conference
                     {
                         miDelete.Enabled = false;
                     }
+                    // The same rule applies to every other selected row, since Delete acts on the
+                    // whole selection.
+                    foreach (weltedex.share.MnmItem oSel in lvMediaClass.SelectedItems)
+                    {
+                        string sSelTag = oSel.Entry.Attributes.ContainsKey("cmatTag") ? ((weltedex.ldap.CAttribute)oSel.Entry.Attributes["cmatTag"]).Value : null;
+                        string sSelName = oSel.Entry.Attributes.ContainsKey("cn") ? ((weltedex.ldap.CAttribute)oSel.Entry.Attributes["cn"]).Value : null;
+                        if (sSelTag == "1" || sSelName == "default")
+                            miDelete.Enabled = false;
+                    }
                 }
                 else
                 {
