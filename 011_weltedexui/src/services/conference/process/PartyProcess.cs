@@ -49,7 +49,12 @@ namespace weltedex.ui.services.conference.process
                         m_oSocket = new CSocketMgr(m_oFrame.Host, m_oFrame.CtrlPort, m_oFrame.HttpAuth, m_oFrame.HttpId, m_oFrame.HttpPwd);
                     }
                     System.Collections.ArrayList oUserList = m_oSocket.getUserList(m_sSessionId);
+                    // Table changes run on the thread that owns the control.
+                    m_oFrame.GetPartyListControl().Invoke((System.Windows.Forms.MethodInvoker)delegate
+                    {
                     m_oFrame.GetPartyListControl().BeginUpdate();
+                    try
+                    {
                     // Rows are cleared before the null check, so a null user list leaves the table
                     // empty rather than stale.
                     m_oFrame.GetPartyListControl().TableModel.Rows.Clear();
@@ -142,6 +147,12 @@ namespace weltedex.ui.services.conference.process
                             }
                         }
                     }
+                    }
+                    finally
+                    {
+                        m_oFrame.GetPartyListControl().EndUpdate();
+                    }
+                    });
                 }
                 catch (Exception e)
                 {
@@ -149,8 +160,6 @@ namespace weltedex.ui.services.conference.process
                 }
                 finally
                 {
-                    m_oFrame.GetPartyListControl().EndUpdate();
-
                     if (OnParticipantsReceived != null)
                         OnParticipantsReceived();
                 }
