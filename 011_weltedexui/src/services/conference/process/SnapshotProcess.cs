@@ -112,7 +112,8 @@ namespace weltedex.ui.services.conference.process
 				DebugView.Debug.println(exp.ToString());
 				// After any exception the connection is dropped and the screen is cleared, so the
 				// next poll starts with a fresh connection.
-				m_oSocket.Dispose();
+				if(m_oSocket != null)
+					m_oSocket.Dispose();
 				m_oSocket = null;
 				m_oFrame.GetSnapshotScr().Clear();
 			}	
