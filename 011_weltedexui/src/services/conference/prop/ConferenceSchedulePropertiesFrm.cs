@@ -434,11 +434,12 @@ namespace weltedex.ui.services.conference.prop
                     modifyAttributes.Add("confatConfRoomId", new CAttribute("confatConfRoomId", ((ListObject)this.cbConferenceRoom.SelectedItem).GetId().ToString(), true));
                 }
 
-                if (Common.isUpdateAttribute(m_oContentType, dtpStartDate) == true)
+                if (Common.isUpdateAttribute(m_oContentType, dtpStartDate, dtpStartTime) == true)
                 {
                     // The date comes from one picker and the time from the other. The result has
                     // the same yyyyMMddHHmm plus Z shape that the modify constructor parses.
-                    string datetime = dtpStartDate.Value.ToString("yyyyMMdd") + dtpStartTime.Value.ToString("HHmmZ");
+                    DateTime dtStart = dtpStartDate.Value.Date.Add(dtpStartTime.Value.TimeOfDay).Add(new TimeSpan(Common.GetUtcToCurrentTimeGap(), 0, 0));
+                    string datetime = dtStart.ToString("yyyyMMddHHmmZ");
                     modifyAttributes.Add("confatStartDatetime", new CAttribute("confatStartDatetime", datetime, true));
                 }
 
@@ -497,7 +498,7 @@ namespace weltedex.ui.services.conference.prop
                     // The end date is appended for every pattern type.
                     sbConfatRecurrenceInfo.Append("&range.end.date=").Append(dtpEndDate.Value.ToString("yyyyMMdd"));
 
-                    if (Common.isUpdateAttribute(m_oContentType, this.rbDaily, this.rbWeekly, this.rbMonthly, this.nudDay,
+                    if (Common.isUpdateAttribute(m_oContentType, this.rbDaily, this.rbWeekly, this.rbMonthly, this.nudDay, this.dtpEndDate,
                         this.ck1Week, this.ck2Week, this.ck3Week, this.ck4Week, this.ck5Week, 
                         this.ckMon, this.ckTue, this.ckWed, this.ckThu, this.ckFri, this.ckSat, this.ckSun) == true)
                     {
