@@ -109,11 +109,12 @@ namespace weltedex.ui.services.messenger
                     int nInter = 100;   // 라우터 인터페이스가 없다.(PresenceServer)
                     int nIndex = 0;
 
-                    // IP and description are reset per entry, but sModel and sDevicePool are not,
-                    // so an entry lacking apatModel or apatDevicePoolId shows the previous row's
-                    // value.
+                    // IP, description, model and device pool are reset per entry, so an entry
+                    // lacking an attribute shows a blank value.
                     sIP = "";
                     sDescription = "";
+                    sModel = "";
+                    sDevicePool = "";
 
                     if (entry.Attributes.ContainsKey("description"))
                         sDescription = ((CAttribute)entry.Attributes["description"]).Value;
