@@ -323,8 +323,8 @@ namespace weltedex.ui.services.messenger
 			{
 				if ( MessageBox.Show ( this, "Are you sure you want to delete this entry?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.Yes )
 				{
-					// Each pass takes the first selected row. Removing that row from the list is
-					// what shrinks SelectedItems and lets the loop advance.
+					// Each pass takes the first selected row. Removing that row from the list, or
+					// deselecting it, is what shrinks SelectedItems and lets the loop advance.
 					while ( lvPublicCommonDir.SelectedItems.Count > 0 )
 					{
 						MnmItem oItem = (MnmItem)lvPublicCommonDir.SelectedItems[0];
@@ -344,6 +344,10 @@ namespace weltedex.ui.services.messenger
 								((DServer)m_oServerNode.DS).Ldap.deleteEntry ( oItem.Entry.getDn () );
 
 								lvPublicCommonDir.Items.Remove ( oItem );
+							}
+							else
+							{
+								oItem.Selected = false;
 							}
 						}
 					}
