@@ -360,6 +360,7 @@ namespace weltedex.ui.services.messenger.monitoring
                         // Mark-and-sweep, step 1: every row is set to not updated. Rows the server
                         // still reports are marked 1 below, and removeNotUpdateToSession drops the
                         // rest. Keep these three steps in this order.
+                        this.Invoke((MethodInvoker)delegate {
                         this.clearUpdatedToSession(this.tIpPhone);
 
                         // Scrolling is turned off while rows are rewritten. It is turned back on
@@ -418,6 +419,7 @@ namespace weltedex.ui.services.messenger.monitoring
                         // before.
                         this.removeNotUpdateToSession(this.tIpPhone);
                         this.initRowsNumber(this.tIpPhone);
+                        });
                     
                         // BeginInvoke is used only when called off the UI thread. The poller
                         // always runs on its own thread, so scrolling comes back after each
