@@ -144,7 +144,7 @@ namespace weltedex.ui.services.messenger.prop
                 tvOrganization.Nodes.Add(oRootNode);
 
                 // The tree is built in search result order: a child is attached only if its
-                // parent's "ou=" key is already in oOrgHash, so a unit returned before its parent
+                // parent's DN key is already in oOrgHash, so a unit returned before its parent
                 // is silently left out of the tree.
                 ArrayList oList = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(objectClass=organizationalUnit)", Common.PATH_USERS);
                 for (int i = 0; i < oList.Count; i++)
@@ -161,7 +161,7 @@ namespace weltedex.ui.services.messenger.prop
                     if (sOrgName.CompareTo("users") == 0)
                     {
                         oRootNode.SetLdapEntry(oEntry);
-                        oOrgHash.Add("ou=" + sOrgName, oRootNode);
+                        oOrgHash.Add(oEntry.getDn(), oRootNode);
                     }
                     else if (sOrgName.CompareTo("_builtInUsers") == 0 || sOrgName.CompareTo("builtinGroups") == 0)
                     {
@@ -183,28 +183,28 @@ namespace weltedex.ui.services.messenger.prop
                             }
                         }
 
-                        // The parent key is the second DN component, e.g. "ou=sales,ou=users,dc=x"
-                        // gives "ou=users"; a DN with a single component is never added.
+                        // The parent key is the DN without its first component, e.g. "ou=sales,ou=users,dc=x"
+                        // gives "ou=users,dc=x"; a DN with a single component is never added.
                         String[] sArrSplit = oEntry.getDn().Split(new char[] { ',' });
                         if (sArrSplit.Length > 1)
                         {
+                            string sParentDn = oEntry.getDn().Substring(oEntry.getDn().IndexOf(',') + 1);
                             MenuNode oChildNode = new MenuNode(sDisplayOrgName, oEntry);
                             oChildNode.ImageIndex = 1;
                             oChildNode.SelectedImageIndex = 1;
                             try
                             {
-                                // Keys are built from the short unit name only, so a second unit
-                                // with the same name throws on Add; the error is only logged, and
-                                // children then hang under whichever node was stored first.
-                                oOrgHash.Add("ou=" + sOrgName, oChildNode);
+                                // Keys are the full DNs of the units, so units with the same
+                                // short name under different parents are kept apart.
+                                oOrgHash.Add(oEntry.getDn(), oChildNode);
                             }
                             catch (Exception e)
                             {
                                 Debug.println(e.ToString());
                             }
-                            if (oOrgHash.ContainsKey(sArrSplit[1]))
+                            if (oOrgHash.ContainsKey(sParentDn))
                             {
-                                MenuNode oParentNode = (MenuNode)oOrgHash[sArrSplit[1]];
+                                MenuNode oParentNode = (MenuNode)oOrgHash[sParentDn];
                                 oParentNode.Nodes.Add(oChildNode);
                             }
                         }
