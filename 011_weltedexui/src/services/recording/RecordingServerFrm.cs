@@ -279,6 +279,8 @@ namespace weltedex.ui.services.recording
                     
                     sIPAddress = "";
                     sDescription = "";
+                    sModel = "";
+                    sDevicePool = "";
 
                     if (entry.Attributes.ContainsKey("description"))
                     {
@@ -515,6 +517,11 @@ namespace weltedex.ui.services.recording
 						// One unreachable server cancels the rest of the loop and clears the batch
 						// state. Commands already sent to earlier servers are not recalled.
 						m_nSendClusterCount = 0;
+						for (int j = 0; j < m_oProviders.Count; j++)
+						{
+							SscpRecordingProvider oAttached = (SscpRecordingProvider)m_oProviders[j];
+							oAttached.OnSscpReceived -= new SscpReceivedHandler(oProvider_OnSscpReceived);
+						}
 						m_oProviders.Clear();
 						MessageBox.Show(this, "Can't connect " + "recording" + " server.", "Message", System.Windows.Forms.MessageBoxButtons.OK, MessageBoxIcon.Information);
 						break;
@@ -563,7 +570,7 @@ namespace weltedex.ui.services.recording
 
 								for (int i = 0; i < m_oProviders.Count; i++)
 								{
-									SscpUmsProvider oProvider = (SscpUmsProvider)m_oProviders[i];
+									SscpRecordingProvider oProvider = (SscpRecordingProvider)m_oProviders[i];
 									oProvider.OnSscpReceived -= new SscpReceivedHandler(oProvider_OnSscpReceived);
 								}
 								m_oProviders.Clear();
