@@ -118,6 +118,8 @@ namespace weltedex.ui.services.rtpproxy
                     ip = "";
                     string[] rss = new string[6];
                     desc = "";
+                    model = "";
+                    devicePool = "";
 
                     if (entry.Attributes.ContainsKey("description"))
                     {
