@@ -265,9 +265,11 @@ namespace weltedex.ui.services.transcoding
 				{
 					CLdapEntry entry = (CLdapEntry) list[i];
                     int imgIndex	= 0;
-                    // ip is reset for each entry, but model and devicePoolText are not, so an
-                    // entry lacking apatModel or apatDevicePoolId shows the previous row's value.
+                    // ip, model and devicePoolText are reset for each entry, so an entry lacking
+                    // apatModel or apatDevicePoolId shows an empty value.
                     ip				= "";
+                    model			= "";
+                    devicePoolText	= "";
 					String description = "";
 
                     if (entry.Attributes.ContainsKey("description"))						
