@@ -42,6 +42,7 @@ namespace weltedex.ui.services.transcoding.monitoring
         private SscpTranscodingProvider m_oProvider;
         private System.Threading.Thread m_oThread;
         private string m_sIpAddr = "";
+        private bool m_bErrorShowing = false;
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -283,7 +284,18 @@ namespace weltedex.ui.services.transcoding.monitoring
                             // process error
                             if (result.ResultId != 0)
                             {
-                                MessageBox.Show(this, result.ResultName, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                if (!m_bErrorShowing)
+                                {
+                                    m_bErrorShowing = true;
+                                    try
+                                    {
+                                        MessageBox.Show(this, result.ResultName, "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                    }
+                                    finally
+                                    {
+                                        m_bErrorShowing = false;
+                                    }
+                                }
                                 return;
                             }
 
