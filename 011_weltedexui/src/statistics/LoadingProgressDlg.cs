@@ -28,7 +28,7 @@ namespace weltedex.ui.statistics
         }
         /// <summary>
         /// Cycles through the six frames every 300 ms, wrapping to the first after "Data
-        /// Loading.....". The label is set from this worker thread.
+        /// Loading.....". The label is updated on the UI thread.
         /// </summary>
         private void timer_Tick()
         {
@@ -38,7 +38,23 @@ namespace weltedex.ui.statistics
                 {
                     m_nIndex = 0;
                 }
-                lbText.Text = m_sDisplay[m_nIndex++];
+                String sText = m_sDisplay[m_nIndex++];
+                if (IsHandleCreated && !IsDisposed)
+                {
+                    try
+                    {
+                        BeginInvoke((MethodInvoker)delegate
+                        {
+                            if (!lbText.IsDisposed)
+                            {
+                                lbText.Text = sText;
+                            }
+                        });
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
                 Thread.Sleep(300);
             }
         }
