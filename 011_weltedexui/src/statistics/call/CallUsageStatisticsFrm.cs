@@ -123,14 +123,18 @@ namespace weltedex.ui.statistics.call
 		#region Run methods
 
 		/// <summary>
-		/// Execute raises this from the worker thread, so the table update is handed to the UI
-		/// thread with BeginInvoke; the call does nothing when no invoke is required.
+		/// Execute raises this when a load ends; from another thread the table update is handed to
+		/// the UI thread with BeginInvoke, otherwise it runs directly.
 		/// </summary>
 		private void Form_OnUpdateEnded()
 		{
 			if (InvokeRequired)
 			{
 				BeginInvoke(m_oInvokeUpdateEnded);
+			}
+			else
+			{
+				Form_OnInvokeUpdateEnded();
 			}
 		} 
 
@@ -333,8 +337,8 @@ namespace weltedex.ui.statistics.call
 				// Execute reads this flag together with m_oProgress to decide whether there is a
 				// dialog to close.
 				m_bSearching	= true;
-				// The query runs on a background thread while the modal progress dialog blocks the
-				// caller; Execute closes the dialog in its finally block.
+				// A background thread hands Execute to the UI thread, which runs it inside the modal
+				// progress dialog's message loop; Execute closes the dialog in its finally block.
 				Thread		th = new Thread(new ThreadStart(Execute));
 				th.IsBackground	= true;
 				th.Name			= "Call Usage Statistics Execute";
@@ -366,6 +370,13 @@ namespace weltedex.ui.statistics.call
 
 		private void Execute()
 		{
+			// Controls are only touched on the UI thread, so the worker thread passes the load
+			// there; it runs once the progress dialog has been assigned and shown.
+			if (InvokeRequired)
+			{
+				Invoke(new ThreadStart(Execute));
+				return;
+			}
 			// cbMode items are ListObject entries whose ids are 0 for daily (rows are hours) and 1
 			// for monthly (rows are days); the branches for id 2 only run if an item with that id
 			// is added.
