@@ -120,15 +120,18 @@ namespace weltedex.ui.statistics.call
 		}
 
         /// <summary>
-        /// Raised from the background thread at the end of Execute. Scrolling is switched back on
-        /// through BeginInvoke so the change runs on the UI thread, because Execute turned it off
-        /// before filling the table. When no invoke is required, nothing happens here.
+        /// Raised at the end of Execute. Scrolling is switched back on, through BeginInvoke when
+        /// called from another thread, because Execute turned it off before filling the table.
         /// </summary>
         private void Form_OnUpdateEnded()
         {
             if (this.InvokeRequired)
             {
                 this.BeginInvoke(this.m_oInvokeUpdateEnded);
+            }
+            else
+            {
+                Form_OnInvokeUpdateEnded();
             }
         }
 
@@ -316,7 +319,8 @@ namespace weltedex.ui.statistics.call
         }
 
 		/// <summary>
-		/// Runs the query on a background thread and shows a modal progress dialog while it works.
+		/// Starts a background thread that hands the query to the UI thread, and shows a modal
+		/// progress dialog while it works.
 		/// When no database manager exists, it offers to reconnect and closes the form if the user
 		/// refuses.
 		/// </summary>
@@ -392,6 +396,13 @@ namespace weltedex.ui.statistics.call
 		/// </summary>
 		private void Execute()
 		{
+			// Controls may only be used on the UI thread, which is pumping the progress dialog.
+			if( this.InvokeRequired )
+			{
+				this.Invoke( new ThreadStart( Execute ) );
+				return;
+			}
+
 			ListObject oType = (ListObject)cbMode.SelectedItem;
 
 			// Scrolling stays off while rows are replaced. Form_OnUpdateEnded turns it back on.
