@@ -706,6 +706,7 @@ namespace weltedex.ui.system
                                 }
                                 else if (oResult == DialogResult.No)
                                 {
+                                    oItem.Selected = false;
                                     continue;
                                 }
                                 else if (oResult == DialogResult.Cancel)
