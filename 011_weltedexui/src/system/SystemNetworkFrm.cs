@@ -886,6 +886,7 @@ namespace weltedex.ui.system
 						aryCli.Add("in " + m_sIfName + " 0/1");	// Lan
 						aryCli.Add("ip nat inside" );
 						aryCli.Add("ip address " + tbLanIp.Text + " " + tbLanNetmask.Text );
+						aryCli.Add("exit");
 						try
 						{
 							// The old access list is dropped only when NAT was already active and
