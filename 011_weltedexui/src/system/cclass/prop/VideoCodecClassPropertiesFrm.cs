@@ -436,7 +436,7 @@ namespace weltedex.ui.system.cclass.prop
 			this.lstSelectedVideoCodec.MultiSelect = false;
 			this.lstSelectedVideoCodec.Name = "lstSelectedVideoCodec";
 			this.lstSelectedVideoCodec.Size = new System.Drawing.Size(291, 123);
-			this.lstSelectedVideoCodec.Sorting = System.Windows.Forms.SortOrder.Ascending;
+			this.lstSelectedVideoCodec.Sorting = System.Windows.Forms.SortOrder.None;
 			this.lstSelectedVideoCodec.TabIndex = 17;
 			this.lstSelectedVideoCodec.UseCompatibleStateImageBehavior = false;
 			this.lstSelectedVideoCodec.View = System.Windows.Forms.View.Details;
