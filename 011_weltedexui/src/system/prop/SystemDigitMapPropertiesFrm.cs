@@ -60,10 +60,10 @@ namespace weltedex.ui.system.prop
             }
             else
             {
-                // Close from inside the constructor runs before the form is shown; callers still
-                // receive an instance and must not assume a usable connection.
+                // Close is deferred until the form loads; callers still receive an instance and
+                // must not assume a usable connection.
                 MessageBox.Show("Default SSCP connection is not found!");
-                Close();
+                this.Load += delegate { Close(); };
             }
 		}
 
@@ -91,6 +91,12 @@ namespace weltedex.ui.system.prop
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new SscpReceivedHandler(m_oSscpProvider_OnSscpReceived),
+                        new object[] { nCommandId, nCommandType, nTarget, nRequestMsg, arg, sSessionIp });
+                    return;
+                }
                 switch (nCommandId)
                 {
                     case 1700:
@@ -136,6 +142,7 @@ namespace weltedex.ui.system.prop
                                         else if (m_oItem != null)
                                         {
                                             m_oItem.Text = tbDestPattern.Text;
+                                            m_oItem.DestinationPattern = tbDestPattern.Text;
                                         }
                                         // The dialog closes only after the device confirms, so a
                                         // failed command leaves the entered pattern in place to
