@@ -93,9 +93,11 @@ namespace weltedex.ui.system.prop
 				m_oSscpProvider.OnSscpReceived += new SscpReceivedHandler(m_oSscpProvider_OnSscpReceived);
 			} else {
 				MessageBox.Show("Default SSCP connection is not found!");
-				Close();
+				this.Load += delegate { Close(); };
 			}
-			loadTrunkPortInfo();
+			if(m_oSscpProvider != null) {
+				loadTrunkPortInfo();
+			}
 			this.Text = "Trunk Port Properties - Port " + m_oItem.Text + " ("+ m_oItem.SubItems[1].Text+")";
 			lvChannelGroup.addedItems();
 		}
@@ -556,7 +558,9 @@ namespace weltedex.ui.system.prop
 		{
 			// Removing a new delegate for the same method detaches the handler added in the
 			// constructor, so a closed form gets no further replies.
-			m_oSscpProvider.OnSscpReceived -= new SscpReceivedHandler(m_oSscpProvider_OnSscpReceived);
+			if(m_oSscpProvider != null) {
+				m_oSscpProvider.OnSscpReceived -= new SscpReceivedHandler(m_oSscpProvider_OnSscpReceived);
+			}
 		}
 		
 		/// <summary>
