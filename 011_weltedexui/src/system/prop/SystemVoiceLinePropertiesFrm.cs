@@ -84,9 +84,9 @@ namespace weltedex.ui.system.prop
             else
             {
                 MessageBox.Show("Default SSCP connection is not found!");
-                // Close is called from inside the constructor, so the lines below still run and
+                // Close is deferred until the form loads, so the lines below still run and
                 // still read the port item.
-                this.Close();
+                this.Load += delegate(object oSender, EventArgs oArgs) { this.Close(); };
             }
 
             tbDestPattern.Text = m_oItem.DestinationPattern;
@@ -442,10 +442,9 @@ namespace weltedex.ui.system.prop
                 oCliArray.Add("write");
 
                 ArrayList oWriteCli = new ArrayList();
-                // Registration is restored only when the pattern changed. A change to only the
-                // user name or password is deregistered above but gets no register batch here. The
-                // server text comes from the parent form.
-                if (m_oItem.Type.CompareTo("FXS") == 0 && tbDestPattern.isChanged())
+                // Registration is restored whenever it was deregistered above. The server text
+                // comes from the parent form.
+                if (m_oItem.Type.CompareTo("FXS") == 0 && (tbDestPattern.isChanged() || tbUserName.isChanged() || tbUserPassword.isChanged()))
                 {
                     oWriteCli.Add("con t");
                     oWriteCli.Add("sip-ua");
