@@ -464,8 +464,12 @@ namespace weltedex.ui.tools {
 				try {
 					ArrayList oActiveCallList = m_oSocket.GetActiveCallList();
 					Trace.WriteLineIf(Common.DEBUG_ACTIVE_CALL, "# [" + m_sHost + "] Active call alive >>>" + (nCnt++));
-					TabPage tp = (TabPage)m_oFrame.Parent;
-					tp.ImageIndex = 0;
+					if(m_oFrame.InvokeRequired) {
+						m_oFrame.BeginInvoke((MethodInvoker)delegate {
+							TabPage tp = (TabPage)m_oFrame.Parent;
+							if(tp != null) tp.ImageIndex = 0;
+						});
+					}
 					m_nExceptCount = 0;
 					// The results are handed to the UI thread only when the panel's handle
 					// requires marshalling; otherwise this poll's list is not shown.
@@ -474,17 +478,21 @@ namespace weltedex.ui.tools {
 					}
 				//예외처리
 				} catch(Exception oException) {
-					TabPage tp = (TabPage)m_oFrame.Parent;
-					tp.ImageIndex = 1;
-					// A failed poll clears the whole combined table, not only this host's rows,
-					// and marks this host's status panel as failed.
-					m_oFrame.GetActiveCallLvControl().TableModel.Rows.Clear();
-					m_oFrame.m_oActiveCallFrm.GetActiveCallLvControl().TableModel.Rows.Clear();
-					foreach(StatusBarPanel oPanel in m_oFrame.m_oActiveCallFrm.sbActiveCall.Panels) {
-						if(oPanel.Text.IndexOf(m_sHost) != -1) {
-							oPanel.Text = m_sHost + " (Connect fail)";
-							break;
-						}
+					if(m_oFrame.InvokeRequired) {
+						m_oFrame.BeginInvoke((MethodInvoker)delegate {
+							TabPage tp = (TabPage)m_oFrame.Parent;
+							if(tp != null) tp.ImageIndex = 1;
+							// A failed poll clears this host's rows from its own and the combined table,
+							// and marks this host's status panel as failed.
+							m_oFrame.GetActiveCallLvControl().TableModel.Rows.Clear();
+							m_oFrame.m_oActiveCallFrm.RemoveActiveCall(m_sHost);
+							foreach(StatusBarPanel oPanel in m_oFrame.m_oActiveCallFrm.sbActiveCall.Panels) {
+								if(oPanel.Text.IndexOf(m_sHost) != -1) {
+									oPanel.Text = m_sHost + " (Connect fail)";
+									break;
+								}
+							}
+						});
 					}
 
 					// The old socket is disposed only when it still reports itself active; a new
