@@ -803,6 +803,7 @@ namespace weltedex.ui.tools
 			}
 			finally
 			{
+				m_lvSummary.Items.Clear();
 				loadSummaryList();
 				m_lvCallHistory.EndUpdate();
 			}
@@ -1016,7 +1017,7 @@ namespace weltedex.ui.tools
 							if (oLdapEntry.Attributes.ContainsKey("cmatAddressString"))
 							{
 								string sPattern = ((weltedex.ldap.CAttribute)oLdapEntry.Attributes["cmatAddressString"]).Value;
-								htTrunkPatternHashtable.Add(sPattern, sPattern);
+								htTrunkPatternHashtable[sPattern] = sPattern;
 							}
 						}
 					}
@@ -2098,8 +2099,8 @@ namespace weltedex.ui.tools
 							}
 							m_lvSummary.Items.Clear();
 							m_lvCallHistory.Items.Clear();
+							LoadLocalCallHistory();
 						}
-						LoadLocalCallHistory();
 					}
 				}
 				else if(rbRemoteDB.Checked || rbRemoteCM.Checked)
@@ -3581,7 +3582,7 @@ namespace weltedex.ui.tools
 			
 			bIsTrue = true;
 			m_DurationFilter.Clear();
-			LoadLocalCallHistory();
+			m_oDateGroup.Clear();
 
 			IniReader reader = new IniReader(Common.SMM_INI_FILENAME);
 			string sFolderPath = Path.Combine(Directory.GetCurrentDirectory(), "log");
