@@ -157,6 +157,7 @@ namespace weltedex.ui.tools
             this.miRefresh.Index = 3;
             this.miRefresh.Shortcut = System.Windows.Forms.Shortcut.F5;
             this.miRefresh.Text = "Refresh";
+            this.miRefresh.Click += new System.EventHandler(this.miRefresh_Click);
             // 
             // miProperties
             // 
@@ -240,6 +241,10 @@ namespace weltedex.ui.tools
 		private void miAdd_Click(object sender, System.EventArgs e)
 		{
             AddCallPatternFilter();
+		}
+		private void miRefresh_Click(object sender, System.EventArgs e)
+		{
+			LoadCallPatternList();
 		}
 		public void AddCallPatternFilter()
 		{
