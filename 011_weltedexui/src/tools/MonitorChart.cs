@@ -206,9 +206,10 @@ namespace weltedex.ui.tools
             // Each segment joins slot i-1 to slot i, so the loop starts at 1.
             for (int i = 1; i < total; i++)
             {
-                xpos = Width - Convert.ToInt32((dataCount - i) * 5);
+                long cur = dataCount - total + i;
+                xpos = Width - Convert.ToInt32((dataCount - cur) * dataresolution);
                 if (xpos < 0) xpos =  Width + (xpos % Width);
-                dc.DrawLine(wpen, xpos - 6,  getDataToGraph( chartData[i - 1]), xpos, getDataToGraph(chartData[i]));
+                dc.DrawLine(wpen, xpos - dataresolution,  getDataToGraph( chartData[(cur - 1) % totalDataItem]), xpos, getDataToGraph(chartData[cur % totalDataItem]));
             }
 
         }
