@@ -523,10 +523,10 @@ namespace weltedex.ui.tools
 		{
 			lbTotalRam.Text = totalRam + " KB";
 			lbUsedRam.Text = usageRam + " KB";
-			// Scales usage to 0..50 against a 75 pixel gauge, so a full memory leaves 25 pixels
-			// dark; e.g. half used gives 25 and a 50 pixel dark fill. The product is int and can
-			// overflow once used memory passes about 42 million KB, and a zero total throws here.
-			int iBarValue = Convert.ToInt32((((usageRam) *50) /(totalRam)));
+			// Scales usage to 0..75 to match the 75 pixel gauge; e.g. half used gives 37 and a
+			// 38 pixel dark fill. The product is int and can
+			// overflow once used memory passes about 28 million KB, and a zero total throws here.
+			int iBarValue = Convert.ToInt32((((usageRam) *75) /(totalRam)));
 
 			Graphics g = e.Graphics;
 
