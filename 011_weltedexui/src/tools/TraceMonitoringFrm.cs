@@ -586,9 +586,8 @@ namespace weltedex.ui.tools
                                 if(oSyslog.ContentValues != null)
                                 {
                                     string[] arrVals = oSyslog.ContentValues;
-                                    // Indexes 4, 10 and 11 are read, but only Length > 10 is
-                                    // checked. With exactly 11 values, arrVals[11] throws out of
-                                    // the loop, and no exception handler surrounds this filter
+                                    // Indexes 4, 10 and 11 are read; index 11 only when it
+                                    // exists, because no exception handler surrounds this filter
                                     // loop.
                                     if(arrVals.Length > 10)
                                     {
@@ -598,7 +597,7 @@ namespace weltedex.ui.tools
                                         // and 4.
                                         if((arrVals[ 4].CompareTo(oFilter.ToString()) == 0)
                                            || (arrVals[10].CompareTo(oFilter.ToString()) == 0)
-                                           || (arrVals[11].CompareTo(oFilter.ToString()) == 0))
+                                           || (arrVals.Length > 11 && arrVals[11].CompareTo(oFilter.ToString()) == 0))
                                         {
                                             bFilter = true;
                                             break;
@@ -611,12 +610,12 @@ namespace weltedex.ui.tools
                                 if(oSyslog.ContentValues != null)
                                 {
                                     string[] arrVals = oSyslog.ContentValues;
-                                    // The same pattern appears here: Length > 5 allows index 6 to
-                                    // be read when there are exactly 6 values.
+                                    // The same pattern appears here: indexes 5 and 6 are read,
+                                    // index 6 only when it exists.
                                     if(arrVals.Length > 5)
                                     {
                                         if((arrVals[5].CompareTo(oFilter.ToString()) == 0)
-                                           || (arrVals[6].CompareTo(oFilter.ToString()) == 0))
+                                           || (arrVals.Length > 6 && arrVals[6].CompareTo(oFilter.ToString()) == 0))
                                         {
                                             bFilter = true;
                                             break;
