@@ -643,7 +643,7 @@ namespace weltedex.ui.tools.prop
 					string[] callingVal = m_lvFilters.Items[i].SubItems[1].Text.Split('&');
 					// Split on "-" catches single-side values ("calling-100") and call-pattern
 					// values ("name-pattern"), which hold no "&".
-					string[] callingVal1 = m_lvFilters.Items[i].SubItems[1].Text.Split('-');
+					string[] callingVal1 = m_lvFilters.Items[i].SubItems[1].Text.Split(new char[]{'-'}, 2);
 
 					if (i == m_lvFilters.Items.Count-1) 
 					{
@@ -675,10 +675,10 @@ namespace weltedex.ui.tools.prop
 							} else if(callingVal1[0].Equals("called")){
 								val = "$"+callingVal1[1] ;
 							} else {
-								// Call-pattern rows land here: "name-pattern" keeps only the part
-								// after the first "-", so a pattern name containing "-" loses
-								// everything after it.
-								val =callingVal1[1];
+								// Call-pattern rows land here as "name-pattern"; the listed pattern
+								// name marks where the pattern begins. Call Id rows keep their
+								// whole value.
+								val = text.Equals("Call Pattern") ? getPatternValue(m_lvFilters.Items[i].SubItems[1].Text) : m_lvFilters.Items[i].SubItems[1].Text;
 							}
 						} else {
 							val = m_lvFilters.Items[i].SubItems[1].Text;
@@ -793,6 +793,17 @@ namespace weltedex.ui.tools.prop
 			}
 		}
 
+		private string getPatternValue(string strText)
+		{
+			string strBest = null;
+			foreach(object o in m_cbCallPatternType.Items){
+				string strName = o.ToString()+"-";
+				if(strText.StartsWith(strName) && (strBest == null || strName.Length > strBest.Length))
+					strBest = strName;
+			}
+			return strBest != null ? strText.Substring(strBest.Length) : strText.Substring(strText.IndexOf('-')+1);
+		}
+
 		private void m_btnAdd_Click(object sender, System.EventArgs e)
 		{
 			CFilterInfo oFilter;
@@ -847,7 +858,7 @@ namespace weltedex.ui.tools.prop
 				m_oframe.m_AlPattern.Add(oFilter);
 				m_tbCallingSearchValue.Text = "";
 				m_tbCalledSearchValue.Text ="";
-			}else if(((ListObject)m_cbCallingSearchType.SelectedItem).GetId()==5 && m_cbCallState.SelectedIndex >= 0 && m_cbCallState.SelectedIndex <= 5)
+			}else if(((ListObject)m_cbCallingSearchType.SelectedItem).GetId()==5 && m_cbCallState.SelectedIndex >= 0 && m_cbCallState.SelectedIndex < m_cbCallState.Items.Count)
 			{
 				oFilter = new CFilterInfo();
 				items = new string[2];
@@ -888,8 +899,8 @@ namespace weltedex.ui.tools.prop
 						oFilter.sPatternName = strCn;
 						oFilter.sDesc =  items[1];
 						m_oframe.m_AlPattern.Add(oFilter);
-						m_cbCallPatternType.Text = "";
 					}
+					m_cbCallPatternType.Text = "";
 
 			}
 
@@ -980,8 +991,8 @@ namespace weltedex.ui.tools.prop
 		private void m_cbCallPatternType_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			checkboxList.Items.Clear();
-			// Reads through SelectedIndex, so clearing the combo's selection would make it -1 and
-			// throw.
+			// Reads through SelectedIndex; a cleared selection (-1) leaves the list empty.
+			if(m_cbCallPatternType.SelectedIndex < 0) return;
 			string value = (string)m_cbCallPatternType.Items[m_cbCallPatternType.SelectedIndex];
 			if(value != ""){
 				getPatternCPatternFilter(value);
