@@ -364,7 +364,7 @@ namespace weltedex.ui.ums.session_monitoring
             if (oResult.ResultId == 0)
             {
                 //Clear List
-                tUMS.TableModel.Rows.Clear();
+                this.BeginInvoke(new MethodInvoker(delegate { tUMS.TableModel.Rows.Clear(); }));
 
                 //합페이징된 현재/최대 페이지수 일치화 확인 및 List Update
                 if (oResult.CurrentPage == oResult.TotalPage)
@@ -526,7 +526,7 @@ namespace weltedex.ui.ums.session_monitoring
 							oProvider = (SscpUmsProvider)m_oProvider;
 							// Image 0 marks the tab as healthy on every request sent. The outer
 							// handler sets image 1 on failure.
-							tab.ImageIndex = 0;
+							this.BeginInvoke(new MethodInvoker(delegate { tab.ImageIndex = 0; }));
 							oProvider.SscpReqGetUMSSessionInfo(0, 0);
 						}
 
@@ -534,8 +534,9 @@ namespace weltedex.ui.ums.session_monitoring
 					}
 					catch (Exception)
 					{
+						throw;
 					}
-					lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") Connected ok!";
+					this.BeginInvoke(new MethodInvoker(delegate { lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") Connected ok!"; }));
 				}
 				catch (ThreadAbortException ) { break; /*Abort Exp Ignore*/ }
 				catch (Exception exp)
@@ -544,10 +545,21 @@ namespace weltedex.ui.ums.session_monitoring
 					if (tab != null)
 					{
 						// Clearing the provider makes the next pass fetch and subscribe a provider
-						// again.
+						// again, so its handler is detached first.
+						if (m_oProvider != null)
+							m_oProvider.OnSscpReceived -= new SscpReceivedHandler(SSCPSessionEvent);
 						m_oProvider = null;
-						lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") " + exp.Message;
-						tab.ImageIndex = 1;
+						try
+						{
+							this.BeginInvoke(new MethodInvoker(delegate
+							{
+								lbStatus.Text = "(" + m_sHost + ":" + m_nPort.ToString() + ") " + exp.Message;
+								tab.ImageIndex = 1;
+							}));
+						}
+						catch (InvalidOperationException)
+						{
+						}
 					}
 					weltedex.debug.DebugView.Debug.println(exp.ToString());
 					Thread.Sleep(5000);
