@@ -161,7 +161,7 @@ namespace weltedex.ui.ums.system
         #endregion
         /// <summary>
         /// Monitor users lose both context menu kinds on the list view. The form-level ContextMenu
-        /// set in the constructor is not cleared here.
+        /// set in the constructor is cleared as well.
         /// </summary>
         public void levelControl()
         {
@@ -170,6 +170,7 @@ namespace weltedex.ui.ums.system
             {
                 this.lvUMSPref.ContextMenu = null;
                 this.lvUMSPref.ContextMenuStrip = null;
+                this.ContextMenu = null;
             }
         }
 
