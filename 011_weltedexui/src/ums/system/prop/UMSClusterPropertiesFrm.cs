@@ -775,6 +775,13 @@ namespace weltedex.ui.ums.system.prop
                         String[] data = { (m_oFrame.GetLvControl().Items.Count + 1).ToString(), this.tbName.Text, this.tbDescription.Text };
                         weltedex.share.MnmItem oItem = new weltedex.share.MnmItem(data, entry);
                         m_oFrame.GetLvControl().Items.Add(oItem);
+
+                        // The entry now exists, so a later OK press updates it instead of adding again.
+                        m_oFrame.GetLvControl().SelectedItems.Clear();
+                        oItem.Selected = true;
+                        m_sCurrentPath = entry.getDn();
+                        m_sOldName = this.tbName.Text;
+                        m_oContentType = ContentType.ctModify;
                     }
                     else if (m_oContentType == ContentType.ctModify)
                     {
@@ -845,7 +852,10 @@ namespace weltedex.ui.ums.system.prop
                         {
                             sListIds = ((CAttribute)oProps["cmatUMSClusterId"]).getValues();
                         }
-                        sListIds.Add(m_sCurrentPreferenceId);
+                        if (!sListIds.Contains(m_sCurrentPreferenceId))
+                        {
+                            sListIds.Add(m_sCurrentPreferenceId);
+                        }
                         Hashtable attrps = new Hashtable();
                         attrps.Add("cmatUMSClusterId", new CAttribute("cmatUMSClusterId", sListIds, false));
                         ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(Common.GetSearchBaseDnText(dn), attrps);
