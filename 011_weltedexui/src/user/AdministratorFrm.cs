@@ -366,7 +366,7 @@ namespace weltedex.ui.user
 				if(item != null)
 				{
 					// "root"계정은 Delete 되지 않도록..
-					if(item.Text.ToLower().CompareTo("root") == 0)
+					if(item.SubItems[1].Text.ToLower().CompareTo("root") == 0)
 					{
 						cmiDeleteAdmin.Enabled = false;
 					}
