@@ -922,6 +922,10 @@ namespace weltedex.ui.user
 							break;
 						}
 					}
+					else
+					{
+						oItem.Selected = false;
+					}
                 }
 			}
 			catch( Exception e)
@@ -1270,7 +1274,7 @@ namespace weltedex.ui.user
             // A drop is refused unless the pointer is over an organization row.
             e.Effect = DragDropEffects.None;
 
-            if (targetItem != null)
+            if (targetItem != null && sourceItem != null)
             {
                 // Only the first dragged entry is compared with the target. Other entries in the
                 // same drag are not checked here.
