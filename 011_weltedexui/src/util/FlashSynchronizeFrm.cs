@@ -36,10 +36,15 @@ namespace weltedex.ui.util
             }
             catch (Exception ex)
             {
-                // If the request fails, the dialog closes from inside its own constructor.
+                // If the request fails, the dialog closes as soon as it is loaded.
                 System.Windows.Forms.MessageBox.Show(this, "MCU device is connect fail...! \r\n" + ex.Message, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                this.Close();
+                this.Load += new System.EventHandler(this.FlashSynchronizeFrm_LoadFailed);
             }
+        }
+
+        private void FlashSynchronizeFrm_LoadFailed(object sender, EventArgs e)
+        {
+            this.Close();
         }
 
 		#region Windows Form Designer generated code
