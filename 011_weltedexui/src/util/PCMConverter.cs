@@ -138,6 +138,7 @@ namespace weltedex.ui.util
                 // The timer ticks every 500 ms to animate the bar until the FTP connection is
                 // made.
                 m_oProgressTimer = new System.Timers.Timer(500);
+                m_oProgressTimer.SynchronizingObject = this;
                 m_oProgressTimer.Elapsed += new System.Timers.ElapsedEventHandler(m_oProgressTimer_Elapsed);
                 m_oProgressTimer.Start();
                 m_oProgressTimer.Start();
@@ -161,15 +162,16 @@ namespace weltedex.ui.util
         int ConvertingToPCM()
         {
 
-            lbProgressText.Text = "converting audio to pcm" ;
+            OnUi(delegate { lbProgressText.Text = "converting audio to pcm" ; });
             int i1 = tbUploadFile.Text.LastIndexOf(".");
             String strExpand = tbUploadFile.Text.Substring(i1 + 1).ToLowerInvariant();
 
             int i2 = tbUploadFile.Text.LastIndexOf(Path.DirectorySeparatorChar);
-            m_sLocalFilePath = tbUploadFile.Text.Substring(0, i2);
+            m_sLocalFilePath = i2 < 0 ? "." : tbUploadFile.Text.Substring(0, i2);
             m_sFileName = tbUploadFile.Text.Substring(i2 + 1);
 
             int i3 = m_sFileName.LastIndexOf(".");
+            if (i3 < 0) i3 = m_sFileName.Length;
             m_sG711FileName = m_sLocalFilePath + Path.DirectorySeparatorChar + m_sFileName.Substring(0, i3) + ".pcm";
             m_sPcmFileName = m_sFileName.Substring(0, i3) + ".pcm";
 
@@ -208,7 +210,7 @@ namespace weltedex.ui.util
                     // Connecting FTP Server.
                     try
                     {
-                        lbProgressText.Text = " ftp connecting...";
+                        OnUi(delegate { lbProgressText.Text = " ftp connecting..."; });
                         Thread.Sleep(1000);
 
                         ftp = new FtpClient();
@@ -229,17 +231,16 @@ namespace weltedex.ui.util
 					
                         // To indicate connecting completed on progress bar.
                         m_oProgressTimer.Stop();
-                        m_nProgressCount = 0;
-                        pbUpload.Value = 100;
+                        OnUi(delegate { m_nProgressCount = 0; pbUpload.Value = 100; });
                     }
                     catch (Exception eConnect)
                     {
                         UploadStop();
-                        lbProgressText.Text = " exception...";
+                        OnUi(delegate { lbProgressText.Text = " exception..."; });
                         return;
                     }
                 
-                    lbProgressText.Text = " uploading...";
+                    OnUi(delegate { lbProgressText.Text = " uploading..."; });
 
                     // Change Directory
                     try
@@ -251,9 +252,9 @@ namespace weltedex.ui.util
                     catch (Exception eErrorChangeDir)
                     {
                         UploadStop();
-                        lbProgressText.Text = " exception...";                        
-                        MessageBox.Show(this, "Fail to move upload directory. please input correct directory path.", "Error", 
-                            MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                        OnUi(delegate { lbProgressText.Text = " exception..."; });
+                        OnUi(delegate { MessageBox.Show(this, "Fail to move upload directory. please input correct directory path.", "Error", 
+                            MessageBoxButtons.OK, MessageBoxIcon.Error); });
                         return;
                     }
 
@@ -266,15 +267,13 @@ namespace weltedex.ui.util
                         m_nCurrentFileSize = fileUpFile.Length;
                         ftp.Upload(m_sG711FileName);
 
-                        lbProgressText.Text = " completed...";
-                        m_nProgressCount = 0;
-                        pbUpload.Value = 100;
+                        OnUi(delegate { lbProgressText.Text = " completed..."; m_nProgressCount = 0; pbUpload.Value = 100; });
                     }
                     catch (Exception eErrorDirList)
                     {
                         UploadStop();
-                        MessageBox.Show(this, "Uploading canceled.", "Error", 
-                            MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                        OnUi(delegate { MessageBox.Show(this, "Uploading canceled.", "Error", 
+                            MessageBoxButtons.OK, MessageBoxIcon.Error); });
                         return;
                     }
                      
@@ -305,7 +304,7 @@ namespace weltedex.ui.util
             else
             {
                 UploadStop();
-                lbProgressText.Text = " exception...";                        
+                OnUi(delegate { lbProgressText.Text = " exception..."; });
                 MessageBox.Show(Common.GetMediaConvertingErrorString(iRet), "Error", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error); 
           
@@ -333,13 +332,13 @@ namespace weltedex.ui.util
             }
             catch (Exception eHttp)
             {
-                MessageBox.Show(
+                OnUi(delegate { MessageBox.Show(
                     this,
                     "[" + ((DServer)m_oServerNode.DS).CM.Host + "]" + eHttp.Message,
                     "Error",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error
-                    );
+                    ); });
             }
         }
 
@@ -349,6 +348,11 @@ namespace weltedex.ui.util
         /// </summary>
         private void UploadStop()
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(UploadStop));
+                return;
+            }
             btnCancel.Enabled = false;
             btnUpload.Enabled = true;
             tbUploadFile.Enabled = true;
@@ -384,6 +388,11 @@ namespace weltedex.ui.util
             btnExit.Enabled = false;
         }
         
+        private void OnUi(MethodInvoker m)
+        {
+            if (InvokeRequired) BeginInvoke(m); else m();
+        }
+
         // FTP
         private void oFtp_OnProgressEvent(FtpProgressEvent e)
         {
@@ -394,6 +403,7 @@ namespace weltedex.ui.util
 
             if ((m_nProgressCount > 100) || e.IsLastEvent())
             {
+                OnUi(delegate {
                 lbSpeed.Text = "Speed: "	+ e.RecvKbps + " KB/s";
                 lbRecvSize.Text = e.RecvTotalByte.ToString("#,###")
                     + " / " + m_nCurrentFileSize.ToString("#,###")
@@ -410,6 +420,7 @@ namespace weltedex.ui.util
                 {
                     System.Diagnostics.Trace.WriteLine(ex.ToString());
                 }
+                });
             }
         }
         
