@@ -47,16 +47,10 @@ namespace weltedex.ui.util.excel.call
         {
             DebugView.Debug.println("################### " + "exportAddress Start");
 
-            // Worksheets.Add inserts a new sheet before the active one and makes it active. The
-            // handle is then replaced by a lookup by default sheet name, so the new sheet must
-            // come up with exactly that name, here "Sheet28", or the lookup throws and the export
-            // stops.
+            // Worksheets.Add inserts a new sheet before the active one and makes it active.
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
             oWS = (Excel.Worksheet)oWB.ActiveSheet;
-            // The sheet name is fixed here, so it depends on how many sheets the workbook already
-            // has and on the order the export methods are called in. If a method is added, removed
-            // or moved ahead of this one, the name changes and this line throws.
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet28"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "PhoneNum";
             oWS.Cells[1, 3] = "PickUpGroup";
@@ -107,8 +101,6 @@ namespace weltedex.ui.util.excel.call
             // "A1" to "AO1" spans the 41 header columns. AO is column 41 (26 + 15). If a column is
             // added, this range must grow with it.
             oWS.get_Range("A1", "AO1").Font.Bold = true;
-            // Renaming happens after the lookup by default name, so later methods can never reach
-            // this sheet by "Sheet28".
             oWS.Name = "phone num";
             // Row 1 holds headers. The index is raised before each entry is written, so the first
             // entry goes to row 2.
@@ -746,9 +738,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportRoutingPattern Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet27", in the same way as the
-            // phone number sheet.
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet27"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Pattern";
             oWS.Cells[1, 3] = "Desc";
@@ -989,8 +979,7 @@ namespace weltedex.ui.util.excel.call
 
         public void exportRoutingFilter(Microsoft.Office.Interop.Excel.Workbook oWB, ExcelExportImport oFrm) {
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet10".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet10"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
@@ -1093,8 +1082,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportPartition Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet15".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet15"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -1158,7 +1146,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportPartitionAccessList Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet20"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -1252,8 +1240,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportTranslationRule Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet19".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet19"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -1365,8 +1352,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportRoutingList Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet26".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet26"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -1516,8 +1502,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportRoutingGroup Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet25".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet25"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -1609,8 +1594,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportTranslationPattern Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet21".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet21"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "TranslationPattern";
@@ -1761,8 +1745,7 @@ namespace weltedex.ui.util.excel.call
         {
             Trace.WriteLine("################### " + "exportServiceCode Start");
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet42".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet42"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Park";
@@ -1916,8 +1899,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportAddressPool Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet56".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet56"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -2002,8 +1984,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportInboundAccessRule Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet59".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet59"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -2088,8 +2069,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportDayTemplate Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet60".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet60"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -2229,8 +2209,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportInboundAccessRule Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet61".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet61"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
@@ -2314,8 +2293,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportHuntGroup Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet30".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet30"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             ArrayList clist = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(&(objectClass=cmocAddress)(cmatAddressT=3))", Common.GetSearchBaseDnText(Common.PATH_HUNT_GROUP));
                 // This export and the ones after it start at row 2 and raise the index only after
                 // a successful write. A failed entry therefore leaves no gap, and its partial
@@ -2376,6 +2354,9 @@ namespace weltedex.ui.util.excel.call
                         {
                         addressPartition = "";
                         }
+                        addrPool = "";
+                        isDiversion = "";
+                        hunt_groups = "";
 
 						// AddresPool
 						if(cEntry.Attributes.ContainsKey("cmatAddrPoolId"))
@@ -2531,8 +2512,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportPickupGroup Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet17".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet17"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             ArrayList clist = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocPickupGroup)", Common.GetSearchBaseDnText(Common.PATH_PICKUPGROUPS));
 
                 int index = 2;
@@ -2602,8 +2582,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportParkAddressPool Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet29".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet29"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
                 int index = 2;
                 //
                 ArrayList clist = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(&(objectclass=cmocAddress)(cmatAddressT=7))", Common.GetSearchBaseDnText(Common.PATH_PARK_POOL));
@@ -2647,6 +2626,7 @@ namespace weltedex.ui.util.excel.call
                         {
                             ppPartition = "";
                         }
+                        addrPool = "";
 
 						// AddresPool
 						if(cEntry.Attributes.ContainsKey("cmatAddrPoolId"))
@@ -2679,8 +2659,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportParkGroup Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet18".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet18"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
                 int index = 2;
                 oWS.Cells[1, 1] = "TagId";
                 oWS.Cells[1, 2] = "Name";
@@ -2735,8 +2714,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportMusicAnnounce Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet11".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet11"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             int index = 2;
                 oWS.Cells[1, 1] = "TagId";
                 oWS.Cells[1, 2] = "ServiceEnable";
@@ -2829,8 +2807,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportAutoAttendant Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet12".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet12"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             int index = 2;
 
             oWS.Cells[1, 1] = "TagId";
@@ -2924,8 +2901,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportVoiceMail Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet13".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet13"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             int index = 2;
 
             string filter = "(&(cmatAddressT=4)(objectClass=cmocAddress))";
@@ -3041,8 +3017,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportIvrService Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet14".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet14"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             int index = 2;
 
             oWS.Cells[1, 1] = "TagId";
@@ -3187,8 +3162,7 @@ namespace weltedex.ui.util.excel.call
 				Trace.WriteLine("################### " + "exportAARGroup Start");
 
 				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-				// This depends on the new sheet's default name being "Sheet44".
-				oWS = (Excel.Worksheet)oWB.Worksheets["Sheet44"];
+				oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
 				oWS.Cells[1, 1] = "TagId";
 				oWS.Cells[1, 2] = "GroupName";
@@ -3297,8 +3271,7 @@ namespace weltedex.ui.util.excel.call
             Trace.WriteLine("################### " + "exportPhoneNumberDigitMap Start");
 
             Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-            // This depends on the new sheet's default name being "Sheet47".
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet47"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             int index = 2;
 
             oWS.Cells[1, 1] = "TagId";
