@@ -131,6 +131,7 @@ namespace weltedex.ui.util.excel.call
                 // mode the tag is raised by one after each written row, so rows get consecutive
                 // tags.
                 string strId = (oAddrCounter.MaxId + 1).ToString();
+                string strNextId = strId;
                 int nTotal = oAddrCounter.TotalCount;
 
                 // The name-to-tag tables are loaded from the directory only when empty. A table
@@ -181,6 +182,7 @@ namespace weltedex.ui.util.excel.call
                     // so any attribute added without resetting would carry over into the next
                     // entry.
                     bIsExistAddress = false;
+                    strId = strNextId;
                     lstForwardType.Clear();
                     lstForwardAttrValue.Clear();
                     oAttrsList.Clear();
@@ -596,6 +598,7 @@ namespace weltedex.ui.util.excel.call
                             tId++;
 
                             strId = tId.ToString();
+                            strNextId = strId;
                         }
                         // The progress bar is updated only every 50 rows to save UI calls. Failed
                         // rows still update it at once.
@@ -713,6 +716,7 @@ namespace weltedex.ui.util.excel.call
                 StringBuilder sTranslations = new StringBuilder();
                 StringBuilder sbProps = new StringBuilder();
                 Hashtable htDev = new Hashtable();
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -722,6 +726,7 @@ namespace weltedex.ui.util.excel.call
 
                     // Set again only by a TagId cell in a non-add mode.
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sLdapAddressCN   = "";
                     sLdapDescription = "";
@@ -911,6 +916,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Routing Pattern", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -986,6 +992,7 @@ namespace weltedex.ui.util.excel.call
                 ArrayList lstFilterList = new ArrayList();
                 ArrayList lstIdList = new ArrayList();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -993,6 +1000,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName = "";
                     sDescription = "";
@@ -1121,6 +1129,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Routing Filter", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -1180,6 +1189,7 @@ namespace weltedex.ui.util.excel.call
                 string sDescription     = "";
                 Hashtable htAttrs = new Hashtable();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -1187,6 +1197,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName            = "";
                     sDescription     = "";
@@ -1232,6 +1243,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Partition", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -1297,6 +1309,7 @@ namespace weltedex.ui.util.excel.call
                 Hashtable htAttrs = new Hashtable();
                 StringBuilder sbPartitionList = new StringBuilder();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -1304,6 +1317,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName = "";
                     sDescription = "";
@@ -1373,6 +1387,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Partition Access List", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
                 }//end for
@@ -1435,6 +1450,7 @@ namespace weltedex.ui.util.excel.call
                 ArrayList lstInOut = new ArrayList();
                 StringBuilder sbInOut = new StringBuilder();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -1442,6 +1458,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName            = "";
                     sDescription     = "";
@@ -1522,6 +1539,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                 }//end for
 
@@ -1603,6 +1621,7 @@ namespace weltedex.ui.util.excel.call
                 StringBuilder sbTranslations  = new StringBuilder();
                 StringBuilder sbProps = new StringBuilder();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -1611,6 +1630,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sFifferentAddress   = "";
                     sDescription        = "";
@@ -1732,6 +1752,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Translation Pattern", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -1805,6 +1826,7 @@ namespace weltedex.ui.util.excel.call
                 StringBuilder sbGroupList  = new StringBuilder();
                 StringBuilder sbProps = new StringBuilder();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -1812,6 +1834,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName            = "";
                     sDescription     = "";
@@ -1916,6 +1939,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Routing List", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -2163,6 +2187,7 @@ namespace weltedex.ui.util.excel.call
                 Hashtable htAttrs       = new Hashtable();
                 StringBuilder sbTrunkGroupList  = new StringBuilder();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -2170,6 +2195,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName            = "";
                     sDescription     = "";
@@ -2237,6 +2263,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Routing Group", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -2300,6 +2327,7 @@ namespace weltedex.ui.util.excel.call
                 Hashtable htAttrs       = new Hashtable();
                 StringBuilder sbProps   = new StringBuilder();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -2307,6 +2335,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName            = "";
                     sDescription     = "";
@@ -2383,6 +2412,7 @@ namespace weltedex.ui.util.excel.call
                         int tId = int.Parse(strId);
                         tId++;
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "AAR Group", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -2464,6 +2494,7 @@ namespace weltedex.ui.util.excel.call
                 string sDescription     = "";
                 Hashtable htAttrs       = new Hashtable();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -2471,6 +2502,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     string sMediaCluster = "";
                     sName            = "";
                     sDescription     = "";
@@ -2569,6 +2601,7 @@ namespace weltedex.ui.util.excel.call
                             tId++;
 
                             strId = tId.ToString();
+                            strNextId = strId;
                         }
                     }
                     // Progress shows the next tag, not the name of the row.
@@ -2632,6 +2665,7 @@ namespace weltedex.ui.util.excel.call
                 ArrayList lstInboundAccesses   = new ArrayList();
                 Hashtable htAttrs       = new Hashtable();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -2639,6 +2673,7 @@ namespace weltedex.ui.util.excel.call
                     asAddressRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
 
                     sName            = "";
                     sDescription     = "";
@@ -2699,6 +2734,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Data Import", "Inbound Access Rule", nNumberOfUsedRows - 1, nIndex - 1, strId);
                 }//end for
@@ -3137,6 +3173,7 @@ namespace weltedex.ui.util.excel.call
 
                 if (m_oFrm.htAddressPool.Count == 0) m_oFrm.htAddressPool = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocAddressPool)", Common.GetSearchBaseDnText(Common.PATH_MEDIA_ADDRESSPOOL), "cn", "cmatTag");
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -3145,6 +3182,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     sbHGroup.Remove(0, sbHGroup.Length);
                     // A fresh table for each row, since the chain pass below keeps no reference to
                     // it.
@@ -3331,6 +3369,7 @@ namespace weltedex.ui.util.excel.call
                             tId++;
 
                             strId = tId.ToString();
+                            strNextId = strId;
                         }
                     }
                     catch (Exception e)
@@ -3433,6 +3472,7 @@ namespace weltedex.ui.util.excel.call
 
                 if( m_oFrm.htPartition.Count == 0 ) m_oFrm.htPartition = Common.LoadIDToHashtable( ((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocPartition)", Common.GetSearchBaseDnText(Common.PATH_PARTITIONS), "cn", "cmatTag" );
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -3441,6 +3481,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     Hashtable oAttrsList = new Hashtable();
 
                     sLdapDN          = "";
@@ -3512,6 +3553,7 @@ namespace weltedex.ui.util.excel.call
                         Int32 iId = Int32.Parse(strId);
                         iId++;
                         strId = iId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Set", PICKUP_GROUP, nNumberOfUsedRows - 1, nIndex - 1, sName);
 
@@ -3584,6 +3626,7 @@ namespace weltedex.ui.util.excel.call
                 if( m_oFrm.htPartition.Count == 0 ) m_oFrm.htPartition = Common.LoadIDToHashtable( ((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocPartition)", Common.GetSearchBaseDnText(Common.PATH_PARTITIONS), "cn", "cmatTag" );
                 if (m_oFrm.htAddressPool.Count == 0) m_oFrm.htAddressPool = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocAddressPool)", Common.GetSearchBaseDnText(Common.PATH_MEDIA_ADDRESSPOOL), "cn", "cmatTag");
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -3592,6 +3635,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     Hashtable oAttrsList = new Hashtable();
 
                     sLdapDN          = "";
@@ -3670,6 +3714,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Set", PARK_ADDRESS_POOL, nNumberOfUsedRows - 1, nIndex - 1, sNumber);
 
@@ -3733,6 +3778,7 @@ namespace weltedex.ui.util.excel.call
                 string sName            = "";
                 string sDescription     = "";
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oRange = oWS.get_Range("A" + nIndex.ToString(), sEndColumn + nIndex.ToString());
@@ -3740,6 +3786,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     Hashtable oAttrsList = new Hashtable();
 
                     for (int i = 0; i < sArrAttribute.Length; i++)
@@ -3789,6 +3836,7 @@ namespace weltedex.ui.util.excel.call
                         tId++;
 
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Set", PARK_GROUP, nNumberOfUsedRows - 1, nIndex - 1, sName);
 
@@ -3838,8 +3886,6 @@ namespace weltedex.ui.util.excel.call
                 string[] asRow = null;
 
                 bool bIsExistAddress    = false;
-                // sId is not reset between rows, so a row without a TagId reuses the previous
-                // row's id.
                 string sId              = "";
                 string sEnable          = "";
                 int nDialTonePolicy = 0;
@@ -3851,6 +3897,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    sId = "";
                     Hashtable oAttrsList = new Hashtable();
                     StringBuilder sbBuffer = new StringBuilder();
 
@@ -3973,6 +4020,7 @@ namespace weltedex.ui.util.excel.call
                 string sPartitionName   = "";
                 int nDialTonePolicy     = 0;
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -3981,6 +4029,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     Hashtable oAttrsList = new Hashtable();
                     StringBuilder sbBuffer = new StringBuilder();
 
@@ -4052,6 +4101,7 @@ namespace weltedex.ui.util.excel.call
                         int tId = int.Parse(strId);
                         tId++;
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
 
                     oFrm.updateProgress("Set", AUTO_ATTENDANT, nNumberOfUsedRows - 1, nIndex - 1, AUTO_ATTENDANT);
@@ -4124,6 +4174,7 @@ namespace weltedex.ui.util.excel.call
 
                 string strServiceType   = "";
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -4132,6 +4183,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     Hashtable oAttrsList = new Hashtable();
                     StringBuilder sbBuffer = new StringBuilder();
                     sEnable          = "";
@@ -4218,6 +4270,7 @@ namespace weltedex.ui.util.excel.call
                         int tId = int.Parse(strId);
                         tId++;
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Set", VOICE_MAIL, nNumberOfUsedRows - 1, nIndex - 1, VOICE_MAIL);
                 } //end of for loop
@@ -4287,6 +4340,7 @@ namespace weltedex.ui.util.excel.call
                 string sScheduleID = "";
                 int nDialTonePolicy = 0;
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -4295,6 +4349,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     Hashtable oAttrsList = new Hashtable();
                     sScheduleID = "";
                     sPartitionId = "";
@@ -4389,6 +4444,7 @@ namespace weltedex.ui.util.excel.call
                         int tId = int.Parse(strId);
                         tId++;
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Set", IVR_SERVICE, nNumberOfUsedRows - 1, nIndex - 1, IVR_SERVICE);
                 } //end of for loop
@@ -4458,6 +4514,7 @@ namespace weltedex.ui.util.excel.call
 
                 Hashtable oAttrsList = new Hashtable();
 
+                string strNextId = strId;
                 for (int nIndex = 2; nIndex <= nNumberOfUsedRows; nIndex++)
                 {
                     oFrm.m_bIsAddressImport = true;
@@ -4466,6 +4523,7 @@ namespace weltedex.ui.util.excel.call
                     asRow = ExcelCommon.ConvertToStringArray(oCells);
 
                     bIsExistAddress = false;
+                    strId = strNextId;
                     sPattern        = "";
                     sDescription    = "";
                     sPartitionId    = "";
@@ -4525,6 +4583,7 @@ namespace weltedex.ui.util.excel.call
                         int tId = int.Parse(strId);
                         tId++;
                         strId = tId.ToString();
+                        strNextId = strId;
                     }
                     oFrm.updateProgress("Set", "digit map", nNumberOfUsedRows - 1, nIndex - 1, sPattern);
                 } //end of for loop
