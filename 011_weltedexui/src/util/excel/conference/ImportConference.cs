@@ -59,6 +59,7 @@ namespace weltedex.ui.util.excel.conference
 
 			OrganizationEntryCounter oCounter = new OrganizationEntryCounter(m_oServerNode, Function.fAddress, OperationMode.omAdd, Common.PATH_ADDRESSES, true);
 			string _strAddressTag =  Convert.ToString(oCounter.MaxId + 1);
+			string _strNextTag = _strTag, _strNextAddressTag = _strAddressTag;
 			int nAddressTotal = oCounter.TotalCount;
 
 			string strMediaClassTag = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_MEDIA_CLASS),"(cmatTag=*)","cmatTag");
@@ -83,12 +84,11 @@ namespace weltedex.ui.util.excel.conference
 			StringBuilder strAudioMediaInfo = new StringBuilder();
 			Hashtable htShareMediaClassInfo = new Hashtable();
 
-			// Name-to-tag tables are cached on the form and loaded only when empty, so several
-			// imports in one session share them.
+			// The partition table is cached on the form and loaded only when empty, so several
+			// imports in one session share it. The media class table is reloaded each time.
 			if (m_oFrm.htPartition.Count == 0)
 				m_oFrm.htPartition = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocPartition)", Common.GetSearchBaseDnText(Common.PATH_PARTITIONS), "cn", "cmatTag");
-			if (m_oFrm.htMediaClass.Count == 0)
-				m_oFrm.htMediaClass = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=confocMediaClass)", Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_MEDIA_CLASS), "cn", "cmatTag");
+			m_oFrm.htMediaClass = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=confocMediaClass)", Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_MEDIA_CLASS), "cn", "cmatTag");
 
 			// Row 1 holds the column headers, and data starts at row 2. Columns are matched by
 			// header text, so column order in the sheet does not matter.
@@ -108,6 +108,8 @@ namespace weltedex.ui.util.excel.conference
 				ArrayList arrParticipants = new ArrayList();
 				string delDefaultPartyAddr, delDefaultPartyPartition, delDefaultPartyAddrPartition;
 				bOrderFlag = false;
+				_strTag = _strNextTag;
+				_strAddressTag = _strNextAddressTag;
 				strConfigName = "";
 				strAddressString = "";
 				strConferenceType = "";
@@ -200,11 +202,14 @@ namespace weltedex.ui.util.excel.conference
 								strSessionInfo.Append("&chair.out.close="+ strArrValue[j].ToUpper());
 								break;
 							case "Participants":
-								// A value with "&" but no "/" leaves both arrays null, so the row
-								// falls through to the single-number lookup with an empty number.
+								// A value with "&" holds one or more preformatted participants,
+								// separated by "/".
 								if ( ! (strArrValue[j].IndexOf("&") == -1) )	{
 									if ( ! (strArrValue[j].IndexOf("/") == -1 ) )	{
 										strArrParticipant = strArrValue[j].Split('/');							
+									} else {
+										strArrParticipant = new string[1];
+										strArrParticipant[0] = strArrValue[j];
 									}
 								} else {
 									strPartyRealtime = strArrValue[j];
@@ -329,9 +334,8 @@ namespace weltedex.ui.util.excel.conference
 								strSessionInfo.Append("&floor.assign.mode="+ strArrValue[j]);
 								break;
 							case "DisplayNameSize":
-								// This key is appended without a leading "&", so it runs into the
-								// value before it unless it comes first.
-								strSessionInfo.Append("dis.name.size="+ strArrValue[j]);
+								// This key takes a leading "&" when other settings come before it.
+								strSessionInfo.Append((strSessionInfo.Length > 0 ? "&" : "") + "dis.name.size="+ strArrValue[j]);
 								break;
 							case "UserClass":
 								strTemplatePartition = strArrValue[j];
@@ -404,12 +408,12 @@ namespace weltedex.ui.util.excel.conference
 							case "SecondaryMediaClass":
 								string strPartyAddress1 = strArrValue[j];
 								string strMediaClass1 = m_oFrm.htMediaClass[strPartyAddress1].ToString();
-								strPropsInfo.Append("secondary.mclass.id=" + strMediaClass1);
+								strPropsInfo.Append((strPropsInfo.Length > 0 ? "&" : "") + "secondary.mclass.id=" + strMediaClass1);
 								break;
 							case "ThirdMediaClass":
 								string strPartyAddress2 = strArrValue[j];
 								string strMediaClass2 = m_oFrm.htMediaClass[strPartyAddress2].ToString();
-								strPropsInfo.Append("third.mclass.id=" + strMediaClass2);
+								strPropsInfo.Append((strPropsInfo.Length > 0 ? "&" : "") + "third.mclass.id=" + strMediaClass2);
 								break;
 							case "SpeakMode":
 								delDefaultPartyPartition = strArrValue[j];
@@ -448,7 +452,7 @@ namespace weltedex.ui.util.excel.conference
 						if(strArrUserAddress[0].CompareTo("External") == 0) {
 							strPartiAddress = "";
 						}
-						else if (strArrPartyAddressPartition == null || strArrPartyAddressPartition[k] == null) {
+						else if (strArrPartyAddressPartition == null || k >= strArrPartyAddressPartition.Length || strArrPartyAddressPartition[k] == null) {
 							arrTempAddress = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory("(&(objectClass=cmocAddress)(cmatAddressString="+EscapeLdapFilterValue(strArrUserAddress[1])+"))", Common.GetSearchBaseDnText(Common.PATH_ADDRESSES));
 						}
 						else {
@@ -532,22 +536,22 @@ namespace weltedex.ui.util.excel.conference
 					htConferenceNodeInfo.Add("confatSessionInfo", new CAttribute("confatSessionInfo", strSessionInfo.ToString(),true));
 
 				// Any codec or video rate cell makes a per-room media class named after the room
-				// with "_MediaClass" appended. It takes the next media class tag, and that tag
-				// becomes the room's media class. This runs after the column loop, so a row that
-				// also has a MediaClass cell already holds confatMediaClassId and Hashtable.Add
-				// throws on the duplicate key. The same happens with a CallPriority cell.
+				// with "_MediaClass" appended. It takes the next media class tag, and once created
+				// that tag becomes the room's media class, replacing a MediaClass cell. A
+				// CallPriority cell is kept.
 				if (strAudioMediaInfo.Length > 0)	{
 					htShareMediaClassInfo.Add("cn", new CAttribute("cn", strConfigName+"_MediaClass", true));
 					htShareMediaClassInfo.Add("confatPartyInfo", new CAttribute("confatPartyInfo", strAudioMediaInfo.ToString(), false));
 					htShareMediaClassInfo.Add("cmatTag", new CAttribute("cmatTag", strMediaClassTag, true));
 
-					htConferenceNodeInfo.Add("confatMediaClassId", new CAttribute("confatMediaClassId", strMediaClassTag, false));
-					htConferenceNodeInfo.Add("cmatCallPriority", new CAttribute("cmatCallPriority", "3", false));
+					if (!htConferenceNodeInfo.ContainsKey("cmatCallPriority"))
+						htConferenceNodeInfo.Add("cmatCallPriority", new CAttribute("cmatCallPriority", "3", false));
 
 					CLdapEntry oMediaClassEntry = null;
 
 					try	{
 						oMediaClassEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_MEDIA_CLASS), "cmatTag", strMediaClassTag, "confocMediaClass", htShareMediaClassInfo);
+						htConferenceNodeInfo["confatMediaClassId"] = new CAttribute("confatMediaClassId", strMediaClassTag, false);
 						// The shared media class tag is advanced only when the create succeeds, so
 						// a failed create reuses the same tag for the next row that has audio or
 						// video codec settings.
@@ -584,12 +588,12 @@ namespace weltedex.ui.util.excel.conference
 						CLdapEntry oConfigEntry = null;
 						oConfigEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_ROOMS), "cmatTag", _strTag, "cmocConference", htConferenceNodeInfo);
 						// The room tag is only advanced when the row did not supply its own TagId,
-						// or in add mode; a row with a TagId in update mode leaves the next row to
-						// supply its own tag or reuse this one.
+						// or in add mode; a row without a TagId after one with it takes the next
+						// generated tag.
 						if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bOrderFlag == false)	{
 							int t = int.Parse(_strTag);
 							t++;
-							_strTag = Convert.ToString(t);
+							_strTag = _strNextTag = Convert.ToString(t);
 						}
 
 						oConfigEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_ADDRESS), "cmatTag", _strAddressTag, "cmocConfAddress", htAddressNodeInfo);
@@ -599,7 +603,7 @@ namespace weltedex.ui.util.excel.conference
 						if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bOrderFlag == false)	{
 							int t = int.Parse(_strAddressTag);
 							t++;
-							_strAddressTag = Convert.ToString(t);
+							_strAddressTag = _strNextAddressTag = Convert.ToString(t);
 						}
 						nAddressTotal++;
 					}
@@ -615,12 +619,12 @@ namespace weltedex.ui.util.excel.conference
 
 			if (oCounter != null)	{
 				// Tag counters are advanced after each create, so they end one past the last tag
-				// used; subtracting 2 from the counter records the last tag used minus one.
-				// Example: MaxId 40 gives first tag 41; after two rooms _strAddressTag is 43 and
-				// MaxId is stored as 41.
+				// used; UpdateCountInfo adds one to both figures, so 2 and 1 are taken off here.
+				// Example: MaxId 40 gives first tag 41; after two rooms _strAddressTag is 43,
+				// MaxId is set to 41 and stored as 42, the last tag used.
 				oCounter.MaxId = int.Parse(_strAddressTag) - 2;
-				// nAddressTotal starts at TotalCount and grows by one per created room, so the
-				// stored total is the old total plus rooms created minus one.
+				// nAddressTotal starts at TotalCount and grows by one per created room. This
+				// counter updates the tag only, so the total is not written.
 				oCounter.TotalCount = nAddressTotal - 1;
 				oCounter.UpdateCountInfo();
 			}
@@ -663,6 +667,7 @@ namespace weltedex.ui.util.excel.conference
 
 			string[] strArrHeader = ExcelCommon.ConvertToStringArray(arrHeader);
 			string _strTag = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_MEDIA_CLASS), "(cmatTag=*)", "cmatTag");
+			string _strNextTag = _strTag;
 
 			bool bOrderFlag = false;
 			string strTemplateMediaClass = "";
@@ -676,6 +681,7 @@ namespace weltedex.ui.util.excel.conference
 
 				string[] strArrValue = ExcelCommon.ConvertToStringArray(arrValue);
 				bOrderFlag = false;
+				_strTag = _strNextTag;
 				strTemplateMediaClass = "";
 				strTemplateDescription = "";
 				strTemplatePartyInfo = "";
@@ -726,7 +732,7 @@ namespace weltedex.ui.util.excel.conference
 						if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bOrderFlag == false)	{
 							int t = int.Parse(_strTag);
 							t++;
-							_strTag = Convert.ToString(t);
+							_strTag = _strNextTag = Convert.ToString(t);
 						}
 					}
 					catch (Exception e)	{
@@ -775,6 +781,7 @@ namespace weltedex.ui.util.excel.conference
 									
 			string[] strArrHeader = ExcelCommon.ConvertToStringArray(arrHeader);
 			string _strTag = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_SCHEDULE), "(cmatTag=*)", "cmatTag");
+			string _strNextTag = _strTag;
 
 			bool bOrderFlag = false;
 			string strTemplateSchedule = "";
@@ -789,7 +796,7 @@ namespace weltedex.ui.util.excel.conference
 
 			Hashtable htScheduleInfo = new Hashtable();
 
-			if (m_oFrm.htConferenceRoom.Count == 0)
+			// The room table is reloaded so rooms imported earlier in this session are found.
 				m_oFrm.htConferenceRoom = Common.LoadIDToHashtable(((DServer)m_oServerNode.DS).Ldap, "(objectClass=cmocConference)", Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_ROOMS), "cn", "cmatTag");			
 	
 			for (int i=2; i<=nRow; i++)	{
@@ -799,6 +806,7 @@ namespace weltedex.ui.util.excel.conference
 				string[] strArrValue = ExcelCommon.ConvertToStringArray(arrValue);
 
 				bOrderFlag = false;
+				_strTag = _strNextTag;
 				strTemplateSchedule = "";
 				strTemplateDescription = "";
 				strTemplateRoomId = "";
@@ -829,9 +837,8 @@ namespace weltedex.ui.util.excel.conference
 								break;
 							case "ConferenceRoom":
 								strTemplateConfRoomTag = strArrValue[j];
-								// Schedules refer to rooms by name. Rooms imported earlier in the
-								// same session are missing from a table that has already been
-								// loaded, and an unknown name throws and ends the import.
+								// Schedules refer to rooms by name, and an unknown name throws and
+								// ends the import.
 								strTemplateRoomId = m_oFrm.htConferenceRoom[strTemplateConfRoomTag].ToString();
 								htScheduleInfo.Add("confatConfRoomId",	new CAttribute("confatConfRoomId",strTemplateRoomId, false));
 								break;
@@ -869,7 +876,7 @@ namespace weltedex.ui.util.excel.conference
 					if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bOrderFlag == false)	{
 						int t = int.Parse(_strTag);
 						t++;
-						_strTag = Convert.ToString(t);
+						_strTag = _strNextTag = Convert.ToString(t);
 					}
 				}
 				catch (Exception e)	{
