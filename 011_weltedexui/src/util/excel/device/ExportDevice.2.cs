@@ -140,6 +140,10 @@ namespace weltedex.ui.util.excel.device
                             {
                                 m_oTerminalPaths = ((CAttribute) entry.Attributes["cmatTerminalRef"]).getValues();
                             }
+                            else
+                            {
+                                m_oTerminalPaths = new ArrayList();
+                            }
                             if(entry.Attributes.ContainsKey("apatDevicePoolId"))
                             {
                                 // The pool, location, profile and call class ids must be integers.
@@ -188,8 +192,8 @@ namespace weltedex.ui.util.excel.device
                             // Each device may reference several terminals. Columns 12, 23 and 29
                             // join the per-terminal values with ",", and several numbers within
                             // one terminal are joined with "/", as in "100/101,200".
-                            // m_oTerminalPaths keeps the previous device's list when this entry
-                            // lacks cmatTerminalRef.
+                            // m_oTerminalPaths is empty when this entry lacks
+                            // cmatTerminalRef.
                             for(int j = 0; j < m_oTerminalPaths.Count; j++)
                             {
                                 string sT = "";
@@ -525,7 +529,7 @@ namespace weltedex.ui.util.excel.device
 				System.Reflection.Missing.Value,System.Reflection.Missing.Value,System.Reflection.Missing.Value);
 
 			// Later code writes to the sheet fetched by this name.
-			sheet2 = (Excel.Worksheet)oWB.Worksheets["Sheet34"];
+			sheet2 = (Excel.Worksheet)oWB.Worksheets[sheet2.Name];
 			
 			sheet2.Cells[1,1] = "GroupName";
 			sheet2.Cells[1,2] = "GroupDesc";
