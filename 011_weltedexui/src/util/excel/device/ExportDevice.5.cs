@@ -31,10 +31,9 @@ public partial class ExportDevice {
 
 		Excel._Worksheet m_oSheet1 = (Excel._Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-		// The handle returned by Add is replaced with a lookup by the fixed name "Sheet24", so the
-		// rows go to whatever sheet carries that name, which is not necessarily the one just
-		// added. If no sheet has that name, the lookup throws before any header is written.
-		m_oSheet1 = (Excel._Worksheet)oWB.Worksheets["Sheet24"];
+		// The sheet is looked up by the name that Add gave it, so the rows go to the sheet just
+		// added.
+		m_oSheet1 = (Excel._Worksheet)oWB.Worksheets[m_oSheet1.Name];
 
 		m_oSheet1.Cells[1, 1] = "TagId";
 		m_oSheet1.Cells[1, 2] = "TerminalId";
@@ -594,9 +593,8 @@ public partial class ExportDevice {
 
 		Excel._Worksheet m_oSheet1 = (Excel._Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-		// As with the proxy sheet, the sheet is looked up by the fixed name "Sheet38" rather than
-		// taken from the handle returned by Add.
-		m_oSheet1 = (Excel._Worksheet)oWB.Worksheets["Sheet38"];
+		// As with the proxy sheet, the sheet is looked up by the name that Add gave it.
+		m_oSheet1 = (Excel._Worksheet)oWB.Worksheets[m_oSheet1.Name];
 
 		m_oSheet1.Cells[1, 1] = "TagId";
 		m_oSheet1.Cells[1, 2] = "TerminalId";
@@ -637,9 +635,8 @@ public partial class ExportDevice {
 
 		Excel._Worksheet m_oSheet1 = (Excel._Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-		// The sheet is looked up by the fixed name "Sheet50" rather than taken from the handle
-		// returned by Add.
-		m_oSheet1 = (Excel._Worksheet)oWB.Worksheets["Sheet50"];
+		// The sheet is looked up by the name that Add gave it.
+		m_oSheet1 = (Excel._Worksheet)oWB.Worksheets[m_oSheet1.Name];
 
 		m_oSheet1.Cells[1, 1] = "TagId";
 		m_oSheet1.Cells[1, 2] = "Name";
