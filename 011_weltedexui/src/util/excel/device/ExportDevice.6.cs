@@ -27,7 +27,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet43"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
@@ -196,7 +196,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet36"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "TerminalId";
             oWS.Cells[1, 3] = "Name";
@@ -361,7 +361,7 @@ namespace weltedex.ui.util.excel.device
                     oWS.Cells[nRow + 1, 13] = sServerEnable;
                     oWS.Cells[nRow + 1, 14] = sUpgradeImages.ToString();
                     oWS.Cells[nRow + 1, 15] = sFTPPassiveMode;
-                    oWS.Cells[nRow + 1, 16] = sFTPPassiveMode; // Export DB에 맞춰 변경
+                    oWS.Cells[nRow + 1, 16] = sVersion; // Export DB에 맞춰 변경
                     oWS.Cells[nRow + 1, 17] = sServerV6URL; // 22.10.28 IPV6 연동규격 대응작업
 
                     oFrm.updateProgress("Data Export", "Upgrade Server", arrRoutingZone.Count, (i + 1), oLdapEntry.getDn());
@@ -383,7 +383,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet48"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
@@ -404,7 +404,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet57"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
@@ -432,7 +432,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet52"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
@@ -495,7 +495,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet63"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
@@ -517,7 +517,7 @@ namespace weltedex.ui.util.excel.device
             Excel.Worksheet oWS = null;
             oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-            oWS = (Excel.Worksheet)oWB.Worksheets["Sheet57"];
+            oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
             oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "Name";
             oWS.Cells[1, 3] = "Desc";
