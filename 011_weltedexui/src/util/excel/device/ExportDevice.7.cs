@@ -31,10 +31,9 @@ namespace weltedex.ui.util.excel.device
                 Excel.Worksheet _currentSheet;
 
                 _currentSheet = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // The new sheet is reached by its default name rather than through the value Add
-                // returned, so a sheet named "Sheet70" must exist at this point. If the workbook
-                // has no such sheet, the lookup throws and the catch reports it.
-                _currentSheet = (Excel.Worksheet)oWB.Worksheets["Sheet70"];
+                // The new sheet is the one Add returned, looked up again by the name it was
+                // actually given, so its default name does not matter here.
+                _currentSheet = (Excel.Worksheet)oWB.Worksheets[_currentSheet.Name];
                 _currentSheet.Cells[1, 1] = "TagId";
                 _currentSheet.Cells[1, 2] = "Name";
                 _currentSheet.Cells[1, 3] = "Model";
@@ -298,9 +297,9 @@ namespace weltedex.ui.util.excel.device
                 Excel.Worksheet _currentSheet;
 
                 _currentSheet = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // As in the mcu export, the new sheet is looked up by the default name "Sheet71",
-                // which must exist. A failed lookup ends in the catch below.
-                _currentSheet = (Excel.Worksheet)oWB.Worksheets["Sheet71"];
+                // As in the mcu export, the new sheet is the one Add returned, looked up again by
+                // the name it was actually given.
+                _currentSheet = (Excel.Worksheet)oWB.Worksheets[_currentSheet.Name];
                 _currentSheet.Cells[1, 1] = "TagId";
                 _currentSheet.Cells[1, 2] = "Name";
                 _currentSheet.Cells[1, 3] = "Model";
