@@ -35,7 +35,7 @@ namespace weltedex.ui.util.excel.device
 				Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 			// Row 1 holds the 32 column headers, and each device row is written at sheetIndex + 1,
 			// so the first data row is row 2.
-			oWS = (Worksheet)oWB.Worksheets["Sheet35"];
+			oWS = (Worksheet)oWB.Worksheets[oWS.Name];
 			oWS.Cells[1, 1] = "TagId";
             oWS.Cells[1, 2] = "TerminalId";
             oWS.Cells[1, 3] = "DeviceName";
