@@ -67,6 +67,7 @@ namespace weltedex.ui.util.excel.device
 				// MaxId+1. For example, MaxId 40 gives tag 41.
 				OrganizationEntryCounter cnt = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
 				string tagId = Convert.ToString((cnt.MaxId + 1));
+				string counterTagId = tagId;
 				int count = cnt.TotalCount;
 				Boolean setFromExcel = false;
 
@@ -112,6 +113,7 @@ namespace weltedex.ui.util.excel.device
 					// Each row starts from the counter-driven tag. Only a TagId cell in that row
 					// can override it.
 					setFromExcel = false;
+					tagId = counterTagId;
 
 					//초기화
 					name = "";
@@ -314,7 +316,7 @@ namespace weltedex.ui.util.excel.device
                         // import, and entries already created stay in the directory.
                         tagIdNum = int.Parse(tagId);
                         tagIdNum++;
-                        tagId = tagIdNum.ToString();
+                        tagId = counterTagId = tagIdNum.ToString();
                     }
 
                     // Progress is reported as records done out of rows-1. For example, sheet row 2
@@ -385,6 +387,7 @@ namespace weltedex.ui.util.excel.device
 				// server import because both use the devices path.
 				OrganizationEntryCounter cnt = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
 				string tagId = Convert.ToString((cnt.MaxId + 1));
+				string counterTagId = tagId;
 				int count = cnt.TotalCount;
 				Boolean setFromExcel = false;
 
@@ -427,6 +430,7 @@ namespace weltedex.ui.util.excel.device
 					// Row values line up with the header array by position.
 					paramvalue = ExcelCommon.ConvertToStringArray(tmparr);
 					setFromExcel = false;
+					tagId = counterTagId;
 
 					//초기화
 					name = "";
@@ -617,7 +621,7 @@ namespace weltedex.ui.util.excel.device
 
                         tagIdNum = int.Parse(tagId);
                         tagIdNum++;
-                        tagId = tagIdNum.ToString();
+                        tagId = counterTagId = tagIdNum.ToString();
                     }
 
                     // Progress is reported as record i-1 out of rows-1.
