@@ -233,20 +233,24 @@ namespace weltedex.ui.util.excel.device
                                     // Name column is reached. If a TagId column comes after Name
                                     // in the header row, this DN keeps the previous id.
                                     htAttribute.Add("cmatOwner",
-                                        new CAttribute("cmatOwner", "apatTag=" + sMaxId + ", ou = devices, dc = example, dc = com", false));
+                                        new CAttribute("cmatOwner", "apatTag=" + sMaxId + "," + Common.PATH_DEVICES, false));
                                     break;
                                 case "Desc":
                                     sDesc = arrCol[j];
                                     htAttributeForModel.Add("description", new CAttribute("description", sDesc, false));
                                     break;
                                 case "DevicePool":
-                                    // The cell must name an entry that is already loaded.
-                                    // Hashtable returns null for an unknown key, and ToString on
-                                    // it throws, which ends the import. The same holds for every
-                                    // lookup column below.
-                                    sDevicePool = m_oFrm.htDevicePool[arrCol[j]].ToString();
+                                    // An unknown pool or location name is skipped, so the row
+                                    // falls back to pool "1" or has no location. The other
+                                    // lookup columns below must name an entry that is already
+                                    // loaded: Hashtable returns null for an unknown key, and
+                                    // ToString on it throws, which ends the import.
+                                    if (m_oFrm.htDevicePool.ContainsKey(arrCol[j]))
+                                        sDevicePool = m_oFrm.htDevicePool[arrCol[j]].ToString();
                                     break;
                                 case "Location":
+                                    if (!m_oFrm.htLocation.ContainsKey(arrCol[j]))
+                                        break;
                                     sLocation = m_oFrm.htLocation[arrCol[j]].ToString();
                                     htAttribute.Add("apatLocationId", new CAttribute("apatLocationId", sLocation, false));
                                     htAttributeForModel.Add("apatLocationId", new CAttribute("apatLocationId", sLocation, false));
@@ -588,11 +592,9 @@ namespace weltedex.ui.util.excel.device
                                                                                     "apatTag", sMaxId, arrObject, htAttributeForModel);
                     nTotalCount++;
 
-                    // Ids only advance for rows that took the running counter. A row carrying its
-                    // own TagId or TerminalId in non-add mode sets bIsModify and leaves the
-                    // sequence where it was. sMaxId then keeps the value read from that row, so
-                    // later rows continue from it, not from the counter.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsModify)
+                    // Ids advance after every row. A row carrying its own TagId or TerminalId in
+                    // non-add mode sets sMaxId or sTerminalMaxId to the value read from that row,
+                    // so later rows continue from it plus one, not from the counter.
                     {
                         // Int32.Parse throws on a non-numeric TagId or TerminalId cell. The outer
                         // catch then stops the whole import after the rows already written.
@@ -615,11 +617,11 @@ namespace weltedex.ui.util.excel.device
                     // MaxId gets sMaxId minus 2 but TerminalMaxId gets sTerminalMaxId minus 1.
                     // Both ids start one past their counters and rise together. After importing 3
                     // new rows with MaxId 10 and TerminalMaxId 20, sMaxId is "14" and
-                    // sTerminalMaxId is "24". That stores MaxId 12 and TerminalMaxId 23. Keep the
-                    // two offsets as they are unless the counter's meaning is checked.
+                    // sTerminalMaxId is "24". That sets MaxId 12, which UpdateCountInfo raises by
+                    // one and stores as 13, and TerminalMaxId 23, which it stores as it is.
                     counter.MaxId = Int32.Parse(sMaxId) - 2;
-                    // nTotalCount was raised once per imported row, so the stored total is that
-                    // figure less one.
+                    // nTotalCount was raised once per imported row. It is set less one, which
+                    // UpdateCountInfo adds back when it stores the total.
                     counter.TotalCount = nTotalCount - 1;
                     counter.TerminalMaxId = Int32.Parse(sTerminalMaxId) - 1;
                     counter.UpdateCountInfo();
