@@ -172,9 +172,8 @@ namespace weltedex.ui.util.excel.device
 
                                 case "TerminalId":
                                     // A non-empty TerminalId, outside add mode, replaces the
-                                    // running conference resource tag. isUpdateMode is set only by
-                                    // TagId, so a row with a TerminalId but no TagId still
-                                    // advances this tag after use.
+                                    // running conference resource tag, which still advances after
+                                    // use.
                                     if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD)
                                     {
                                         nextConferenceResourceTag = values[x];
@@ -195,11 +194,10 @@ namespace weltedex.ui.util.excel.device
                                     break;
 
                                 case "DevicePool":
-                                    // The pool name must exist in the cached lookup. An unknown
-                                    // name returns null, ToString throws, and the outer catch
-                                    // stops the import of the remaining rows. The presence and
-                                    // broadcast imports check ContainsKey instead.
-                                    devicePool = m_oFrm.htDevicePool[values[x]].ToString();
+                                    // An unknown pool name is ignored, so the row falls back to
+                                    // pool "1", as in the presence and broadcast imports.
+                                    if (m_oFrm.htDevicePool.ContainsKey(values[x]))
+                                        devicePool = m_oFrm.htDevicePool[values[x]].ToString();
                                     break;
 
                                 case "ModelName":
@@ -215,11 +213,14 @@ namespace weltedex.ui.util.excel.device
 
                                 case "Location":
                                     deviceLocation = values[x];
-                                    // An unknown location name throws here for the same reason,
-                                    // and the rest of the sheet is skipped.
-                                    string deviceLocationTag = m_oFrm.htLocation[deviceLocation].ToString();
-                                    htExtraAttr.Add("apatLocationId", new CAttribute("apatLocationId", deviceLocationTag, false));
-                                    htTerminalAttr.Add("apatLocationId", new CAttribute("apatLocationId", deviceLocationTag, false));
+                                    // An unknown location name is skipped, and the entries are
+                                    // created without apatLocationId.
+                                    if (m_oFrm.htLocation.ContainsKey(deviceLocation))
+                                    {
+                                        string deviceLocationTag = m_oFrm.htLocation[deviceLocation].ToString();
+                                        htExtraAttr.Add("apatLocationId", new CAttribute("apatLocationId", deviceLocationTag, false));
+                                        htTerminalAttr.Add("apatLocationId", new CAttribute("apatLocationId", deviceLocationTag, false));
+                                    }
                                     break;
 
                                 case "ServiceIpAddress":
@@ -361,10 +362,9 @@ namespace weltedex.ui.util.excel.device
                     // this DN in cmatTerminalRef.
                     terminalDn = terminalEntry.getDn();
 
-                    // Tags read from the sheet in update mode are used as they are. Only generated
-                    // tags move on, so the next generated row gets the following number. For
+                    // The tag moves on after every row, whether generated or read from the
+                    // sheet, so the next generated row gets the following number. For
                     // example, tag 10001 becomes 10002.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !isUpdateMode)
                     {
                         int nextInt = int.Parse(nextConferenceResourceTag);
                         nextInt++;
@@ -397,9 +397,8 @@ namespace weltedex.ui.util.excel.device
                     totalCount++;
 
                     // This follows the same rule as the resource tag. A row whose TagId came from
-                    // the sheet does not advance the running tag, so the next row without a TagId
-                    // reuses that value.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !isUpdateMode)
+                    // the sheet also advances the running tag, so the next row without a TagId
+                    // gets the following number.
                     {
                         int nextInt = int.Parse(nextTagId);
                         nextInt++;
@@ -595,7 +594,7 @@ namespace weltedex.ui.util.excel.device
                                     }
                                     else if (nIPVer == 6)
                                     {
-                                        htExtraAttr.Add("apatIp6Address", new CAttribute("apatIp6Address", Common.expandIpv6Addr(deviceIpAddress), false));
+                                        htExtraAttr["apatIp6Address"] = new CAttribute("apatIp6Address", Common.expandIpv6Addr(deviceIpAddress), false);
                                     }
                                     break;
 
@@ -616,10 +615,10 @@ namespace weltedex.ui.util.excel.device
                                 case "UserInputIP":
                                     deviceUserInputIP = values[x];
                                     sbProps.Append("&user.input.ip=" + deviceUserInputIP);
-                                    // The user-input address is also stored expanded as
-                                    // apatIp6Address. A row with both an IPv6 IpAddress and a
-                                    // UserInputIP adds that key twice, and the Add call throws.
-                                    htExtraAttr.Add("apatIp6Address", new CAttribute("apatIp6Address", Common.expandIpv6Addr(deviceUserInputIP), false));
+                                    // An IPv6 user-input address is also stored expanded as
+                                    // apatIp6Address, unless an IPv6 IpAddress already set it.
+                                    if (Common.IsValidIPAddress(deviceUserInputIP) == 6 && !htExtraAttr.ContainsKey("apatIp6Address"))
+                                        htExtraAttr.Add("apatIp6Address", new CAttribute("apatIp6Address", Common.expandIpv6Addr(deviceUserInputIP), false));
                                     break;
 
                                 case "HTTPPort":
@@ -682,7 +681,6 @@ namespace weltedex.ui.util.excel.device
 
                     totalCount++;
 
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !isUpdateMode)
                     {
                         int nextInt = int.Parse(nextTagId);
                         nextInt++;
@@ -936,9 +934,8 @@ namespace weltedex.ui.util.excel.device
 
                     totalCount++;
 
-                    // A generated tag advances by one per row. A tag taken from the sheet in
-                    // update mode stays as it is.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !isUpdateMode)
+                    // The tag advances by one per row, also after a tag taken from the sheet in
+                    // update mode.
                     {
                         int nextInt = int.Parse(nextTagId);
                         nextInt++;
