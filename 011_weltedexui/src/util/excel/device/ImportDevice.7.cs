@@ -117,8 +117,7 @@ namespace weltedex.ui.util.excel.device
                             // All values should be exists.
                             case "TagId":
                                 // Outside add mode, a TagId cell makes the row update the entry
-                                // with that tag. It also stops the running counter from advancing
-                                // for this row.
+                                // with that tag. The running counter continues from it.
                                 if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD)
                                 {
                                     bFindExisted = true;
@@ -188,15 +187,18 @@ namespace weltedex.ui.util.excel.device
                                     .Append("&");
                                 continue;
                             case "DevicePool":
-                                // The indexer returns null for a pool name that is not loaded, and
-                                // ToString then throws. That exception ends the whole sheet, not
-                                // just the row.
-                                strDevicePool = m_oFrm.htDevicePool[strAryRowContent[j]].ToString();
+                                // A pool name that is not loaded is skipped, so the row falls back
+                                // to the default pool set after the loop.
+                                if (m_oFrm.htDevicePool.ContainsKey(strAryRowContent[j]))
+                                    strDevicePool = m_oFrm.htDevicePool[strAryRowContent[j]].ToString();
                                 continue;
                             case "Location":
                                 strLocation = strAryRowContent[j];
-                                String strTempLocationId = m_oFrm.htLocation[strLocation].ToString();
-                                htCommands.Add("apatLocationId", new CAttribute("apatLocationId", strTempLocationId, false));
+                                if (m_oFrm.htLocation.ContainsKey(strLocation))
+                                {
+                                    String strTempLocationId = m_oFrm.htLocation[strLocation].ToString();
+                                    htCommands.Add("apatLocationId", new CAttribute("apatLocationId", strTempLocationId, false));
+                                }
                                 continue;
                             case "UpgradeInfo":
                                 // Each '&'-separated item becomes one value of the multi-valued
@@ -303,9 +305,8 @@ namespace weltedex.ui.util.excel.device
 
                     ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(aEntry.getDn(), htCommands);
                     
-                    // Tags advance only for rows that did not name their own tag. A row that
-                    // updates an existing tag leaves both counters for the next new row.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bFindExisted)
+                    // Tags advance after every row, also after a row that named its own tag, so
+                    // the next new row gets the following numbers.
                     {
                         // int.Parse throws when a TagId cell is not numeric, and that ends the
                         // sheet through the outer catch.
@@ -439,10 +440,13 @@ namespace weltedex.ui.util.excel.device
                                 htCommands.Add("apatModelT", new CAttribute("apatModelT", ((int)Common.Model.apatModelT.ManagerServer).ToString(), true));
                                 continue;
                             case "DevicePool":
-                                // An unknown pool name throws at ToString. With no pool column,
+                                // An unknown pool name is skipped. With no pool column,
                                 // this sheet adds no pool attribute, unlike the other two sheets.
-                                strDevicePool = m_oFrm.htDevicePool[strAryRowContent[j]].ToString();
-                                htCommands.Add("apatDevicePoolId", new CAttribute("apatDevicePoolId", strDevicePool, false));
+                                if (m_oFrm.htDevicePool.ContainsKey(strAryRowContent[j]))
+                                {
+                                    strDevicePool = m_oFrm.htDevicePool[strAryRowContent[j]].ToString();
+                                    htCommands.Add("apatDevicePoolId", new CAttribute("apatDevicePoolId", strDevicePool, false));
+                                }
                                 continue;
                             case "IPAddress":
                                 strIPAddress = strAryRowContent[j];
@@ -508,9 +512,8 @@ namespace weltedex.ui.util.excel.device
                     CLdapEntry aEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", devTagId, "apocDevice", htCommands);
                     totalCnt++;
 
-                    // Tags advance only for rows that did not name their own tag. A non-numeric
-                    // TagId throws at int.Parse.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bFindExisted)
+                    // Tags advance after every row, also after a row that named its own tag. A
+                    // non-numeric TagId throws at int.Parse.
                     {
                         int tagVal = int.Parse(devTagId);
                         tagVal++;
@@ -640,7 +643,7 @@ namespace weltedex.ui.util.excel.device
                             case "DevicePool":
                                 {
                                     String strTemp = strAryRowContent[j];
-                                    // Unlike the other sheets, unknown pool and location names are
+                                    // As in the other sheets, unknown pool and location names are
                                     // skipped instead of throwing. An unknown pool falls back to
                                     // pool "1".
                                     if (m_oFrm.htDevicePool.ContainsKey(strTemp))
@@ -736,9 +739,8 @@ namespace weltedex.ui.util.excel.device
                     CLdapEntry aEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", devTagId, strObjectClasses, htCommands);
                     totalCnt++;
 
-                    // Tags advance only for rows without their own TagId. A non-numeric tag throws
-                    // and ends the sheet.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bFindExisted)
+                    // Tags advance after every row, also after one with its own TagId. A
+                    // non-numeric tag throws and ends the sheet.
                     {
                         int tagVal = int.Parse(devTagId);
                         tagVal++;
