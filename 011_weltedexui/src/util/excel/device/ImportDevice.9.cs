@@ -288,6 +288,7 @@ namespace weltedex.ui.util.excel.device
                     //Last TagId is Modifyed value exist
                     if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD && isModifyLastTag)
                     {
+                        strLastId = (int.Parse(strLastId) + 1).ToString();
                     }
                     else
                     {
@@ -594,11 +595,12 @@ namespace weltedex.ui.util.excel.device
                     //Last TagId is Modifyed value exist
                     if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD && isModifyLastTag)
                     {
+                        strLastId = (int.Parse(strLastId) + 1).ToString();
                     }
                     else
                     {
                         // The same tag advance as the conference import: one more than the tag
-                        // just used, unless a TagId cell supplied it in non-add mode. A
+                        // just used. A
                         // non-numeric TagId makes int.Parse throw and ends the import.
                         int iLastTag = int.Parse(strLastId);
                         iLastTag++;
