@@ -239,11 +239,10 @@ namespace weltedex.ui.util.excel.device
 					CLdapEntry oCLdapEntry = ((DServer) m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", sTagId, vObjectClass, oHash);
 					nTotalCnt++;				
 
-                    // The tag advances only for generated tags. A row that supplies its own TagId
-                    // in update mode leaves sTagId at that value. The next generated tag then
+                    // The tag advances after every row. A row that supplies its own TagId
+                    // in update mode sets sTagId to that value. The next generated tag then
                     // continues from it plus one. For example, after row tag 50, the next
                     // blank-TagId row gets 51.
-                    if ((Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD) || (bIsUpdate == false))
                     {
                         int nMaxTagId = int.Parse(sTagId);
                         nMaxTagId++;
@@ -258,10 +257,11 @@ namespace weltedex.ui.util.excel.device
 				if (oOEC != null)
 				{
 					// Example: with a starting MaxId of 10, sTagId starts at 11. Three added rows
-					// use 11, 12 and 13 and leave sTagId at 14, so MaxId is stored as 12.
+					// use 11, 12 and 13 and leave sTagId at 14, so MaxId is set to 12, and
+					// UpdateCountInfo adds one and stores 13.
 					oOEC.MaxId = int.Parse(sTagId) - 2;
 					// nTotalCnt was raised once per imported row. For example, 5 existing entries
-					// plus 3 rows gives 8, which is stored as 7.
+					// plus 3 rows gives 8, which is set as 7 and stored as 8.
 					oOEC.TotalCount = nTotalCnt - 1;
 					oOEC.UpdateCountInfo();
 				}
