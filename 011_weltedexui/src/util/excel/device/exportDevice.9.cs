@@ -29,10 +29,10 @@ namespace weltedex.ui.util.excel.device
                 Excel.Worksheet oWorkSheet;
                 oWorkSheet = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
-                // The sheet is looked up by the name Excel is expected to give the sheet just
-                // added above; if the default naming differs, a different sheet (or none) is
-                // written and renamed to "soho rtpproxy server".
-                oWorkSheet = (Excel.Worksheet)oWB.Worksheets["Sheet74"];
+                // The sheet is looked up by the name Excel actually gave the sheet just
+                // added above, so that sheet is the one written and renamed to
+                // "soho rtpproxy server".
+                oWorkSheet = (Excel.Worksheet)oWB.Worksheets[oWorkSheet.Name];
 
                 // Header
                 oWorkSheet.Cells[1, 1] = "TagId";
