@@ -35,10 +35,9 @@ namespace weltedex.ui.util.excel.eventmonitoring
 														System.Reflection.Missing.Value,
 														System.Reflection.Missing.Value,
 														System.Reflection.Missing.Value);
-			// Add creates a sheet with a default name; it is fetched by that expected name and
-			// renamed below, so a workbook that already has a sheet with this name would get that
-			// one instead.
-			newWorkSheet = (Excel.Worksheet)oWB.Worksheets["Sheet38"];
+			// Add creates a sheet with a default name; it is fetched by the name it was given and
+			// renamed below.
+			newWorkSheet = (Excel.Worksheet)oWB.Worksheets[newWorkSheet.Name];
 
 			// Maps each category to its sheet column; it must match the header cells written
 			// below, columns 9 to 27.
@@ -133,13 +132,15 @@ namespace weltedex.ui.util.excel.eventmonitoring
 						// written last, from the event log string.
 						prvMakeProfile(nCount, sEventMgrProfileValue, newWorkSheet);
 					}					
+					if(oLdapEntry.Attributes.ContainsKey("apatIsEventLog"))
+					{
+						// Runs only when this entry has apatIsEventLog, so sEventLogValue holds
+						// this entry's value.
+						prvMakeEventLog(nCount, sEventLogValue, newWorkSheet);
+					}
 					if(oLdapEntry.Attributes.ContainsKey("apatEventLogConfig"))
 					{
 						sEventLogConfigValue = ((CAttribute)oLdapEntry.Attributes["apatEventLogConfig"]).Value;
-						// Runs only when the entry has apatEventLogConfig, and uses sEventLogValue
-						// as left by this or an earlier entry, because the variable is not reset
-						// per entry.
-						prvMakeEventLog(nCount, sEventLogValue, newWorkSheet);
 						prvMakeLogConfig(nCount, sEventLogConfigValue, newWorkSheet);
 					}
 
@@ -169,7 +170,7 @@ namespace weltedex.ui.util.excel.eventmonitoring
 																System.Reflection.Missing.Value,
 																System.Reflection.Missing.Value,
 																System.Reflection.Missing.Value);
-			newWorkSheet = (Excel.Worksheet)oWB.Worksheets["Sheet37"];
+			newWorkSheet = (Excel.Worksheet)oWB.Worksheets[newWorkSheet.Name];
 
 			newWorkSheet.Cells[1, 1] = "TagId";
 			newWorkSheet.Cells[1, 2] = "Name";
