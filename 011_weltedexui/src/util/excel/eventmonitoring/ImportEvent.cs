@@ -227,7 +227,7 @@ namespace weltedex.ui.util.excel.eventmonitoring
 
 					for(int k = 0; k<strFixed.Length; k++)
 					{
-						if(strValues[k] != "")
+						if(strValues[k] != "" || strFixed[k].EndsWith("LogTimeSpan") || strFixed[k].EndsWith("LogFileSize"))
 						{
 							switch(strFixed[k])
 							{
