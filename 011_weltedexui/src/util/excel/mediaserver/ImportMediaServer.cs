@@ -337,8 +337,9 @@ namespace weltedex.ui.util.excel.mediaserver
                                                 CLdapEntry packageEntry = (CLdapEntry)packages[0];
                                                 Hashtable htAnnouncement = new Hashtable();
                                                 // A package that already has references gets the
-                                                // full list written back with this tag appended; a
-                                                // package without any gets a list of this one tag.
+                                                // full list written back with this tag appended if
+                                                // it is not already there; a package without any
+                                                // gets a list of this one tag.
                                                 if (packageEntry.Attributes.ContainsKey("mdatAnnRef"))
                                                 {
                                                     ArrayList announs = new ArrayList();
@@ -349,7 +350,8 @@ namespace weltedex.ui.util.excel.mediaserver
                                                     // announcement before the announcement entry exists;
                                                     // if the row later fails, the reference stays
                                                     // behind.
-                                                    announs.Add(sTagId);
+                                                    if (!announs.Contains(sTagId))
+                                                        announs.Add(sTagId);
                                         
                                                     htAnnouncement.Add("mdatAnnRef", new CAttribute("mdatAnnRef", announs, false));
                                                     ((DServer)this.m_oServerNode.DS).Ldap.setPropertyMultiValue(packageEntry.getDn(), htAnnouncement);
