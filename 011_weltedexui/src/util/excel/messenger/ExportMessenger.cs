@@ -434,9 +434,8 @@ namespace weltedex.ui.util.excel.messenger
                 ArrayList alUserEntry = null;
                 try
                 {
-                    // This level searches organizationalUnit only, while the top level also
-                    // matches cmocUnit.
-                    alUserEntry = ((DServer)m_oServerNode.DS).Ldap.searchDirectory( "(objectClass=organizationalUnit)", sSearchBaseDn );
+                    // This level matches the same unit classes as the top level.
+                    alUserEntry = ((DServer)m_oServerNode.DS).Ldap.searchDirectory( "(|(objectClass=organizationalUnit)(objectClass=cmocUnit))", sSearchBaseDn );
                 }
                 catch( Exception )
                 {
