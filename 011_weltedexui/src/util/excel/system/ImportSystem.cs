@@ -212,11 +212,15 @@ namespace weltedex.ui.util.excel.system {
                     if( isTypeCoreIP == 6 ) {
                         excelCoreIP = Common.expandIpv6Addr( excelCoreIP );
                     }
+                    string sRowIp = sChgIp;
+                    if( sRowIp != "" && Common.IsValidIPAddress( sRowIp ) == 6 ) {
+                        sRowIp = Common.expandIpv6Addr( sRowIp );
+                    }
                     // The row's IP, expanded to full IPv6 form when needed, is compared with the
                     // connected server's host, normalised the same way. A match means the row
                     // describes the directory already being administered, so that entry is updated
                     // in place instead of a new one being created.
-                    if( sChgIp.CompareTo( excelCoreIP ) != 0 ) {
+                    if( sRowIp.CompareTo( excelCoreIP ) != 0 ) {
                         sbDirProps.Append( "user.input.ip=" ).Append( sChgIp );
                     }
                     else {
@@ -231,8 +235,8 @@ namespace weltedex.ui.util.excel.system {
                     // This is the update-in-place branch for the connected server. The existing
                     // entry is located by its stored IP address. If no entry carries that address,
                     // the row is skipped without a progress update.
-                    if( sChgIp.CompareTo( excelCoreIP ) == 0 ) {        // serverPort만 수정.
-                        string sFilter = "(apatIpAddress=" + sChgIp + ")";
+                    if( sRowIp.CompareTo( excelCoreIP ) == 0 ) {        // serverPort만 수정.
+                        string sFilter = "(apatIpAddress=" + sRowIp + ")";
                         ArrayList resultList = ((DServer)(m_oServerNode.DS)).Ldap.searchDirectory( sFilter, Common.GetSearchBaseDnText( Common.PATH_GLOBAL ) );
                         if( resultList.Count > 0 ) {
                             CLdapEntry orgEntry = (CLdapEntry)resultList[0];
@@ -1194,12 +1198,11 @@ namespace weltedex.ui.util.excel.system {
                         htAttributes.Remove("rpatProfileRef");
 
                         // The fallback looks for the model-type-1 device with the row's IP. It
-                        // takes the first match without checking the count, so an empty result
-                        // throws and aborts the whole sheet through the outer catch.
+                        // takes the first match. If there is no match, the row is skipped.
                         string sFilter = "(&(apatModelT=1)(apatIpAddress=" + sChgIp + "))";
                         ArrayList alFindSOHOCmDirEntry = ((DServer)(m_oServerNode.DS)).Ldap.searchDirectory(sFilter, Common.PATH_DEVICES);
-                        CLdapEntry oFindCmDirEntry = (CLdapEntry)alFindSOHOCmDirEntry[0];
-                        if (oFindCmDirEntry.Attributes.ContainsKey("apatTag"))
+                        CLdapEntry oFindCmDirEntry = alFindSOHOCmDirEntry.Count > 0 ? (CLdapEntry)alFindSOHOCmDirEntry[0] : null;
+                        if (oFindCmDirEntry != null && oFindCmDirEntry.Attributes.ContainsKey("apatTag"))
                         {
                             // sMaxTagID is overwritten with the found tag and carries over into
                             // later rows.
@@ -2743,8 +2746,11 @@ namespace weltedex.ui.util.excel.system {
                     string[] objRowString = ExcelCommon.ConvertToStringArray( objRowData );
 
                     bChangeKey = false;
+                    stName = "";
+                    stIp = "";
+                    stDesc = "";
                     // Fresh collections are made for each row, so nothing carries over between
-                    // rows except the running tag and the string fields declared outside the loop.
+                    // rows except the running tag and the other string fields declared outside the loop.
                     Hashtable htAttributes = new Hashtable();
                     Hashtable directoryAttributes = new Hashtable();
                     Hashtable featurecodeAttributes = new Hashtable();
@@ -3171,12 +3177,17 @@ namespace weltedex.ui.util.excel.system {
                 Common.PATH_CM_TERMINAL ), "(cmatTag=*)", "cmatTag" );
 
             // bSkipKey stops reading a row once its CMName or NetworkDomainName does not match.
-            // Columns to the left of the mismatch have already been added by then.
+            // Whatever such a row set before the mismatch is restored afterwards.
             bool bSkipKey = false;
             for( int i = 2; i <= nLastRow; i++ ) {
                 Range oStartCell = oSheet.get_Range( "A" + i.ToString(), excelHeader + i.ToString() );
                 System.Array objRowData = (System.Array)oStartCell.Cells.Value2;
                 string[] objRowString = ExcelCommon.ConvertToStringArray( objRowData );
+                string stPrevTagId = stNextCMTagId;
+                bool bPrevChangeKey = bChangeKey;
+                Hashtable cmTer4Prev = (Hashtable)cmTer4Attributes.Clone();
+                Hashtable ver4Prev = (Hashtable)ver4Hash.Clone();
+                Hashtable ver6Prev = (Hashtable)ver6Hash.Clone();
                 bChangeKey = false;
                 bSkipKey = false;
 
@@ -3322,6 +3333,13 @@ namespace weltedex.ui.util.excel.system {
                                 break;
                         }
                     }
+                }
+                if( bSkipKey ) {
+                    stNextCMTagId = stPrevTagId;
+                    bChangeKey = bPrevChangeKey;
+                    cmTer4Attributes = cmTer4Prev;
+                    ver4Hash = ver4Prev;
+                    ver6Hash = ver6Prev;
                 }
             }
 
@@ -3660,7 +3678,7 @@ namespace weltedex.ui.util.excel.system {
                         // blank ones included.
                         switch( strSheetColNames[k] ) {
                             case "TagId":
-                                if( Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD )
+                                if( Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD && objRowString[k] != "" )
                                 {
                                     bChangeKey = true;
                                     stNextCMTagId = objRowString[k];
