@@ -102,7 +102,7 @@ namespace weltedex.ui.util.excel.ums
 					else
 					{
 						//単数データの時
-						oValue = oProfileData.Cells.Value2.ToString();
+						oValue = Convert.ToString((object)oProfileData.Cells.Value2);
 					}
 					
 					if (arrHeadingVal != null)
