@@ -32,7 +32,7 @@ namespace weltedex.ui.util.excel.user
 			Excel._Worksheet xlOpSheet = (Excel._Worksheet) oWB.Worksheets.Add(
 				Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 			 
-			xlOpSheet = (Excel._Worksheet) oWB.Worksheets["Sheet31"];
+			xlOpSheet = (Excel._Worksheet) oWB.Worksheets[xlOpSheet.Name];
 			
 			xlOpSheet.Cells[1, 1] = "UserId";
 			xlOpSheet.Cells[1, 2] = "UserPwd";
@@ -116,7 +116,7 @@ namespace weltedex.ui.util.excel.user
 			Excel._Worksheet xlPhoneSheet = (Excel._Worksheet) oWB.Worksheets.Add(
 				Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 			 
-			xlPhoneSheet = (Excel._Worksheet) oWB.Worksheets["Sheet33"];
+			xlPhoneSheet = (Excel._Worksheet) oWB.Worksheets[xlPhoneSheet.Name];
 			
 			xlPhoneSheet.Cells[1, 1] = "UserName";
 			xlPhoneSheet.Cells[1, 2] = "UserId";
@@ -459,7 +459,7 @@ namespace weltedex.ui.util.excel.user
 			Excel._Worksheet xlUserGroupSheet = (Excel._Worksheet) oWB.Worksheets.Add(
 				Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 			 
-			xlUserGroupSheet = (Excel._Worksheet) oWB.Worksheets["Sheet32"];
+			xlUserGroupSheet = (Excel._Worksheet) oWB.Worksheets[xlUserGroupSheet.Name];
 			
 			xlUserGroupSheet.Cells[1, 1] = "GroupName";
 			xlUserGroupSheet.Cells[1, 2] = "GroupDesc";
@@ -557,13 +557,13 @@ namespace weltedex.ui.util.excel.user
 		{
 			try
 			{
-				string sDn = "ou=" + sRdn + ",ou=users, dc=minetor, dc=com";
+				string sDn = "ou=" + sRdn + "," + Common.PATH_USERS;
 				ArrayList arrayUserGroupServer = null;
 				
 				try
 				{
 					arrayUserGroupServer = ((DServer) m_oServerNode.DS).Ldap.searchDirectory(
-						"(objectClass=*)", sDn );
+						"(objectClass=*)", Common.GetSearchBaseDnText(sDn) );
 				}
 				catch ( System.Exception )
 				{
