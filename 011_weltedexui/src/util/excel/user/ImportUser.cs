@@ -480,7 +480,7 @@ namespace weltedex.ui.util.excel.user
                                 // table. A number that is missing there, or from the partition
                                 // search, leaves ldap null, and reading its attributes then throws
                                 // and fails the row.
-                                if (arrTmpPresGroup == null || arrTmpPresGroup[nAddrIndex] == null)
+                                if (arrTmpPresGroup == null || nAddrIndex >= arrTmpPresGroup.Length || arrTmpPresGroup[nAddrIndex] == null)
                                 {
                                     // arrTmpPresGroup[n] 가 null인 경우는 Defalut 0에 포함되므로 그냥 해당 번호를 가져온다.
                                     ldap = (weltedex.ldap.CLdapEntry)oFrm.htPhoneNum[arrTmpAddress[nAddrIndex]];
@@ -504,12 +504,12 @@ namespace weltedex.ui.util.excel.user
 
                                 // Only addresses that have a tag get the back-reference to this
                                 // user written.
-                                if (addressId.CompareTo("") != 0)
+                                if (addressId.CompareTo("") != 0 && !bIsUser)
                                 {
                                     // The address is updated before the user entry exists, so if
                                     // createUser fails later, the address still points at this
                                     // user.
-                                    prvUpdateUserIdInAddress(strUserName, addressId, strUserOu);
+                                    prvUpdateUserIdInAddress(strUserName, addressId, strUserOu == "" ? weltedex.comm.Common.GetSearchBaseDnText(weltedex.comm.Common.PATH_USERS) : strUserOu);
                                 }
                             }
                             // Address Id 삽입
