@@ -1671,7 +1671,7 @@ namespace weltedex.comm
 				{
 					// nEndPoint tracks the ']' seen while the '[' count equals 1 or 2. Example:
 					// "12[0-9]3" has one character after ']' and passes, while "1[0-9]34" fails.
-					if( nFirstRest == 1)
+					if( nFirstRest == 1 || nFirstRest == 2)
 					{
 						nEndPoint = nLoop;
 					}
