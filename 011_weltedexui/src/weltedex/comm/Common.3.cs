@@ -52,7 +52,7 @@ namespace weltedex.comm
 						else if(sPattern[i] == 'T')
 						{
 							// T가 마지막에 붙어야 한다.
-							if(sPattern.Length >= i + 1) return true;
+							if(sPattern.Length == i + 1) return true;
 							else return false;
 						}
 						else if(sPattern[i] == '%')
