@@ -144,8 +144,8 @@ namespace weltedex.comm
 
             try
             {
-                // These defaults are declared outside the loop. A value read for one device is
-                // therefore kept for the following devices that lack it.
+                // These defaults are declared outside the loop and reset for each device, so a
+                // value read for one device is not kept for the following devices.
                 string port = "80";
                 string id = "root";
                 string pwd = "router";
@@ -161,7 +161,7 @@ namespace weltedex.comm
                     string conIP = "";
                     string conIP6 = "";
                     string connId = "";
-
+                    port = "80"; id = "root"; pwd = "router"; auth = "TRUE";
 
                     string netDom = "";
                     if (entry.Attributes.ContainsKey("apatProps"))
