@@ -257,6 +257,93 @@ public class MediaDirectoryUmsTests
 		}
 	}
 
+	// a package without announcements, listed after one with them, takes none of that package's announcements
+	[Fact]
+	public void PackageWithoutAnnouncementsHasNoneOfThePackageBefore()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		int nTag = 900000 + new Random().Next(99999);
+		string sAnn = nTag.ToString(), sWith = (nTag + 1).ToString(), sWithout = (nTag + 2).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("mdatTag", new CAttribute("mdatTag", sAnn, true));
+		oAttrs.Add("mdatAnnouncement", new CAttribute("mdatAnnouncement", "id=1&active=1&version=1.0", false));
+		CLdapEntry oAnn = oLdap.createCommonEntry(Common.PATH_MEDIA_ANNOUNCEMENT, "mdatTag", sAnn, "mdocAnnouncement", oAttrs);
+		ArrayList oEntries = new ArrayList();
+		foreach (string sTag in new string[] { sWith, sWithout })
+		{
+			oAttrs = new Hashtable();
+			oAttrs.Add("mdatTag", new CAttribute("mdatTag", sTag, true));
+			oAttrs.Add("mdatPackVersion", new CAttribute("mdatPackVersion", "1.0", false));
+			oAttrs.Add("mdatLang", new CAttribute("mdatLang", "1", false));
+			if (sTag == sWith) oAttrs.Add("mdatAnnRef", new CAttribute("mdatAnnRef", sAnn, false));
+			oEntries.Add(oLdap.createCommonEntry(Common.PATH_MEDIA_PACKAGE, "mdatTag", sTag, "mdocPackage", oAttrs));
+		}
+		try
+		{
+			weltedex.ui.media.announcement.PackageManagementFrm oPackages = new weltedex.ui.media.announcement.PackageManagementFrm(oNode);
+			oPackages.GetType().GetMethod("LoadPackageList", F).Invoke(oPackages, new object[] { 0 });
+			ArrayList oIds = new ArrayList();
+			foreach (RowItem oRow in ((CTable)Field(oPackages, "tPackageList")).TableModel.Rows)
+			{
+				oIds.Add(oRow.Id);
+				if (oRow.Id == sWithout) Assert.Empty(oRow.AnnouncementList);
+			}
+			Assert.Contains(sWithout, oIds.ToArray());
+		}
+		finally
+		{
+			foreach (CLdapEntry oEntry in oEntries) oLdap.deleteEntry(oEntry.getDn());
+			oLdap.deleteEntry(oAnn.getDn());
+		}
+	}
+
+	// deleting the package of version 1 keeps the announcement value of version 10
+	[Fact]
+	public void PackageDeleteKeepsTheAnnouncementOfALongerVersion()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		int nTag = 900000 + new Random().Next(99999);
+		string sAnn = nTag.ToString(), sOne = (nTag + 1).ToString(), sTen = (nTag + 2).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("mdatTag", new CAttribute("mdatTag", sAnn, true));
+		oAttrs.Add("mdatAnnouncement", new CAttribute("mdatAnnouncement", new ArrayList(new string[] { "id=1&active=1&version=1", "id=1&active=0&version=10" }), false));
+		CLdapEntry oAnn = oLdap.createCommonEntry(Common.PATH_MEDIA_ANNOUNCEMENT, "mdatTag", sAnn, "mdocAnnouncement", oAttrs);
+		ArrayList oEntries = new ArrayList();
+		foreach (string sTag in new string[] { sOne, sTen })
+		{
+			oAttrs = new Hashtable();
+			oAttrs.Add("mdatTag", new CAttribute("mdatTag", sTag, true));
+			oAttrs.Add("mdatPackVersion", new CAttribute("mdatPackVersion", sTag == sOne ? "1" : "10", false));
+			oAttrs.Add("mdatLang", new CAttribute("mdatLang", "1", false));
+			oAttrs.Add("mdatAnnRef", new CAttribute("mdatAnnRef", sAnn, false));
+			oEntries.Add(oLdap.createCommonEntry(Common.PATH_MEDIA_PACKAGE, "mdatTag", sTag, "mdocPackage", oAttrs));
+		}
+		try
+		{
+			weltedex.ui.media.announcement.PackageManagementFrm oPackages = new weltedex.ui.media.announcement.PackageManagementFrm(oNode);
+			IntPtr h = oPackages.Handle;
+			oPackages.GetType().GetMethod("LoadPackageList", F).Invoke(oPackages, new object[] { 0 });
+			foreach (RowItem oRow in ((CTable)Field(oPackages, "tPackageList")).TableModel.Rows)
+				if (oRow.Id == sOne) oPackages.GetType().GetField("m_oSelectedItem", F).SetValue(oPackages, oRow);
+			weltedex.sscp.manager.SSCPResult oResult = new weltedex.sscp.manager.SSCPResult("", 0);
+			oResult.ResultId = 0;
+			System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
+			oCloser.Interval = 200;
+			oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.Close(); };
+			oCloser.Start();
+			try { oPackages.Event_SSCP_DeleteMSFile(oResult, "127.0.0.1"); }
+			finally { oCloser.Stop(); }
+			Assert.Equal(new object[] { "id=1&active=0&version=10" }, ((CAttribute)oLdap.getProperty(oAnn.getDn())["mdatAnnouncement"]).getValues().ToArray());
+		}
+		finally
+		{
+			foreach (CLdapEntry oEntry in oEntries) try { oLdap.deleteEntry(oEntry.getDn()); } catch (Exception) { }
+			try { oLdap.deleteEntry(oAnn.getDn()); } catch (Exception) { }
+		}
+	}
+
 	// runs a handler with every message box it raises closed
 	static void Click(object o, string sHandler)
 	{
