@@ -151,8 +151,8 @@ namespace weltedex.ui.alarm.component
 
         /// <summary>
         /// Reuses the current providers only when every one is present and connected; if any is
-        /// missing or dropped, the whole set is fetched again and handlers are attached to the new
-        /// set.
+        /// missing or dropped, the handlers leave the old set, the whole set is fetched again and
+        /// handlers are attached to the new set.
         /// </summary>
         private void initSscp()
         {
@@ -175,6 +175,12 @@ namespace weltedex.ui.alarm.component
                 {
                     DebugView.Debug.println("initSscp() -> all connected...");
                     return;
+                }
+
+                for (i = 0; i < m_oProviders.Length; i++)
+                {
+                    if (m_oProviders[i] != null)
+                        m_oProviders[i].OnSscpReceived -= new SscpReceivedHandler(TerminalStatusPanel_OnSscpReceived);
                 }
             }
 
