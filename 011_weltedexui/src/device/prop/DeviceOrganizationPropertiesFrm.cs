@@ -316,8 +316,7 @@ namespace weltedex.ui.device.prop
 				MessageBox.Show(this, "Please enter to organization name.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return false;
 			}
-			else if(m_oContentType == ContentType.ctAdd
-				&& m_sOldName.CompareTo(tbOrganizationName.Text) != 0
+			else if(m_sOldName.CompareTo(tbOrganizationName.Text) != 0
 				&& weltedex.comm.Common.IsDuplicateName(((DServer)m_oServerNode.DS).Ldap, weltedex.comm.Common.PATH_DEVICES, "ou", tbOrganizationName.Text) == true)
 			{
 				MessageBox.Show(this, "Already exist same name '" + tbOrganizationName.Text + "'.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
