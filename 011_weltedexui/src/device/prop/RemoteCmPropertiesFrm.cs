@@ -675,6 +675,12 @@ namespace weltedex.ui.device.prop
 					{
 						htProperty.Add("apatIpAddress", new CAttribute("apatIpAddress", weltedex.comm.Common.expandIpv6Addr(tbIpAddress.Text), false));
 					}
+					else
+					{
+						MessageBox.Show(this, "Invalid IP address '" + tbIpAddress.Text + "'.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						tbIpAddress.Focus();
+						return;
+					}
 
 					// device pool
 					ListObject oDevicePool = (ListObject)cbDevicePool.SelectedItem;
@@ -726,6 +732,7 @@ namespace weltedex.ui.device.prop
 					{						
 						ArrayList aRemove = new ArrayList();
 						if(oLocation.GetId() <= 0) aRemove.Add("apatLocationId");
+						if(tbDescription.Text.Length == 0) aRemove.Add("description");
 
 						if(aRemove.Count > 0) ((DServer)m_oServerNode.DS).Ldap.removeProperties(m_sCurrentPath, aRemove);
 						((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentPath, htProperty);
