@@ -596,9 +596,10 @@ namespace weltedex.ui.device.prop
 			} 
 			catch (Exception e) 
 			{
-				// Exceptions are swallowed here so that btnOk_Click still writes the device entry
-				// and closes.
+				// Exceptions are shown but not rethrown, so that btnOk_Click still writes the device
+				// entry and closes.
 				DebugView.Debug.println(e.ToString());
+				MessageBox.Show(this, "Call Manager update failed! : " + e.Message, "Call Manager", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -652,6 +653,7 @@ namespace weltedex.ui.device.prop
 			catch (Exception ex) 
 			{
 				DebugView.Debug.println(ex.ToString());
+				MessageBox.Show(this, "MCU update failed! : " + ex.Message, "MCU", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
@@ -713,8 +715,9 @@ namespace weltedex.ui.device.prop
 			} 
 			catch (Exception ex) 
 			{
-				// Errors are logged only, so the dialog still closes.
+				// Errors are shown but not rethrown, so the dialog still closes.
 				DebugView.Debug.println(ex.ToString());
+				MessageBox.Show(this, "Presence Server update failed! : " + ex.Message, "Presence Server", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 	}
