@@ -113,6 +113,57 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
 		oLdap.deleteEntry(((CLdapEntry)oUsers[0]).getDn());
 	}
+	// a terminal opened again shows its stored IP version, and a new phone number keeps its user and terminal on the number
+	[Fact]
+	public void TerminalModifiedWithANewNumberKeepsItsUserAndIpVersion()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sName = "tm" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		string sNumber = (960000 + new Random().Next(9999)).ToString();
+		TerminalListFrm oList = new TerminalListFrm(oNode);
+		Type t = typeof(TerminalPropertiesFrm);
+		TerminalPropertiesFrm oFrm = new TerminalPropertiesFrm(oList, oNode);
+		string[] aFields = { "tbDeviceName", sName, "tbUserId", sName, "tbUserName", sName, "tbUserPassword", "pw1234", "tbVoiceMailPassword", "1234", "tbPhoneNumber", sNumber };
+		for (int i = 0; i < aFields.Length; i += 2)
+		{
+			CTextBox tb = (CTextBox)t.GetField(aFields[i], F).GetValue(oFrm);
+			tb.disableFlag();
+			tb.Text = aFields[i + 1];
+		}
+		CComboBox cbModel = (CComboBox)t.GetField("cbModelName", F).GetValue(oFrm);
+		cbModel.SelectedIndex = cbModel.FindStringExact("General IP Phone");
+		Timer oCloser = Closer();
+		t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES)[0];
+		string sTerminalDn = ((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value;
+		Hashtable htIp = new Hashtable();
+		htIp.Add("cmatNetProtocolT", new CAttribute("cmatNetProtocolT", "6", false));
+		oLdap.setPropertyMultiValue(sTerminalDn, htIp);
+
+		oList.GetLvControl().Items[0].Selected = true;
+		oFrm = new TerminalPropertiesFrm(oList, oNode, oDevice.getDn());
+		weltedex.ui.component.SetAutoRegistration oReg = (weltedex.ui.component.SetAutoRegistration)t.GetField("m_oAutoRegistration", F).GetValue(oFrm);
+		Assert.Equal(6, oReg.IPVersion);
+		CTextBox tbNumber = (CTextBox)t.GetField("tbPhoneNumber", F).GetValue(oFrm);
+		tbNumber.disableFlag();
+		tbNumber.Text = (int.Parse(sNumber) + 10000).ToString();
+		t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+		oCloser.Stop();
+
+		ArrayList oNumbers = oLdap.searchAllDirectory("(cmatAddressString=" + tbNumber.Text + ")", Common.PATH_PHONE_NUM);
+		Assert.Single(oNumbers);
+		Hashtable htNumber = ((CLdapEntry)oNumbers[0]).Attributes;
+		string sTerminalTag = Common.GetParsedRdnValue(Common.GetRdnText(sTerminalDn));
+		Assert.True(htNumber.ContainsKey("cmatuid") && htNumber.ContainsKey("cmatTerminalId"));
+		Assert.Equal(sName, ((CAttribute)htNumber["cmatuid"]).Value);
+		Assert.Equal(sTerminalTag, ((CAttribute)htNumber["cmatTerminalId"]).Value);
+		Assert.Empty(oLdap.searchAllDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM));
+		oLdap.deleteEntry(sTerminalDn);
+		oLdap.deleteEntry(oDevice.getDn());
+		oLdap.deleteEntry(((CLdapEntry)oNumbers[0]).getDn());
+		foreach (CLdapEntry oUser in oLdap.searchAllDirectory("(cn=" + sName + ")", Common.PATH_USERS)) oLdap.deleteEntry(oUser.getDn());
+	}
 	// Servers > Add MCU Server, beside the README's MCU (tests/data/conference/mcu.ldif), makes an MCU device with the
 	// directory's MCU model that the list and Conference > MCUs show, also after an OK the directory refused, whose
 	// Properties show the MCU tab's port and service state given at add, and the call manager is told of the enabled MCU

@@ -217,4 +217,19 @@ public class MonitorTests
 			((DServer)oNode.DS).Disconnect();
 		}
 	}
+
+	// the disk bar of a server's status panel sums partitions given in gigabytes, fractional or whole, with those in megabytes
+	[Fact]
+	public void ServerStatusDiskBarCountsGigabytePartitions()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		weltedex.ui.alarm.component.ServerStatusPanel oPanel = new weltedex.ui.alarm.component.ServerStatusPanel();
+		typeof(weltedex.ui.alarm.component.ServerStatusPanel).GetMethod("parseDiskInfo", F).Invoke(oPanel, new object[] {
+			"<disk><partition mounted=\"/\"><total>3.8G</total><used>2.8G</used><avail>1.0G</avail><use%>74%</use%></partition>"
+			+ "<partition mounted=\"/dev\"><total>123M</total><used>0</used><avail>123M</avail><use%>0%</use%></partition>"
+			+ "<partition mounted=\"/data\"><total>9G</total><used>3.7G</used><avail>5.3G</avail><use%>42%</use%></partition></disk>" });
+		object oBar = typeof(weltedex.ui.alarm.component.ServerStatusPanel).GetField("pbDisk", F).GetValue(oPanel);
+		Assert.Equal(3891 + 123 + 9216, oBar.GetType().GetProperty("Maximum").GetValue(oBar));
+		Assert.Equal(2867 + 3788, oBar.GetType().GetProperty("Value").GetValue(oBar));
+	}
 }
