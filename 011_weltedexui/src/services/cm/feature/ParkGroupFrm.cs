@@ -567,7 +567,15 @@ namespace weltedex.ui.services.cm.feature
 
         private void miRefresh_Click(object sender, System.EventArgs e)
         {
-            LoadParkGroupList();
+            try
+            {
+                LoadParkGroupList();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+                Common.Main.TimeoutRestart(m_oServerNode, ex.Message);
+            }
         }
 
 	}
