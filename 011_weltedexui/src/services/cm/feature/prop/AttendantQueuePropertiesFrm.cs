@@ -2346,7 +2346,7 @@ namespace weltedex.ui.services.cm.feature.prop
         /// Runs on the UI thread once per mailbox reply. m_nClusterSeq counts replies until it
         /// equals the number of sessions asked. With two servers, the first reply sets it to 1 and
         /// the second to 2, which matches Count, so the counter and pool list reset. The form
-        /// closes after every reply, not only the last one.
+        /// closes once every session has sent its final reply.
         /// </summary>
         private void SscpReceived(object arg, string sSessionIp)
         {
@@ -2358,6 +2358,7 @@ namespace weltedex.ui.services.cm.feature.prop
                 return;
             }
 
+            bool bAllReplied = false;
             if (operateMailbox.ResultId == 0) //정상
             {
 
@@ -2369,6 +2370,8 @@ namespace weltedex.ui.services.cm.feature.prop
                 {
                     m_nClusterSeq = 0;
                     m_oAddressPoolList.Clear();
+                    if (m_oMessageBoxHash.Count > 0) LoadFailMessageBox(operateMailbox);
+                    bAllReplied = true;
                 }
 
                 System.Diagnostics.Trace.WriteLine("SSCP Operate MessageBox 성공! resultCode[" + operateMailbox.ResultId + "]");
@@ -2396,6 +2399,7 @@ namespace weltedex.ui.services.cm.feature.prop
                     {
                         m_nClusterSeq = 0;
                         LoadFailMessageBox(operateMailbox);
+                        bAllReplied = true;
                     }
                 }
                 else //마지막 페이지가 아닐경우
@@ -2416,8 +2420,11 @@ namespace weltedex.ui.services.cm.feature.prop
                 System.Diagnostics.Trace.WriteLine("SSCP Operate MessageBox 실패! resultCode[" + operateMailbox.ResultId + "]");
             }
 
-            Cursor = Cursors.Default;
-            Close();
+            if (bAllReplied)
+            {
+                Cursor = Cursors.Default;
+                Close();
+            }
         }
 
         /// <summary>
