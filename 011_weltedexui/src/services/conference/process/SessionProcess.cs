@@ -101,7 +101,10 @@ namespace weltedex.ui.services.conference.process
 					}
 
 					// Marking rows as not updated has to come before the merge. Rows that are not
-					// touched by this pass are then removed by RemoveNotUpdateSession.
+					// touched by this pass are then removed by RemoveNotUpdateSession. The rows
+					// change on the window's thread.
+					System.Windows.Forms.MethodInvoker oMerge = delegate
+					{
 					m_pnlFrame.ClearUpdatedSession();
 					((XPTable.Models.Table)m_pnlFrame.GetSessionListControl()).Scrollable = false;
 					if(oList != null)
@@ -236,6 +239,11 @@ namespace weltedex.ui.services.conference.process
 					}
 					
 					m_pnlFrame.RemoveNotUpdateSession();
+					};
+					if(m_pnlFrame.m_oFrame.InvokeRequired)
+						m_pnlFrame.m_oFrame.Invoke(oMerge);
+					else
+						oMerge();
 					
 					// Raising with no subscribers throws NullReferenceException. That lands in the
 					// catch, which clears the tables and marks the server as failed.
@@ -251,8 +259,10 @@ namespace weltedex.ui.services.conference.process
 					{
 						OnWindow(delegate { tabPage.ImageIndex = 1; });
 					}
-					((XPTable.Models.Table)m_pnlFrame.GetSessionListControl()).TableModel.Rows.Clear();
-					((XPTable.Models.Table)m_pnlFrame.GetPartyListControl()).TableModel.Rows.Clear();
+					OnWindow(delegate {
+						((XPTable.Models.Table)m_pnlFrame.GetSessionListControl()).TableModel.Rows.Clear();
+						((XPTable.Models.Table)m_pnlFrame.GetPartyListControl()).TableModel.Rows.Clear();
+					});
 
 					System.Collections.IEnumerator oItem = m_pnlFrame.m_oFrame.sbConference.Panels.GetEnumerator();
 					while (oItem.MoveNext()) 
