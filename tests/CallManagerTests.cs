@@ -15,6 +15,7 @@ using weltedex.share.control;
 using weltedex.ui.services.cm.devices;
 using weltedex.ui.services.cm.devices.prop;
 using weltedex.ui.services.cm.dialplan.prop;
+using weltedex.ui.services.cm.feature;
 using weltedex.ui.services.cm.feature.prop;
 using weltedex.ui.services.cm.monitoring;
 using weltedex.ui.services.cm.service.template;
@@ -182,6 +183,118 @@ public class CallManagerTests
 		{
 			oAttrs["apatSchedule"] = new CAttribute("apatSchedule", new ArrayList(), false);
 			((DServer)oNode.DS).Ldap.setPropertyMultiValue(oTemplate.getDn(), oAttrs);
+		}
+	}
+
+	// runs a handler with every message box it raises answered Yes
+	static void ClickYes(object o, string sHandler)
+	{
+		System.Windows.Forms.Timer oAnswer = new System.Windows.Forms.Timer();
+		oAnswer.Interval = 200;
+		oAnswer.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.DialogResult = DialogResult.Yes; };
+		oAnswer.Start();
+		try { Click(o, sHandler); }
+		finally { oAnswer.Stop(); }
+	}
+
+	static CLdapEntry Entry(MenuNode oNode, string sPath, string sClass, params string[] asAttrs)
+	{
+		string sTag = ((DServer)oNode.DS).Ldap.getUid(sPath, "(cmatTag=*)", "cmatTag");
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag, true));
+		for (int i = 0; i < asAttrs.Length; i += 2) oAttrs.Add(asAttrs[i], new CAttribute(asAttrs[i], asAttrs[i + 1], false));
+		return ((DServer)oNode.DS).Ldap.createCommonEntry(sPath, "cmatTag", sTag, sClass, oAttrs);
+	}
+
+	// a routing list whose description is cleared in its dialog keeps no description
+	[Fact]
+	public void RoutingListDialogRemovesAClearedDescription()
+	{
+		MenuNode oNode = Login();
+		string sName = "cmt" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		CLdapEntry oGroup = Entry(oNode, Common.PATH_ROUTING_GROUP, "cmocRoutingGroup", "cn", sName);
+		CLdapEntry oList = Entry(oNode, Common.PATH_ROUTING_LIST, "cmocRoutingList", "cn", sName, "description", "old",
+			"cmatRoutingGroupList", "gid=" + Value(oGroup, "cmatTag") + "&calling=-1&called=-1");
+		try
+		{
+			RoutingListPropertiesFrm oFrm = new RoutingListPropertiesFrm(null, oNode, oList.getDn());
+			Type(oFrm, "tbDescription", "");
+			Click(oFrm, "btnOk_Click");
+			Assert.False(((DServer)oNode.DS).Ldap.getProperty(oList.getDn()).ContainsKey("description"));
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.deleteEntry(oList.getDn());
+			((DServer)oNode.DS).Ldap.deleteEntry(oGroup.getDn());
+		}
+	}
+
+	// deleting a malicious call filter that a trunk terminal uses takes the filter off the terminal
+	[Fact]
+	public void DeletedMaliciousCallFilterLeavesNoTerminalReference()
+	{
+		MenuNode oNode = Login();
+		string sName = "cmt" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		CLdapEntry oFilter = Entry(oNode, Common.PATH_MALICIOUS_CALL_FILTER, "cmocMaliciousCallFilter", "cn", sName);
+		CLdapEntry oTerminal = Entry(oNode, Common.PATH_TRUNK_TERMINAL, "cmocTerminal", "cmatOwnerName", sName,
+			"cmatMaliciousCallFilterId", Value(oFilter, "cmatTag"));
+		try
+		{
+			MaliciousCallFilterFrm oFrm = new MaliciousCallFilterFrm(oNode);
+			Form oWindow = new Form();
+			oWindow.Controls.Add(oFrm);
+			oWindow.Show();	// a list view selects only once its window exists
+			ListView lv = (ListView)Field(oFrm, "lvMalicious");
+			foreach (ListViewItem oItem in lv.Items) oItem.Selected = ((MnmItem)oItem).Entry.getDn() == oFilter.getDn();
+			ClickYes(oFrm, "miDelete_Click");
+			oWindow.Close();
+			Assert.Null(Find(oNode, "(cn=" + sName + ")", Common.PATH_MALICIOUS_CALL_FILTER));
+			Assert.False(((DServer)oNode.DS).Ldap.getProperty(oTerminal.getDn()).ContainsKey("cmatMaliciousCallFilterId"));
+		}
+		finally
+		{
+			((DServer)oNode.DS).Ldap.deleteEntry(oTerminal.getDn());
+			if (Find(oNode, "(cn=" + sName + ")", Common.PATH_MALICIOUS_CALL_FILTER) != null) ((DServer)oNode.DS).Ldap.deleteEntry(oFilter.getDn());
+		}
+	}
+
+	// deleting a hunt group that another group names as its next group keeps that group, without the reference
+	[Fact]
+	public void DeletedHuntGroupIsTakenOutOfTheGroupThatFollowsOnToIt()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		string sNext = (int.Parse(sTag) + 1).ToString();
+		string[] asHunt = { "cmatAddressT", "3", "cmatHuntModeT", "1", "cmatAddrPoolId", "1" };
+		Hashtable oAttrs = new Hashtable();
+		for (int i = 0; i < asHunt.Length; i += 2) oAttrs.Add(asHunt[i], new CAttribute(asHunt[i], asHunt[i + 1], false));
+		oAttrs["cmatTag"] = new CAttribute("cmatTag", sNext, true);
+		oAttrs["cmatAddressString"] = new CAttribute("cmatAddressString", sNext, true);
+		oAttrs["cmatHuntGroups"] = new CAttribute("cmatHuntGroups", sTag + "=0", false);
+		CLdapEntry oDeleted = oDs.Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", sNext, "cmocAddress", oAttrs);
+		oAttrs["cmatTag"] = new CAttribute("cmatTag", sTag, true);
+		oAttrs["cmatAddressString"] = new CAttribute("cmatAddressString", sTag, true);
+		oAttrs["cmatHuntGroups"] = new CAttribute("cmatHuntGroups", sTag + "=0&" + sNext + "=100", false);
+		CLdapEntry oKept = oDs.Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", sTag, "cmocAddress", oAttrs);
+		try
+		{
+			HuntFrm oFrm = new HuntFrm(oNode);
+			oFrm.LoadHuntList();
+			Form oWindow = new Form();
+			oWindow.Controls.Add(oFrm);
+			oWindow.Show();
+			ListView lv = (ListView)Field(oFrm, "m_lvHunt");
+			foreach (ListViewItem oItem in lv.Items) oItem.Selected = ((MnmItem)oItem).Entry.getDn() == oDeleted.getDn();
+			ClickYes(oFrm, "miRemoveHunt_Click");
+			oWindow.Close();
+			Assert.Null(Find(oNode, "(cmatTag=" + sNext + ")", Common.PATH_HUNT_GROUP));
+			Assert.Equal(sTag + "=0", Value(Find(oNode, "(cmatTag=" + sTag + ")", Common.PATH_HUNT_GROUP), "cmatHuntGroups"));
+		}
+		finally
+		{
+			if (Find(oNode, "(cmatTag=" + sTag + ")", Common.PATH_HUNT_GROUP) != null) oDs.Ldap.deleteEntry(oKept.getDn());
+			if (Find(oNode, "(cmatTag=" + sNext + ")", Common.PATH_HUNT_GROUP) != null) oDs.Ldap.deleteEntry(oDeleted.getDn());
 		}
 	}
 }

@@ -289,4 +289,34 @@ public class ServicesJobsTests
 			((DServer)oNode.DS).Ldap.removeProperties(sProfile, new ArrayList(new string[] { "rpatNetDomainConf" }));
 		}
 	}
+
+	// C17: two units of the same name under different parents each keep their own sub-units in the organization picker
+	[Fact]
+	public void OrganizationPickerKeepsSameNamedUnitsApart()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string s = Guid.NewGuid().ToString("N").Substring(0, 8);
+		ArrayList oDns = new ArrayList();
+		foreach (string sPath in new string[] { "a" + s, "dup" + s + ",ou=a" + s, "x" + s + ",ou=dup" + s + ",ou=a" + s,
+			"b" + s, "dup" + s + ",ou=b" + s, "y" + s + ",ou=dup" + s + ",ou=b" + s })
+		{
+			string sOu = sPath.Split(',')[0];
+			string sParent = sPath.Contains(",") ? sPath.Substring(sPath.IndexOf(',') + 1) + "," + Common.PATH_USERS : Common.PATH_USERS;
+			Hashtable oAttrs = new Hashtable();
+			oAttrs.Add("ou", new CAttribute("ou", sOu));
+			oDns.Insert(0, oDs.Ldap.createCommonEntry(sParent, "ou", sOu, "organizationalUnit", oAttrs).getDn());
+		}
+		try
+		{
+			OrganizationSelectFrm oFrm = new OrganizationSelectFrm(oNode);
+			TreeNode oB = null;
+			foreach (TreeNode oUnit in ((TreeView)Field(oFrm, "tvOrganization")).Nodes[0].Nodes) if (oUnit.Text == "b" + s) oB = oUnit;
+			Assert.Equal("y" + s, oB.Nodes[0].Nodes[0].Text);
+		}
+		finally
+		{
+			foreach (string sDn in oDns) oDs.Ldap.deleteEntry(sDn);
+		}
+	}
 }
