@@ -14,6 +14,7 @@ using weltedex.share;
 using weltedex.share.control;
 using weltedex.ui.services.cm.devices;
 using weltedex.ui.services.cm.devices.prop;
+using weltedex.ui.services.cm.dialplan;
 using weltedex.ui.services.cm.dialplan.prop;
 using weltedex.ui.services.cm.feature;
 using weltedex.ui.services.cm.feature.prop;
@@ -295,6 +296,63 @@ public class CallManagerTests
 		{
 			if (Find(oNode, "(cmatTag=" + sTag + ")", Common.PATH_HUNT_GROUP) != null) oDs.Ldap.deleteEntry(oKept.getDn());
 			if (Find(oNode, "(cmatTag=" + sNext + ")", Common.PATH_HUNT_GROUP) != null) oDs.Ldap.deleteEntry(oDeleted.getDn());
+		}
+	}
+
+	// a number whose partition is gone still lists, and deleting it takes it, not a longer number beginning with it, out of a conference room
+	[Fact]
+	public void DeletedNumberLeavesTheRoomsLongerNumber()
+	{
+		MenuNode oNode = Login();
+		weltedex.ldap.CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sNumber = (700000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sNumber));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sNumber));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "5"));
+		oAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", "999999"));	// a deleted partition
+		string sDn = oLdap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_PHONE_NUM), "cmatTag", sNumber, "cmocAddress", oAttrs).getDn();
+		string sLonger = "addr.id=1&addrNum=" + sNumber + "5&class=1&media.type=3&seat.pos=-1&display.name=";
+		ArrayList oParticipants = new ArrayList();
+		oParticipants.Add(sLonger);
+		oParticipants.Add("addr.id=" + sNumber + "&addrNum=" + sNumber + "&class=1&media.type=3&seat.pos=-1&display.name=");
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sNumber));
+		oAttrs.Add("confatParticipantInfo", new CAttribute("confatParticipantInfo", oParticipants, true));
+		string sRoom = oLdap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_ROOMS), "cmatTag", sNumber, "cmocConference", oAttrs).getDn();
+		Form oWindow = new Form();
+		System.Windows.Forms.Timer oYes = new System.Windows.Forms.Timer();
+		oYes.Interval = 200;
+		oYes.Tick += delegate
+		{
+			foreach (Form f in new ArrayList(Application.OpenForms))
+				if (f.Modal)
+					foreach (Control c in f.Controls)
+						if (c is Button && c.Text.Replace("&", "") == "Yes") ((Button)c).PerformClick();
+		};
+		try
+		{
+			PhoneAddressFrm oFrm = new PhoneAddressFrm(oNode);
+			oWindow.Controls.Add(oFrm);
+			oWindow.Show();
+			oFrm.LoadPhoneAddressList();
+			ListViewItem oItem = null;
+			foreach (ListViewItem i in oFrm.GetListControl().Items) if (i.SubItems[1].Text == sNumber) oItem = i;
+			Assert.NotNull(oItem);
+			oItem.Selected = true;
+			oYes.Start();
+			Click(oFrm, "miRemovePhoneAddress_Click");
+			oYes.Stop();
+
+			Assert.Null(Find(oNode, "(cmatTag=" + sNumber + ")", Common.PATH_PHONE_NUM));
+			Assert.Equal(new object[] { sLonger }, ((CAttribute)oLdap.getProperty(sRoom)["confatParticipantInfo"]).getValues().ToArray());
+		}
+		finally
+		{
+			oYes.Stop();
+			oWindow.Close();
+			if (Find(oNode, "(cmatTag=" + sNumber + ")", Common.PATH_PHONE_NUM) != null) oLdap.deleteEntry(sDn);
+			oLdap.deleteEntry(sRoom);
 		}
 	}
 }
