@@ -31,7 +31,7 @@ namespace weltedex.ui.util.excel.conference
 			Excel.Worksheet oConferenceWS = (Excel.Worksheet)oWB.Worksheets.Add(
 				Missing.Value, Missing.Value, Missing.Value, Missing.Value);
 
-			oConferenceWS = (Excel.Worksheet)oWB.Worksheets.get_Item("Sheet16");		
+			oConferenceWS = (Excel.Worksheet)oWB.Worksheets.get_Item(oConferenceWS.Name);		
 			int nIndex = 2;
 
 			oConferenceWS.Cells[1, 1]  = "TagId";
@@ -611,7 +611,7 @@ namespace weltedex.ui.util.excel.conference
 			Excel.Worksheet oConferenceWS = (Excel.Worksheet)oWB.Worksheets.Add(
 				Missing.Value, Missing.Value, Missing.Value, Missing.Value);
 
-			oConferenceWS = (Excel.Worksheet)oWB.Worksheets.get_Item("Sheet50");		
+			oConferenceWS = (Excel.Worksheet)oWB.Worksheets.get_Item(oConferenceWS.Name);		
 			int nIndex = 2;
 
 			oConferenceWS.Cells[1, 1] = "TagId";
@@ -683,7 +683,7 @@ namespace weltedex.ui.util.excel.conference
 			Excel.Worksheet oConferenceWS = (Excel.Worksheet)oWB.Worksheets.Add(
 				Missing.Value, Missing.Value, Missing.Value, Missing.Value);
 
-			oConferenceWS = (Excel.Worksheet)oWB.Worksheets.get_Item("Sheet51");		
+			oConferenceWS = (Excel.Worksheet)oWB.Worksheets.get_Item(oConferenceWS.Name);		
 			int nIndex = 2;
 
 			oConferenceWS.Cells[1, 1] = "TagId";

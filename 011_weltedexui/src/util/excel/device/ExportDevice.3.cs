@@ -20,11 +20,9 @@ namespace weltedex.ui.util.excel.device
         {
             System.Diagnostics.Trace.WriteLine("################### exportTrunkGateway Start");
             m_oFrm = oFrm;
-            // A new sheet is added, but the headers and rows go to the sheet looked up by the name
-            // "Sheet22", so that sheet must exist in the workbook when this runs or the lookup
-            // fails before any data is written.
+            // A new sheet is added, and the headers and rows go to it.
             Excel.Worksheet sh1 = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-            sh1 = (Excel.Worksheet)oWB.Worksheets["Sheet22"];
+            sh1 = (Excel.Worksheet)oWB.Worksheets[sh1.Name];
             sh1.Cells[1, 1] = "TagId";
             sh1.Cells[1, 2] = "TerminalId";
             sh1.Cells[1, 3] = "Name";

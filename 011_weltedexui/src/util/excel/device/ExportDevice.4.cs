@@ -33,12 +33,9 @@ namespace weltedex.ui.util.excel.device
             m_oFrm = oFrm;
             Excel.Worksheet sheet = null;
 
-            oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-            // The new sheet is looked up by the name "Sheet23" and not taken from the return value
-            // of Add. This only works while Excel gives the freshly added sheet that default name.
-            // The sheet is renamed to "gate keeper" further down, so a repeated export will not
-            // find it under the old name.
-            sheet = (Excel.Worksheet)oWB.Worksheets["Sheet23"];
+            // The new sheet is taken from the return value of Add. It is renamed to "gate keeper"
+            // further down.
+            sheet = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             // The column order here must match the cell writes at the end of the loop. A column
             // added in one place has to be added in the other at the same index.
             sheet.Cells[1, 1] = "TagId";

@@ -25,10 +25,9 @@ namespace weltedex.ui.util.excel.device
                 this.m_oFrm = oFrm;
 
                 Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // The sheet that gets filled is the one looked up by the name "Sheet72", not the
-                // reference returned by Add. The rename to "soho media server" below only happens
-                // once that lookup has succeeded.
-                oWS = (Excel.Worksheet)oWB.Worksheets[("Sheet72")];
+                // The sheet that gets filled is the one Add returned. It is renamed to "soho media
+                // server" below.
+                oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
                 // Header...
                 oWS.Cells[1, 1] = "TagId";
@@ -312,9 +311,9 @@ namespace weltedex.ui.util.excel.device
                 this.m_oFrm = oFrm;
 
                 Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add(Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // The sheet that gets filled is the one looked up by the name "Sheet73", not the
-                // reference returned by Add. It is renamed to "soho ums server" below.
-                oWS = (Excel.Worksheet)oWB.Worksheets[("Sheet73")];
+                // The sheet that gets filled is the one Add returned. It is renamed to "soho ums
+                // server" below.
+                oWS = (Excel.Worksheet)oWB.Worksheets[oWS.Name];
 
                 // Header...
                 oWS.Cells[1, 1] = "TagId";

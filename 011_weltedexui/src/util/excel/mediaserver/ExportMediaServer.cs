@@ -34,10 +34,8 @@ namespace weltedex.ui.util.excel.mediaserver
 			System.Diagnostics.Trace.WriteLine("################### exportPackage Start");
 
 			Excel.Worksheet workSheet = null;
-			// The new sheet is looked up again by its default name, so it is only found if Excel
-			// named it "Sheet53".
 			workSheet = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-			workSheet = (Microsoft.Office.Interop.Excel.Worksheet)oWB.Worksheets["Sheet53"];
+			workSheet = (Microsoft.Office.Interop.Excel.Worksheet)oWB.Worksheets[workSheet.Name];
 			
 			workSheet.Cells[1,1] = "TagId";
 			workSheet.Cells[1,2] = "MediaCluster";
@@ -49,8 +47,7 @@ namespace weltedex.ui.util.excel.mediaserver
 			workSheet.Cells[1,8] = "Description";
 			workSheet.get_Range("A1", "H1").Font.Bold = true; 
 			
-			// The sheet is renamed only after the headers are written, because the lookup above
-			// depended on the default name.
+			// The sheet is renamed after the headers are written.
 			workSheet.Name = "package";
 
 			// Row 1 is the header row, and the index is advanced before each write, so the first
@@ -161,7 +158,7 @@ namespace weltedex.ui.util.excel.mediaserver
 
 			Excel.Worksheet workSheet = null;
 			workSheet = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-			workSheet = (Microsoft.Office.Interop.Excel.Worksheet)oWB.Worksheets["Sheet54"];
+			workSheet = (Microsoft.Office.Interop.Excel.Worksheet)oWB.Worksheets[workSheet.Name];
 			
 			workSheet.Cells[1,1] = "TagId";
 			workSheet.Cells[1,2] = "MediaCluster";
@@ -282,7 +279,7 @@ namespace weltedex.ui.util.excel.mediaserver
 
 			Excel.Worksheet workSheet = null;
 			workSheet = (Excel.Worksheet)oWB.Worksheets.Add(System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-			workSheet = (Microsoft.Office.Interop.Excel.Worksheet)oWB.Worksheets["Sheet55"];
+			workSheet = (Microsoft.Office.Interop.Excel.Worksheet)oWB.Worksheets[workSheet.Name];
 			
 			workSheet.Cells[1,1] = "TagId";
 			workSheet.Cells[1,2] = "Holiday";
