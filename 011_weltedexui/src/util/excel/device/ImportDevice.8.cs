@@ -262,6 +262,7 @@ namespace weltedex.ui.util.excel.device
                 // same string is reused and advanced row by row, so every added row gets the next
                 // number.
                 string stMaxTagId = (oComputerCounter.MaxId + 1).ToString();
+                string stNextTagId = stMaxTagId;
 
                 // Running total that is raised once per row and written back to the counter after
                 // the loop.
@@ -312,6 +313,7 @@ namespace weltedex.ui.util.excel.device
                     stAryData = ExcelCommon.ConvertToStringArray(oValueArray);
 
                     bIsEditRecord = false;
+                    stMaxTagId = stNextTagId;
                     stName = "";
                     stDesc = "";
                     stModel = "";
@@ -433,9 +435,8 @@ namespace weltedex.ui.util.excel.device
 
                     nCounter++;
                     // The tag only advances when a new id was used. An edit row in a non-add mode
-                    // keeps its sheet TagId, so the next row without a TagId reuses that value
-                    // plus nothing. Blank-TagId rows after an edit row continue counting from the
-                    // edited tag.
+                    // keeps its sheet TagId, and the next row without a TagId goes on from the
+                    // generated tags.
                     if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bIsEditRecord == false)
                     {
                         // int.Parse throws on a non-numeric TagId from the sheet; the outer catch
@@ -443,7 +444,7 @@ namespace weltedex.ui.util.excel.device
                         // written.
                         int nVlaue = int.Parse(stMaxTagId);
                         nVlaue++;
-                        stMaxTagId = nVlaue.ToString();
+                        stMaxTagId = stNextTagId = nVlaue.ToString();
                     }
 
                     oFrm.updateProgress("Data Import", "UMS Server", nRows - 1, i - 1, entry.getDn());
