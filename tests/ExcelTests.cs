@@ -107,6 +107,98 @@ public class ExcelTests
 		Assert.Equal(2, Array.FindAll(oNumbers.ToArray(), o => ("8" + sTag).Equals(o)).Length);
 	}
 
+	// two hunt groups exported one after the other, the second without members, address pool or props: its row
+	// stays empty in those columns instead of repeating the first group's
+	[Fact]
+	public void HuntGroupWithoutMembersDoesNotTakeThePreviousGroups()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sBare = (int.Parse(sTag) + 1).ToString();
+		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1").getDn();
+		string sHunt = Address(oDs, Common.PATH_HUNT_GROUP, sTag, "cmatAddressString", "7" + sTag, "cmatAddressT", "3", "cmatHuntModeT", "1",
+			"cmatHuntGroups", sTag + "=0", "cmatAddrPoolId", "1", "cmatProps", "is.div.enable=TRUE").getDn();
+		string sBareHunt = Address(oDs, Common.PATH_HUNT_GROUP, sBare, "cmatAddressString", "7" + sBare, "cmatAddressT", "3", "cmatHuntModeT", "1").getDn();
+		ArrayList oRow = new ArrayList();
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			for (int i = 4; i < 30; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+			new weltedex.ui.util.excel.call.ExportCall(oNode).exportHuntGroup(oWB, oFrm);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.call.ExportCall.HUNT_GROUP];
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++)
+				if (sBare.Equals(((Excel.Range)oWS.Cells[r, 1]).Value2))
+					foreach (int c in new int[] { 6, 9, 10 }) oRow.Add(Convert.ToString(((Excel.Range)oWS.Cells[r, c]).Value2));
+		}, out oError);
+		oDs.Ldap.deleteEntry(sBareHunt);
+		oDs.Ldap.deleteEntry(sHunt);
+		oDs.Ldap.deleteEntry(sPhone);
+		Assert.True(bDone, "the export did not finish");
+		Assert.Null(oError);
+		Assert.Equal(new object[] { "", "", "" }, oRow.ToArray());
+	}
+
+	// an upgrade import keeping the sheet's tags: a row without TagId after a row with one gets a new tag, instead
+	// of the previous row's, which exists already
+	[Fact]
+	public void RowWithoutTagIdAfterOneWithTagIdIsImportedUnderANewTag()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		ArrayList oFirst = null, oSecond = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = "phone num";
+			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "PhoneNum";
+			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = "8" + sTag;
+			oWS.Cells[3, 2] = "6" + sTag;
+			Pick("keep the sheet's tags");
+			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(oWB, oFrm);
+			oFirst = oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM);
+			oSecond = oDs.Ldap.searchDirectory("(cmatAddressString=6" + sTag + ")", Common.PATH_PHONE_NUM);
+		}, out oError);
+		foreach (string sNumber in new string[] { "8" + sTag, "6" + sTag })
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(sTag, ((CAttribute)((CLdapEntry)oFirst[0]).Attributes["cmatTag"]).Value);
+		Assert.Single(oSecond.ToArray(), o => ((CAttribute)((CLdapEntry)o).Attributes["cmatTag"]).Value != sTag);
+	}
+
+	// a conference room sheet with DisplayNameSize after the other session columns, as the export writes it: the
+	// stored session settings keep the key apart from the value before it
+	[Fact]
+	public void DisplayNameSizeOfAConferenceRoomIsImportedAsASettingOfItsOwn()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sName = "cf" + Guid.NewGuid().ToString("N").Substring(0, 8), sNumber = "7" + (900000 + new Random().Next(99999));
+		ArrayList oBack = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = weltedex.ui.util.excel.conference.ImportConference.CONFERENCE_ROOMS;
+			string[] sCells = { "Name", sName, "Number", sNumber, "MediaType", "1", "FloorAssignMode", "1", "DisplayNameSize", "2" };
+			for (int c = 0; c < sCells.Length / 2; c++) { oWS.Cells[1, c + 1] = sCells[2 * c]; oWS.Cells[2, c + 1] = sCells[2 * c + 1]; }
+			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+			new weltedex.ui.util.excel.conference.ImportConference(oNode).importConference(oWB, oFrm);
+			oBack = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_CONFERENCE_ROOMS);
+		}, out oError);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_CONFERENCE_ROOMS)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_CONFERENCE_ADDRESS)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "the import did not finish");
+		Assert.Null(oError);
+		Assert.EndsWith("&floor.assign.mode=1&dis.name.size=2", ((CAttribute)((CLdapEntry)oBack[0]).Attributes["confatSessionInfo"]).Value);
+	}
+
 	// Tools > Excel import: each mode as its dialog names it, picked there and run on a phone number sheet of one row
 	// that the directory does not hold yet; the upgrade keeps the row's tag, the add gives it a new one
 	[Fact]
