@@ -60,15 +60,18 @@ namespace weltedex.ui.statistics.call
 
         private OnUpdateEnded m_oInvokeUpdateEnded;
         /// <summary>
-        /// This runs on the worker thread at the end of Execute. The scroll reset is posted to the
-        /// UI thread through BeginInvoke, and nothing happens when the call is already on the UI
-        /// thread.
+        /// This runs at the end of Execute. From another thread the scroll reset is posted to the
+        /// UI thread through BeginInvoke, otherwise it runs directly.
         /// </summary>
         private void Form_OnUpdateEnded()
         {
             if (InvokeRequired)
             {
                 this.BeginInvoke(m_oInvokeUpdateEnded);
+            }
+            else
+            {
+                Form_OnInvokeUpdateEnded();
             }
         }
 
@@ -281,6 +284,13 @@ namespace weltedex.ui.statistics.call
 
         private void Execute()
         {
+            // Controls are only touched on the UI thread, so the worker thread passes the load
+            // there; it runs inside the progress dialog's message loop.
+            if (InvokeRequired)
+            {
+                Invoke(new System.Threading.ThreadStart(Execute));
+                return;
+            }
             ListObject oCbModeItem = (ListObject)cbMode.SelectedItem;
 
             // Scrolling is turned off while rows are rebuilt and turned back on through
