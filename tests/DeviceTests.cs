@@ -46,6 +46,36 @@ public class DeviceTests
 		return ((DServer)oNode.DS).Ldap.createCommonEntry(sParentDn, "apatTag", sTag, sClass, oAttrs);
 	}
 
+	// the trunk port and digit map dialogs of a server without a call manager connection warn, then close as they are shown
+	[Fact]
+	public void VoicePortDialogsWithoutTheCallManagerConnectionCloseWhenShown()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		DServer oDs = new DServer();
+		oDs.CM = new ConnectInfo();
+		oDs.CM.Host = "127.0.0.1";
+		MenuNode oNode = new MenuNode("PBX");
+		oNode.DS = oDs;
+		oDs.SscpConnector = new weltedex.session.SscpServerConnector(oNode);
+		System.Windows.Forms.Timer oOk = new System.Windows.Forms.Timer();
+		oOk.Interval = 200;
+		oOk.Tick += delegate { foreach (System.Windows.Forms.Form f in new ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal && f.AcceptButton != null) f.AcceptButton.PerformClick(); };
+		oOk.Start();
+		try
+		{
+			SystemTrunkPropertiesFrm oTrunk = new SystemTrunkPropertiesFrm(null, oNode, new System.Windows.Forms.ListViewItem(new string[] { "0/0", "FXO" }));
+			oTrunk.ShowDialog();
+			Assert.False(oTrunk.Visible);
+			SystemDigitMapPropertiesFrm oDigitMap = new SystemDigitMapPropertiesFrm(null, oNode);
+			oDigitMap.ShowDialog();
+			Assert.False(oDigitMap.Visible);
+		}
+		finally
+		{
+			oOk.Stop();
+		}
+	}
+
 	// adding a device pool through its dialog writes the pool under PATH_DEVICE_POOL
 	[Fact]
 	public void DevicePoolDialogAddsThePool()

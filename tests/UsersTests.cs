@@ -106,6 +106,40 @@ public class UsersTests
 		}
 	}
 
+	// a selected user group row is passed over by the delete, which ends with the row left in the list
+	[Fact]
+	public void DeleteEndsWithASelectedUserGroupRow()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sOu = oLdap.createOUEntry(Common.PATH_USERS, NewName()).getDn();
+		int nRows = -1;
+		Exception oError = null;
+		System.Threading.Thread t = new System.Threading.Thread(delegate ()
+		{
+			try
+			{
+				UserListFrm oList = new UserListFrm(s_oMain, oNode);
+				oList.updateUserList(sOu);
+				oList.AddUser("group", "", "", null, new CLdapEntry(sOu, "cn=group", "cn=group," + sOu, CLdapEntry.TYPE_GROUP));
+				IntPtr hList = oList.UserList.Handle;
+				oList.UserList.Items[0].Selected = true;
+				oList.RemoveEntry();
+				nRows = oList.UserList.Items.Count;
+			}
+			catch (Exception e) { oError = e; }
+		});
+		t.SetApartmentState(System.Threading.ApartmentState.STA);
+		t.IsBackground = true;
+		t.Start();
+		bool bDone = t.Join(30000);
+		oLdap.deleteEntry(sOu, true);
+		Logout(oNode);
+		Assert.True(bDone, "the delete kept taking the same selected row");
+		Assert.Null(oError);
+		Assert.Equal(1, nRows);
+	}
+
 	// an administrator added through its dialog is a built-in user with the chosen level
 	[Fact]
 	public void AdministratorDialogAddsABuiltInUserWithItsLevel()
