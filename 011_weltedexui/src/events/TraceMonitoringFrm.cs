@@ -583,7 +583,7 @@ namespace weltedex.ui.events
 										if( content.Length > 10 && 
 											( content[ 4 ].CompareTo( lstObject.ToString() ) == 0
 											|| content[ 10 ].CompareTo( lstObject.ToString() ) == 0
-											|| content[ 11 ].CompareTo( lstObject.ToString() ) == 0
+											|| content.Length > 11 && content[ 11 ].CompareTo( lstObject.ToString() ) == 0
 											))
 										{
 											isVisible = true;
@@ -598,7 +598,7 @@ namespace weltedex.ui.events
 										String[] content = oSyslog.ContentValues;
 										if( content.Length > 5 && 
 											( content[ 5 ].CompareTo( lstObject.ToString() ) == 0
-											|| content[ 6 ].CompareTo( lstObject.ToString() ) == 0
+											|| content.Length > 6 && content[ 6 ].CompareTo( lstObject.ToString() ) == 0
 											))
 										{
 											isVisible = true;
