@@ -446,9 +446,11 @@ namespace weltedex.ui.util.excel.device
                   htCAttrs.Add("cmatIsMRBT", new CAttribute("cmatIsMRBT", sMrbt.ToUpper(), false));
                   break;
                 case "DevicePool":
-                  sDevicePool = m_oFrm.htDevicePool[oRowData[j]].ToString();
+                  sDevicePool = Convert.ToString(m_oFrm.htDevicePool[oRowData[j]]);
                   break;
                 case "Location":
+                  if (!m_oFrm.htLocation.ContainsKey(oRowData[j]))
+                    break;
                   sLocation = m_oFrm.htLocation[oRowData[j]].ToString();
                   htCAttrs.Add("apatLocationId", new CAttribute("apatLocationId", sLocation, false));
                   htAttrs.Add("apatLocationId", new CAttribute("apatLocationId", sLocation, false));
