@@ -334,12 +334,14 @@ namespace weltedex.ui.util.excel.device
                                 }
                                 break;
                             case "DevicePool"                  :
-                                // An unknown pool name throws in the same way as an unknown rule
-                                // name. The pool attribute itself is added after the loop so that
-                                // a default can apply.
-                                sDevPool              = m_oFrm.htDevicePool[ary[j]].ToString();
+                                // An unknown pool or location name is skipped. The pool
+                                // attribute itself is added after the loop so that a default
+                                // can apply.
+                                if( m_oFrm.htDevicePool.ContainsKey( ary[j] ) )
+                                    sDevPool          = m_oFrm.htDevicePool[ary[j]].ToString();
                                 break;
                             case "Location"                    :
+                                if( !m_oFrm.htLocation.ContainsKey( ary[j] ) ) break;
                                 sLocation             = m_oFrm.htLocation[ary[j]].ToString();
                                 htDeviceAttribute.Add(    "apatLocationId",      new CAttribute("apatLocationId", sLocation, false));
                                 htDeviceAttribute_Extra.Add(    "apatLocationId",  new CAttribute("apatLocationId", sLocation, false));
@@ -534,10 +536,8 @@ namespace weltedex.ui.util.excel.device
 
                     CLdapEntry ceDevice       = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry( Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", sCmatTag, objInfo, htDeviceAttribute_Extra);
                     nSvcTotalCount ++;
-                    // Tags advance only for newly numbered rows. When a row in update mode
-                    // supplies its own TagId or TerminalId, the tags stay at that value, and the
-                    // next row without IDs continues from it.
-                    if( Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsUpdate )
+                    // Tags advance after every row. When a row in update mode supplies its own
+                    // TagId or TerminalId, the next row without IDs continues from it plus one.
                     {
                         sCmatTag = ( int.Parse( sCmatTag ) + 1 ).ToString();
                         sCmatTerminalTag = ( int.Parse( sCmatTerminalTag ) + 1 ).ToString();
