@@ -394,4 +394,97 @@ public class ExcelTests
 		oDs.Ldap.deleteEntry(oEntry.getDn());
 		Assert.Equal("total.band=512&audio.band=128&video.band=384", ((CAttribute)oEntry.Attributes["apatProps"]).Value);
 	}
+
+	// a proxy server sheet imported with its tags kept: a row with its own TagId and TerminalId, then a row without;
+	// the second row takes new ids, not the first row's, so both proxy servers are created
+	[Fact]
+	public void ProxyServerRowWithoutTagAfterOneWithTagIsImported()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "ps" + sTag;
+		Hashtable oDevices = oDs.Ldap.getProperty(Common.PATH_DEVICES), oTerminals = oDs.Ldap.getProperty(Common.PATH_TERMINALS);
+		int nDevices = -1;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = "proxy server";
+			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "TerminalId"; oWS.Cells[1, 3] = "Name";
+			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sTag; oWS.Cells[2, 3] = sName + "a";
+			oWS.Cells[3, 3] = sName + "b";
+			Pick("keep the sheet's tags");
+			new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportSIPProxyServer(oWB, oFrm);
+			nDevices = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES).Count;
+		}, out oError);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "*)", Common.PATH_TRUNK_TERMINAL)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		// the counters as they were: the rows' tags are far above the others
+		oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Counters(oDevices));
+		oDs.Ldap.setPropertyMultiValue(Common.PATH_TERMINALS, Counters(oTerminals));
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(2, nDevices);
+	}
+
+	// an event configuration whose call log time span is unset (-1), exported to a sheet (an empty cell) and added back,
+	// keeps its log configuration and severities as they were
+	[Fact]
+	public void EventConfigWithUnsetCallLogTimeSpanIsImportedBack()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sIp = "10.77." + new Random().Next(250) + "." + new Random().Next(250);
+		string sConfig = "calllog=-1$10|faultlog=30$5|debuglog=7$2";
+		oDs.Ldap.createCommonEntry(Common.PATH_EVENT, "apatTag", (900000 + new Random().Next(99999)).ToString(), "apocEvent",
+			Attributes("apatEventMgrProfile", "ip=" + sIp + "&IsLogging=true", "apatIsEventLog", "ip=" + sIp + "&sscp=131",
+				"apatEventLogConfig", sConfig));
+		ArrayList oBack = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			for (int i = 4; i < 38; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+			new weltedex.ui.util.excel.eventmonitoring.ExportEvent(oNode).exportEventConfig(oWB, oFrm);
+			// the header and this configuration's row alone
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[weltedex.ui.util.excel.eventmonitoring.ExportEvent.EVENT_CONFIG];
+			Excel.Workbook oOne = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oOneWS = (Excel.Worksheet)oOne.Worksheets.Add();
+			oOneWS.Name = weltedex.ui.util.excel.eventmonitoring.ExportEvent.EVENT_CONFIG;
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++)
+				if (sIp.Equals(((Excel.Range)oWS.Cells[r, 1]).Value2))
+					for (int c = 1; c <= 27; c++)
+					{
+						oOneWS.Cells[1, c] = ((Excel.Range)oWS.Cells[1, c]).Value2;
+						oOneWS.Cells[2, c] = ((Excel.Range)oWS.Cells[r, c]).Value2;
+					}
+			foreach (CLdapEntry oEntry in Events(oDs, sIp)) oDs.Ldap.deleteEntry(oEntry.getDn());
+			Pick("new tags");
+			new weltedex.ui.util.excel.eventmonitoring.ImportEvent(oNode).importEventConfig(oOne, oFrm);
+			oBack = Events(oDs, sIp);
+		}, out oError);
+		foreach (CLdapEntry oEntry in Events(oDs, sIp)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "export/import did not finish");
+		Assert.Null(oError);
+		Assert.Equal(1, oBack.Count);
+		Assert.Equal(sConfig, ((CAttribute)((CLdapEntry)oBack[0]).Attributes["apatEventLogConfig"]).Value);
+		Assert.Equal("ip=" + sIp + "&sscp=131", ((CAttribute)((CLdapEntry)oBack[0]).Attributes["apatIsEventLog"]).Value);
+	}
+
+	static ArrayList Events(DServer oDs, string sIp)
+	{
+		ArrayList oEvents = new ArrayList();
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(objectClass=apocEvent)", Common.PATH_EVENT))
+			if (oEntry.Attributes.ContainsKey("apatEventMgrProfile") && ((CAttribute)oEntry.Attributes["apatEventMgrProfile"]).Value.StartsWith("ip=" + sIp + "&")) oEvents.Add(oEntry);
+		return oEvents;
+	}
+
+	static Hashtable Counters(Hashtable oAttrs)
+	{
+		Hashtable oCounters = new Hashtable();
+		foreach (string sName in new string[] { "apatCurrentMaxId", "apatTotalCount", "apatEntryCount", "apatIsUpdateFlag" })
+			if (oAttrs.ContainsKey(sName)) oCounters.Add(sName, new CAttribute(sName, ((CAttribute)oAttrs[sName]).Value, false));
+		return oCounters;
+	}
 }
