@@ -58,10 +58,8 @@ namespace weltedex.ui.util.excel.messenger
             try
             {
                 DebugView.Debug.println( "################### exportMessengerConfig Start" );
-                // The added sheet is not written through this reference. The code looks up the
-                // sheet named "Sheet41" by name and writes to that one instead.
                 Excel.Worksheet oSheet = (Excel.Worksheet) oWB.Worksheets.Add( );
-                oSheet = (Excel.Worksheet) oWB.Worksheets[ "Sheet41" ];
+                oSheet = (Excel.Worksheet) oWB.Worksheets[ oSheet.Name ];
                 int i = 2;
 
                 oSheet.Cells[ 1, 1 ] = "TagId";
@@ -141,7 +139,7 @@ namespace weltedex.ui.util.excel.messenger
                 DebugView.Debug.println( "################### exportExternalUser Start" );
                 oSheet = (Excel.Worksheet) oWB.Worksheets.Add( );
 
-                oSheet = (Excel.Worksheet) oWB.Worksheets[ "Sheet40" ];
+                oSheet = (Excel.Worksheet) oWB.Worksheets[ oSheet.Name ];
                 // Row 1 holds the headers, so the first user is written to row 2.
                 m_nUserExportCnt = 2;
 
@@ -354,7 +352,7 @@ namespace weltedex.ui.util.excel.messenger
                 this.m_oFrm = oFrm;
                 Excel.Worksheet oSheet = (Excel.Worksheet) oWB.Worksheets.Add( );
 
-                oSheet = (Excel.Worksheet) oWB.Worksheets[ "Sheet39" ];
+                oSheet = (Excel.Worksheet) oWB.Worksheets[ oSheet.Name ];
 
                 oSheet.Cells[ 1, 1 ] = "Name";
                 oSheet.Cells[ 1, 2 ] = "Desc";
@@ -490,7 +488,7 @@ namespace weltedex.ui.util.excel.messenger
                 DebugView.Debug.println("################### exportPresenceGroup Start");
                 Excel.Worksheet oSheet = (Excel.Worksheet)oWB.Worksheets.Add();
 
-                oSheet = (Excel.Worksheet)oWB.Worksheets["Sheet49"];
+                oSheet = (Excel.Worksheet)oWB.Worksheets[ oSheet.Name ];
                 oSheet.Cells[1, 1] = "TagId";
                 oSheet.Cells[1, 2] = "Name";
                 oSheet.Cells[1, 3] = "Desc";
@@ -602,7 +600,7 @@ namespace weltedex.ui.util.excel.messenger
                 DebugView.Debug.println( "################### exportSpeedButton Start" );
                 Excel.Worksheet oSheet = (Excel.Worksheet) oWB.Worksheets.Add( );
 
-                oSheet = (Excel.Worksheet) oWB.Worksheets[ "Sheet48" ];
+                oSheet = (Excel.Worksheet) oWB.Worksheets[ oSheet.Name ];
                 oSheet.Cells[ 1, 1 ] = "TagId";
                 oSheet.Cells[ 1, 2 ] = "Name";
                 oSheet.Cells[ 1, 3 ] = "Desc";
@@ -679,7 +677,7 @@ namespace weltedex.ui.util.excel.messenger
                 DebugView.Debug.println( "################### exportPresenceServerPreference Start" );
                 Excel.Worksheet oSheet = (Excel.Worksheet) oWB.Worksheets.Add( );
 
-                oSheet = (Excel.Worksheet) oWB.Worksheets[ "Sheet46" ];
+                oSheet = (Excel.Worksheet) oWB.Worksheets[ oSheet.Name ];
                 oSheet.Cells[ 1, 1 ] = "TagId";
                 oSheet.Cells[ 1, 2 ] = "Name";
                 oSheet.Cells[ 1, 3 ] = "Desc";
