@@ -32,7 +32,7 @@ namespace weltedex.ui.util.excel.device
 			{
 				// Children are listed by searching under "ou=<sRdn>" within the devices base. sRdn
 				// is the chain of relative names built up by the callers.
-				string sdn = "ou=" + sRdn + ",ou=devices, dc=minetor, dc=com";
+				string sdn = "ou=" + sRdn + "," + Common.PATH_DEVICES;
                 ArrayList arRet = null;
 
                 try
@@ -616,7 +616,7 @@ namespace weltedex.ui.util.excel.device
 		{
 			try
 			{
-				string sdn = "ou="+sRdn+",ou=devices, dc=minetor, dc=com";
+				string sdn = "ou="+sRdn+","+Common.PATH_DEVICES;
 
 				ArrayList arRet = null;
 
