@@ -30,8 +30,9 @@ namespace weltedex.comm
 			for (int i = 0; i < m_sToken.Length; i++)
 			{
 				string[] sToken = m_sToken[i].Split(char.Parse(sDelim));
+				if(sToken.Length < 2) continue;
 				// "a=1;b=2" with ';' and '=' gives {a:1, b:2}. A repeated key makes Hashtable.Add
-				// throw. A piece without the inner delimiter fails at index 1. Any text after a
+				// throw. A piece without the inner delimiter is skipped. Any text after a
 				// second inner delimiter is dropped.
 				oHtbl.Add(sToken[0], sToken[1]);
 			}
@@ -44,6 +45,7 @@ namespace weltedex.comm
 			for (int i = 0; i < m_sToken.Length; i++)
 			{
 				string[] sToken = m_sToken[i].Split(char.Parse(sDelim));
+				if(sToken.Length < 2) continue;
 				weltedex.share.ListObject objTemp = new weltedex.share.ListObject(sToken[0], sToken[1]);
 				oHtbl.Add(objTemp);
 			}
@@ -55,6 +57,7 @@ namespace weltedex.comm
 			for (int i = 0; i < m_sToken.Length; i++)
 			{
 				string[] sToken = m_sToken[i].Split(char.Parse(sDelim));
+				if(sToken.Length < 2) continue;
 				// Key and value swap places compared with GetArrayTokens.
 				weltedex.share.ListObject objTemp = new weltedex.share.ListObject(sToken[1], sToken[0]);
 				oHtbl.Add(objTemp);

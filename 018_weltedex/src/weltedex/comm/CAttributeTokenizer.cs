@@ -24,7 +24,7 @@ namespace weltedex.comm
 		}
 
 		/// <summary>
-		/// Every item must contain sDelim, or indexing the second part throws. Parts after the
+		/// An item without sDelim is skipped. Parts after the
 		/// second are dropped, and a repeated key makes Hashtable.Add throw.
 		/// </summary>
 		public Hashtable GetTokens(string sDelim)
@@ -36,6 +36,7 @@ namespace weltedex.comm
 				string[] sSubToken;
 
 				sSubToken = m_sToken[i].Split(char.Parse(sDelim));
+				if(sSubToken.Length < 2) continue;
 
 				oHash.Add(sSubToken[0], sSubToken[1]);
 			}
@@ -52,6 +53,7 @@ namespace weltedex.comm
 				string[] sSubToken;
 
 				sSubToken = m_sToken[i].Split(char.Parse(sDelim));
+				if(sSubToken.Length < 2) continue;
 				ListObject oObj  = new ListObject(sSubToken[0], sSubToken[1]);
 				oList.Add(oObj);
 			}
@@ -72,6 +74,7 @@ namespace weltedex.comm
 				string[] sSubToken;
 
 				sSubToken = m_sToken[i].Split(char.Parse(sDelim));
+				if(sSubToken.Length < 2) continue;
 				ListObject oObj  = new ListObject(sSubToken[1], sSubToken[0]);
 				oList.Add(oObj);
 			}
