@@ -47,9 +47,9 @@ namespace weltedex.ui.comm
 				string[] sValue = m_sToken[i].Split(sValueSpliter);
 
 				// A piece without the value separator is dropped silently. Anything after a second
-				// "=" is also lost. A repeated key makes Add throw.
+				// "=" is also lost. A repeated key keeps the last value.
 				if ( sValue.Length >= 2 )
-					m_oTokenHash.Add(sValue[0], sValue[1]);
+					m_oTokenHash[sValue[0]] = sValue[1];
 			}
 		}
 	

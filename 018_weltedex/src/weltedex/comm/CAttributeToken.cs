@@ -32,7 +32,7 @@ namespace weltedex.comm
 
 		/// <summary>
 		/// Blank items and items without a value separator are skipped. A repeated key, or calling
-		/// parse twice, throws because Add finds the key already present.
+		/// parse twice, keeps the last value.
 		/// </summary>
 		public void parse(char sTokenSpliter, char sValueSpliter)
 		{
@@ -46,7 +46,7 @@ namespace weltedex.comm
 				string[] sSubToken = m_sToken[i].Split(sValueSpliter);
 				if(sSubToken.Length >= 2)
 				{
-					m_oTokenHash.Add(sSubToken[0], sSubToken[1]);
+					m_oTokenHash[sSubToken[0]] = sSubToken[1];
 				}
 			}
 
