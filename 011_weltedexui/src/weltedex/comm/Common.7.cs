@@ -317,11 +317,11 @@ namespace weltedex.comm
 
 		public static string AbsolutePath(string sPath)
 		{
-			// A path that starts with '.' is appended to the startup folder unchanged, so the
-			// result still holds the leading ".". An empty string throws IndexOutOfRangeException.
+			// A path that starts with '.' is joined to the startup folder with a separator. An
+			// empty string throws IndexOutOfRangeException.
 			if (sPath[0].CompareTo('.')==0)
 			{
-				string sAbsolutePath = Application.StartupPath + sPath;
+				string sAbsolutePath = System.IO.Path.Combine(Application.StartupPath, sPath);
 				return sAbsolutePath;
 			}
 
