@@ -148,6 +148,24 @@ public class CdrTests : IDisposable
 		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
 	}
 
+	[Fact]
+	public void CallUsageOnSQLiteLoadsALogLineThatRepeatsAKey()
+	{
+		string sLog = Path.Combine(Path.GetTempPath(), "cdr-20200312.log");
+		File.WriteAllText(sLog, "call_id=1&call_datetime=2020-03-12 09:10:00&call_duration=60&call_duration=60&call_state_cause=900\n");
+		FtpClient ftp = new FtpClient("127.0.0.1", "pbxadmin", "router", 30, 2121);
+		ftp.ChangeDir("/hd/cdr");
+		ftp.Upload(sLog);
+		ftp.Close();
+		Common.DBt = DatabaseType.dtSQLite;
+		Common.CDR_FOLDER = Common.CDR_TMP_FOLDER = Path.Combine(Path.GetTempPath(), "cdr" + Guid.NewGuid().ToString("N"));
+		Common.CDR = new CdrManager();
+		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(Connected());
+		try { Load(oForm, new DateTime(2020, 3, 12), false); }
+		finally { Common.DBt = DatabaseType.dtPostgres; }
+		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
+	}
+
 	// the node of the directory cdr.exe logged in to
 	static MenuNode Connected()
 	{
