@@ -274,6 +274,7 @@ namespace weltedex.ui.util.excel.device
         // counted separately.
         string sMaxId = (oOOEC.MaxId + 1).ToString();
         string sTerMaxId = (oOOEC.TerminalMaxId + 1).ToString();
+        string sNextMaxId = sMaxId, sNextTerMaxId = sTerMaxId;
         int nTotalCount = oOOEC.TotalCount;
 
         for (int i = 2; i <= nRowCount; i++)
@@ -285,6 +286,8 @@ namespace weltedex.ui.util.excel.device
           oRowData = ExcelCommon.ConvertToStringArray(aData);
 
           bIsId = false;
+          sMaxId = sNextMaxId;
+          sTerMaxId = sNextTerMaxId;
           sTagId = "";
           sTerminalId = "";
           sName = "";
@@ -610,8 +613,8 @@ namespace weltedex.ui.util.excel.device
           ((DServer)m_oServerNode.DS).Ldap.addProperty(oCTerminalResult.getDn(), htCAttrs);
 
           // Ids advance only when they were generated rather than read from the row. Outside add
-          // mode, a row with no id cells continues counting from whatever value sMaxId and
-          // sTerMaxId last held, including a value taken from an earlier row.
+          // mode, a row with no id cells starts again from the generated ids, not from a value
+          // taken from an earlier row.
           if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsId)
           {
             int nMaxId = 0;
@@ -623,6 +626,8 @@ namespace weltedex.ui.util.excel.device
             nTerMaxId = int.Parse(sTerMaxId);
             nTerMaxId += 1;
             sTerMaxId = nTerMaxId.ToString();
+            sNextMaxId = sMaxId;
+            sNextTerMaxId = sTerMaxId;
           }
 
           oFrm.updateProgress("Data Import", "Trunk", nLastRowNum, i - 1, oResult.getDn());

@@ -65,6 +65,7 @@ namespace weltedex.ui.util.excel.mediaserver
                 // under the package path.
                 string sTagId = ((DServer)this.m_oServerNode.DS).Ldap.getUid(
                                     Common.GetSearchBaseDnText(Common.PATH_MEDIA_PACKAGE), "(mdatTag=*)", "mdatTag");
+                string sNextTagId = sTagId;
                 bool bUpdate = false;
                 String sMediaCluster = "";
 
@@ -86,6 +87,7 @@ namespace weltedex.ui.util.excel.mediaserver
                     aValue = ExcelCommon.ConvertToStringArray(oValue);
 
                     bUpdate = false;
+                    sTagId = sNextTagId;
                     sMediaCluster = "";
                     ht.Clear();
 
@@ -102,8 +104,8 @@ namespace weltedex.ui.util.excel.mediaserver
                                     {
                                         bUpdate = true;
                                         // In non-add modes a TagId cell names the entry this row
-                                        // updates; the tag then stays as given for the next row,
-                                        // unless that row names its own.
+                                        // updates; the next row without one takes the next
+                                        // computed tag.
                                         sTagId = aValue[j];
                                     }
                                     break;
@@ -183,6 +185,7 @@ namespace weltedex.ui.util.excel.mediaserver
                         int key = int.Parse(sTagId);
                         key++;
                         sTagId = key.ToString();
+                        sNextTagId = sTagId;
                     }
 
                     // The total is iRows - 1 because the header row is not counted.
@@ -243,6 +246,7 @@ namespace weltedex.ui.util.excel.mediaserver
                                     Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE), "cn", "mdatTag");
 
 
+                string sNextTagId = sTagId;
                 bool bUpdate = false;
                 string sMediaCluster = "";
                 String sLanguage = "";
@@ -258,6 +262,7 @@ namespace weltedex.ui.util.excel.mediaserver
                     aValue = ExcelCommon.ConvertToStringArray(oValue);
 
                     bUpdate = false;
+                    sTagId = sNextTagId;
                     sMediaCluster = "";
                     sLanguage = "";
                     // These lists and ht are reused for every row, and they are handed to
@@ -404,6 +409,7 @@ namespace weltedex.ui.util.excel.mediaserver
                         int key = int.Parse(sTagId);
                         key++;
                         sTagId = key.ToString();
+                        sNextTagId = sTagId;
                     }
 
                     oFrm.updateProgress("Data Import", "Media Package", (iRows - 1), (i - 1), newEntry.getDn());

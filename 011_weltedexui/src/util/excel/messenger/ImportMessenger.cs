@@ -66,6 +66,7 @@ namespace weltedex.ui.util.excel.messenger
           "(cmatTag=*)", "cmatTag");
 
         bool isModifyUID = false;
+        string strNextUid = strUid;
 
         // Excel > importProfileInfo > 기본 정보 및 설정값
         // 각 행별로 자료를 Import
@@ -75,6 +76,7 @@ namespace weltedex.ui.util.excel.messenger
           String[] ppInfo = ExcelCommon.ConvertToStringArray(p);
 
           isModifyUID = false;
+          strUid = strNextUid;
           Hashtable htAdd = new Hashtable();
           StringBuilder sbProps = new StringBuilder();
 
@@ -124,6 +126,7 @@ namespace weltedex.ui.util.excel.messenger
             int irUID = Int32.Parse(strUid);
             irUID++;
             strUid = irUID.ToString();
+            strNextUid = strUid;
           }
           // Progress counts only the data rows: total is rows minus the heading row, and the
           // current value is i - 1.
@@ -422,6 +425,7 @@ namespace weltedex.ui.util.excel.messenger
             Common.GetSearchBaseDnText(Common.PATH_BUTTON_PROFILE), "cn", "msatTag");
 
         bool isModifyUID = false;
+        string strNextUid = strUid;
         string strName = "";
         string strDesc = "";
         string strPsServerPreference = "";
@@ -442,6 +446,7 @@ namespace weltedex.ui.util.excel.messenger
           szColValue = ExcelCommon.ConvertToStringArray(p);
 
           isModifyUID = false;
+          strUid = strNextUid;
           strName = "";
           strDesc = "";
           strPsServerPreference = "";
@@ -534,6 +539,7 @@ namespace weltedex.ui.util.excel.messenger
             int irUID = Int32.Parse(strUid);
             irUID++;
             strUid = irUID.ToString();
+            strNextUid = strUid;
           }
 
           oFrm.updateProgress("Data Import", "Presence Group",
@@ -589,6 +595,7 @@ namespace weltedex.ui.util.excel.messenger
           Common.GetSearchBaseDnText(Common.PATH_BUTTON_PROFILE), "(msatTag=*)", "msatTag");
 
         bool isModifyUID = false;
+        string strNextUid = strUid;
         string strName = "";
         string strDesc = "";
         Hashtable htAdd = new Hashtable();
@@ -604,6 +611,7 @@ namespace weltedex.ui.util.excel.messenger
           szColValue = ExcelCommon.ConvertToStringArray(p);
 
           isModifyUID = false;
+          strUid = strNextUid;
           strName = "";
           strDesc = "";
           htAdd.Clear();
@@ -664,6 +672,7 @@ namespace weltedex.ui.util.excel.messenger
             int irUID = Int32.Parse(strUid);
             irUID++;
             strUid = irUID.ToString();
+            strNextUid = strUid;
           }
 
           oFrm.updateProgress("Data Import", "Speed Button",
@@ -725,6 +734,7 @@ namespace weltedex.ui.util.excel.messenger
             Common.GetSearchBaseDnText(Common.PATH_DEVICES), "cn", "apatTag");
 
         bool isModifyUID = false;
+        string strNextUid = strUid;
         string strName = "";
         string strDesc = "";
         string strPsServerPreferenceList = "";
@@ -740,6 +750,7 @@ namespace weltedex.ui.util.excel.messenger
           szColValue = ExcelCommon.ConvertToStringArray(p);
 
           isModifyUID = false;
+          strUid = strNextUid;
           strName = "";
           strDesc = "";
           strPsServerPreferenceList = "";
@@ -793,6 +804,7 @@ namespace weltedex.ui.util.excel.messenger
             int irUID = Int32.Parse(strUid);
             irUID++;
             strUid = irUID.ToString();
+            strNextUid = strUid;
           }
 
           oFrm.updateProgress("Data Import", "PS Preference",

@@ -66,7 +66,7 @@ namespace weltedex.ui.util.excel.system {
                 string[] strArrTmp = null;
 
                 // This is the next free apatTag under the global base. It is advanced after each
-                // created row and overwritten by a sheet TagId outside add mode.
+                // created row; outside add mode a sheet TagId takes its place for that row only.
                 string strNextDirTagId = ((DServer)(m_oServerNode.DS)).Ldap.getUid(
                     Common.GetSearchBaseDnText(
                     Common.PATH_GLOBAL ), "(apatTag=*)", "apatTag" );
@@ -74,6 +74,7 @@ namespace weltedex.ui.util.excel.system {
 
                 // Col
                 bool bChangeKey = false;
+                string strNextId = strNextDirTagId;
                 string sChgName = "";
                 string sChgModel = "";
                 string sChgIp = "";
@@ -101,6 +102,7 @@ namespace weltedex.ui.util.excel.system {
                     // Without the reset, values would leak from one row into the next, and
                     // Hashtable.Add would meet keys that are already present.
                     bChangeKey = false;
+                    strNextDirTagId = strNextId;
                     sChgName = "";
                     sChgModel = "";
                     sChgIp = "";
@@ -272,6 +274,7 @@ namespace weltedex.ui.util.excel.system {
                             int iId = int.Parse( strNextDirTagId );
                             iId++;
                             strNextDirTagId = iId.ToString();
+                            strNextId = strNextDirTagId;
                         }
                         oFrm.updateProgress( "Data Import", "SD Cluster", nLastRow - 1, i - 1, oLdapEntry.getDn() );
                     }
@@ -332,6 +335,7 @@ namespace weltedex.ui.util.excel.system {
                 
                 // Col   
                 bool bChangeKey = false;
+                string strNextId = strNextDirTagId;
                 string sChgName = "";
                 string sChgDesc = "";
                 string sChgTag = "";
@@ -345,6 +349,7 @@ namespace weltedex.ui.util.excel.system {
                     strArrTmp = ExcelCommon.ConvertToStringArray( objRowData ); // 한라인 씩 데이터 풀어줌.
 
                     bChangeKey = false;
+                    strNextDirTagId = strNextId;
                     sChgName = "";
                     sChgDesc = "";
                     sChgTag = "";
@@ -426,6 +431,7 @@ namespace weltedex.ui.util.excel.system {
                         int iId = int.Parse( strNextDirTagId );
                         iId++;
                         strNextDirTagId = iId.ToString();
+                        strNextId = strNextDirTagId;
                     }
                     oFrm.updateProgress( "Data Import", "SD Preference", nLastRow - 1, i - 1, oLdapEntry.getDn() );
 
@@ -483,6 +489,7 @@ namespace weltedex.ui.util.excel.system {
 
                 // Col   
                 bool bChangeKey = false;
+                string strNextId = strNextDirTagId;
                 string sChgName = "";
                 string sChgDesc = "";
                 Hashtable htAttributes = new Hashtable();
@@ -495,6 +502,7 @@ namespace weltedex.ui.util.excel.system {
                     strArrTmp = ExcelCommon.ConvertToStringArray( objRowData ); // 한라인 씩 데이터 풀어줌.
 
                     bChangeKey = false;
+                    strNextDirTagId = strNextId;
                     sChgName = "";
                     sChgDesc = "";
                     htAttributes.Clear();
@@ -567,6 +575,7 @@ namespace weltedex.ui.util.excel.system {
                         int iId = int.Parse( strNextDirTagId );
                         iId++;
                         strNextDirTagId = iId.ToString();
+                        strNextId = strNextDirTagId;
                     }
                     oFrm.updateProgress( "Data Import", "CM Preference", nLastRow - 1, i - 1, oLdapEntry.getDn() );
 
@@ -617,6 +626,7 @@ namespace weltedex.ui.util.excel.system {
 
                 // Col
                 bool bChangeKey = false;
+                string strNextId = strNextDirTagId;
                 string sChgName = "";
                 string sChgDesc = "";
                 string sChgFaxProtocol = "";
@@ -648,6 +658,7 @@ namespace weltedex.ui.util.excel.system {
                     strArrTmp = ExcelCommon.ConvertToStringArray( objRowData ); // 한라인 씩 데이터 풀어줌.
 
                     bChangeKey = false;
+                    strNextDirTagId = strNextId;
 
                     sChgName = "";
                     sChgDesc = "";
@@ -846,6 +857,7 @@ namespace weltedex.ui.util.excel.system {
                             int iId = int.Parse(strNextDirTagId);
                             iId++;
                             strNextDirTagId = iId.ToString();
+                            strNextId = strNextDirTagId;
                         }
                         oFrm.updateProgress("Data Import", "Device Profile", nLastRow - 1, i - 1, oLdapEntry.getDn());
                     }
@@ -2739,6 +2751,7 @@ namespace weltedex.ui.util.excel.system {
                 string stNextCMTagId = ((DServer)(m_oServerNode.DS)).Ldap.getUid(
                 Common.GetSearchBaseDnText(
                 Common.PATH_CM_PROFILES ), "(cmatTag=*)", "cmatTag" );
+                string strNextId = stNextCMTagId;
 
                 for( int i = 2; i <= nLastRow; i++ ) {
                     Range oStartCell = oSheet.get_Range( "A" + i.ToString(), excelHeader + i.ToString() );
@@ -2746,6 +2759,7 @@ namespace weltedex.ui.util.excel.system {
                     string[] objRowString = ExcelCommon.ConvertToStringArray( objRowData );
 
                     bChangeKey = false;
+                    stNextCMTagId = strNextId;
                     stName = "";
                     stIp = "";
                     stDesc = "";
@@ -3092,6 +3106,7 @@ namespace weltedex.ui.util.excel.system {
                                 int iId = int.Parse( stNextCMTagId );
                                 iId++;
                                 stNextCMTagId = iId.ToString();
+                                strNextId = stNextCMTagId;
                             }
                         }
                     }
@@ -3526,6 +3541,7 @@ namespace weltedex.ui.util.excel.system {
                 }
 
                 bool bChangeKey = false;
+                string strNextId = stNextCMTagId;
                 for( int i = 2; i <= nLastRow; i++ ) {
                     Range oStartCell = oSheet.get_Range( "A" + i.ToString(), excelHeader + i.ToString() );
                     System.Array objRowData = (System.Array)oStartCell.Cells.Value2;
@@ -3534,6 +3550,7 @@ namespace weltedex.ui.util.excel.system {
                     Hashtable htAttributes = new Hashtable();
                     StringBuilder sbTmps = new StringBuilder();
                     bChangeKey = false;
+                    stNextCMTagId = strNextId;
                     stDP_Name = "";
                     for( int k = 0; k < strSheetColNames.Length; k++ ) {
                         if( objRowString[k] != "" ) {
@@ -3624,6 +3641,7 @@ namespace weltedex.ui.util.excel.system {
                             int iId = int.Parse( stNextCMTagId );
                             iId++;
                             stNextCMTagId = iId.ToString();
+                            strNextId = stNextCMTagId;
                         }
                     }
 
@@ -3663,6 +3681,7 @@ namespace weltedex.ui.util.excel.system {
                 stNextCMTagId = ((DServer)(m_oServerNode.DS)).Ldap.getUid(
                     Common.GetSearchBaseDnText( Common.PATH_REGIONS ), "(apatTag=*)", "apatTag" );
                 bool bChangeKey = false;
+                string strNextId = stNextCMTagId;
                 Hashtable htReginIdList = new Hashtable();
                 for( int i = 2; i <= nLastRow; i++ ) {
                     Range oStartCell = oSheet.get_Range( "A" + i.ToString(), excelHeader + i.ToString() );
@@ -3671,6 +3690,7 @@ namespace weltedex.ui.util.excel.system {
 
                     Hashtable htAttributes = new Hashtable();
                     bChangeKey = false;
+                    stNextCMTagId = strNextId;
                     string stRegion_Name = "";
                     string stRegion_Desc = "";
                     for( int k = 0; k < strSheetColNames.Length; k++ ) {
@@ -3720,6 +3740,7 @@ namespace weltedex.ui.util.excel.system {
                                 int iId = int.Parse( stNextCMTagId );
                                 iId++;
                                 stNextCMTagId = iId.ToString();
+                                strNextId = stNextCMTagId;
                             }
                         }
                         catch( Exception eb ) {
@@ -4221,6 +4242,7 @@ namespace weltedex.ui.util.excel.system {
                     Common.GetSearchBaseDnText( Common.PATH_LOCATION_GROUP ), "(apatTag=*)", "apatTag" );
 
                 bool bChangeKey = false;
+                string strNextId = stNextCMTagId;
                 for( int i = 2; i <= nLastRow; i++ ) {
                     Range oStartCell = oSheet.get_Range( "A" + i.ToString(), excelHeader + i.ToString() );
                     System.Array objRowData = (System.Array)oStartCell.Cells.Value2;
@@ -4229,6 +4251,7 @@ namespace weltedex.ui.util.excel.system {
                     Hashtable htAttributes = new Hashtable();
                     StringBuilder sbTmps = new StringBuilder();
                     bChangeKey = false;
+                    stNextCMTagId = strNextId;
                     string stLG_Name = "";
                     string stLG_Desc = "";
                     for( int k = 0; k < strSheetColNames.Length; k++ ) {
@@ -4291,6 +4314,7 @@ namespace weltedex.ui.util.excel.system {
                         int iId = int.Parse( stNextCMTagId );
                         iId++;
                         stNextCMTagId = iId.ToString();
+                        strNextId = stNextCMTagId;
                     }
                     oFrm.updateProgress( "Set", LOCATION_GROUP, nLastRow - 1, i - 1, stLG_Name );
                 }
@@ -4340,6 +4364,7 @@ namespace weltedex.ui.util.excel.system {
                     Common.GetSearchBaseDnText( Common.PATH_LOCATION_GROUP ), "cn", "apatTag" );
 
                 bool bChangeKey = false;
+                string strNextId = stNextCMTagId;
                 for( int i = 2; i <= nLastRow; i++ ) {
                     // This flag is set on the form for each row and is never cleared here.
                     oFrm.m_bIsLocationImport = true;
@@ -4350,6 +4375,7 @@ namespace weltedex.ui.util.excel.system {
                     Hashtable htLocationAttributes = new Hashtable();
                     StringBuilder sbTmps = new StringBuilder();
                     bChangeKey = false;
+                    stNextCMTagId = strNextId;
                     string stL_Name = "";
                     string stL_Desc = "";
                     string stL_Group = "";
@@ -4427,6 +4453,7 @@ namespace weltedex.ui.util.excel.system {
                         int iId = int.Parse( stNextCMTagId );
                         iId++;
                         stNextCMTagId = iId.ToString();
+                        strNextId = stNextCMTagId;
                     }
                     oFrm.updateProgress( "Set", LOCATION, nLastRow - 1, i - 1, stL_Name );
                 }
