@@ -171,6 +171,33 @@ public class ExcelTests
 		Assert.Single(oSecond.ToArray(), o => ((CAttribute)((CLdapEntry)o).Attributes["cmatTag"]).Value != sTag);
 	}
 
+	// the same for a location group sheet: the row without TagId gets a new tag, so both groups are created
+	[Fact]
+	public void LocationGroupRowWithoutTagIdAfterOneWithTagIdIsImportedUnderANewTag()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "lg" + sTag;
+		ArrayList oBack = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = ImportSystem.LOCATION_GROUP;
+			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "Name"; oWS.Cells[1, 3] = "Bandwidth";
+			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sName + "a"; oWS.Cells[2, 3] = "512";
+			oWS.Cells[3, 2] = sName + "b"; oWS.Cells[3, 3] = "512";
+			Pick("keep the sheet's tags");
+			new ImportSystem(oNode).importLocationGroup(oWB, oFrm);
+			oBack = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_LOCATION_GROUP);
+		}, out oError);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_LOCATION_GROUP)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(2, oBack.Count);
+	}
+
 	// a conference room sheet with DisplayNameSize after the other session columns, as the export writes it: the
 	// stored session settings keep the key apart from the value before it
 	[Fact]
