@@ -131,9 +131,21 @@ public class CdrTests : IDisposable
 	[Fact]
 	public void CallUsageOnSQLiteLoadsTheDaysLogFromTheCallManagersCdrFolder()
 	{
+		Assert.Equal("60", UsageOnSQLite(new DateTime(2020, 3, 11), "call_id=1&call_datetime=2020-03-11 09:10:00&call_duration=60&call_state_cause=900"));
+	}
+
+	[Fact]
+	public void CallUsageOnSQLiteLoadsALogLineThatRepeatsAKey()
+	{
+		Assert.Equal("60", UsageOnSQLite(new DateTime(2020, 3, 12), "call_id=1&call_datetime=2020-03-12 09:10:00&call_duration=60&call_duration=60&call_state_cause=900"));
+	}
+
+	// the call usage of a day whose log holds one line
+	static string UsageOnSQLite(DateTime oDay, string sLine)
+	{
 		// the call manager's log of the day where the device keeps it, /hd/cdr on its FTP (the seed's PBX device)
-		string sLog = Path.Combine(Path.GetTempPath(), "cdr-20200311.log");
-		File.WriteAllText(sLog, "call_id=1&call_datetime=2020-03-11 09:10:00&call_duration=60&call_state_cause=900\n");
+		string sLog = Path.Combine(Path.GetTempPath(), "cdr-" + oDay.ToString("yyyyMMdd") + ".log");
+		File.WriteAllText(sLog, sLine + "\n");
 		FtpClient ftp = new FtpClient("127.0.0.1", "pbxadmin", "router", 30, 2121);
 		ftp.ChangeDir("/hd/cdr");
 		ftp.Upload(sLog);
@@ -143,27 +155,9 @@ public class CdrTests : IDisposable
 		Common.CDR_FOLDER = Common.CDR_TMP_FOLDER = Path.Combine(Path.GetTempPath(), "cdr" + Guid.NewGuid().ToString("N"));
 		Common.CDR = new CdrManager();
 		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(Connected());
-		try { Load(oForm, new DateTime(2020, 3, 11), false); }
+		try { Load(oForm, oDay, false); }
 		finally { Common.DBt = DatabaseType.dtPostgres; }
-		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
-	}
-
-	[Fact]
-	public void CallUsageOnSQLiteLoadsALogLineThatRepeatsAKey()
-	{
-		string sLog = Path.Combine(Path.GetTempPath(), "cdr-20200312.log");
-		File.WriteAllText(sLog, "call_id=1&call_datetime=2020-03-12 09:10:00&call_duration=60&call_duration=60&call_state_cause=900\n");
-		FtpClient ftp = new FtpClient("127.0.0.1", "pbxadmin", "router", 30, 2121);
-		ftp.ChangeDir("/hd/cdr");
-		ftp.Upload(sLog);
-		ftp.Close();
-		Common.DBt = DatabaseType.dtSQLite;
-		Common.CDR_FOLDER = Common.CDR_TMP_FOLDER = Path.Combine(Path.GetTempPath(), "cdr" + Guid.NewGuid().ToString("N"));
-		Common.CDR = new CdrManager();
-		CallUsageStatisticsFrm oForm = new CallUsageStatisticsFrm(Connected());
-		try { Load(oForm, new DateTime(2020, 3, 12), false); }
-		finally { Common.DBt = DatabaseType.dtPostgres; }
-		Assert.Equal("60", Cell(oForm, "tStatistics", 9, 1));
+		return Cell(oForm, "tStatistics", 9, 1);
 	}
 
 	// the node of the directory cdr.exe logged in to
