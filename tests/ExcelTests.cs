@@ -151,13 +151,8 @@ public class ExcelTests
 		Exception oError;
 		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 		{
-			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = "phone num";
-			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "PhoneNum";
-			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = "8" + sTag;
-			oWS.Cells[3, 2] = "6" + sTag;
+			Excel.Workbook oWB = PhoneNumSheet(oFrm, sTag, "8" + sTag);
+			((Excel.Worksheet)oWB.Worksheets["phone num"]).Cells[3, 2] = "6" + sTag;
 			Pick("keep the sheet's tags");
 			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(oWB, oFrm);
 			oFirst = oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM);
@@ -238,12 +233,7 @@ public class ExcelTests
 		Exception oError;
 		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 		{
-			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = "phone num";
-			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "PhoneNum";
-			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sNumber;
+			Excel.Workbook oWB = PhoneNumSheet(oFrm, sTag, sNumber);
 			Pick("keep the sheet's tags");
 			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(oWB, oFrm);
 			oKept = oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM);
@@ -294,6 +284,18 @@ public class ExcelTests
 		Assert.True(bDone, "the import did not finish (a message box is open)");
 		Assert.Null(oError);
 		Assert.Equal(new object[] { 1, 1, 1, 1, 1, 1 }, oDefaults.ToArray());
+	}
+
+	// a workbook whose phone number sheet holds one row, with its TagId
+	static Excel.Workbook PhoneNumSheet(ExcelExportImport oFrm, string sTag, string sNumber)
+	{
+		oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
+		Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+		Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+		oWS.Name = "phone num";
+		oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "PhoneNum";
+		oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sNumber;
+		return oWB;
 	}
 
 	static ArrayList Dns(DServer oDs, string[] sPaths)
