@@ -237,8 +237,8 @@ namespace weltedex.comm {
         public static ConnectInfo GetCmDefConnectInfo(MenuNode oServerNode) {
             DServer ds = (DServer)oServerNode.DS;
 
-            // A single ConnectInfo object is reused for every entry. oDefConnInfo only refers to
-            // it, so after the loop it holds the values of the last entry read, not the first.
+            // A new ConnectInfo object is made for every entry, so oDefConnInfo keeps the values
+            // of the first entry read.
             ConnectInfo oCurConnInfo = new ConnectInfo();
             ConnectInfo oDefConnInfo = new ConnectInfo();
             try {
@@ -248,6 +248,7 @@ namespace weltedex.comm {
 
                 for (int j = 0; j < callManagerEntrys.Count; j++) {
                     CLdapEntry callManagerEntry = (CLdapEntry)callManagerEntrys[j];
+                    oCurConnInfo = new ConnectInfo();
                     // These defaults apply to each entry that does not set the matching key in
                     // apatProps.
                     String strHttpPort = "80";
@@ -385,10 +386,12 @@ namespace weltedex.comm {
                     if (cLdapEntry.Attributes.ContainsKey("apatProps")) {
                         String values = ((CAttribute)cLdapEntry.Attributes["apatProps"]).Value;
                         CAttributeTokenizer tokenizer = new CAttributeTokenizer(values, "&");
-                        // The port is taken as read with no fallback. If http.port is absent, the
-                        // port field is whatever GetKeyByValue returns, while id, password and
-                        // auth keep their defaults.
-                        strSipHttpPort = tokenizer.GetKeyByValue("http.port", "=");
+                        // If http.port is absent, the port keeps its default, as do id, password
+                        // and auth.
+                        String sTmpSipHttpPort = tokenizer.GetKeyByValue("http.port", "=");
+                        if (sTmpSipHttpPort.CompareTo(String.Empty) != 0) {
+                            strSipHttpPort = sTmpSipHttpPort;
+                        }
                         sTmpSipHttpId = tokenizer.GetKeyByValue("http.id", "=");
                         if (sTmpSipHttpId.CompareTo(String.Empty) != 0) {
                             strSipHttpId = sTmpSipHttpId;
@@ -480,9 +483,12 @@ namespace weltedex.comm {
 
                             String values = ((CAttribute)hashCm["cmatProps"]).Value;
                             CAttributeTokenizer tokenizer = new CAttributeTokenizer(values, "&");
-                            // As above, the port is not defaulted back to "80" when http.port is
+                            // As above, the port keeps its default of "80" when http.port is
                             // missing from cmatProps.
-                            strSipHttpPort = tokenizer.GetKeyByValue("http.port", "=");
+                            String strTempHttpPort = tokenizer.GetKeyByValue("http.port", "=");
+                            if (strTempHttpPort.CompareTo(String.Empty) != 0) {
+                                strSipHttpPort = strTempHttpPort;
+                            }
                             strTempHttpId = tokenizer.GetKeyByValue("http.id", "=");
                             if (strTempHttpId.CompareTo(String.Empty) != 0) {
                                 strSipHttpId = strTempHttpId;
@@ -550,18 +556,17 @@ namespace weltedex.comm {
                                 String[] strCmListGroup = strCmList.Split('&');
 
                                 if (strCmListGroup.Length > 0) {
-                                    // Can return an empty list when the first listed call manager
-                                    // has no entry. In that case the CM fallback below is not
+                                    // Can give an empty list when the first listed call manager
+                                    // has no entry. In that case the CM fallback below is
                                     // used.
-                                    return Common.GetCmProfileHostAndPort(oServerNode, strCmListGroup[0]);
+                                    AlCallMagagerHost = Common.GetCmProfileHostAndPort(oServerNode, strCmListGroup[0]);
                                 }
                             }
                         }
                     }
                 }
 
-                // Always true at this point, because nothing above adds to the list. Reaching here
-                // means the chain did not resolve.
+                // True at this point when the chain did not resolve to a call manager entry.
                 if (AlCallMagagerHost.Count == 0) {
                     String sHttpAuth = "FALSE";
                     if (((DServer)oServerNode.DS).CM.HttpAuth)
