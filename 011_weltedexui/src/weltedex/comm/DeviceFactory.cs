@@ -1268,6 +1268,7 @@ namespace weltedex.comm
 							// an optional fifth field. Only a fifth field of exactly "FALSE"
 							// switches the connection to plain HTTP.
 							string [] sProxySettings = alProxyList[i].ToString().Split('&');
+							IsHttps = true;
 							try
 							{
 								if (sProxySettings.Length >4 && sProxySettings[4].CompareTo("FALSE")==0)
@@ -1469,6 +1470,7 @@ namespace weltedex.comm
 					for(int i = 0 ; i < alProxyList.Count ; i++)
 					{
 						string [] sProxySettings = alProxyList[i].ToString().Split('&');
+						IsHttps = true;
 						try
 						{
 							if (sProxySettings.Length >4 && sProxySettings[4].CompareTo("FALSE")==0)
