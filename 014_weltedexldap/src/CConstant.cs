@@ -8,8 +8,8 @@ namespace weltedex.ldap
 	public class CConstant
 	{
 		/// <summary>
-		/// The message table is static but filled here, so getErrorMsg only works after at least
-		/// one CConstant has been constructed.
+		/// The message table is static but filled here; getErrorMsg constructs one CConstant
+		/// itself when the table has not been filled yet.
 		/// </summary>
 		public CConstant()
 		{
@@ -87,12 +87,14 @@ namespace weltedex.ldap
 		}
 
 		/// <summary>
-		/// Before any CConstant exists the table is null and this throws. An unknown code gives the
+		/// Before any CConstant exists this fills the table first. An unknown code gives the
 		/// fixed fallback text without the code, while a known one gives, for example, "Error code
 		/// [32] -&gt; NO_SUCH_OBJECT".
 		/// </summary>
 		static public string getErrorMsg(int nErrorCode)
 		{
+			if (m_oErrorHash == null)
+				new CConstant();
 			string strReturn = "No error message defined";
 			string strCode = nErrorCode.ToString();
 			if (m_oErrorHash.ContainsKey(strCode))
