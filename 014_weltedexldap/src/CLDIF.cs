@@ -148,16 +148,16 @@ namespace weltedex.ldap
                     if (nCurPos != -1 && !sLine.StartsWith(" ")) {    // '명확하게' 속성의 시작을 알 수 있는 행
                         nEqPos = nCurPos;
                         startPos = nCurPos + 1;
-                        // "attr::" marks a base64 value; a line ending right after the colon would
-                        // index past the end and throw.
-                        if (sLine[startPos] == ':') {       // 인코딩된 상태인지 마지막 위치로 확인
+                        // "attr::" marks a base64 value; a line ending right after the colon has
+                        // an empty value.
+                        if (startPos < sLine.Length && sLine[startPos] == ':') {       // 인코딩된 상태인지 마지막 위치로 확인
                             bIsBase64Format = true;
                             startPos++;
                         }
                         else {
                             bIsBase64Format = false;
                         }
-                        if (sLine[startPos] == ' ') startPos++;
+                        if (startPos < sLine.Length && sLine[startPos] == ' ') startPos++;
                         sAttr = sLine.Substring(0, nEqPos).ToLower();
                         oValue = new StringBuilder(sLine.Substring(startPos));
                         if (sAttr != null & oValue != null) {
@@ -170,7 +170,7 @@ namespace weltedex.ldap
                             else if (bIsBase64Format) {              // 속성값이 base64(인코딩)된 상태
                                 try {
                                     byte[] byteData = Convert.FromBase64String(oValue.ToString());
-                                    sValue = Encoding.UTF8.GetString(byteData);
+                                    sValue = Encoding.UTF8.GetString(byteData).Replace(m_sDefaultDomainDn, sNewDomainDn);
                                 }
                                 catch (FormatException) {
                                     sValue = oValue.Replace(m_sDefaultDomainDn, sNewDomainDn).ToString();
@@ -188,7 +188,7 @@ namespace weltedex.ldap
                         if (bIsBase64Format) {                  // 속성값이 base64(인코딩)된 상태
                             try {
                                 byte[] byteData = Convert.FromBase64String(oValue.ToString());
-                                sValue = Encoding.UTF8.GetString(byteData);
+                                sValue = Encoding.UTF8.GetString(byteData).Replace(m_sDefaultDomainDn, sNewDomainDn);
                             }
                             catch (FormatException) {
                                 sValue = oValue.Replace(m_sDefaultDomainDn, sNewDomainDn).ToString();
@@ -697,18 +697,23 @@ namespace weltedex.ldap
             for (int i = 0; i < sValue.Length; i++) {
                 if (i == bAmp && bAmp >= 0) {
                     oBuf.Append("&");
+                    i += 4;
                 }
-                if (i == bLt && bLt >= 0) {
+                else if (i == bLt && bLt >= 0) {
                     oBuf.Append("<");
+                    i += 3;
                 }
-                if (i == bGt && bGt >= 0) {
+                else if (i == bGt && bGt >= 0) {
                     oBuf.Append(">");
+                    i += 3;
                 }
-                if (i == bApos && bApos >= 0) {
+                else if (i == bApos && bApos >= 0) {
                     oBuf.Append("'");
+                    i += 5;
                 }
-                if (i == bQuot && bQuot >= 0) {
+                else if (i == bQuot && bQuot >= 0) {
                     oBuf.Append("\"");
+                    i += 5;
                 }
                 else {
                     oBuf.Append(sValue[i]);
