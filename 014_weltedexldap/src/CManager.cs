@@ -1240,9 +1240,10 @@ namespace weltedex.ldap
 							// Authenticate
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
-							// The retry uses isChildDelete false, so a subtree delete resumed here
-							// does not remove children.
-							deleteEntry(sDn);
+							// The retry keeps isChildDelete, so a subtree delete resumed here
+							// also removes children.
+							deleteEntry(sDn, isChildDelete);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
@@ -1320,12 +1321,12 @@ namespace weltedex.ldap
 
 					Novell.Directory.Ldap.LdapEntry newEntry = new Novell.Directory.Ldap.LdapEntry(sDestEntryDn, attributeSet);
 
-					// Leaf entries are deleted before the copy is added, so a failed add loses the
-					// entry; units are kept until their children have moved.
+					// Leaf entries are deleted after the copy is added, so a failed add keeps the
+					// source entry; units are kept until their children have moved.
+					m_oConn.Add(newEntry);
+
 					if(nEntryType != 1)
 						deleteEntry(sSrcDn);
-					
-					m_oConn.Add(newEntry);
 
 					// remove the reference, add new one
 					if(nEntryType == 5 || nEntryType == 6 || nEntryType == 4)
@@ -1463,6 +1464,7 @@ namespace weltedex.ldap
 										m_oConn.Bind(m_sUserDn, m_sPasswd);
 										
 										this.moveEntry(sSrcDn, sDestDn, nEntryType);
+										return;
 									} // recursive
 										
 								}
@@ -1582,10 +1584,11 @@ namespace weltedex.ldap
 							{
 								if(ldapEx.ResultCode == Novell.Directory.Ldap.LdapException.TIME_LIMIT_EXCEEDED)
 								{
-									// When the search runs out of time the base becomes 10000, so
-									// the result is at least 10001 when no larger value was read
-									// before the break.
-									nTmpUid = 10000;
+									// When the search runs out of time the base is raised to at
+									// least 10000, so the result is at least 10001 even when no
+									// larger value was read before the break.
+									if(nTmpUid < 10000)
+										nTmpUid = 10000;
 									break;
 								}
 								else if(ldapEx.ResultCode == Novell.Directory.Ldap.LdapException.CONNECT_ERROR)
@@ -1861,9 +1864,10 @@ namespace weltedex.ldap
 							// Authenticate
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
-							// After a reconnect retry the exception is still rethrown, so the
-							// caller sees an error even when the retry succeeded.
+							// After a reconnect the call is retried, and a failed retry throws
+							// its own error to the caller.
 							this.setProperty(sDn, oHash);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
@@ -1967,6 +1971,7 @@ namespace weltedex.ldap
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
 							this.setPropertyMultiValue(sDn, oHash);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
@@ -2054,6 +2059,7 @@ namespace weltedex.ldap
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
 							this.addProperty(sDn, oHash);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
@@ -2134,6 +2140,7 @@ namespace weltedex.ldap
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
 							this.removeOneProperty(sDn, sName, sValue);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
@@ -2213,6 +2220,7 @@ namespace weltedex.ldap
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
 							this.removeProperties(sDn, oNameList);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
