@@ -45,6 +45,8 @@ namespace weltedex.share.control
 			if(m_bManaged == true)
 			{
 				// Positional comparison, so reordering items counts as a change.
+				if(this.Items.Count != m_oItemHash.Count)
+					return true; // 개수가 다름.
 				for(int i = 0; i < this.Items.Count; i ++)
 				{
 					if(m_oItemHash[i].Equals(this.Items[i]) == false)
