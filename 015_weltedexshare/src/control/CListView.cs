@@ -103,8 +103,8 @@ namespace weltedex.share.control
 					// 현재 listview를 backup 한다.
 					m_oItemList.Add(this.Items[i]);
 
-					// The key is the row's position now, and NewItems looks clones up by current
-					// position.
+					// The key is the row's position now, and NewItems looks clones up by the row's
+					// position in m_oItemList.
 					m_oItemCloneList.Add(i, (ListViewItem)this.Items[i].Clone());
 				}
 				catch(Exception e)
@@ -166,8 +166,8 @@ namespace weltedex.share.control
 						if(m_oItemList.Contains(Items[i]) == true)
 						{
 							// Without a clone at this index, the row is judged only by membership.
-							if(i < m_oItemCloneList.Count)
-								oOldItem = (ListViewItem)m_oItemCloneList[i];
+							int nOldIndex = m_oItemList.IndexOf(Items[i]);
+							oOldItem = (ListViewItem)m_oItemCloneList[nOldIndex];
 						}
 
 						// 이벤트때 추가된 값은 tag에 값이 붙는다. oldItem에서 tag 검사
@@ -186,6 +186,11 @@ namespace weltedex.share.control
 							// item text 검사
 							for(int j = 0; j < this.Items[i].SubItems.Count; j ++)
 							{
+								if(j >= oOldItem.SubItems.Count)
+								{
+									array.Add(this.Items[i]);
+									break;
+								}
 								// CompareTo is culture-sensitive. Only the first differing cell is
 								// traced.
 								if(this.Items[i].SubItems[j].Text.CompareTo((oOldItem.SubItems[j]).Text) != 0)
