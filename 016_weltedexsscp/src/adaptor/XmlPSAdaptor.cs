@@ -144,6 +144,8 @@ namespace weltedex.sscp.adaptor
                             eCommand = (Cmds)Enum.Parse(typeof(Cmds), "SSCP_" + sNotifyName);
                             oResult = parseCommonContent(oXmlNode);
                         }
+                        if (oResult == null)
+                            continue;
                         ((SSCPResult)oResult).BindPort = nSscpPort;
                         // Responses are queued with the id the server echoed back, which lets the
                         // event manager match them to the request that was sent.
@@ -167,6 +169,8 @@ namespace weltedex.sscp.adaptor
                                 oResult = new AlarmResult(sNotifyName, oXmlNode);
                                 break;
                         }
+                        if (oResult == null)
+                            continue;
                         ((SSCPResult)oResult).BindPort = nSscpPort;
                         // Notifies are queued as SSCP_NOTIFY with event id 0, not matched to any
                         // request.
