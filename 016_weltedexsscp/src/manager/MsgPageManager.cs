@@ -76,6 +76,11 @@ namespace weltedex.sscp.manager
         public void AddPage(Int32 nCurrentPage, byte[] sPage, Int32 nSize)
         {
             FlagMessageItem oFlagMessage = new FlagMessageItem(sPage, nSize);
+            if (nCurrentPage - 1 < m_oPageList.Count)
+            {
+                m_oPageList[nCurrentPage - 1] = oFlagMessage;
+                return;
+            }
             m_oPageList.Insert(nCurrentPage - 1, oFlagMessage);
 
             if (m_oPageList.Count == m_nTotalPage) m_isComplatePage = true;
@@ -216,7 +221,7 @@ namespace weltedex.sscp.manager
             for (Int32 i = 0; i < m_oMsgList.Count; i++)
             {
                 PageInfoItem oPageInfo = (PageInfoItem)m_oMsgList[i];
-                if (oPageInfo.MessageKey == nMsgKey) return oPageInfo;
+                if ((Int32)oPageInfo.MessageKey == nMsgKey) return oPageInfo;
             }
             return null;
         }
@@ -247,7 +252,7 @@ namespace weltedex.sscp.manager
             {
                 PageInfoItem oPageInfo = (PageInfoItem)m_oMsgList[i];
 
-                if (oPageInfo.MessageKey == nMsgKey)
+                if ((Int32)oPageInfo.MessageKey == nMsgKey)
                 {
                     String sRetMsgContent = "";
 
@@ -278,7 +283,7 @@ namespace weltedex.sscp.manager
             {
                 oPageInfo = (PageInfoItem)m_oMsgList[i];
 
-                if (oPageInfo.MessageKey == nMsgKey)
+                if ((Int32)oPageInfo.MessageKey == nMsgKey)
                 {
                     for (Int32 j = 0; j < oPageInfo.PageList.Count; j++)
                     {
@@ -291,7 +296,7 @@ namespace weltedex.sscp.manager
 
             // After the loop oPageInfo holds the last entry checked, so a key mismatch here means
             // the key was not found.
-            if (oPageInfo == null || oPageInfo.MessageKey != nMsgKey) return null;
+            if (oPageInfo == null || (Int32)oPageInfo.MessageKey != nMsgKey) return null;
 
             byte[] arrRetMsgContent = new byte[nReturnBufferSize];
 
@@ -323,7 +328,7 @@ namespace weltedex.sscp.manager
             for (Int32 i = 0; i < m_oMsgList.Count; i++)
             {
                 PageInfoItem pageInfo = (PageInfoItem)m_oMsgList[i];
-                if (pageInfo.MessageKey == nMsgKey) 
+                if ((Int32)pageInfo.MessageKey == nMsgKey) 
                 {
                     m_oMsgList.RemoveAt(i);
                     return;
