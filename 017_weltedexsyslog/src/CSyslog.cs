@@ -129,7 +129,7 @@ namespace weltedex.syslog
 		{
 			get
 			{
-				return this.m_sContentValue.ToString();
+				return this.m_sContentValue;
 			}
 		}
 		public string ApcmContentHeader
