@@ -1202,10 +1202,8 @@ namespace weltedex.ldap
 										// Authenticate
 										m_oConn.Bind(m_sUserDn, m_sPasswd);
 										
-										// After the reconnect retry the exception still falls
-										// through to the throw below, so the caller sees an error
-										// even if the retry worked.
-										this.deleteEntry(sDn);
+										this.deleteEntry(sDn, isChildDelete);
+										return;
 									}
 											
 								}
@@ -1306,6 +1304,7 @@ namespace weltedex.ldap
 									m_oConn.Bind(m_sUserDn, m_sPasswd);
 									
 									this.moveEntry(sSrcDn, sDestDn, nEntryType);
+									return;
 								}
 									
 							}
@@ -1524,6 +1523,7 @@ namespace weltedex.ldap
 							m_oConn.Bind(m_sUserDn, m_sPasswd);
 
 							this.moveEntry(sSrcDn, sDestDn, nEntryType);
+							return;
 						}
 					}
 					throw new System.Exception(CConstant.getErrorMsg(ldapEx.ResultCode) + "\r\n" + ldapEx.LdapErrorMessage);
