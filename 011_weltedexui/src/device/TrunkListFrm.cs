@@ -1099,8 +1099,6 @@ namespace weltedex.ui.device
                     try
                     {
                         ArrayList oCallManagerList = weltedex.comm.Common.GetCallManagerAllHost(m_oServerNode);
-                        // isDigest is set once for the whole loop. After any call server marks
-                        // digest as "FALSE", every later server is also contacted without digest.
                         bool isDigest = true;
 
                         for (int i = 0; i < oCallManagerList.Count; i++)
@@ -1115,6 +1113,7 @@ namespace weltedex.ui.device
 
                             try
                             {
+                                isDigest = true;
                                 if (sSplit.Length > 4 && sSplit[4].CompareTo("FALSE") == 0)
                                     isDigest = false;
 

@@ -2122,6 +2122,7 @@ namespace weltedex.ui.device.prop
                                         // and 3 are passed through to CSocketMgr. An optional
                                         // element 4 equal to "FALSE" turns off HTTPS.
                                         string[] saElements = sElements.Split('&');
+                                        bUseHttps = true;
                                         if (saElements.Length > 4 && saElements[4].CompareTo("FALSE") == 0)
                                             bUseHttps = false;
                                         
