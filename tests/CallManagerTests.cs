@@ -64,6 +64,29 @@ public class CallManagerTests
 
 	static string Value(CLdapEntry oEntry, string sName) { return ((CAttribute)oEntry.Attributes[sName]).Value; }
 
+	// a call manager whose properties don't name http.port is reached on the default port 80
+	[Fact]
+	public void CallManagerWithoutHttpPortIsReachedOnPort80()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		Hashtable oNew = new Hashtable();
+		oNew.Add("cn", new CAttribute("cn", "cm"));
+		oNew.Add("apatNetDomain", new CAttribute("apatNetDomain", "name=lan&ip=127.0.0.2"));
+		oNew.Add("apatProps", new CAttribute("apatProps", "http.id=admin"));
+		string sDn = oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, oNew).getDn();
+		try
+		{
+			Assert.Equal(new object[] { "127.0.0.2&80&admin&router&TRUE" }, Common.GetCmProfileHostAndPort(oNode, sTag).ToArray());
+		}
+		finally
+		{
+			oLdap.deleteEntry(sDn);
+			((DServer)oNode.DS).Disconnect();
+		}
+	}
+
 	// C10: a preference profile made in its dialog keeps the call manager moved into it, and shows in the list
 	[Fact]
 	public void PreferenceProfileDialogKeepsThePickedCallManager()

@@ -93,6 +93,33 @@ public class ServersTests
 		oLdap.Disconnect();
 	}
 
+	// a move whose copy can't be added (the name is taken at the destination) keeps the source
+	[Fact]
+	public void MoveOntoATakenNameKeepsTheSource()
+	{
+		string sBase;
+		CManager oLdap = Login(out sBase);
+		string sRoot = oLdap.createOUEntry("ou=devices," + sBase, "t" + Guid.NewGuid().ToString("N").Substring(0, 8)).getDn();
+		try
+		{
+			string[] asOu = new string[2];
+			for (int i = 0; i < 2; i++)
+			{
+				asOu[i] = oLdap.createOUEntry(sRoot, "ou" + i).getDn();
+				Hashtable oNew = new Hashtable();
+				oNew.Add("cn", new CAttribute("cn", "phone " + i));
+				oLdap.createCommonEntry(asOu[i], "apatTag", "7", new string[] { "apocDevice", "cmocDevice" }, oNew);
+			}
+			Assert.ThrowsAny<Exception>(() => oLdap.moveEntry("apatTag=7," + asOu[0], asOu[1], 5));
+			Assert.Equal("phone 0", Value(oLdap, "apatTag=7," + asOu[0], "cn"));
+		}
+		finally
+		{
+			oLdap.deleteEntry(sRoot, true);
+			oLdap.Disconnect();
+		}
+	}
+
 	[Fact]
 	public void CallManagerBindsAndKeepsAGainSetByCli()
 	{
@@ -188,5 +215,19 @@ public class ServersTests
 		Assert.True(oPages.addPacketPage(9, 2, 2, abBuffer, 7));
 		Assert.Equal("<SSCP></SSCP>", oPages.GetMsgComplatePageBytes(9));
 	}
-}
 
+	// a page sent again is kept once; a key above Int32.MaxValue arrives as a negative number
+	[Fact]
+	public void PageManagerKeepsARepeatedPageOnceAndFindsNegativeKeys()
+	{
+		PacketPageManager oPages = new PacketPageManager();
+		byte[] abFirst = Encoding.UTF8.GetBytes("<SSCP>"), abLast = Encoding.UTF8.GetBytes("</SSCP>");
+		foreach (int nKey in new int[] { 9, -5 })
+		{
+			Assert.False(oPages.addPacketPage(nKey, 1, 2, abFirst, 6));
+			Assert.False(oPages.addPacketPage(nKey, 1, 2, abFirst, 6));
+			Assert.True(oPages.addPacketPage(nKey, 2, 2, abLast, 7));
+			Assert.Equal("<SSCP></SSCP>", oPages.GetMsgComplatePageBytes(nKey));
+		}
+	}
+}

@@ -166,6 +166,27 @@ public class ShareTests
 		Assert.Equal("10.0.0.10", tb.Text);
 	}
 
+	// a row removed after the snapshot leaves the others unchanged; a cell added to a row, or an item
+	// listed twice, is a change
+	[Fact]
+	public void ListsCompareEachRowWithItsOwnSnapshot()
+	{
+		CListView lv = new CListView();
+		for (int i = 0; i < 3; i++)
+			lv.Items.Add(new ListViewItem("row" + i));
+		lv.addedItems();
+		lv.Items.RemoveAt(0);
+		Assert.Empty(lv.NewItems);
+		lv.Items[1].SubItems.Add("G729");
+		Assert.Equal(new object[] { lv.Items[1] }, lv.NewItems.ToArray());
+
+		CListBox lb = new CListBox();
+		lb.Items.AddRange(new object[] { "a", "b" });
+		lb.addedItems();
+		lb.Items.Add("a");
+		Assert.True(lb.isChanged());
+	}
+
 	[Fact]
 	public void ListViewReportsTheRowOfAnEmbeddedComboTheUserChanged()
 	{
