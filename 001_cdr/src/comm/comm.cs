@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using UpdatableListView = System.Windows.Forms.ListView;
 using Npgsql;
 
 
