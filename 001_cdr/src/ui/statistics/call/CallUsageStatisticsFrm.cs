@@ -961,7 +961,7 @@ namespace cdr.ui.statistics.call
             {
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
-                    reader = (NpgsqlDataReader)Common.DM.ExecuteReader(strSQL);
+                    reader = Common.DM.ExecuteReader(strSQL);
                     while (((NpgsqlDataReader)reader).Read())
                     {
                         int hour = int.Parse(((NpgsqlDataReader)reader)["hour_domain"].ToString());

@@ -224,7 +224,7 @@ namespace cdr.ui.statistics.call
             {
                 for (int i = 0; i < 24; i++)
                 {
-                    string[] strItem = { ((int)(i)).ToString() + ":00", "0", "0", "0", "0", "0", "0", "0", "0" };
+                    string[] strItem = { i.ToString() + ":00", "0", "0", "0", "0", "0", "0", "0", "0" };
                     Row row = new Row(strItem);
                     tStatistics.TableModel.Rows.Add(row);
                 }
@@ -233,7 +233,7 @@ namespace cdr.ui.statistics.call
             {
                 for (int i = 0; i < 31; i++)
                 {
-                    string[] strItem = { ((int)(i + 1)).ToString(), "0", "0", "0", "0", "0", "0", "0", "0" };
+                    string[] strItem = { (i + 1).ToString(), "0", "0", "0", "0", "0", "0", "0", "0" };
                     Row row = new Row(strItem);
                     tStatistics.TableModel.Rows.Add(row);
                 }
@@ -718,7 +718,7 @@ namespace cdr.ui.statistics.call
                     // The bucket value is the hour (0 to 23) in daily mode or the day of the month
                     // (1 to 31) in monthly mode. It is used directly as the row index into the
                     // table that InitTableData pre-filled.
-                    int nStatisticsRow = int.Parse(((object)(oReader["day_domain"])).ToString());
+                    int nStatisticsRow = int.Parse(oReader["day_domain"].ToString());
                     // Monthly rows are zero-based while days start at 1, so day 1 maps to row 0
                     // and day 31 to row 30. Hours already start at 0 and are left as they are. The
                     // > 0 guard keeps a bucket of 0 from becoming -1.
@@ -732,21 +732,21 @@ namespace cdr.ui.statistics.call
                     Row row = tStatistics.TableModel.Rows[nStatisticsRow];
                     if (row != null)
                     {
-                        string sTotal = ((object)(oReader["total"])).ToString();
-                        string sNormal = ((object)(oReader["normal"])).ToString();
-                        string sPickup = ((object)(oReader["pickup"])).ToString();
-                        string sConference = ((object)(oReader["conference"])).ToString();
-                        string sPark = ((object)(oReader["park"])).ToString();
-                        string sTransfer = ((object)(oReader["transfer"])).ToString();
-                        string sAccp = ((object)(oReader["accp"])).ToString();
+                        string sTotal = oReader["total"].ToString();
+                        string sNormal = oReader["normal"].ToString();
+                        string sPickup = oReader["pickup"].ToString();
+                        string sConference = oReader["conference"].ToString();
+                        string sPark = oReader["park"].ToString();
+                        string sTransfer = oReader["transfer"].ToString();
+                        string sAccp = oReader["accp"].ToString();
 
-                        string sNoAnswer = ((object)(oReader["no_answer"])).ToString();
-                        string sNotAnswer = ((object)(oReader["not_answer"])).ToString();
-                        string sBusy = ((object)(oReader["busy"])).ToString();
-                        string sNotAllowed = ((object)(oReader["not_allowed"])).ToString();
-                        string sDestination = ((object)(oReader["dest_not_obt"])).ToString();
-                        string sBusyTrunk = ((object)(oReader["trunk_busy"])).ToString();
-                        string sCallCanceled = ((object)(oReader["call_cancelled"])).ToString();
+                        string sNoAnswer = oReader["no_answer"].ToString();
+                        string sNotAnswer = oReader["not_answer"].ToString();
+                        string sBusy = oReader["busy"].ToString();
+                        string sNotAllowed = oReader["not_allowed"].ToString();
+                        string sDestination = oReader["dest_not_obt"].ToString();
+                        string sBusyTrunk = oReader["trunk_busy"].ToString();
+                        string sCallCanceled = oReader["call_cancelled"].ToString();
 
                         int nNormal1 = 0;
                         int nNormal2 = 0;
@@ -1457,28 +1457,28 @@ namespace cdr.ui.statistics.call
                 sw.WriteLine("				<td width=\"56\" bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\">");
                 // Header text comes from the live columns, so the SQLite relabelling and the Hour
                 // or Day title carry over.
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcTime).Text + "</font></td>");
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcTime.Text + "</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font color=\"#FFFFFF\" face=\"Arial\" style=\"font-size: 9pt\">" + ((Column)tcInCompletionCall).Text);
+                sw.WriteLine("				<font color=\"#FFFFFF\" face=\"Arial\" style=\"font-size: 9pt\">" + tcInCompletionCall.Text);
                 sw.WriteLine("				</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcNoAnswer).Text);
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcNoAnswer.Text);
                 sw.WriteLine("				</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcBusy).Text + "</font></td>");
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcBusy.Text + "</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcNotAllowed).Text);
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcNotAllowed.Text);
                 sw.WriteLine("				</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcDestination).Text);
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcDestination.Text);
                 sw.WriteLine("				</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcBusyTrunk).Text);
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcBusyTrunk.Text);
                 sw.WriteLine("				</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcCallCanceled).Text + "</font></td>");
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcCallCanceled.Text + "</font></td>");
                 sw.WriteLine("				<td bgcolor=\"#333333\" bordercolorlight=\"#CCCCCC\" width=\"100\">");
-                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + ((Column)tcOthers).Text + "</font></td>");
+                sw.WriteLine("				<font face=\"Arial\" color=\"#FFFFFF\" style=\"font-size: 9pt\">" + tcOthers.Text + "</font></td>");
                 sw.WriteLine("			</tr>");
 
                 // One HTML row per table row: 24 or 31.
