@@ -97,7 +97,7 @@ namespace selmerex {
 				switch ( nCommandId ) {
 					// Both requests from loadSystemSubInfo come back under this one command id.
 					// They are told apart below by the CLI text they were sent with.
-					case 1700:
+					case (int)Cmds.SSCP_CLI:
 						SscpCliResult oResult = (SscpCliResult)arg;
 						// The cursor is reset before the error check, so a failed command still
 						// leaves the default cursor. Only this page's own two queries are reported

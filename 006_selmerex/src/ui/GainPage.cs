@@ -99,7 +99,7 @@ namespace selmerex.ui
                 {
                     // Every CLI reply arrives under this id. The command text in oResult.Cli tells
                     // the port list, the max-port query and an apply batch apart.
-                    case 1700:
+                    case (int)Cmds.SSCP_CLI:
                         SscpCliResult oResult = (SscpCliResult)arg;
                         this.Cursor = Cursors.Default;
                         // A nonzero ResultId ends handling here, so on failure the table and Apply
