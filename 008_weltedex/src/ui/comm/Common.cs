@@ -34,9 +34,9 @@ namespace weltedex.ui.comm
         public static string RECOVERY_DIRECTORY_PATH = "";
         public static string CM_APOS_VERSION = "8.47";
 
-        public static int MAINTENANCE_MODE = (int)0;
-        public static int RECOVERY_MODE = (int)0;
-        public static int RECOVERY_TYPE = (int)0;
+        public static int MAINTENANCE_MODE = 0;
+        public static int RECOVERY_MODE = 0;
+        public static int RECOVERY_TYPE = 0;
 
         public static bool UPLOAD_CALL_MANAGER_IMAGE = false;
         public static bool RECOVERY_CUSTOM_CALL_MANAGER_RESOURCE = false;
@@ -69,17 +69,17 @@ namespace weltedex.ui.comm
         public static string SERVER_DOMAIN = "";
         public static string ID = "root";
         public static string PASSWORD = "router";
-        public static int FTP_CTRL_PORT = (int)21;
-        public static int FTP_DATA_PORT = (int)20;
+        public static int FTP_CTRL_PORT = 21;
+        public static int FTP_DATA_PORT = 20;
         public static bool PASSIVE = true;
-        public static int HTTP_PORT = (int)80;
+        public static int HTTP_PORT = 80;
         public static bool AUTHENTICATION = false;
-        public static int LDAP_PORT = (int)389;
+        public static int LDAP_PORT = 389;
         public static string LDAP_ID = "administrator";
         public static string LDAP_PASSWORD = "router";
-        public static int LDAP_TIMEOUT = (int)30;
+        public static int LDAP_TIMEOUT = 30;
         public static string LDAP_DN = "";
-        public static int RESULT_PROCESS = (int)0;
+        public static int RESULT_PROCESS = 0;
 
         public static string DN_BASE = "dc=minetor,dc=com";
         public static string DN_BUILT_IN_USER = "ou=_builtInUsers,ou=users," + DN_BASE;
