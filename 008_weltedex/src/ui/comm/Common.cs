@@ -134,7 +134,7 @@ namespace weltedex.ui.comm
 
         public static Hashtable UPGRADE_SERVER_URL_LIST = new Hashtable();
 
-        #region asdasdsadccqwnftp0909
+        #region Functions
         
         /// <summary>
         /// This needs SYSTEM_TYPE to be set first, which prvGetModelType does. The Linux branch
