@@ -69,11 +69,11 @@ namespace weltedex.search
 						int nTotalCount = 0;
 						int nMaxId = 0;
 
-						ArrayList devices0A = m_oLdap.searchAllDirectory("(|(objectClass=apocDevice)(objectClass=cmocDevice))", comm.Common.PATH_DEVICES);
+						ArrayList oDevices = m_oLdap.searchAllDirectory("(|(objectClass=apocDevice)(objectClass=cmocDevice))", comm.Common.PATH_DEVICES);
 
-						for(int i =0;i<devices0A.Count;i++)
+						for(int i =0;i<oDevices.Count;i++)
 						{
-							CLdapEntry oEntry = (CLdapEntry)devices0A[i];
+							CLdapEntry oEntry = (CLdapEntry)oDevices[i];
 							string sDn1 = oEntry.getDn().Substring(oEntry.getDn().IndexOf(',')+1);
 							if(sDn1.CompareTo(sDn)==0)
 							{
@@ -94,8 +94,8 @@ namespace weltedex.search
 					}
 					else if(sDn.IndexOf(comm.Common.PATH_DEVICES) != -1)
 					{
-						ArrayList devices0B = m_oLdap.searchDirectory("(objectClass=apocDevice)", sDn);
-						attrs.Add("apatEntryCount", new CAttribute("apatEntryCount", devices0B.Count.ToString(), false));
+						ArrayList oDevices = m_oLdap.searchDirectory("(objectClass=apocDevice)", sDn);
+						attrs.Add("apatEntryCount", new CAttribute("apatEntryCount", oDevices.Count.ToString(), false));
 						m_oLdap.setPropertyMultiValue(sDn, attrs);
 					}
 					else if(comm.Common.PATH_TERMINALS.CompareTo(sDn) == 0)
