@@ -679,8 +679,8 @@ namespace cdr.ui.statistics.call
         private void initCombo()
         {
             cbMode.Items.Clear();
-            cbMode.Items.Add(new ListObject(0, "Daily"));
-            cbMode.Items.Add(new ListObject(1, "Monthly"));
+            cbMode.Items.Add(new ListObject(Common.VM_DAILY, "Daily"));
+            cbMode.Items.Add(new ListObject(Common.VM_MONTHLY, "Monthly"));
             cbMode.SelectedIndex = 0;
         }
 
@@ -728,7 +728,7 @@ namespace cdr.ui.statistics.call
         {
             this.tStatistics.TableModel.Rows.Clear();
 
-            if (nType == 0)
+            if (nType == Common.VM_DAILY)
             {
                 for (int i = 0; i < 24; i++)
                 {
@@ -823,12 +823,12 @@ namespace cdr.ui.statistics.call
             if (Common.DBt == DatabaseType.dtSQLite)
             {
                 ArrayList oFilenames = new ArrayList();
-                if (oObj.GetId() == 0)
+                if (oObj.GetId() == Common.VM_DAILY)
                 {
                     // One log file per day, named by date in the cdr-yyyyMMdd.log form.
                     oFilenames.Add("cdr-" + oDateTime.ToString("yyyyMMdd") + ".log");
                 }
-                else if (oObj.GetId() == 1)
+                else if (oObj.GetId() == Common.VM_MONTHLY)
                 {
                     DateTime dtt = new DateTime(oDateTime.Year, oDateTime.Month, 1);
                     // Always produces 31 file names for consecutive days, starting at the 1st of
@@ -852,7 +852,7 @@ namespace cdr.ui.statistics.call
                 }
             }
 
-            if (oObj.GetId() == 0)
+            if (oObj.GetId() == Common.VM_DAILY)
             {
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
@@ -968,7 +968,7 @@ namespace cdr.ui.statistics.call
                         // In monthly mode the database returns day 1..31, and row index 0..30
                         // holds days 1..31. For example, day 5 maps to row 4. Hour values 0..23
                         // map directly to rows.
-                        if (oObj.GetId() == 1 && hour > 0) hour--;
+                        if (oObj.GetId() == Common.VM_MONTHLY && hour > 0) hour--;
                         Row row = tStatistics.TableModel.Rows[hour];
                         if(row != null)
                         {
@@ -985,7 +985,7 @@ namespace cdr.ui.statistics.call
                         // reads as 7. Postgres extract returns a number, so both paths end up with
                         // the same integer.
                         int hour = int.Parse(((SQLiteDataReader)reader)["hour_domain"].ToString());
-                        if (oObj.GetId() == 1 && hour > 0) hour--;
+                        if (oObj.GetId() == Common.VM_MONTHLY && hour > 0) hour--;
                         Row row = tStatistics.TableModel.Rows[hour];
                         if (row != null)
                         {
@@ -1020,7 +1020,7 @@ namespace cdr.ui.statistics.call
                 // ClearChart had set it to 0.
                 chart.Data.Points = idx;
 
-                if (oObj.GetId() == 0)
+                if (oObj.GetId() == Common.VM_DAILY)
                 {
                     tcTime.Text = "Hour";
                     chart.AxisX.Title.Text = "Hour";
@@ -1092,7 +1092,7 @@ namespace cdr.ui.statistics.call
         private void btnPrev_Click(object sender, EventArgs e)
         {
             ListObject oObj = (ListObject)cbMode.SelectedItem;
-            if (oObj.GetId() == 0)
+            if (oObj.GetId() == Common.VM_DAILY)
             {
                 // Daily mode steps one day back. Monthly mode steps one calendar month back, and
                 // AddMonths clamps the day, so Mar 31 becomes Feb 28 or 29.
@@ -1108,7 +1108,7 @@ namespace cdr.ui.statistics.call
         private void btnNext_Click(object sender, EventArgs e)
         {
             ListObject oObj = (ListObject)cbMode.SelectedItem;
-            if (oObj.GetId() == 0)
+            if (oObj.GetId() == Common.VM_DAILY)
             {
                 dtpDate.Value = dtpDate.Value.AddDays(1);
             }

@@ -162,8 +162,8 @@ namespace cdr.ui.statistics.call
         private void initCombo()
         {
             cbMode.Items.Clear();
-            cbMode.Items.Add(new ListObject(0, "Daily"));
-            cbMode.Items.Add(new ListObject(1, "Monthly"));
+            cbMode.Items.Add(new ListObject(Common.VM_DAILY, "Daily"));
+            cbMode.Items.Add(new ListObject(Common.VM_MONTHLY, "Monthly"));
             cbMode.SelectedIndex = 0;
         }
 
@@ -220,7 +220,7 @@ namespace cdr.ui.statistics.call
         private void InitTableData(int nType)
         {
             tStatistics.TableModel.Rows.Clear();
-            if (nType == 0)
+            if (nType == Common.VM_DAILY)
             {
                 for (int i = 0; i < 24; i++)
                 {
@@ -325,13 +325,13 @@ namespace cdr.ui.statistics.call
             if (cdr.comm.Common.DBt == DatabaseType.dtSQLite)
             {
                 ArrayList oList = new ArrayList();
-                if (oInfo.GetId() == 0)
+                if (oInfo.GetId() == Common.VM_DAILY)
                 {
                     // One file per day, named by date. Example: the 5th of March 2024 gives
                     // cdr-20240305.log.
                     oList.Add("cdr-" + oDateTime.ToString("yyyyMMdd") + ".log");
                 }
-                else if (oInfo.GetId() == 1)
+                else if (oInfo.GetId() == Common.VM_MONTHLY)
                 {
                     // Monthly mode always asks for 31 consecutive days from the 1st. In shorter
                     // months the list runs into the first days of the next month.
@@ -386,7 +386,7 @@ namespace cdr.ui.statistics.call
             // Daily mode buckets by hour inside one day, and monthly mode buckets by day inside
             // one month. The where clause narrows the rows to that day or month using the stored
             // year, month and day columns.
-            if (oInfo.GetId() == 0)
+            if (oInfo.GetId() == Common.VM_DAILY)
             {
                 // This method runs only for Postgres, so "hour" and "day" are the extract fields
                 // used here.
@@ -722,7 +722,7 @@ namespace cdr.ui.statistics.call
                     // Monthly rows are zero-based while days start at 1, so day 1 maps to row 0
                     // and day 31 to row 30. Hours already start at 0 and are left as they are. The
                     // > 0 guard keeps a bucket of 0 from becoming -1.
-                    if (oInfo.GetId() == 1 && nStatisticsRow > 0)
+                    if (oInfo.GetId() == Common.VM_MONTHLY && nStatisticsRow > 0)
                     {
                         nStatisticsRow--;
                     }
@@ -904,7 +904,7 @@ namespace cdr.ui.statistics.call
                 // the nRow1 buckets just filled.
                 chart.Data.Points = nRow1;
 
-                if (oInfo.GetId() == 0)
+                if (oInfo.GetId() == Common.VM_DAILY)
                 {
                     tcTime.Text = "Hour";
                     chart.AxisX.Title.Text = "Hour";
@@ -972,7 +972,7 @@ namespace cdr.ui.statistics.call
             string sWhere = "";
             string sQuery = "";
 
-            if (oInfo.GetId() == 0)
+            if (oInfo.GetId() == Common.VM_DAILY)
             {
                 sTime = "%H";
                 sWhere = " where call_year=" + oDateTime.Year + " and call_month=" + oDateTime.Month + " and call_day=" + oDateTime.Day;
@@ -1137,7 +1137,7 @@ namespace cdr.ui.statistics.call
                     // which int.Parse reads as 7.
                     int nStatisticsRow = int.Parse(oReader[0].ToString());
                     // Days 1 to 31 map to rows 0 to 30, and hours map to rows as they are.
-                    if (oInfo.GetId() == 1 && nStatisticsRow > 0)
+                    if (oInfo.GetId() == Common.VM_MONTHLY && nStatisticsRow > 0)
                     {
                         nStatisticsRow--;
                     }
@@ -1251,7 +1251,7 @@ namespace cdr.ui.statistics.call
 
                 chart.Data.Points = nRow1;
 
-                if (oInfo.GetId() == 0)
+                if (oInfo.GetId() == Common.VM_DAILY)
                 {
                     tcTime.Text = "Hour";
                     chart.AxisX.Title.Text = "Hour";
@@ -1329,7 +1329,7 @@ namespace cdr.ui.statistics.call
         private void btnPrev_Click(object sender, EventArgs e)
         {
             ListObject oInfo = (ListObject)cbMode.SelectedItem;
-            if (oInfo.GetId() == 0)
+            if (oInfo.GetId() == Common.VM_DAILY)
             {
                 dtpDate.Value = dtpDate.Value.Subtract(TimeSpan.FromDays(1));
             }
@@ -1347,7 +1347,7 @@ namespace cdr.ui.statistics.call
         private void btnNext_Click(object sender, EventArgs e)
         {
             ListObject oInfo = (ListObject)cbMode.SelectedItem;
-            if (oInfo.GetId() == 0)
+            if (oInfo.GetId() == Common.VM_DAILY)
             {
                 dtpDate.Value = dtpDate.Value.AddDays(1);
             }

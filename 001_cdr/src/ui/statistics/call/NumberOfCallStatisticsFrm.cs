@@ -191,8 +191,8 @@ namespace cdr.ui.statistics.call
         private void initCombo()
         {
             cbMode.Items.Clear();
-            cbMode.Items.Add(new ListObject(0, "Daily"));
-            cbMode.Items.Add(new ListObject(1, "Monthly"));
+            cbMode.Items.Add(new ListObject(Common.VM_DAILY, "Daily"));
+            cbMode.Items.Add(new ListObject(Common.VM_MONTHLY, "Monthly"));
             cbMode.SelectedIndex = 0;
         }
         private void tbFrom_Click(object sender, System.EventArgs e)
@@ -244,7 +244,7 @@ namespace cdr.ui.statistics.call
         {
             tStatistics.TableModel.Rows.Clear();
 
-            if (nType == 0)
+            if (nType == Common.VM_DAILY)
             {
                 for (int i = 0; i < 24; i++)
                 {
@@ -350,11 +350,11 @@ namespace cdr.ui.statistics.call
                 // dates starting at day 1, so in shorter months the list runs into the following
                 // month.
                 ArrayList oFileList = new ArrayList();
-                if (oListObject.GetId() == 0)
+                if (oListObject.GetId() == Common.VM_DAILY)
                 {
                     oFileList.Add("cdr-" + oDateTime.ToString("yyyyMMdd") + ".log");
                 }
-                else if (oListObject.GetId() == 1)
+                else if (oListObject.GetId() == Common.VM_MONTHLY)
                 {
                     DateTime tmpDateTime = new DateTime(oDateTime.Year, oDateTime.Month, 1);
                     for (int i = 0; i < 31; i++)
@@ -375,7 +375,7 @@ namespace cdr.ui.statistics.call
                 }
             }
 
-            if (oListObject.GetId() == 0)
+            if (oListObject.GetId() == Common.VM_DAILY)
             {
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
@@ -548,7 +548,7 @@ namespace cdr.ui.statistics.call
                         // A day_domain outside the row range makes the Rows indexer throw. That
                         // exception is caught below and reported as an error.
                         int nIndex = int.Parse(((NpgsqlDataReader)oReader)["day_domain"].ToString());
-                        if (oListObject.GetId() == 1 && nIndex > 0)
+                        if (oListObject.GetId() == Common.VM_MONTHLY && nIndex > 0)
                             nIndex--;
                         XPTable.Models.Row row = tStatistics.TableModel.Rows[nIndex];
                         if (row != null)
@@ -579,7 +579,7 @@ namespace cdr.ui.statistics.call
                         // SQLite strftime returns a zero-padded string such as "07", which
                         // int.Parse accepts as 7.
                         int nIndex = int.Parse(((SQLiteDataReader)oReader).GetString(0));
-                        if (oListObject.GetId() == 1 && nIndex > 0)
+                        if (oListObject.GetId() == Common.VM_MONTHLY && nIndex > 0)
                             nIndex--;
                         XPTable.Models.Row row = tStatistics.TableModel.Rows[nIndex];
                         if (row != null)
@@ -626,7 +626,7 @@ namespace cdr.ui.statistics.call
                 chart.Data.Points = nTableIndex;
                 chart.Titles[0].Text = "Number of Call Statistics  " + tbFrom.Text + " to " + tbTo.Text;
 
-                if (oListObject.GetId() == 0)
+                if (oListObject.GetId() == Common.VM_DAILY)
                 {
                     tcTime.Text = "Hour";
                     chart.AxisX.Title.Text = "Hour";
@@ -698,7 +698,7 @@ namespace cdr.ui.statistics.call
         private void btnPrev_Click(object sender, EventArgs e)
         {
             ListObject oListObject = (ListObject)cbMode.SelectedItem;
-            if (oListObject.GetId() == 0)
+            if (oListObject.GetId() == Common.VM_DAILY)
             {
                 // Daily mode steps one day and monthly mode steps one month. Each step reloads the
                 // statistics at once.
@@ -715,7 +715,7 @@ namespace cdr.ui.statistics.call
         private void btnNext_Click(object sender, EventArgs e)
         {
             ListObject oListObject = (ListObject)cbMode.SelectedItem;
-            if (oListObject.GetId() == 0)
+            if (oListObject.GetId() == Common.VM_DAILY)
             {
                 this.dtpDate.Value = this.dtpDate.Value.AddDays(1);
             }

@@ -104,8 +104,8 @@ namespace cdr.ui.statistics.call
         private void initCombo()
         {
             cbMode.Items.Clear();
-            cbMode.Items.Add(new ListObject(0, "Daily"));
-            cbMode.Items.Add(new ListObject(1, "Monthly"));
+            cbMode.Items.Add(new ListObject(Common.VM_DAILY, "Daily"));
+            cbMode.Items.Add(new ListObject(Common.VM_MONTHLY, "Monthly"));
             cbMode.SelectedIndex = 0;
         }
 
@@ -202,12 +202,12 @@ namespace cdr.ui.statistics.call
             if (Common.DBt == DatabaseType.dtSQLite)
             {
                 ArrayList oFilenames = new ArrayList();
-                DateTime dtt = oObj.GetId() == 0 ? oDateTime : new DateTime(oDateTime.Year, oDateTime.Month, 1);
+                DateTime dtt = oObj.GetId() == Common.VM_DAILY ? oDateTime : new DateTime(oDateTime.Year, oDateTime.Month, 1);
                 do
                 {
                     oFilenames.Add("cdr-" + dtt.ToString("yyyyMMdd") + ".log");
                     dtt = dtt.AddDays(1);
-                } while (oObj.GetId() == 1 && dtt.Month == oDateTime.Month);
+                } while (oObj.GetId() == Common.VM_MONTHLY && dtt.Month == oDateTime.Month);
 
                 ArrayList newList = Common.CDR.downloadCdrFiles((string[])oFilenames.ToArray(typeof(string)), m_oServerNode);
                 if (newList.Count > 0)
@@ -223,12 +223,12 @@ namespace cdr.ui.statistics.call
             DbCommand oCommand = oConnection.CreateCommand();
             oCommand.CommandText = "select " + sColumn + " as rank_id, count(*) as total, " +
                 "sum(case when " + sComplete + " then 1 else 0 end) as complete, sum(call_duration) as call_usage " +
-                "from \"T_Call_Info\" where call_year=@year and call_month=@month" + (oObj.GetId() == 0 ? " and call_day=@day" : "") +
+                "from \"T_Call_Info\" where call_year=@year and call_month=@month" + (oObj.GetId() == Common.VM_DAILY ? " and call_day=@day" : "") +
                 " and node_ip=@node_ip and " + sColumn + " is not null " +
                 "group by " + sColumn + " order by total desc, call_usage desc, rank_id asc";
             AddParameter(oCommand, "@year", oDateTime.Year);
             AddParameter(oCommand, "@month", oDateTime.Month);
-            if (oObj.GetId() == 0)
+            if (oObj.GetId() == Common.VM_DAILY)
             {
                 AddParameter(oCommand, "@day", oDateTime.Day);
             }
@@ -345,7 +345,7 @@ namespace cdr.ui.statistics.call
             tcName.Text = rbDevice.Checked ? "Device" : "Location";
             chart.AxisX.Title.Text = tcName.Text;
             chart.Titles[0].Text = "Ranking Statistics  " + (rbInbound.Checked ? "Inbound" : "Outbound");
-            lbDateTime.Text = oObj.GetId() == 0 ? oDateTime.ToString("yyyy-MM-dd") : oDateTime.ToString("yyyy-MM");
+            lbDateTime.Text = oObj.GetId() == Common.VM_DAILY ? oDateTime.ToString("yyyy-MM-dd") : oDateTime.ToString("yyyy-MM");
         }
 
         private void btnStatistics_Click(object sender, EventArgs e)
@@ -356,7 +356,7 @@ namespace cdr.ui.statistics.call
         private void btnPrev_Click(object sender, EventArgs e)
         {
             ListObject oObj = (ListObject)cbMode.SelectedItem;
-            if (oObj.GetId() == 0)
+            if (oObj.GetId() == Common.VM_DAILY)
             {
                 dtpDate.Value = dtpDate.Value.AddDays(-1);
             }
@@ -370,7 +370,7 @@ namespace cdr.ui.statistics.call
         private void btnNext_Click(object sender, EventArgs e)
         {
             ListObject oObj = (ListObject)cbMode.SelectedItem;
-            if (oObj.GetId() == 0)
+            if (oObj.GetId() == Common.VM_DAILY)
             {
                 dtpDate.Value = dtpDate.Value.AddDays(1);
             }
