@@ -639,9 +639,8 @@ namespace weltedex.syslog
 
 					string sTemp0 = "";
 					// Starts at nIndex + 13, the first token after the five call-manager fields
-					// read above (offsets 8 to 12). CG_USER happens to equal 13; changing that
-					// constant moves this start point.
-					for(int i=nIndex+CG_USER; i<sValues.Length; i++)
+					// read above (offsets 8 to 12).
+					for(int i=nIndex+13; i<sValues.Length; i++)
 					{
 						sTemp0 = sTemp0 + sValues[i] + " ";
 					}
