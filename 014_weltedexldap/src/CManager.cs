@@ -342,7 +342,7 @@ namespace weltedex.ldap
 					// search	
 					Novell.Directory.Ldap.LdapSearchResults results =  
 						m_oConn.Search(sDn, 
-						0, 
+						Novell.Directory.Ldap.LdapConnection.SCOPE_BASE, 
 						"(objectClass=*)", null , false, m_oSearchConstraints);
 
 					ArrayList oValues = new ArrayList();				
@@ -545,23 +545,23 @@ namespace weltedex.ldap
 								case "organizationalPerson":
 								case "inetOrgPerson":
 								case "person" :
-									nType = 0;
+									nType = CLdapEntry.TYPE_USER;
 									break;
 								case "organizationalUnit":
 								case "cmocUnit":
-									nType = 1;
+									nType = CLdapEntry.TYPE_OU;
 									break;
 								case "groupOfNames":
-									nType = 2;	
+									nType = CLdapEntry.TYPE_GROUP;	
 									break;
 								case "cmocDevice":
-									nType = 5;
+									nType = CLdapEntry.TYPE_DEVICE;
 									break;
 								case "apocDevice":
-									nType = 5;
+									nType = CLdapEntry.TYPE_DEVICE;
 									break;
 								case "confocDevice":
-									nType = 6;
+									nType = CLdapEntry.TYPE_MCU_DEVICE;
 									break;									
 								default :
 									nType = -1;
@@ -720,23 +720,23 @@ namespace weltedex.ldap
 								case "organizationalPerson":
 								case "inetOrgPerson":
 								case "person" :
-									nType = 0;
+									nType = CLdapEntry.TYPE_USER;
 									break;
 								case "organizationalUnit":
 								case "cmocUnit":
-									nType = 1;
+									nType = CLdapEntry.TYPE_OU;
 									break;
 								case "groupOfNames":
-									nType = 2;	
+									nType = CLdapEntry.TYPE_GROUP;	
 									break;
 								case "cmocDevice":
-									nType = 5;
+									nType = CLdapEntry.TYPE_DEVICE;
 									break;
 								case "apocDevice":
-									nType = 5;
+									nType = CLdapEntry.TYPE_DEVICE;
 									break;
 								case "confocDevice":
-									nType = 6;
+									nType = CLdapEntry.TYPE_MCU_DEVICE;
 									break;		
 								default :
 									nType = -1;
@@ -851,7 +851,7 @@ namespace weltedex.ldap
 				m_oConn.Add(enty);
 
 				// for return
-				CLdapEntry oLdapEntry = new CLdapEntry(m_sBaseDn, sEntryRdn, sEntryDn, 1);
+				CLdapEntry oLdapEntry = new CLdapEntry(m_sBaseDn, sEntryRdn, sEntryDn, CLdapEntry.TYPE_OU);
 				Novell.Directory.Ldap.LdapAttributeSet attributeSet1 = enty.getAttributeSet();
 				System.Collections.IEnumerator ienum = attributeSet1.GetEnumerator();
 				while (ienum.MoveNext()) 
@@ -942,7 +942,7 @@ namespace weltedex.ldap
 				m_oConn.Add(enty);
 
 				// for return
-				CLdapEntry oLdapEntry = new CLdapEntry(m_sBaseDn, sEntryRdn, sEntryDn, 1);
+				CLdapEntry oLdapEntry = new CLdapEntry(m_sBaseDn, sEntryRdn, sEntryDn, CLdapEntry.TYPE_OU);
 				Novell.Directory.Ldap.LdapAttributeSet attributeSet1 = enty.getAttributeSet();
 				System.Collections.IEnumerator ienum = attributeSet1.GetEnumerator();
 				while (ienum.MoveNext()) 
@@ -1036,7 +1036,7 @@ namespace weltedex.ldap
 					CAttribute oAttr = (CAttribute)de.Value;
 					// ValueType 1 marks a binary attribute, sent as its raw bytes; any other value
 					// is sent as the string form of each list item.
-					if(oAttr.ValueType == 1)
+					if(oAttr.ValueType == CAttribute.DT_BYTE_ARRAY)
 					{
 						attributeSet.Add(new Novell.Directory.Ldap.LdapAttribute(de.Key.ToString(), oAttr.SBytesValue));
 					}
@@ -1324,11 +1324,11 @@ namespace weltedex.ldap
 					// source entry; units are kept until their children have moved.
 					m_oConn.Add(newEntry);
 
-					if(nEntryType != 1)
+					if(nEntryType != CLdapEntry.TYPE_OU)
 						deleteEntry(sSrcDn);
 
 					// remove the reference, add new one
-					if(nEntryType == 5 || nEntryType == 6 || nEntryType == 4)
+					if(nEntryType == CLdapEntry.TYPE_DEVICE || nEntryType == CLdapEntry.TYPE_MCU_DEVICE || nEntryType == CLdapEntry.TYPE_TERMINAL)
 					{
 						System.Collections.IEnumerator ienum = attributeSet.GetEnumerator();
 						while (ienum.MoveNext()) 
@@ -1379,7 +1379,7 @@ namespace weltedex.ldap
 
 						}//end while ienum
 					} // device
-					else if(nEntryType == 0)
+					else if(nEntryType == CLdapEntry.TYPE_USER)
 					{
 						System.Collections.IEnumerator ienum = attributeSet.GetEnumerator();
 						while (ienum.MoveNext()) 
@@ -1422,7 +1422,7 @@ namespace weltedex.ldap
 						}//end while (ienum.MoveNext()) 
 					}//end else if
 
-					if(nEntryType == 1)
+					if(nEntryType == CLdapEntry.TYPE_OU)
 					{
 						int nEntryTypeInner = -1;
 						
@@ -1478,16 +1478,16 @@ namespace weltedex.ldap
 							// stops the loop, so later children are not moved and the source
 							// delete below fails.
 							if(sObjClassName.CompareTo("apocUser") == 0)
-								nEntryTypeInner = 0;
+								nEntryTypeInner = CLdapEntry.TYPE_USER;
 							else if(sObjClassName.CompareTo("organizationalUnit") == 0
 								 || sObjClassName.CompareTo("cmocUnit") == 0)
-								nEntryTypeInner = 1;
+								nEntryTypeInner = CLdapEntry.TYPE_OU;
 							else if(sObjClassName.CompareTo("groupOfNames") == 0)
-								nEntryTypeInner = 2;
+								nEntryTypeInner = CLdapEntry.TYPE_GROUP;
 							else if(sObjClassName.CompareTo("apocDevice") == 0)
-								nEntryTypeInner = 5;
+								nEntryTypeInner = CLdapEntry.TYPE_DEVICE;
 							else if(sObjClassName.CompareTo("confocDevice") == 0)
-								nEntryTypeInner = 6;
+								nEntryTypeInner = CLdapEntry.TYPE_MCU_DEVICE;
 							else 
 								break;
 								
@@ -1694,7 +1694,7 @@ namespace weltedex.ldap
 					{
 						CAttribute oAttr = (CAttribute)de.Value;
 						string sName = oAttr.getName();
-						if(oAttr.ValueType == 1)
+						if(oAttr.ValueType == CAttribute.DT_BYTE_ARRAY)
 						{
 							Novell.Directory.Ldap.LdapAttribute attribute = new Novell.Directory.Ldap.LdapAttribute(sName, oAttr.SBytesValue);
 							attributeSet.Add(attribute);
@@ -1728,7 +1728,7 @@ namespace weltedex.ldap
 					m_oConn.Add(enty);
 
 					// fill up a member of return object
-					CLdapEntry oLdapEntry = new CLdapEntry(m_sBaseDn, sRdn, sEntryDn, 0);
+					CLdapEntry oLdapEntry = new CLdapEntry(m_sBaseDn, sRdn, sEntryDn, CLdapEntry.TYPE_USER);
 					Novell.Directory.Ldap.LdapAttributeSet attributeSet1 = enty.getAttributeSet();
 					System.Collections.IEnumerator ienum = attributeSet1.GetEnumerator();
 					while (ienum.MoveNext()) 
@@ -1917,7 +1917,7 @@ namespace weltedex.ldap
 							continue;
 						}
 
-						if(oAttr.ValueType == 1)
+						if(oAttr.ValueType == CAttribute.DT_BYTE_ARRAY)
 						{
 							attribute = new Novell.Directory.Ldap.LdapAttribute(sNameT, oAttr.SBytesValue);
 						}
@@ -2008,7 +2008,7 @@ namespace weltedex.ldap
 						CAttribute	oAttr = (CAttribute)de.Value;
 						string sName = oAttr.getName();
 						Novell.Directory.Ldap.LdapAttribute attribute = null;
-						if(oAttr.ValueType == 1)
+						if(oAttr.ValueType == CAttribute.DT_BYTE_ARRAY)
 						{
 							attribute = new Novell.Directory.Ldap.LdapAttribute(sName, oAttr.SBytesValue);
 						}
