@@ -559,7 +559,7 @@ namespace weltedex.ldap
                 return true;
             }
             catch (LdapException e) {
-                if (e.ResultCode == 32) {   // 존재하지 않는 DN
+                if (e.ResultCode == LdapException.NO_SUCH_OBJECT) {   // 존재하지 않는 DN
                     return false;
                 }
                 else {
