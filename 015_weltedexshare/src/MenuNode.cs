@@ -216,17 +216,17 @@ namespace weltedex.share
         {
             m_oEntry = oEntry;
 
-            if (oEntry.getEntryType() == 0)
+            if (oEntry.getEntryType() == CLdapEntry.TYPE_USER)
             {
                 m_iNodeType = NT_USERS_USER;
                 m_iMenuType = MenuNode.MENU_USERS;
             }
-            else if (oEntry.getEntryType() == 1)
+            else if (oEntry.getEntryType() == CLdapEntry.TYPE_OU)
             {
                 m_iNodeType = NT_USERS_OU;
                 m_iMenuType = MenuNode.MENU_USERS;
             }
-            else if (oEntry.getEntryType() == 2)
+            else if (oEntry.getEntryType() == CLdapEntry.TYPE_GROUP)
             {
                 m_iNodeType = NT_USERS_GROUP;
                 m_iMenuType = MenuNode.MENU_USERS;
