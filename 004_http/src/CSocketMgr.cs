@@ -1609,7 +1609,7 @@ namespace http
 				// Only this command has an XML declaration at the start of the message.
 				XmlProcessingInstruction xmlDeclNode  = 
 					oXmlDoc.CreateProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
-				oXmlDoc.AppendChild( (XmlNode)xmlDeclNode );
+				oXmlDoc.AppendChild( xmlDeclNode );
 
 				//<cmd code="130">
 				XmlNode cmdXmlNode     = oXmlDoc.CreateElement("cmd");
@@ -1767,7 +1767,7 @@ namespace http
                         if (sResult.CompareTo(sParam) == 0) break;
                     }
 
-                    if (nTimeCount > 120000) return false;
+                    if (nTimeCount > CMessageConstant.LDAP_STATUS_WAIT_TIME) return false;
 
                     nTimeCount += 1000;
 
@@ -1806,7 +1806,7 @@ namespace http
                         if (sResult.CompareTo(sParam) == 0) break;
                     }
 
-                    if (nTimeCount > 120000) return false;
+                    if (nTimeCount > CMessageConstant.LDAP_STATUS_WAIT_TIME) return false;
 
                     nTimeCount += 1000;
 
