@@ -240,7 +240,7 @@ namespace weltedex.sscp.provider
                 // unbinding, 1202 ready-send, 1203 complete-send, 1200 change-media notify, 1205
                 // delete, 1206–1212 queries and settings, and 1500–1502 UMS and mail. If a command
                 // name changes, its code must stay paired with it.
-                m_oSSCPSession.RequestSend(600, nMsgId, 0, 0, strXml);
+                m_oSSCPSession.RequestSend((int)Cmds.SSCP_Binding, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -293,7 +293,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                m_oSSCPSession.RequestSend(601, nMsgId, 0, 0, strXml);
+                m_oSSCPSession.RequestSend((int)Cmds.SSCP_UnBinding, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -347,7 +347,7 @@ namespace weltedex.sscp.provider
 
                 // Sends through the SSCPPSSession property, which is the same session as
                 // m_oSSCPSession.
-                SSCPPSSession.RequestSend(1202, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_ReadySendFile, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -405,7 +405,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                m_oSSCPSession.RequestSend(1203, nMsgId, 0, 0, strXml);
+                m_oSSCPSession.RequestSend((int)Cmds.SSCP_CompleteSendFile, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -488,7 +488,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1200, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_ChangeMediaServiceNotify, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -564,7 +564,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1205, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_DeleteMediaServiceFile, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -615,7 +615,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1210, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_GetSystemInfo, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -666,7 +666,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1207, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_GetMediaSessionSize, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -718,7 +718,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1209, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_GetUploadingSessionSize, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -770,7 +770,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1206, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_GetMediaSessionInfo, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -811,7 +811,7 @@ namespace weltedex.sscp.provider
                 #endregion
                 
 
-                SSCPPSSession.RequestSend(1211, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_GetNetworkInfo, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -882,7 +882,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1212, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_SetSystemInfo, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -1006,7 +1006,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1501, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_OperateMailBox, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -1158,7 +1158,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1502, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_OperateMail, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {
@@ -1199,7 +1199,7 @@ namespace weltedex.sscp.provider
                 System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + strXml);
                 #endregion
 
-                SSCPPSSession.RequestSend(1500, nMsgId, 0, 0, strXml);
+                SSCPPSSession.RequestSend((int)Cmds.SSCP_UpdateUMSNotify, nMsgId, 0, 0, strXml);
             }
             catch (Exception e)
             {

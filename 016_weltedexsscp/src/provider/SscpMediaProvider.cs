@@ -98,7 +98,7 @@ namespace weltedex.sscp.provider
 
 				// Each command passes its own fixed numeric code along with the request id and the
 				// XML. The two zero arguments are the same in every method.
-				m_oAsyncSscpSession.RequestSend(1200,
+				m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_ChangeMediaServiceNotify,
 												nRequestId,
 				                                0,
 				                                0,
@@ -151,7 +151,7 @@ namespace weltedex.sscp.provider
             System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
             System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-            m_oAsyncSscpSession.RequestSend(1202,
+            m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_ReadySendFile,
                                             nRequestId,											
                                             0,
                                             0,
@@ -236,7 +236,7 @@ namespace weltedex.sscp.provider
             System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
             System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-            m_oAsyncSscpSession.RequestSend(1215,
+            m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_OperateFile,
                                             nRequestId,											
                                             0,
                                             0,
@@ -312,7 +312,7 @@ namespace weltedex.sscp.provider
             System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
             System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-            m_oAsyncSscpSession.RequestSend(1205,
+            m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_DeleteMediaServiceFile,
 												nRequestId,											
 				                                0,
 				                                0,
@@ -370,7 +370,7 @@ namespace weltedex.sscp.provider
             System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
             System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-            m_oAsyncSscpSession.RequestSend(1203,
+            m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_CompleteSendFile,
 												nRequestId,											
 				                                0,
 				                                0,
@@ -420,7 +420,7 @@ namespace weltedex.sscp.provider
 			System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
 			System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-			m_oAsyncSscpSession.RequestSend(1209,
+			m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetUploadingSessionSize,
 			                                nRequestId,
 			                                0,
 			                                0,
@@ -472,7 +472,7 @@ namespace weltedex.sscp.provider
             System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
             System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-            m_oAsyncSscpSession.RequestSend(1207,
+            m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetMediaSessionSize,
                                             nRequestId,											
 			                                0,
 			                                0,
@@ -525,7 +525,7 @@ namespace weltedex.sscp.provider
 			System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
 			System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-			m_oAsyncSscpSession.RequestSend(1206,
+			m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetMediaSessionInfo,
 			                                nRequestId,
 			                                0,
 			                                0,
@@ -569,7 +569,7 @@ namespace weltedex.sscp.provider
 			System.Diagnostics.Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandName);
 			System.Diagnostics.Debug.WriteLine("\r\n====Generate Xml====\r\n" + sSscpXml);
 
-			m_oAsyncSscpSession.RequestSend(1211,
+			m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetNetworkInfo,
 			                                nRequestId,
 			                                0,
 			                                0,

@@ -313,7 +313,7 @@ namespace weltedex.sscp.provider
         oRequestDoc.DocumentElement.FirstChild.AppendChild(oElemCallManager);
 
         // 600 is the binding command id, shared with binding(). Unbinding uses 601.
-        m_oAsyncSscpSession.RequestSend(600, nRequesterId, 0, 0, oRequestDoc.OuterXml);
+        m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_Binding, nRequesterId, 0, 0, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -351,7 +351,7 @@ namespace weltedex.sscp.provider
 
         oRequestDoc.DocumentElement.FirstChild.AppendChild(oElemCallManager);
 
-        m_oAsyncSscpSession.RequestSend(601, nRequesterId, 0, 0, oRequestDoc.OuterXml);
+        m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_UnBinding, nRequesterId, 0, 0, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -408,7 +408,7 @@ namespace weltedex.sscp.provider
 
         // The SSCPResult from sendPacket is returned directly; nothing is raised through
         // OnSscpReceived for it.
-        return m_oSyncSscpSession.sendPacket(600, nRequesterId, oRequestDoc.OuterXml);
+        return m_oSyncSscpSession.sendPacket((int)Cmds.SSCP_Binding, nRequesterId, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -442,7 +442,7 @@ namespace weltedex.sscp.provider
 
         oRequestDoc.DocumentElement.FirstChild.AppendChild(oElemCallManager);
 
-        return m_oSyncSscpSession.sendPacket(601, nRequesterId, oRequestDoc.OuterXml);
+        return m_oSyncSscpSession.sendPacket((int)Cmds.SSCP_UnBinding, nRequesterId, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -510,7 +510,7 @@ namespace weltedex.sscp.provider
 
         oRequestDoc.DocumentElement.FirstChild.AppendChild(oElemCallManager);
 
-        m_oAsyncSscpSession.RequestSend(600, nRequesterId, 0, 0, oRequestDoc.OuterXml);
+        m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_Binding, nRequesterId, 0, 0, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -579,7 +579,7 @@ namespace weltedex.sscp.provider
 
         oRequestDoc.DocumentElement.FirstChild.AppendChild(oElemCallManager);
 
-        return m_oSyncSscpSession.sendPacket(600, nRequesterId, oRequestDoc.OuterXml);
+        return m_oSyncSscpSession.sendPacket((int)Cmds.SSCP_Binding, nRequesterId, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -626,7 +626,7 @@ namespace weltedex.sscp.provider
 
         oRequestDoc.DocumentElement.FirstChild.AppendChild(oElemCallManager);
 
-        m_oAsyncSscpSession.RequestSend(1210, nRequesterId, 0, 0, oRequestDoc.OuterXml);
+        m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetSystemInfo, nRequesterId, 0, 0, oRequestDoc.OuterXml);
       }
       catch (Exception ex)
       {
@@ -658,7 +658,7 @@ namespace weltedex.sscp.provider
 
       uint nRequesterId = this.m_oAsyncSscpSession.m_oPSMessageKeyManager.getMsgKey();
       const string CMD = "CLI";
-      const int CommandId = 1700;
+      const int CommandId = (int)Cmds.SSCP_CLI;
 
       try
       {
@@ -719,7 +719,7 @@ namespace weltedex.sscp.provider
       // Built exactly as in beginSendCli, but answered synchronously by sendPacket.
       uint nRequesterId = this.m_oSyncSscpSession.m_oPSMessageKeyManager.getMsgKey();
       const string CMD = "CLI";
-      const int CommandId = 1700;
+      const int CommandId = (int)Cmds.SSCP_CLI;
 
       try
       {

@@ -23,7 +23,7 @@ namespace weltedex.sscp.provider
 		{
 			uint nMessageKey = this.m_oAsyncSscpSession.m_oPSMessageKeyManager.getMsgKey();
 			string	sCommandCategory = "GetMediaSessionSize";
-			int nCommandId = 1207;
+			int nCommandId = (int)Cmds.SSCP_GetMediaSessionSize;
 			try
 			{
 				RequestMsg oRequest = new RequestMsg(sCommandCategory, nMessageKey, this.m_nRequestId++, null);

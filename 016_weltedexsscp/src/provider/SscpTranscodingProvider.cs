@@ -43,7 +43,7 @@ namespace weltedex.sscp.provider
       uint nRequesterId = m_oAsyncSscpSession.m_oPSMessageKeyManager.getMsgKey();
       
       const string CMD = "GetMediaSessionSize";
-      const int CommandId = 1207;
+      const int CommandId = (int)Cmds.SSCP_GetMediaSessionSize;
 
       try
       {
@@ -88,7 +88,7 @@ namespace weltedex.sscp.provider
       uint nRequesterId = m_oAsyncSscpSession.m_oPSMessageKeyManager.getMsgKey();
 
       const string CMD = "GetMediaSessionInfo";
-      const int CommandId = 1206;
+      const int CommandId = (int)Cmds.SSCP_GetMediaSessionInfo;
 
       try
       {

@@ -72,7 +72,7 @@ namespace weltedex.sscp.provider
 					// to oDocument after this point is not sent.
 					string sMsgBody = oDocument.OuterXml;
 
-					this.m_oAsyncSscpSession.RequestSend(1212, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_SetSystemInfo, nMessageKey, 0, 0, sMsgBody);
 				}
 				catch (Exception e)
 				{
@@ -183,7 +183,7 @@ namespace weltedex.sscp.provider
 					Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandCategory);
 					Debug.WriteLine("\r\n====Generate Xml====\r\n" + sMsgBody);
 
-					this.m_oAsyncSscpSession.RequestSend(1501, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_OperateMailBox, nMessageKey, 0, 0, sMsgBody);
 				}
 				catch (Exception e)
 				{
@@ -290,7 +290,7 @@ namespace weltedex.sscp.provider
 					Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandCategory);
 					Debug.WriteLine("\r\n====Generate Xml====\r\n" + sMsgBody);
 
-					this.m_oAsyncSscpSession.RequestSend(1502, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_OperateMail, nMessageKey, 0, 0, sMsgBody);
 
 				}
 				catch (Exception e)
@@ -322,7 +322,7 @@ namespace weltedex.sscp.provider
 					Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandCategory);
 					Debug.WriteLine("\r\n====Generate Xml====\r\n" + sMsgBody);
 
-					this.m_oAsyncSscpSession.RequestSend(1500, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_UpdateUMSNotify, nMessageKey, 0, 0, sMsgBody);
 				}
 				catch (Exception e)
 				{
@@ -365,7 +365,7 @@ namespace weltedex.sscp.provider
 					Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandCategory);
 					Debug.WriteLine("\r\n====Generate Xml====\r\n" + sMsgBody);
 
-					this.m_oAsyncSscpSession.RequestSend(1207, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetMediaSessionSize, nMessageKey, 0, 0, sMsgBody);
 				}
 				catch (Exception e)
 				{
@@ -404,7 +404,7 @@ namespace weltedex.sscp.provider
 					Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandCategory);
 					Debug.WriteLine("\r\n====Generate Xml====\r\n" + sMsgBody);
 
-					this.m_oAsyncSscpSession.RequestSend(1206, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetMediaSessionInfo, nMessageKey, 0, 0, sMsgBody);
 				}
 				catch (Exception e)
 				{
@@ -438,7 +438,7 @@ namespace weltedex.sscp.provider
 					Debug.WriteLine("====SSCP Cmd====\r\n" + sCommandCategory);
 					Debug.WriteLine("\r\n====Generate Xml====\r\n" + sMsgBody);
 
-					this.m_oAsyncSscpSession.RequestSend(1211, nMessageKey, 0, 0, sMsgBody);
+					this.m_oAsyncSscpSession.RequestSend((int)Cmds.SSCP_GetNetworkInfo, nMessageKey, 0, 0, sMsgBody);
 				}
 				catch (Exception e)
 				{
