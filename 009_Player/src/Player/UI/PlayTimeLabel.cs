@@ -53,37 +53,36 @@ namespace Player.UI
 		public string durationTimeToString(long current)
 		{
 			string str;
-			long num;
-			current /= (long)1000;
+			long seconds;
+			current /= 1000;
 			current = current + this.recordingTime;
-			long num1 = current / (long)3600;
-			num = current % (long)3600;
-			long num2 = num / (long)60;
-			num = num % (long)60;
-			if (num1 >= (long)10)
+			long hours = current / 3600;
+			seconds = current % 3600;
+			long minutes = seconds / 60;
+			seconds = seconds % 60;
+			if (hours >= 10)
 			{
-				str = string.Concat(num1, ":");
+				str = string.Concat(hours, ":");
 			}
 			else
 			{
-				str = string.Concat("0", num1, ":");
+				str = string.Concat("0", hours, ":");
 			}
-			if (num2 >= (long)10)
+			if (minutes >= 10)
 			{
-				str = string.Concat(str, num2, ":");
-			}
-			else
-			{
-				object[] objArray = new object[] { str, "0", num2, ":" };
-				str = string.Concat(objArray);
-			}
-			if (num >= (long)10)
-			{
-				str = string.Concat(str, num);
+				str = string.Concat(str, minutes, ":");
 			}
 			else
 			{
-				str = string.Concat(str, "0", num);
+				str = string.Concat(str, "0", minutes, ":");
+			}
+			if (seconds >= 10)
+			{
+				str = string.Concat(str, seconds);
+			}
+			else
+			{
+				str = string.Concat(str, "0", seconds);
 			}
 			return str;
 		}
@@ -108,9 +107,7 @@ namespace Player.UI
 				{
 					return;
 				}
-				string cDateText = "";
-				cDateText = string.Concat(" ", this.pmaProperties.CreationDateText, " ", this.durationTimeToString(current));
-				base.Text = cDateText;
+				base.Text = string.Concat(" ", this.pmaProperties.CreationDateText, " ", this.durationTimeToString(current));
 			}
 			catch (Exception exception)
 			{
