@@ -23,10 +23,10 @@ namespace Player
 
 		public byte[] short2byte(short i)
 		{
-			byte[] numArray = new byte[] { (byte)0, (byte)0 };
-			numArray[1] = (byte)(i & 255);
-			numArray[0] = (byte)(i >> 8 & 255);
-			return numArray;
+			byte[] bytes = new byte[] { 0, 0 };
+			bytes[1] = (byte)(i & 255);
+			bytes[0] = (byte)(i >> 8 & 255);
+			return bytes;
 		}
 
 		public void int2byte(int i, byte[] dest)
@@ -39,26 +39,26 @@ namespace Player
 
 		public byte[] int2byte(int i)
 		{
-			byte[] numArray = new byte[] { (byte)0, (byte)0, (byte)0, (byte)0 };
-			numArray[3] = (byte)(i & 255);
-			numArray[2] = (byte)(i >> 8 & 255);
-			numArray[1] = (byte)(i >> 16 & 255);
-			numArray[0] = (byte)(i >> 24 & 255);
-			return numArray;
+			byte[] bytes = new byte[] { 0, 0, 0, 0 };
+			bytes[3] = (byte)(i & 255);
+			bytes[2] = (byte)(i >> 8 & 255);
+			bytes[1] = (byte)(i >> 16 & 255);
+			bytes[0] = (byte)(i >> 24 & 255);
+			return bytes;
 		}
 
 		public byte[] long2byte(long i)
 		{
-			byte[] numArray = new byte[] { (byte)0, (byte)0, (byte)0, (byte)0, (byte)0, (byte)0, (byte)0, (byte)0 };
-			numArray[7] = (byte)(i & (long)255);
-			numArray[6] = (byte)(i >> 8 & (long)255);
-			numArray[5] = (byte)(i >> 16 & (long)255);
-			numArray[4] = (byte)(i >> 24 & (long)255);
-			numArray[3] = (byte)(i >> 32 & (long)255);
-			numArray[2] = (byte)(i >> 40 & (long)255);
-			numArray[1] = (byte)(i >> 48 & (long)255);
-			numArray[0] = (byte)(i >> 56 & (long)255);
-			return numArray;
+			byte[] bytes = new byte[] { 0, 0, 0, 0, 0, 0, 0, 0 };
+			bytes[7] = (byte)(i & 255);
+			bytes[6] = (byte)(i >> 8 & 255);
+			bytes[5] = (byte)(i >> 16 & 255);
+			bytes[4] = (byte)(i >> 24 & 255);
+			bytes[3] = (byte)(i >> 32 & 255);
+			bytes[2] = (byte)(i >> 40 & 255);
+			bytes[1] = (byte)(i >> 48 & 255);
+			bytes[0] = (byte)(i >> 56 & 255);
+			return bytes;
 		}
 
 		public short bytes2short(byte[] b)
@@ -72,10 +72,10 @@ namespace Player
 		/// </summary>
 		public short bytes2short(byte[] b, int index)
 		{
-			short num = Convert.ToInt16(0);
-			num = (short)(num | (ushort)(b[index + 1] & 255));
-			num = (short)(num | (ushort)((b[index] & 255) << 8));
-			return num;
+			short value = Convert.ToInt16(0);
+			value = (short)(value | (ushort)(b[index + 1] & 255));
+			value = (short)(value | (ushort)((b[index] & 255) << 8));
+			return value;
 		}
 
 		public int bytes2int(byte[] b)
@@ -89,12 +89,12 @@ namespace Player
 		/// </summary>
 		public int bytes2int(byte[] b, int index)
 		{
-			int num = 0;
-			num |= b[index + 3] & 255;
-			num |= (b[index + 2] & 255) << 8;
-			num |= (b[index + 1] & 255) << 16;
-			num |= (b[index] & 255) << 24;
-			return num;
+			int value = 0;
+			value |= b[index + 3] & 255;
+			value |= (b[index + 2] & 255) << 8;
+			value |= (b[index + 1] & 255) << 16;
+			value |= (b[index] & 255) << 24;
+			return value;
 		}
 
 		/// <summary>
@@ -103,7 +103,7 @@ namespace Player
 		/// </summary>
 		public void char2byte(char[] c, byte[] b, int index)
 		{
-			for (int i = 0; i < (int)c.Length; i++)
+			for (int i = 0; i < c.Length; i++)
 			{
 				b[index + i] = (byte)c[i];
 			}
@@ -111,12 +111,12 @@ namespace Player
 
 		public byte[] char2byte(char[] c)
 		{
-			byte[] numArray = new byte[(int)c.Length];
-			for (int i = 0; i < (int)c.Length; i++)
+			byte[] bytes = new byte[c.Length];
+			for (int i = 0; i < c.Length; i++)
 			{
-				numArray[i] = (byte)c[i];
+				bytes[i] = (byte)c[i];
 			}
-			return numArray;
+			return bytes;
 		}
 	}
 }
