@@ -42,88 +42,82 @@ namespace Player.Channel
 		/// </summary>
 		public void setTime(long creationdate, long duration)
 		{
-			string str;
-			string str1;
-			string str2;
-			string str3;
-			string str4;
-			string str5;
-			double num;
+			string yearText;
+			string monthText;
+			string dayText;
+			string hourText;
+			string minuteText;
+			string secondText;
+			double scale;
 			if (creationdate.ToString().Length > 10)
 			{
-				num = Math.Pow(10, (double)(creationdate.ToString().Length - 10));
-				creationdate = creationdate / (long)((int)num);
+				scale = Math.Pow(10, creationdate.ToString().Length - 10);
+				creationdate = creationdate / (int)scale;
 				Trace.WriteLine(string.Concat("Creation Date Modify: ", creationdate.ToString()));
 			}
 			this.CreationDate = creationdate;
 			this.Duration = duration;
 			DateTime dateTime = new DateTime(1970, 1, 1);
 			DateTime localTime = dateTime.AddSeconds(this.CreationDate).ToLocalTime();
-			int year = localTime.Year;
-			str = year.ToString();
-			year = localTime.Month;
-			str1 = year.ToString();
-			year = localTime.Day;
-			str2 = year.ToString();
-			year = localTime.Hour;
-			str3 = year.ToString();
-			year = localTime.Minute;
-			str4 = year.ToString();
-			year = localTime.Second;
-			str5 = year.ToString();
-			if (str1.Length < 2)
+			int part = localTime.Year;
+			yearText = part.ToString();
+			part = localTime.Month;
+			monthText = part.ToString();
+			part = localTime.Day;
+			dayText = part.ToString();
+			part = localTime.Hour;
+			hourText = part.ToString();
+			part = localTime.Minute;
+			minuteText = part.ToString();
+			part = localTime.Second;
+			secondText = part.ToString();
+			if (monthText.Length < 2)
 			{
-				str1 = string.Concat("0", str1);
+				monthText = string.Concat("0", monthText);
 			}
-			if (str2.Length < 2)
+			if (dayText.Length < 2)
 			{
-				str2 = string.Concat("0", str2);
+				dayText = string.Concat("0", dayText);
 			}
-			if (str3.Length < 2)
+			if (hourText.Length < 2)
 			{
-				str3 = string.Concat("0", str3);
+				hourText = string.Concat("0", hourText);
 			}
-			if (str4.Length < 2)
+			if (minuteText.Length < 2)
 			{
-				str4 = string.Concat("0", str4);
+				minuteText = string.Concat("0", minuteText);
 			}
-			if (str5.Length < 2)
+			if (secondText.Length < 2)
 			{
-				str5 = string.Concat("0", str5);
+				secondText = string.Concat("0", secondText);
 			}
-			PMAProperties cDateText = this;
-			string[] strArrays = new string[] { str, "년", str1, "월", str2, "일" };
-			cDateText.CreationDateText = string.Concat(strArrays);
-			PMAProperties pMAProperty = this;
-			string[] strArrays1 = new string[] { str3, ":", str4, ":", str5 };
-			pMAProperty.CreationTimeText = string.Concat(strArrays1);
+			this.CreationDateText = string.Concat(yearText, "년", monthText, "월", dayText, "일");
+			this.CreationTimeText = string.Concat(hourText, ":", minuteText, ":", secondText);
 			// Seconds since local midnight at the start of recording. For example, 13:05:09 gives
 			// 47109.
-			this.RecordingStartTime = (long)((int)localTime.Hour * 3600 + (int)localTime.Minute * 60 + (int)localTime.Second);
+			this.RecordingStartTime = localTime.Hour * 3600 + localTime.Minute * 60 + localTime.Second;
 			// Duration is in milliseconds. Integer division drops the remainder, so 90500 adds 90
 			// seconds.
-			localTime = localTime.AddSeconds((double)(this.Duration / (long)1000));
-			year = localTime.Hour;
-			str3 = year.ToString();
-			year = localTime.Minute;
-			str4 = year.ToString();
-			year = localTime.Second;
-			str5 = year.ToString();
-			if (str3.Length < 2)
+			localTime = localTime.AddSeconds(this.Duration / 1000);
+			part = localTime.Hour;
+			hourText = part.ToString();
+			part = localTime.Minute;
+			minuteText = part.ToString();
+			part = localTime.Second;
+			secondText = part.ToString();
+			if (hourText.Length < 2)
 			{
-				str3 = string.Concat("0", str3);
+				hourText = string.Concat("0", hourText);
 			}
-			if (str4.Length < 2)
+			if (minuteText.Length < 2)
 			{
-				str4 = string.Concat("0", str4);
+				minuteText = string.Concat("0", minuteText);
 			}
-			if (str5.Length < 2)
+			if (secondText.Length < 2)
 			{
-				str5 = string.Concat("0", str5);
+				secondText = string.Concat("0", secondText);
 			}
-			PMAProperties recordingStopTimeText = this;
-			string[] strArrays2 = new string[] { str3, ":", str4, ":", str5 };
-			recordingStopTimeText.RecordingStopTimeText = string.Concat(strArrays2);
+			this.RecordingStopTimeText = string.Concat(hourText, ":", minuteText, ":", secondText);
 			Trace.WriteLine(string.Concat(this.CreationDateText, ", ", this.CreationTimeText));
 		}
 
@@ -134,11 +128,11 @@ namespace Player.Channel
 		public void setFilePath(string path)
 		{
 			this.FilePath = path;
-			string str = "\\";
-			int num = path.LastIndexOf(str);
-			if (num >= 0 && num + str.Length < path.Length)
+			string separator = "\\";
+			int index = path.LastIndexOf(separator);
+			if (index >= 0 && index + separator.Length < path.Length)
 			{
-				this.FileName = path.Substring(num + str.Length);
+				this.FileName = path.Substring(index + separator.Length);
 				return;
 			}
 			this.FileName = path;

@@ -30,7 +30,7 @@ namespace Player.Channel
 		public string getCodec()
 		{
 			string str = "";
-			for (int i = 0; i < (int)this.Codec.Length; i++)
+			for (int i = 0; i < this.Codec.Length; i++)
 			{
 				str = string.Concat(str, this.Codec[i].ToString());
 			}
