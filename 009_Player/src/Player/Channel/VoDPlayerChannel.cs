@@ -101,13 +101,13 @@ namespace Player.Channel
 			{
 				this.vodPlayer.getScreen().setIsDraw(true);
 			}
-			bool flag = false;
+			bool wasPaused = false;
 			if (this.vodPlayerStreamReceiver.getVideoHandler() != null)
 			{
 				this.vodPlayerStreamReceiver.getVideoHandler().timeReset();
-				flag = (this.vodPlayerStreamReceiver.getVideoHandler() as VoDPlayerVideoHandler).Pause;
+				wasPaused = (this.vodPlayerStreamReceiver.getVideoHandler() as VoDPlayerVideoHandler).Pause;
 				(this.vodPlayerStreamReceiver.getVideoHandler() as VoDPlayerVideoHandler).Pause = false;
-				if (flag)
+				if (wasPaused)
 				{
 					this.vodPlayerStreamReceiver.setIsActive(true);
 					this.vodPlayerStreamReceiver.setIsAudioActive(true);
@@ -123,7 +123,7 @@ namespace Player.Channel
 			}
 			// The clock is reset to zero only on a fresh start; a resume keeps the current
 			// position.
-			if (this.vodPlayer.getVoDPlayerModeToolPanel() != null && !flag)
+			if (this.vodPlayer.getVoDPlayerModeToolPanel() != null && !wasPaused)
 			{
 				this.vodPlayer.getVoDPlayerModeToolPanel().setCurrentTime(0L);
 			}
@@ -224,7 +224,7 @@ namespace Player.Channel
 			{
 				return;
 			}
-			this.vodPlayerStreamReceiver.getVideoHandler().beginTime = (long)0;
+			this.vodPlayerStreamReceiver.getVideoHandler().beginTime = 0;
 			if (this.vodPlayerStreamReceiver.getVideoHandler() != null)
 			{
 				this.vodPlayerStreamReceiver.getVideoHandler().setIsActive(false);
