@@ -469,7 +469,7 @@ public class VideoDecoder
 			// CreateNew throws if that file already exists.
 			try
 			{
-				if (CheckFrame(source, len) == 0)
+				if (CheckFrame(source, len) == KEYFRAME)
 				{
 					FileStream fs = new FileStream("DecordingError_I_Frame_" + errorIndex + ".dat", FileMode.CreateNew);
 					fs.Write(source, 0, len);

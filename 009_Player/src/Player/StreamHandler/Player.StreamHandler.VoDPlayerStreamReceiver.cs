@@ -243,12 +243,12 @@ namespace Player.StreamHandler
                         byte[] b = element.getData();
 
                         // avc
-                        if (videoHandler.getCodecID() == 0)
+                        if (videoHandler.getCodecID() == VideoHandler.VIDEO_CODEC_MPEG4)
                         {
                             int frameType = VideoDecoder.CheckFrame(element);
 
                             // i 프레임이면
-                            if (frameType == 0)
+                            if (frameType == VideoDecoder.KEYFRAME)
                             {
                                 if (!started)
                                     started = true;
@@ -259,7 +259,7 @@ namespace Player.StreamHandler
                             }
                         }
                         // hevc
-                        else if (videoHandler.getCodecID() == 3)
+                        else if (videoHandler.getCodecID() == VideoHandler.VIDEO_CODEC_H264)
                         {
                             // Codec ID 3: data must start with the 00 00 00 01 start code, and the
                             // low 5 bits of byte 4 must be 5, 7 or 8 for the frame to start

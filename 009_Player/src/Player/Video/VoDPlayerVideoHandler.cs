@@ -120,7 +120,7 @@ namespace Player.Video
 			if ( element.getData() != null )
 			{
 				// mpeg4
-				if ( codecID == 0 )						
+				if ( codecID == VIDEO_CODEC_MPEG4 )						
 				{				
 					int checkResult =  VideoDecoder.CheckFrame ( element );
 					
@@ -137,7 +137,7 @@ namespace Player.Video
 					}
 				}	
 				// h.264
-				else if ( codecID == 3 )					
+				else if ( codecID == VIDEO_CODEC_H264 )					
 				{				
 					byte[] buf = element.getData();
 					// start code 4byte - 00 00 00 01
@@ -255,7 +255,7 @@ namespace Player.Video
 				if ( element.getLength () <= 0 ) { return false; }
 				
 				// mpeg4
-				if ( codecID == 0 )						
+				if ( codecID == VIDEO_CODEC_MPEG4 )						
 				{				    
 					int checkResult =  VideoDecoder.CheckFrame ( element );
 					if ( checkResult == VideoDecoder.KEYFRAME ) { Trace.WriteLine ("random - "+element.getTimeStamp ().ToString()+"["+vodChannel.getRandomTime().ToString()+ "]"); }
@@ -268,7 +268,7 @@ namespace Player.Video
 					}
 				}	
 				// h.264
-				else if ( codecID == 3 )					
+				else if ( codecID == VIDEO_CODEC_H264 )					
 				{				    
 					byte[] buf = element.getData();
 					// start code 4byte
