@@ -200,7 +200,7 @@ namespace Player.StreamHandler
 
             try
             {
-                if (type == (int)STREAM.TYPE_AUDIO)
+                if (type == STREAM.TYPE_AUDIO)
                 {
                     //파형 출력을 위한 코드
                     if (audioBuffer == null)
@@ -213,7 +213,7 @@ namespace Player.StreamHandler
                         audioBuffer.Add(element);
                     }
                 }
-                else if (type == (int)STREAM.TYPE_VIDEO)
+                else if (type == STREAM.TYPE_VIDEO)
                 {
                     if (videoBuffer == null)
                     {

@@ -305,8 +305,8 @@ namespace Player.StreamHandler
                 }
 
                 count++;
-                int aacType = 97; //0x61
-                int mpgType = 118;//0x76
+                int aacType = STREAM.TYPE_AUDIO; //0x61
+                int mpgType = STREAM.TYPE_VIDEO;//0x76
                 // The stream type is the single byte at offset 73: 0x76 for mpgType, 0x61 for
                 // aacType. Records of other types still count toward the total.
                 int streamType = getStreamType(data, 73);
@@ -396,15 +396,15 @@ namespace Player.StreamHandler
             int packetType, packetLen;
             int presentationTime = 0;
             int oldPresentationTime = 0; 
-            int type = 118;
+            int type = STREAM.TYPE_VIDEO;
             int packetNum = 0;
             string codec = "";
 
             // The codec comes from whichever of the first two streams is video (type 118). At
             // least two stream entries must therefore exist.
-            if (properties.StreamProperties[0].StreamType == 118)
+            if (properties.StreamProperties[0].StreamType == STREAM.TYPE_VIDEO)
                 codec = properties.StreamProperties[0].getCodec();
-            else if (properties.StreamProperties[1].StreamType == 118)
+            else if (properties.StreamProperties[1].StreamType == STREAM.TYPE_VIDEO)
                 codec = properties.StreamProperties[1].getCodec();
             else
             {
@@ -459,7 +459,7 @@ namespace Player.StreamHandler
 					{
 						// Only frames that VideoDecoder.CheckFrame reports as 0 are index
 						// candidates.
-						if (VideoDecoder.CheckFrame(mpgData, objectLen) == 0)
+						if (VideoDecoder.CheckFrame(mpgData, objectLen) == VideoDecoder.KEYFRAME)
 						{
 							// Entries must be more than 1000 time units apart. Example: key frames
 							// at 500, 1200, 1600 and 2600 keep only 500 and 1600. A first entry at
@@ -549,7 +549,7 @@ namespace Player.StreamHandler
             int packetType, packetLen;
             int presentationTime = 0;
             int oldPresentationTime = 0;
-            int type = 97;
+            int type = STREAM.TYPE_AUDIO;
             int packetNum = 0;
             int lastPos = 0;
 
@@ -640,13 +640,13 @@ namespace Player.StreamHandler
             int packetLen = 0;
             int presentationTime = 0;
             int oldPresentationTime = 0;
-            int type = 118;
+            int type = STREAM.TYPE_VIDEO;
             int packetNum = lastPacketNum;
             string codec = "";
 
-            if (properties.StreamProperties[0].StreamType == 118)
+            if (properties.StreamProperties[0].StreamType == STREAM.TYPE_VIDEO)
                 codec = properties.StreamProperties[0].getCodec();
-            else if (properties.StreamProperties[1].StreamType == 118)
+            else if (properties.StreamProperties[1].StreamType == STREAM.TYPE_VIDEO)
                 codec = properties.StreamProperties[1].getCodec();
             else
             {
@@ -700,7 +700,7 @@ namespace Player.StreamHandler
 
                     if (codec.CompareTo("MPEG4") == 0)
                     {
-                        if (VideoDecoder.CheckFrame(mpgData, 50) == 0)
+                        if (VideoDecoder.CheckFrame(mpgData, 50) == VideoDecoder.KEYFRAME)
                         {
                             if (oldPresentationTime != 0 && presentationTime - oldPresentationTime <= 1000)
                             {
@@ -976,9 +976,9 @@ namespace Player.StreamHandler
 						//Valid Check - It's strict
                         switch (type)
                         {
-                            case (97):
+                            case (STREAM.TYPE_AUDIO):
                                 break;
-                            case (118):
+                            case (STREAM.TYPE_VIDEO):
                                 break;
 							default:
 								System.Diagnostics.Trace.WriteLine("error - INVALID packet type !!!");
