@@ -206,8 +206,7 @@ namespace Player.UI
 
 
 			if(posX <= moveRange/2 + Bar.Bounds.X){
-				int a = Minimum;
-				return a;
+				return Minimum;
 			}
 
 			double offset = 0;
@@ -218,12 +217,10 @@ namespace Player.UI
 
 				if(posX <= offset + (moveRange/2) && posX > offset - (moveRange/2)){
 
-					int a = i;
-					return a;
+					return i;
 				}
 			}
-			int b = Maximum;
-			return b;
+			return Maximum;
 		}
 
 		private void Slider_MouseUp(Object sender, MouseEventArgs e)
