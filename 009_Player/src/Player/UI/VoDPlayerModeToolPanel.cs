@@ -633,22 +633,22 @@ namespace Player.UI
                 return "00:00:00";
             }
 
-            long lasttime;
-            long std;
-            std = duration / 3600;
-            lasttime = duration % 3600;
-            long min = lasttime / 60;
-            lasttime = lasttime % 60;
+            long second;
+            long hour;
+            hour = duration / 3600;
+            second = duration % 3600;
+            long min = second / 60;
+            second = second % 60;
 
             string rtnTime;
             
-            if (std < 10)
+            if (hour < 10)
             {                
-                rtnTime = "0" + std + ":";
+                rtnTime = "0" + hour + ":";
             }
             else
             {
-                rtnTime = std + ":";
+                rtnTime = hour + ":";
             }
 
             if (min < 10)
@@ -660,13 +660,13 @@ namespace Player.UI
                 rtnTime += min + ":";
             }
 
-            if (lasttime < 10)
+            if (second < 10)
             {
-                rtnTime += "0" + lasttime;
+                rtnTime += "0" + second;
             }
             else
             {
-                rtnTime += lasttime;
+                rtnTime += second;
             }
             return rtnTime;
         }
