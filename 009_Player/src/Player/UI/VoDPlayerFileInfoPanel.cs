@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Player.Channel;
 using Player.Resources;
+using Player.StreamHandler;
 
 namespace Player.UI
 {
@@ -203,14 +204,14 @@ namespace Player.UI
 			for(int i = 0; i < pmaProperties.StreamProperties.Count; i++)
 			{
 				StreamProperties sp = pmaProperties.StreamProperties[i];
-				if(sp.StreamType.Equals(118)) {
+				if(sp.StreamType.Equals(STREAM.TYPE_VIDEO)) {
 					labelVideoFps.Text = sp.Fps.ToString();
 					// Shown as width*height, for example 640*480.
 					labelImageSize.Text = sp.ImageWidth.ToString() + "*" + sp.ImageHeigth.ToString();
 					labelVideoCodec.Text = sp.getCodec();
 					labelVideoBandwidth.Text = sp.Bandwidth.ToString();
 				}
-				else if(sp.StreamType.Equals(97)) {
+				else if(sp.StreamType.Equals(STREAM.TYPE_AUDIO)) {
 					labelAudioCodec.Text = sp.getCodec();
 					labelAudioBandwidth.Text = sp.Bandwidth.ToString();
 				}
