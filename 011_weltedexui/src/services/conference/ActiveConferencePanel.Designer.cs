@@ -2,8 +2,6 @@
 namespace weltedex.ui.services.conference
 {
 	using System;
-	using Color = System.Drawing.Color;
-	using KnownColor = System.Drawing.KnownColor;
 
 	/// <summary>
 	/// Summary description for ActiveConferencePanel.

@@ -10,8 +10,6 @@ using weltedex.ldap;
 using weltedex.debug;
 using weltedex.share.control;
 using weltedex.ui.services.conference.prop;
-using CTable = System.Collections.Hashtable;
-using CArray = System.Collections.ArrayList;
 using http;
 
 namespace weltedex.ui.services.conference
@@ -299,7 +297,7 @@ namespace weltedex.ui.services.conference
             {
                 string sFilter = "(|(cmatH323Alias=" + EscapeFilterValue(sAddressString) + ")(cmatRegAddressRef="
                     + EscapeFilterValue(sDn) + "))";
-                CArray oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
+                ArrayList oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
                 if (oData.Count > 0)
                 {
                     DebugView.Debug.println(DebugView.DEBUG, "IsConferenceAddressInuse(): terminal Inuse..");
@@ -322,7 +320,7 @@ namespace weltedex.ui.services.conference
             try
             {
                 string sFilter = "(&(confatConfRoomId=" + EscapeFilterValue(sId) + ")(objectClass=confocSchedule))";
-                CArray oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_SCHEDULE);
+                ArrayList oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_SCHEDULE);
                 if (oData.Count > 0)
                     return true;
             }
@@ -424,7 +422,7 @@ namespace weltedex.ui.services.conference
                                     // deleted.
                                     string sFilter = "(|(cmatH323Alias=" + EscapeFilterValue(sCfAddressString) + ")(cmatRegAddressRef="
                                         + EscapeFilterValue(oItem.Entry.getDn()) + "))";
-                                    CArray oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
+                                    ArrayList oData = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRUNK_TERMINAL);
                                     for (int i = 0; i < oData.Count; i++)
                                     {
                                         CLdapEntry oEntry = (CLdapEntry)oData[i];
@@ -547,7 +545,7 @@ namespace weltedex.ui.services.conference
                     // conference No.
                     string sNo = oItem.SubItems[2].Text;
 
-                    CArray arrRet = http.startConf(sNo);
+                    ArrayList arrRet = http.startConf(sNo);
                     if (arrRet != null)
                     {
                         // The server reply counts as success only when its first line, with CRLFs
@@ -621,7 +619,7 @@ namespace weltedex.ui.services.conference
                     // conference No.
                     string sNo = oItem.SubItems[2].Text;
 
-                    CArray arrRet = http.stopConf(sNo);
+                    ArrayList arrRet = http.stopConf(sNo);
 
                     if (arrRet != null)
                     {
@@ -728,7 +726,7 @@ namespace weltedex.ui.services.conference
                 Hashtable oConferenceAddressList = new Hashtable();
                 string sId = "", sPath = "";
 
-                CArray oPartitions = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocPartition)", Common.PATH_PARTITIONS);
+                ArrayList oPartitions = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocPartition)", Common.PATH_PARTITIONS);
                 for (int i = 0; i < oPartitions.Count; i++)
                 {
                     CLdapEntry oEntry = (CLdapEntry)oPartitions[i];
@@ -753,7 +751,7 @@ namespace weltedex.ui.services.conference
                 }
 
                 // conference address
-                CArray oConferenceAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConfAddress)", Common.PATH_CONFERENCE_ADDRESS);
+                ArrayList oConferenceAddresses = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConfAddress)", Common.PATH_CONFERENCE_ADDRESS);
                 for (int i = 0; i < oConferenceAddresses.Count; i++)
                 {
                     CLdapEntry oEntry = (CLdapEntry)oConferenceAddresses[i];
@@ -781,7 +779,7 @@ namespace weltedex.ui.services.conference
                 string sAId = "", sPartitionId = "", sCfAddressId = "";
                 m_lvConference.Items.Clear();
 
-                CArray oConferences = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConference)", Common.PATH_CONFERENCE_ROOMS);
+                ArrayList oConferences = ((DServer)m_oServerNode.DS).Ldap.searchDirectory("(objectClass=cmocConference)", Common.PATH_CONFERENCE_ROOMS);
                 weltedex.debug.DebugView.Debug.println("# conf address :  " + oConferenceAddresses.Count + ", room: " + oConferences.Count);
 
                 for (int i = 0; i < oConferences.Count; i++)
@@ -876,7 +874,7 @@ namespace weltedex.ui.services.conference
             try
             {
                 Hashtable hash = new Hashtable();
-                CArray terminalProperties = new CArray();
+                ArrayList terminalProperties = new ArrayList();
 
                 //confState로 set
                 terminalProperties.Add(nState.ToString() + "");
