@@ -133,10 +133,10 @@ namespace weltedex.ui.services.ivr.prop
             Cell[] cellArray = new Cell[] { new Cell(sNum), new Cell(sName), new Cell(sDesc), null };
             for (int i = 0; i < this.m_oIvrScenarioList.Count; i++)
             {
-                ListObject obj2 = (ListObject)this.m_oIvrScenarioList[i];
-                if (obj2.GetKey().CompareTo(sSenarioName) == 0)
+                ListObject oScenario = (ListObject)this.m_oIvrScenarioList[i];
+                if (oScenario.GetKey().CompareTo(sSenarioName) == 0)
                 {
-                    cellArray[3] = new Cell(obj2.ToString());
+                    cellArray[3] = new Cell(oScenario.ToString());
                 }
             }
             // The name is recorded so that miSchAdd can reject a duplicate name.
@@ -164,7 +164,7 @@ namespace weltedex.ui.services.ivr.prop
                 item.SenarioFolder = sSenarioName;
             }
             item.LdapString = sLdapString;
-            ((Table)this.tSchList).TableModel.Rows.Add(item);
+            this.tSchList.TableModel.Rows.Add(item);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -178,15 +178,15 @@ namespace weltedex.ui.services.ivr.prop
         /// </summary>
         private void btnDown_Click(object sender, EventArgs e)
         {
-            if ((((Table)this.tSchList).SelectedItems.Length > 0) && (((Table)this.tSchList).SelectedItems[0].Index < (((CollectionBase)((Table)this.tSchList).TableModel.Rows).Count - 1)))
+            if ((this.tSchList.SelectedItems.Length > 0) && (this.tSchList.SelectedItems[0].Index < (this.tSchList.TableModel.Rows.Count - 1)))
             {
-                int index = ((Table)this.tSchList).SelectedItems[0].Index;
-                if (((Table)this.tSchList).SelectedIndicies[0] < (((CollectionBase)((Table)this.tSchList).TableModel.Rows).Count - 1))
+                int index = this.tSchList.SelectedItems[0].Index;
+                if (this.tSchList.SelectedIndicies[0] < (this.tSchList.TableModel.Rows.Count - 1))
                 {
-                    RowItem item = (RowItem)((Table)this.tSchList).SelectedItems[0];
-                    ((Table)this.tSchList).TableModel.Rows.Remove(item);
-                    ((Table)this.tSchList).TableModel.Rows.Insert(index + 1, item);
-                    ((Table)this.tSchList).TableModel.Selections.SelectCell(index + 1, 1);
+                    RowItem item = (RowItem)this.tSchList.SelectedItems[0];
+                    this.tSchList.TableModel.Rows.Remove(item);
+                    this.tSchList.TableModel.Rows.Insert(index + 1, item);
+                    this.tSchList.TableModel.Selections.SelectCell(index + 1, 1);
                 }
                 this.btnApply.Enabled = true;
             }
@@ -196,7 +196,7 @@ namespace weltedex.ui.services.ivr.prop
         {
             try
             {
-                if (((Table)this.tSchList).SelectedItems.Length > 0)
+                if (this.tSchList.SelectedItems.Length > 0)
                 {
                     if (!Common.isChangedControl(this))
                     {
@@ -225,22 +225,22 @@ namespace weltedex.ui.services.ivr.prop
                         // is added.
                         Hashtable scheduleHash = this.GetScheduleHash();
                         Hashtable attrs = new Hashtable();
-                        string str = "";
+                        string sLdapString = "";
                         StringBuilder builder = new StringBuilder();
-                        RowItem item = (RowItem)((Table)this.tSchList).SelectedItems[0];
+                        RowItem item = (RowItem)this.tSchList.SelectedItems[0];
                         scheduleHash.Remove(item.Id);
                         // Mode 1 appends all the date, week, time and template fields read from
                         // the controls. The row's id is parsed as an int, so a non-numeric id
                         // throws here.
-                        str = this.MakeLdapString(1, int.Parse(item.Id), item.Cells[1].Text, item.Cells[2].Text, item.SenarioFolder);
-                        item.LdapString = str;
+                        sLdapString = this.MakeLdapString(1, int.Parse(item.Id), item.Cells[1].Text, item.Cells[2].Text, item.SenarioFolder);
+                        item.LdapString = sLdapString;
                         this.SaveSelectItem(item);
                         // The priority value lists the ids joined by '&' in display order. For
                         // example, rows with ids 3, 1 and 5 give "3&1&5". On load this order sets
                         // the order of the rows.
-                        for (int i = 0; i < ((CollectionBase)((Table)this.tSchList).TableModel.Rows).Count; i++)
+                        for (int i = 0; i < this.tSchList.TableModel.Rows.Count; i++)
                         {
-                            RowItem item2 = (RowItem)((Table)this.tSchList).TableModel.Rows[i];
+                            RowItem item2 = (RowItem)this.tSchList.TableModel.Rows[i];
                             if (builder.Length == 0)
                             {
                                 builder.Append(item2.Id);
@@ -252,16 +252,16 @@ namespace weltedex.ui.services.ivr.prop
                         }
                         if (scheduleHash != null)
                         {
-                            ArrayList obj2 = new ArrayList();
+                            ArrayList oSchedules = new ArrayList();
                             foreach (DictionaryEntry entry in scheduleHash)
                             {
-                                obj2.Add(entry.Value.ToString());
+                                oSchedules.Add(entry.Value.ToString());
                             }
-                            if (str != "")
+                            if (sLdapString != "")
                             {
-                                obj2.Add(str);
+                                oSchedules.Add(sLdapString);
                             }
-                            attrs.Add("cmatIvrSchedule", new CAttribute("cmatIvrSchedule", obj2, false));
+                            attrs.Add("cmatIvrSchedule", new CAttribute("cmatIvrSchedule", oSchedules, false));
                         }
                         attrs.Add("cmatScheIvrPriority", new CAttribute("cmatScheIvrPriority", builder.ToString(), false));
                         ((DServer)this.m_oServerNode.DS).Ldap.setPropertyMultiValue(this.m_sCurrentPath, attrs);
@@ -285,19 +285,19 @@ namespace weltedex.ui.services.ivr.prop
         /// </summary>
         private void btnUp_Click(object sender, EventArgs e)
         {
-            if (((Table)this.tSchList).SelectedItems.Length > 0)
+            if (this.tSchList.SelectedItems.Length > 0)
             {
-                int index = ((Table)this.tSchList).SelectedItems[0].Index;
+                int index = this.tSchList.SelectedItems[0].Index;
                 if (index == 0)
                 {
                     return;
                 }
                 if (index > 0)
                 {
-                    RowItem item = (RowItem)((Table)this.tSchList).SelectedItems[0];
-                    ((Table)this.tSchList).TableModel.Rows.Remove(item);
-                    ((Table)this.tSchList).TableModel.Rows.Insert(index - 1, item);
-                    ((Table)this.tSchList).TableModel.Selections.SelectCell(index - 1, 1);
+                    RowItem item = (RowItem)this.tSchList.SelectedItems[0];
+                    this.tSchList.TableModel.Rows.Remove(item);
+                    this.tSchList.TableModel.Rows.Insert(index - 1, item);
+                    this.tSchList.TableModel.Selections.SelectCell(index - 1, 1);
                 }
                 this.btnApply.Enabled = true;
             }
@@ -488,9 +488,9 @@ namespace weltedex.ui.services.ivr.prop
         {
             try
             {
-                if (((Table)this.tSchList).SelectedItems.Length > 0)
+                if (this.tSchList.SelectedItems.Length > 0)
                 {
-                    RowItem rowItem = (RowItem)((Table)this.tSchList).SelectedItems[0];
+                    RowItem rowItem = (RowItem)this.tSchList.SelectedItems[0];
                     IVRSchedulePropertiesFrm frm = new IVRSchedulePropertiesFrm(this, this.m_oServerNode, rowItem, 1);
                     if (frm.ShowDialog() == DialogResult.OK)
                     {
@@ -543,15 +543,15 @@ namespace weltedex.ui.services.ivr.prop
                         list.Add(item);
                         // The number column shows the next position, which is the row count before
                         // this row is added, plus one.
-                        Cell[] cellArray = new Cell[] { new Cell((((CollectionBase)((Table)this.tSchList).TableModel.Rows).Count + 1).ToString()), new Cell(frm.ScheduleName), new Cell(frm.ScheduleDesc), new Cell(frm.ScenarioItem.ToString()) };
+                        Cell[] cellArray = new Cell[] { new Cell((this.tSchList.TableModel.Rows.Count + 1).ToString()), new Cell(frm.ScheduleName), new Cell(frm.ScheduleDesc), new Cell(frm.ScenarioItem.ToString()) };
                         RowItem item2 = new RowItem(cellArray);
                         item2.Id = this.m_nScheduleMaxId.ToString();
                         item2.SenarioFolder = frm.ScenarioItem.GetKey();
                         item2.LdapString = item;
-                        ((Table)this.tSchList).TableModel.Rows.Add(item2);
-                        for (int i = 0; i < ((CollectionBase)((Table)this.tSchList).TableModel.Rows).Count; i++)
+                        this.tSchList.TableModel.Rows.Add(item2);
+                        for (int i = 0; i < this.tSchList.TableModel.Rows.Count; i++)
                         {
-                            RowItem item3 = (RowItem)((Table)this.tSchList).TableModel.Rows[i];
+                            RowItem item3 = (RowItem)this.tSchList.TableModel.Rows[i];
                             if (builder.Length == 0)
                             {
                                 builder.Append(item3.Id);
@@ -586,22 +586,22 @@ namespace weltedex.ui.services.ivr.prop
         {
             try
             {
-                if (((Table)this.tSchList).SelectedItems.Length > 0)
+                if (this.tSchList.SelectedItems.Length > 0)
                 {
                     Hashtable scheduleHash = this.GetScheduleHash();
                     Hashtable attrs = new Hashtable();
                     ArrayList list = new ArrayList();
                     StringBuilder builder = new StringBuilder();
-                    RowItem item = (RowItem)((Table)this.tSchList).SelectedItems[0];
+                    RowItem item = (RowItem)this.tSchList.SelectedItems[0];
                     if (this.m_oScheduleNameHash.ContainsKey(item.Cells[1].Text))
                     {
                         this.m_oScheduleNameHash.Remove(item.Cells[1].Text);
                     }
                     scheduleHash.Remove(item.Id);
-                    ((Table)this.tSchList).TableModel.Rows.Remove(item);
-                    for (int i = 0; i < ((CollectionBase)((Table)this.tSchList).TableModel.Rows).Count; i++)
+                    this.tSchList.TableModel.Rows.Remove(item);
+                    for (int i = 0; i < this.tSchList.TableModel.Rows.Count; i++)
                     {
-                        RowItem item2 = (RowItem)((Table)this.tSchList).TableModel.Rows[i];
+                        RowItem item2 = (RowItem)this.tSchList.TableModel.Rows[i];
                         if (builder.Length == 0)
                         {
                             builder.Append(item2.Id);
@@ -654,22 +654,22 @@ namespace weltedex.ui.services.ivr.prop
             try
             {
                 this.m_oScheduleNameHash.Clear();
-                ((Table)this.tSchList).TableModel.Rows.Clear();
+                this.tSchList.TableModel.Rows.Clear();
                 int nNum = 0;
-                string str = "";
-                string str2 = "";
-                string str3 = "";
+                string sType = "";
+                string sId = "";
+                string sSchedule = "";
                 ArrayList list = new ArrayList();
                 Hashtable hashtable = new Hashtable();
                 Hashtable property = ((DServer)this.m_oServerNode.DS).Ldap.getProperty(this.m_sCurrentPath);
                 if (property.ContainsKey("cmatScheIvrPriority"))
                 {
-                    string str6 = ((CAttribute)property["cmatScheIvrPriority"]).Value;
+                    string sPriority = ((CAttribute)property["cmatScheIvrPriority"]).Value;
                     char[] separator = new char[] { '&' };
-                    string[] strArray = str6.Split(separator);
-                    for (int j = 0; j < strArray.Length; j++)
+                    string[] arrIds = sPriority.Split(separator);
+                    for (int j = 0; j < arrIds.Length; j++)
                     {
-                        list.Add(strArray[j].ToString());
+                        list.Add(arrIds[j].ToString());
                     }
                 }
                 if (property.ContainsKey("cmatIvrSchedule"))
@@ -677,31 +677,31 @@ namespace weltedex.ui.services.ivr.prop
                     ArrayList arrList = ((CAttribute)property["cmatIvrSchedule"]).getValues();
                     for (int j = 0; j < arrList.Count; j++)
                     {
-                        str = "";
-                        str2 = "";
-                        str3 = (string)arrList[j];
-                        CAttributeTokenizer tokenizer = new CAttributeTokenizer(str3, "&");
-                        str2 = tokenizer.GetKeyByValue("sche_id", "=");
-                        str = tokenizer.GetKeyByValue("sche_type", "=");
+                        sType = "";
+                        sId = "";
+                        sSchedule = (string)arrList[j];
+                        CAttributeTokenizer tokenizer = new CAttributeTokenizer(sSchedule, "&");
+                        sId = tokenizer.GetKeyByValue("sche_id", "=");
+                        sType = tokenizer.GetKeyByValue("sche_type", "=");
                         // m_nScheduleMaxId becomes the highest id stored, which sets the id
                         // miSchAdd gives next. An id that is not a number makes int.Parse throw,
                         // and the exception goes to the constructor.
-                        if (this.m_nScheduleMaxId < int.Parse(str2))
+                        if (this.m_nScheduleMaxId < int.Parse(sId))
                         {
-                            this.m_nScheduleMaxId = int.Parse(str2);
+                            this.m_nScheduleMaxId = int.Parse(sId);
                         }
                         // If two stored values share an id, only the first one is kept.
-                        if (!hashtable.ContainsKey(str2))
+                        if (!hashtable.ContainsKey(sId))
                         {
-                            hashtable.Add(str2, str3);
+                            hashtable.Add(sId, sSchedule);
                         }
                     }
                     for (int j = 0; j < list.Count; j++)
                     {
-                        string str7 = list[j].ToString();
-                        if (hashtable.ContainsKey(str7))
+                        string sOrderId = list[j].ToString();
+                        if (hashtable.ContainsKey(sOrderId))
                         {
-                            ScheduleData data = this.SetScheduleData(hashtable[str7].ToString());
+                            ScheduleData data = this.SetScheduleData(hashtable[sOrderId].ToString());
                             nNum++;
                             this.AddScheduleItem(nNum.ToString(), data.ScheduleID, data.ScheduleName, data.ScheduleDesc, data.UseScheduleTemplate, data.ScheduleTemplateString, data.UseDayTemplate, data.DayTemplateString, data.UseDate, data.StartDate, data.EndDate, data.UseWeek, data.Weekly, data.UseTime, data.StartTime, data.EndTime, data.SenarioFolder, data.ScheduleText);
                         }
@@ -1419,10 +1419,10 @@ namespace weltedex.ui.services.ivr.prop
                 ArrayList arrList = ((CAttribute)property["cmatIvrSchedule"]).getValues();
                 for (int i = 0; i < arrList.Count; i++)
                 {
-                    string str = (string)arrList[i];
-                    CAttributeTokenizer tokenizer = new CAttributeTokenizer(str, "&");
-                    string str2 = tokenizer.GetKeyByValue("sche_id", "=");
-                    hashtable.Add(str2, str);
+                    string sSchedule = (string)arrList[i];
+                    CAttributeTokenizer tokenizer = new CAttributeTokenizer(sSchedule, "&");
+                    string sId = tokenizer.GetKeyByValue("sche_id", "=");
+                    hashtable.Add(sId, sSchedule);
                 }
             }
             return hashtable;
@@ -1441,50 +1441,50 @@ namespace weltedex.ui.services.ivr.prop
                 Hashtable property = ((DServer)this.m_oServerNode.DS).Ldap.getProperty(this.m_sCurrentPath);
                 if (property.ContainsKey("cmatPrefProfileId"))
                 {
-                    string str = ((CAttribute)property["cmatPrefProfileId"]).Value;
-                    DebugView.Debug.println("#1 cluster-id -> " + str);
-                    Hashtable hashtable2 = ((DServer)this.m_oServerNode.DS).Ldap.getProperty("apatTag=" + str + "," + Common.PATH_IVR_CLUSTER);
-                    string str2 = ((CAttribute)hashtable2["apatList"]).Value;
+                    string sClusterId = ((CAttribute)property["cmatPrefProfileId"]).Value;
+                    DebugView.Debug.println("#1 cluster-id -> " + sClusterId);
+                    Hashtable oCluster = ((DServer)this.m_oServerNode.DS).Ldap.getProperty("apatTag=" + sClusterId + "," + Common.PATH_IVR_CLUSTER);
+                    string sList = ((CAttribute)oCluster["apatList"]).Value;
                     char[] separator = new char[] { '&' };
-                    string[] strArray = str2.Split(separator);
-                    string[] strArray2 = DeviceFactory.getIvrIpAddr(this.m_oServerNode, strArray);
-                    DebugView.Debug.println("#2 cluster ip_addr -> " + strArray2.Length);
-                    for (int i = 0; i < strArray2.Length; i++)
+                    string[] arrList = sList.Split(separator);
+                    string[] arrIpAddr = DeviceFactory.getIvrIpAddr(this.m_oServerNode, arrList);
+                    DebugView.Debug.println("#2 cluster ip_addr -> " + arrIpAddr.Length);
+                    for (int i = 0; i < arrIpAddr.Length; i++)
                     {
                         try
                         {
-                            SscpIvrProvider provider = ((DServer)this.m_oServerNode.DS).SscpConnector.getIvrSscpConnection(strArray2[i]);
+                            SscpIvrProvider provider = ((DServer)this.m_oServerNode.DS).SscpConnector.getIvrSscpConnection(arrIpAddr[i]);
                             if (provider == null)
                             {
-                                DebugView.Debug.println("provider null -> " + strArray2[i]);
+                                DebugView.Debug.println("provider null -> " + arrIpAddr[i]);
                                 continue;
                             }
-                            DebugView.Debug.println("provider ok -> " + strArray2[i]);
-                            SscpCliResult result = (SscpCliResult)((SscpProvider)provider).sendCli("show ivr scenario http");
-                            if (((SSCPResult)result).ResultId != 0)
+                            DebugView.Debug.println("provider ok -> " + arrIpAddr[i]);
+                            SscpCliResult result = (SscpCliResult)provider.sendCli("show ivr scenario http");
+                            if (result.ResultId != 0)
                             {
-                                MessageBox.Show(this, ((SSCPResult)result).ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                MessageBox.Show(this, result.ResultName, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                 continue;
                             }
 
                             this.cbIVRSenario.Items.Clear();
                             XmlDocument document = new XmlDocument();
-                            document.LoadXml(((SSCPResult)result).ResultText);
+                            document.LoadXml(result.ResultText);
                             XmlNodeList elementsByTagName = document.GetElementsByTagName("scenario");
                             for (int j = 0; j < elementsByTagName.Count; j++)
                             {
                                 XmlNode node = elementsByTagName[j];
-                                XmlAttribute namedItem = (XmlAttribute)node.Attributes.GetNamedItem("name");
-                                XmlAttribute attribute2 = (XmlAttribute)node.Attributes.GetNamedItem("path");
+                                XmlAttribute oName = (XmlAttribute)node.Attributes.GetNamedItem("name");
+                                XmlAttribute oPath = (XmlAttribute)node.Attributes.GetNamedItem("path");
                                 // A path already in the combo box is skipped, so each path is
                                 // listed only once.
-                                if (this.isRegScenario(attribute2.Value))
+                                if (this.isRegScenario(oPath.Value))
                                 {
                                     continue;
                                 }
-                                ListObject obj2 = new ListObject(attribute2.Value, namedItem.Value);
-                                this.cbIVRSenario.Items.Add(obj2);
-                                this.m_oIvrScenarioList.Add(obj2);
+                                ListObject oScenario = new ListObject(oPath.Value, oName.Value);
+                                this.cbIVRSenario.Items.Add(oScenario);
+                                this.m_oIvrScenarioList.Add(oScenario);
                             }
                             continue;
                         }
@@ -1507,8 +1507,8 @@ namespace weltedex.ui.services.ivr.prop
         {
             for (int i = 0; i < this.cbIVRSenario.Items.Count; i++)
             {
-                ListObject obj2 = (ListObject)this.cbIVRSenario.Items[i];
-                if (obj2.GetKey().CompareTo(sPath) == 0)
+                ListObject oScenario = (ListObject)this.cbIVRSenario.Items[i];
+                if (oScenario.GetKey().CompareTo(sPath) == 0)
                 {
                     return true;
                 }
@@ -1530,8 +1530,8 @@ namespace weltedex.ui.services.ivr.prop
                     {
                         item = ((CAttribute)entry.Attributes["cn"]).Value;
                     }
-                    ListObject obj2 = new ListObject(item, item);
-                    this.cbDayTemplate.Items.Add(obj2);
+                    ListObject oTemplate = new ListObject(item, item);
+                    this.cbDayTemplate.Items.Add(oTemplate);
                 }
                 // Setting index 0 throws when the list is empty; the exception is caught and
                 // logged here.
@@ -1557,8 +1557,8 @@ namespace weltedex.ui.services.ivr.prop
                     {
                         item = ((CAttribute)entry.Attributes["cn"]).Value;
                     }
-                    ListObject obj2 = new ListObject(item, item);
-                    this.cbScheduleTemplate.Items.Add(obj2);
+                    ListObject oTemplate = new ListObject(item, item);
+                    this.cbScheduleTemplate.Items.Add(oTemplate);
                 }
                 this.cbScheduleTemplate.SelectedIndex = 0;
             }
@@ -1601,7 +1601,7 @@ namespace weltedex.ui.services.ivr.prop
         /// </summary>
         private void tSchList_MouseClick(object sender, MouseEventArgs e)
         {
-            if (((Table)this.tSchList).SelectedItems.Length > 0)
+            if (this.tSchList.SelectedItems.Length > 0)
             {
                 this.pnlScheduleTemplate.Enabled = true;
                 this.pnlDate.Enabled = true;
@@ -1619,10 +1619,10 @@ namespace weltedex.ui.services.ivr.prop
         private void tSchList_SelectionChanged(object sender, SelectionEventArgs e)
         {
             this.InitScheduleControl();
-            if (((Table)this.tSchList).SelectedItems.Length > 0)
+            if (this.tSchList.SelectedItems.Length > 0)
             {
                 char[] chArray;
-                RowItem item = (RowItem)((Table)this.tSchList).SelectedItems[0];
+                RowItem item = (RowItem)this.tSchList.SelectedItems[0];
                 if (item != null)
                 {
                     // Checking a Use box fires its handler, which enables the related controls;
@@ -1696,10 +1696,10 @@ namespace weltedex.ui.services.ivr.prop
                     }
                     for (int i = 0; i < this.cbDayTemplate.Items.Count; i++)
                     {
-                        ListObject obj2 = (ListObject)this.cbDayTemplate.Items[i];
-                        if (obj2.ToString().CompareTo(item.DayTemplateString) == 0)
+                        ListObject oTemplate = (ListObject)this.cbDayTemplate.Items[i];
+                        if (oTemplate.ToString().CompareTo(item.DayTemplateString) == 0)
                         {
-                            this.cbDayTemplate.SelectedItem = obj2;
+                            this.cbDayTemplate.SelectedItem = oTemplate;
                         }
                     }
                     if (item.UseScheduleTemplate == "1")
@@ -1712,10 +1712,10 @@ namespace weltedex.ui.services.ivr.prop
                     }
                     for (int i = 0; i < this.cbScheduleTemplate.Items.Count; i++)
                     {
-                        ListObject obj3 = (ListObject)this.cbScheduleTemplate.Items[i];
-                        if (obj3.ToString().CompareTo(item.ScheduleTemplateString) == 0)
+                        ListObject oTemplate = (ListObject)this.cbScheduleTemplate.Items[i];
+                        if (oTemplate.ToString().CompareTo(item.ScheduleTemplateString) == 0)
                         {
-                            this.cbScheduleTemplate.SelectedItem = obj3;
+                            this.cbScheduleTemplate.SelectedItem = oTemplate;
                         }
                     }
                 }
