@@ -141,41 +141,40 @@ namespace weltedex.ui.services.conference
                 ArrayList list = ((DServer) this.m_oServerNode.DS).Ldap.searchDirectory("(objectClass=confocMcuProfile)", Common.PATH_CONFERENCE_RESOURCE);
                 // One array is refilled for every entry. Every slot is rewritten on each pass, so
                 // no value carries over from the previous MCU.
-                string[] strArray = new string[6];
+                string[] arrColumns = new string[6];
                 for (int i = 0; i < list.Count; i++)
                 {
                     CLdapEntry oEntry = (CLdapEntry) list[i];
-                    string str2 = "";
-                    string str3 = "";
-                    string str4 = "";
-                    string str5 = "";
-                    string str6 = "";
+                    string sName = "";
+                    string sModel = "";
+                    string sDesc = "";
+                    string sIpAddress = "";
                     // This is the 1-based row number. Sorting reorders rows, so this column stops
                     // matching row position until the list is reloaded.
-                    int num2 = i + 1;
+                    int nRow = i + 1;
                     if (oEntry.Attributes.ContainsKey("apatOwner"))
                     {
                         string key = ((CAttribute) oEntry.Attributes["apatOwner"]).Value;
-                        Hashtable test = ((DServer) this.m_oServerNode.DS).Ldap.getProperty(key);
-                        str2 = ((CAttribute) test["cn"]).Value;
-                        str3 = Common.GetParsedRdnValue(Common.GetRdnText(((CAttribute) test["apatModel"]).Value));
-                        if (test.ContainsKey("description"))
+                        Hashtable oOwner = ((DServer) this.m_oServerNode.DS).Ldap.getProperty(key);
+                        sName = ((CAttribute) oOwner["cn"]).Value;
+                        sModel = Common.GetParsedRdnValue(Common.GetRdnText(((CAttribute) oOwner["apatModel"]).Value));
+                        if (oOwner.ContainsKey("description"))
                         {
-                            str4 = ((CAttribute) test["description"]).Value;
+                            sDesc = ((CAttribute) oOwner["description"]).Value;
                         }
                         // The address precedence is user-entered IP first, then IPv4, then IPv6.
                         // The same value drives both the IP column and the status lookup.
-                        if (test.ContainsKey("cmatUserInputIp"))
+                        if (oOwner.ContainsKey("cmatUserInputIp"))
                         {
-                            str5 = ((CAttribute) test["cmatUserInputIp"]).Value;
+                            sIpAddress = ((CAttribute) oOwner["cmatUserInputIp"]).Value;
                         }
-                        else if (test.ContainsKey("apatIpAddress"))
+                        else if (oOwner.ContainsKey("apatIpAddress"))
                         {
-                            str5 = ((CAttribute) test["apatIpAddress"]).Value;
+                            sIpAddress = ((CAttribute) oOwner["apatIpAddress"]).Value;
                         }
-                        else if (test.ContainsKey("apatIp6Address"))
+                        else if (oOwner.ContainsKey("apatIp6Address"))
                         {
-                            str5 = ((CAttribute) test["apatIp6Address"]).Value;
+                            sIpAddress = ((CAttribute) oOwner["apatIp6Address"]).Value;
                         }
                     }
                     // This value is shown only if neither branch below assigns a status.
@@ -191,21 +190,21 @@ namespace weltedex.ui.services.conference
                         }
                         else
                         {
-                            serverStatus = Common.GetServerStatus(this.m_oServerNode, 2, str5);
+                            serverStatus = Common.GetServerStatus(this.m_oServerNode, 2, sIpAddress);
                         }
                     }
                     else
                     {
-                        serverStatus = Common.GetServerStatus(this.m_oServerNode, 2, str5);
+                        serverStatus = Common.GetServerStatus(this.m_oServerNode, 2, sIpAddress);
                     }
                     oEntry.m_nEntryType = 4;
-                    strArray[0] = num2.ToString();
-                    strArray[1] = str2;
-                    strArray[2] = str3;
-                    strArray[3] = str5;
-                    strArray[4] = serverStatus;
-                    strArray[5] = str4;
-                    this.addMCU(strArray, oEntry);
+                    arrColumns[0] = nRow.ToString();
+                    arrColumns[1] = sName;
+                    arrColumns[2] = sModel;
+                    arrColumns[3] = sIpAddress;
+                    arrColumns[4] = serverStatus;
+                    arrColumns[5] = sDesc;
+                    this.addMCU(arrColumns, oEntry);
                 }
             }
             catch (NullReferenceException exception)
@@ -344,7 +343,7 @@ namespace weltedex.ui.services.conference
             MnmItem item = (MnmItem) this.m_lvMCU.SelectedItems[0];
             if (item != null)
             {
-                // Sub-item 3 is the MCU IP column, filled from strArray[3] in loadMcuProfileList.
+                // Sub-item 3 is the MCU IP column, filled from arrColumns[3] in loadMcuProfileList.
                 // Reordering the columns or that array would make telnet target the wrong text.
                 string text = item.SubItems[3].Text;
                 try
