@@ -789,16 +789,16 @@ namespace weltedex.ui.media.system.Prop
 
 		private void btnUp_Click(object sender, System.EventArgs e)
 		{
-			if(((ListView)m_lvPref).SelectedItems.Count > 0)
+			if(m_lvPref.SelectedItems.Count > 0)
 			{
-				int nRow = ((ListView)m_lvPref).SelectedIndices[0];
+				int nRow = m_lvPref.SelectedIndices[0];
 				if(nRow > 0)
 				{
-					ListViewItem selItem = ((ListView)m_lvPref).SelectedItems[0];
+					ListViewItem selItem = m_lvPref.SelectedItems[0];
 					selItem.Remove();
-					((ListView)m_lvPref).Items.Insert(nRow-1, selItem);
-					((ListView)m_lvPref).Items[nRow-1] = selItem;
-					((ListView)m_lvPref).Items[nRow-1].Selected = true;
+					m_lvPref.Items.Insert(nRow-1, selItem);
+					m_lvPref.Items[nRow-1] = selItem;
+					m_lvPref.Items[nRow-1].Selected = true;
 				}
 			}
 
@@ -821,16 +821,16 @@ namespace weltedex.ui.media.system.Prop
 
 		private void btnDown_Click(object sender, System.EventArgs e)
 		{
-			if(((ListView)m_lvPref).SelectedItems.Count > 0)
+			if(m_lvPref.SelectedItems.Count > 0)
 			{
-				int nRow = ((ListView)m_lvPref).SelectedIndices[0];
-				if(((ListView)m_lvPref).SelectedIndices[0] < ((ListView)m_lvPref).Items.Count -1)
+				int nRow = m_lvPref.SelectedIndices[0];
+				if(m_lvPref.SelectedIndices[0] < m_lvPref.Items.Count -1)
 				{
-					ListViewItem selItem = ((ListView)m_lvPref).SelectedItems[0];
+					ListViewItem selItem = m_lvPref.SelectedItems[0];
 					selItem.Remove();
-					((ListView)m_lvPref).Items.Insert(nRow+1, selItem);
-					((ListView)m_lvPref).Items[nRow+1] = selItem;
-					((ListView)m_lvPref).Items[nRow+1].Selected = true;
+					m_lvPref.Items.Insert(nRow+1, selItem);
+					m_lvPref.Items[nRow+1] = selItem;
+					m_lvPref.Items[nRow+1].Selected = true;
 				}
 			}
 

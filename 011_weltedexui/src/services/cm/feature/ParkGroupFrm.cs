@@ -260,14 +260,14 @@ namespace weltedex.ui.services.cm.feature
                 case SortOrder.Ascending:
                 case SortOrder.None:
                     myCompare.SortingType = SortOrder.Descending;
-                    ((ListView)lvParkGroup).ListViewItemSorter = myCompare;
-                    ((ListView)lvParkGroup).Sort();
+                    lvParkGroup.ListViewItemSorter = myCompare;
+                    lvParkGroup.Sort();
                     m_oParkGroupSorting = SortOrder.Descending;
                     break;
                 case SortOrder.Descending:
                     myCompare.SortingType = SortOrder.Ascending;
-                    ((ListView)lvParkGroup).ListViewItemSorter = myCompare;
-                    ((ListView)lvParkGroup).Sort();
+                    lvParkGroup.ListViewItemSorter = myCompare;
+                    lvParkGroup.Sort();
                     m_oParkGroupSorting = SortOrder.Ascending;
                     break;
             }

@@ -690,7 +690,7 @@ namespace weltedex.ui.services.conference.prop
 									ListObject item3 = (ListObject)cbMediaClass.Items[k];
 									if((item3).GetId() == iMediaClass)
 									{
-										sMediaClass = ((object)item3).ToString();
+										sMediaClass = item3.ToString();
 										break;
 									}
 								}

@@ -1385,7 +1385,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				if(this.IsValidateInputField() == true)
 				{
 					// Nothing changed, so the dialog closes without writing anything.
-					if(Common.isChangedControl((Control)this) == false)
+					if(Common.isChangedControl(this) == false)
 					{
 						this.Close();
 						return;
