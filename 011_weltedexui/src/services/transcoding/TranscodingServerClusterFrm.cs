@@ -382,7 +382,7 @@ namespace weltedex.ui.services.transcoding
                 {
                     // The count is taken before the loop. It decides between the multi-choice
                     // dialog and a plain Yes/No box.
-                    int iit = lvPreference.SelectedItems.Count;
+                    int nSelectedCount = lvPreference.SelectedItems.Count;
                     for (int i = lvPreference.SelectedItems.Count - 1; i >= 0; i--)
                     {
                         MnmItem item = (MnmItem)lvPreference.SelectedItems[i];
@@ -405,7 +405,7 @@ namespace weltedex.ui.services.transcoding
                             DialogResult ret;
                             if (bContinue == false)
                             {
-                                if (iit > 1)
+                                if (nSelectedCount > 1)
                                 {
                                     // add the confirm two functions
                                     AddressRemoveFrm frm = new AddressRemoveFrm(); // init the after operate frm

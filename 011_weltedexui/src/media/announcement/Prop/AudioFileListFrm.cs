@@ -252,14 +252,14 @@ namespace weltedex.ui.media.announcement.Prop
             {
                 this.m_bIsRBTChange = true;
                 RowItem item = (RowItem) this.tAudioList.TableModel.Rows[e.Row];
-                bool flag = false;
+                bool bChecked = false;
                 if (item.Cells[0].Checked)
                 {
-                    flag = true;
+                    bChecked = true;
                 }
                 else
                 {
-                    flag = false;
+                    bChecked = false;
                 }
                 // Uncheck every row first, then recheck only the clicked row, so at most one row
                 // stays checked.
@@ -272,9 +272,9 @@ namespace weltedex.ui.media.announcement.Prop
                 // like a radio group. Only a single row can be left with nothing checked.
                 if (this.tAudioList.TableModel.Rows.Count > 1)
                 {
-                    flag = true;
+                    bChecked = true;
                 }
-                item.Cells[0].Checked = flag;
+                item.Cells[0].Checked = bChecked;
                 this.m_bIsRBTChange = false;
             }
         }

@@ -533,11 +533,11 @@ namespace weltedex.ui.services.cm.dialplan
 					var entry = (CLdapEntry) entries[i];
 					// The description column defaults to an empty string when the entry has no
 					// description attribute.
-					string [] strArray = { (i + 1).ToString(), ((CAttribute)entry.Attributes["cn"]).Value, "" };
+					string [] arrColumns = { (i + 1).ToString(), ((CAttribute)entry.Attributes["cn"]).Value, "" };
 					if (entry.Attributes.ContainsKey("description"))
-						strArray[2] = ((CAttribute)entry.Attributes["description"]).Value;
+						arrColumns[2] = ((CAttribute)entry.Attributes["description"]).Value;
 
-					weltedex.share.MnmItem item = new weltedex.share.MnmItem(strArray, entry);
+					weltedex.share.MnmItem item = new weltedex.share.MnmItem(arrColumns, entry);
 
 					this.m_lvPartition.Items.Add(item);
 				}

@@ -945,7 +945,7 @@ namespace weltedex.ui.services.cm.dialplan
 							{
 								if (oMnmItem != null)
 								{
-									bool bIsDeleteS0rS = false;
+									bool bIsUserAddressDeleted = false;
 									// 유저 SR 삭제
 									try
 									{
@@ -958,7 +958,7 @@ namespace weltedex.ui.services.cm.dialplan
 												{
 													((weltedex.comm.DServer)m_oServerNode.DS).Ldap.removeOneProperty(alUserRefs[x].ToString(), "cmatAddressId", sId);
 													((weltedex.comm.DServer)m_oServerNode.DS).Ldap.removeOneProperty(alUserRefs[x].ToString(), "cmatAddressString", sAddressString);
-													bIsDeleteS0rS = true;
+													bIsUserAddressDeleted = true;
 												}
 												catch (System.Exception ex)
 												{
@@ -977,7 +977,7 @@ namespace weltedex.ui.services.cm.dialplan
 													weltedex.ldap.CLdapEntry oUserEntry = (weltedex.ldap.CLdapEntry)alUserEntries[x];
 													((weltedex.comm.DServer)m_oServerNode.DS).Ldap.removeOneProperty(oUserEntry.getDn(), "cmatAddressId", sId);
 													((weltedex.comm.DServer)m_oServerNode.DS).Ldap.removeOneProperty(oUserEntry.getDn(), "cmatAddressString", sAddressString);
-													bIsDeleteS0rS = true;
+													bIsUserAddressDeleted = true;
 												}
 												catch (System.Exception ex)
 												{
@@ -991,7 +991,7 @@ namespace weltedex.ui.services.cm.dialplan
 										oException = ex;
 										DebugView.Debug.println(oException.ToString());
 									}
-									if (bIsDeleteS0rS)
+									if (bIsUserAddressDeleted)
 									{
 										weltedex.comm.Common.UpdateLastModAttr(((weltedex.comm.DServer)m_oServerNode.DS).Ldap, weltedex.comm.Common.PATH_USERS);
 									}

@@ -232,8 +232,7 @@ namespace weltedex.ui.services.cm.feature
         {
             for (int i = nIndex; i < lvParkGroup.Items.Count; i++)
             {
-                int num = i + 1;
-                lvParkGroup.Items[i].Text = num.ToString();
+                lvParkGroup.Items[i].Text = (i + 1).ToString();
             }
         }
 
