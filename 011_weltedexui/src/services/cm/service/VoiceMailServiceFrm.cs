@@ -1015,7 +1015,7 @@ namespace weltedex.ui.services.cm.service
                         // Each new entry takes a fresh counter and uses its highest id plus one as
                         // tag; UpdateCountInfo after creation keeps the next entry from reusing
                         // the same tag.
-                        String sTag = ((int)(counter.MaxId + 1)).ToString();
+                        String sTag = (counter.MaxId + 1).ToString();
                         attrs.Add(Common.ATTR_KEY_TAG, new CAttribute(Common.ATTR_KEY_TAG, sTag, true));
                         attrs.Add(Common.ATTR_KEY_ADDRESST, new CAttribute(Common.ATTR_KEY_ADDRESST, ((int)AddressType.atVoiceMessageR).ToString()));
                         attrs.Add(Common.ATTR_KEY_IVRSERVICENAME, new CAttribute(Common.ATTR_KEY_IVRSERVICENAME, "vmail_rec"));
@@ -1038,7 +1038,7 @@ namespace weltedex.ui.services.cm.service
                     {
                         OrganizationEntryCounter counter = new OrganizationEntryCounter(m_oServerNode, Function.fAddress, OperationMode.omAdd, Common.PATH_ADDRESSES, true);
 
-                        String sTag = ((int)(counter.MaxId + 1)).ToString();
+                        String sTag = (counter.MaxId + 1).ToString();
                         retAttrs.Add(Common.ATTR_KEY_TAG, new CAttribute(Common.ATTR_KEY_TAG, sTag, true));
                         retAttrs.Add(Common.ATTR_KEY_ADDRESST, new CAttribute(Common.ATTR_KEY_ADDRESST, ((int)AddressType.atVoiceMessageR).ToString()));
                         retAttrs.Add(Common.ATTR_KEY_IVRSERVICENAME, new CAttribute(Common.ATTR_KEY_IVRSERVICENAME, "vmail"));
@@ -1061,7 +1061,7 @@ namespace weltedex.ui.services.cm.service
                     {
                         OrganizationEntryCounter counter = new OrganizationEntryCounter(m_oServerNode, Function.fAddress, OperationMode.omAdd, Common.PATH_ADDRESSES, true);
 
-                        String sTag = ((int)(counter.MaxId + 1)).ToString();
+                        String sTag = (counter.MaxId + 1).ToString();
                         retNoAuthAttrs.Add(Common.ATTR_KEY_TAG, new CAttribute(Common.ATTR_KEY_TAG, sTag, true));
                         retNoAuthAttrs.Add(Common.ATTR_KEY_ADDRESST, new CAttribute(Common.ATTR_KEY_ADDRESST, ((int)AddressType.atVoiceMessageR).ToString()));
                         retNoAuthAttrs.Add(Common.ATTR_KEY_IVRSERVICENAME, new CAttribute(Common.ATTR_KEY_IVRSERVICENAME, "vmail_noauth"));

@@ -239,7 +239,7 @@ namespace weltedex.ui.services.conference.prop
                                 {
                                     // nudDay only accepts 1 to 31. A stored day outside that range
                                     // throws, and the catch below rethrows it.
-                                    this.nudDay.Value = (int)Int32.Parse(oAToken.Name["monthly.day"].ToString());
+                                    this.nudDay.Value = Int32.Parse(oAToken.Name["monthly.day"].ToString());
                                 }
                                 break;
                             default:

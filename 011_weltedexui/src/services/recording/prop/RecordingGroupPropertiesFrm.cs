@@ -438,7 +438,7 @@ namespace weltedex.ui.services.recording.prop
 						{
 							// The first column is the new row's 1-based position, e.g. 3 when the
 							// list already holds 2 rows.
-							string [] strList = new string[4] {((int)(this.m_frame.GetLvControl().Items.Count + 1)).ToString(), tbGroupName.Text, tbDescription.Text, null};
+							string [] strList = new string[4] {(this.m_frame.GetLvControl().Items.Count + 1).ToString(), tbGroupName.Text, tbDescription.Text, null};
 							this.m_frame.GetLvControl().Items.Add(new MnmItem(strList, entry));
 						}
 					}

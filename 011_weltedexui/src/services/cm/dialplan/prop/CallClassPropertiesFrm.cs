@@ -1087,7 +1087,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 				// Only translation patterns not yet assigned to any call class are offered,
 				// because of !(cmatCallClassId=*).
-				string sFilter = "(&(cmatAddressT="+((int)Define.EM_TRANSLATION_PATTERN).ToString()+")(!(cmatCallClassId=*))(objectClass=cmocAddress))";
+				string sFilter = "(&(cmatAddressT="+Define.EM_TRANSLATION_PATTERN.ToString()+")(!(cmatCallClassId=*))(objectClass=cmocAddress))";
 				ArrayList arrEntry1 = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sFilter, Common.PATH_TRANSLATION_PATTERN);
 				for(int i=0; i<arrEntry1.Count; i++)
 				{
@@ -1129,7 +1129,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 				// Only unassigned gatekeepers, gateway proxies and gateways are offered as trunks.
 				// Errors here are only logged, so the dialog still opens with an empty trunk list.
-				string sFilter = "(&(!(cmatCallClassId=*))(objectClass=cmocDevice)(|(apatModelT="+((int)Define.MT_GATEKEEPER).ToString()+")(apatModelT="+((int)Define.MT_GATEWAY_PROXY).ToString()+")(apatModelT="+((int)Define.MT_GATEWAY).ToString()+")))";
+				string sFilter = "(&(!(cmatCallClassId=*))(objectClass=cmocDevice)(|(apatModelT="+Define.MT_GATEKEEPER.ToString()+")(apatModelT="+Define.MT_GATEWAY_PROXY.ToString()+")(apatModelT="+Define.MT_GATEWAY.ToString()+")))";
 				ArrayList arrEntry = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 
 				for(int i=0; i<arrEntry.Count; i++)
@@ -1153,9 +1153,9 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 					switch(nDevType)
 					{
-						case (int)Define.MT_GATEKEEPER:
-						case (int)Define.MT_GATEWAY_PROXY:
-						case (int)Define.MT_GATEWAY:
+						case Define.MT_GATEKEEPER:
+						case Define.MT_GATEWAY_PROXY:
+						case Define.MT_GATEWAY:
 						{
 							this.lstTrunk.Items.Add(oDevice);
 							break;
@@ -1182,7 +1182,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			{
 				string sName = "";
 				int nTag = 0;
-				int nTranslationT = (int)Define.EM_TERMINAL;
+				int nTranslationT = Define.EM_TERMINAL;
 
 				string sFilter = "(&(cmatCallClassId="+sCallClassId+")(objectClass=cmocAddress))";
 				ArrayList arrEntry = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_ADDRESSES);
@@ -1195,7 +1195,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					sName = (string)((CAttribute)oEntry.Attributes["cmatAddressString"]).Value;
 					nTranslationT = int.Parse((string)((CAttribute)oEntry.Attributes["cmatAddressT"]).Value);
 
-					if(nTranslationT == (int)Define.EM_TRANSLATION_PATTERN)
+					if(nTranslationT == Define.EM_TRANSLATION_PATTERN)
 					{
 						string[] sColumn = new string[2];
 						sColumn[0] = sName;
@@ -1268,7 +1268,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				int nTag = 0;
 				int nDevType = 0;
 
-				string sFilter = "(&(cmatCallClassId="+sCallClassId+")(objectClass=cmocDevice)(|(apatModelT="+((int)Define.MT_GATEKEEPER).ToString()+")(apatModelT="+((int)Define.MT_GATEWAY_PROXY).ToString()+")(apatModelT="+((int)Define.MT_GATEWAY).ToString()+")(apatModelT="+((int)Define.MT_CTI_PORT).ToString()+")(apatModelT="+((int)Define.MT_PHONE).ToString()+")(apatModelT="+((int)Define.MT_ATA).ToString()+")(apatModelT="+((int)Define.MT_H323_TRUNK).ToString()+")))";
+				string sFilter = "(&(cmatCallClassId="+sCallClassId+")(objectClass=cmocDevice)(|(apatModelT="+Define.MT_GATEKEEPER.ToString()+")(apatModelT="+Define.MT_GATEWAY_PROXY.ToString()+")(apatModelT="+Define.MT_GATEWAY.ToString()+")(apatModelT="+Define.MT_CTI_PORT.ToString()+")(apatModelT="+Define.MT_PHONE.ToString()+")(apatModelT="+Define.MT_ATA.ToString()+")(apatModelT="+Define.MT_H323_TRUNK.ToString()+")))";
 				ArrayList arrEntry = ((DServer)m_oServerNode.DS).Ldap.searchAllDirectory(sFilter, Common.PATH_DEVICES);
 
 				for(int i=0; i<arrEntry.Count; i++)
@@ -1288,18 +1288,18 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 					switch(nDevType)
 					{
-						case (int)Define.MT_GATEKEEPER:
-						case (int)Define.MT_GATEWAY_PROXY:
-						case (int)Define.MT_GATEWAY:
+						case Define.MT_GATEKEEPER:
+						case Define.MT_GATEWAY_PROXY:
+						case Define.MT_GATEWAY:
 						{
 							this.lstSelectedTrunk.Items.Add(oDevice);
 
 							break;
 						}
-						case (int)Define.MT_PHONE:
-						case (int)Define.MT_ATA:
-						case (int)Define.MT_CTI_PORT:
-						case (int)Define.MT_H323_TRUNK:
+						case Define.MT_PHONE:
+						case Define.MT_ATA:
+						case Define.MT_CTI_PORT:
+						case Define.MT_H323_TRUNK:
 						{
 							string[] sColumn = new string[3];
 							sColumn[0] = sName;
@@ -1709,12 +1709,12 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 			if(oTerminal != null)
 			{
-				if (oTerminal.GetListType() == (int)Define.EM_TERMINAL)
+				if (oTerminal.GetListType() == Define.EM_TERMINAL)
 				{
 					PhoneAddressPropertiesFrm f1 = new PhoneAddressPropertiesFrm(null, m_oServerNode, oTerminal.Entry.getDn());
 					f1.ShowDialog(this);
 				}
-				else if (oTerminal.GetListType() == (int)Define.EM_TRANSLATION_PATTERN)
+				else if (oTerminal.GetListType() == Define.EM_TRANSLATION_PATTERN)
 				{
 					TranslationPatternPropertiesFrm f1 = new TranslationPatternPropertiesFrm(null, m_oServerNode, oTerminal.Entry.getDn());
 					f1.ShowDialog(this);
@@ -1944,27 +1944,27 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			{
 				// Model types without a case here, such as H.323 trunk, open no dialog.
 				switch (oDevice.GetListType()) {
-					case (int)Define.MT_GATEKEEPER :
+					case Define.MT_GATEKEEPER :
 					{
 						GatekeeperPropertiesFrm oFrm = new GatekeeperPropertiesFrm(null, this.m_oServerNode, oDevice.Entry.getDn());
 						oFrm.ShowDialog(this);
 						break;
 					}
-					case (int)Define.MT_PHONE :
-					case (int)Define.MT_ATA :
-					case (int)Define.MT_CTI_PORT :
+					case Define.MT_PHONE :
+					case Define.MT_ATA :
+					case Define.MT_CTI_PORT :
 					{
 						DevicePropertiesFrm oFrm = new DevicePropertiesFrm(null, this.m_oServerNode, oDevice.Entry.getDn() , "");
 						oFrm.ShowDialog(this);
 						break;
 					}
-					case (int)Define.MT_GATEWAY_PROXY :
+					case Define.MT_GATEWAY_PROXY :
 					{
 						ProxyServerPropertiesFrm oFrm = new ProxyServerPropertiesFrm(null, this.m_oServerNode, oDevice.Entry.getDn());
 						oFrm.ShowDialog(this);
 						break;
 					}
-					case (int)Define.MT_GATEWAY :
+					case Define.MT_GATEWAY :
 					{
 						TrunkGatewayPropertiesFrm oFrm = new TrunkGatewayPropertiesFrm(null, this.m_oServerNode, oDevice.Entry.getDn());
 						oFrm.ShowDialog(this);

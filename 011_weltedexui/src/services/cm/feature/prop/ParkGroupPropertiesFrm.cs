@@ -393,7 +393,7 @@ namespace weltedex.ui.services.cm.feature.prop
 						{
 							// The first column is the new row's 1-based position, e.g. 3 when the
 							// list already holds 2 rows.
-							string [] strList = new string[4] {((int)(this.m_frame.GetListControl().Items.Count + 1)).ToString(), tbParkGroupName.Text, tbDescription.Text, null};
+							string [] strList = new string[4] {(this.m_frame.GetListControl().Items.Count + 1).ToString(), tbParkGroupName.Text, tbDescription.Text, null};
 							this.m_frame.GetListControl().Items.Add(new MnmItem(strList, entry));
 						}
 					}
