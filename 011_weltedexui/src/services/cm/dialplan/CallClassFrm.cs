@@ -257,8 +257,8 @@ namespace weltedex.ui.services.cm.dialplan
 					for(int i = m_lvCallClass.SelectedItems.Count - 1; i >= 0; i--)
 					{
 						MnmItem lvItem = (MnmItem)m_lvCallClass.SelectedItems[i];
-						string sId = (string)((CAttribute)lvItem.Entry.Attributes["cmatTag"]).Value;
-						string sCallClassName = (string)((CAttribute)lvItem.Entry.Attributes["cn"]).Value;
+						string sId = ((CAttribute)lvItem.Entry.Attributes["cmatTag"]).Value;
+						string sCallClassName = ((CAttribute)lvItem.Entry.Attributes["cn"]).Value;
 
 						// check also for address-use by terminal, so 
 						// need to delete also terminal-refCalClass... 
@@ -487,9 +487,9 @@ namespace weltedex.ui.services.cm.dialplan
 					try
 					{
 						if (entry.Attributes.ContainsKey("cmatTag"))
-							key = (string)((CAttribute)entry.Attributes["cmatTag"]).Value;
+							key = ((CAttribute)entry.Attributes["cmatTag"]).Value;
 						if (entry.Attributes.ContainsKey("cn"))
-							val = (string)((CAttribute)entry.Attributes["cn"]).Value;
+							val = ((CAttribute)entry.Attributes["cn"]).Value;
 						aParts.Add(key, val);
 					}
 					catch(Exception ex)
@@ -511,7 +511,7 @@ namespace weltedex.ui.services.cm.dialplan
 					string [] item = new string[4];
 					item[0] = (i+1).ToString();
 					if (entry.Attributes.ContainsKey("cn"))
-						item[1] = (string)((CAttribute)entry.Attributes["cn"]).Value; 
+						item[1] = ((CAttribute)entry.Attributes["cn"]).Value; 
 					// The multi-valued cmatPartitionId form is resolved with one directory lookup
 					// per id; ids with no matching partition are left out of the text.
 					if (entry.Attributes.ContainsKey("cmatPartitionId"))
@@ -533,7 +533,7 @@ namespace weltedex.ui.services.cm.dialplan
 					if (entry.Attributes.ContainsKey("cmatPartitionList")) // old..
 					{
 						// locale ext..
-						string [] aRef = ((string)((CAttribute)entry.Attributes["cmatPartitionList"]).Value).Split('/');
+						string [] aRef = ((CAttribute)entry.Attributes["cmatPartitionList"]).Value.Split('/');
 						lclPart = "";
 						for(int j=0; j < aRef.Length; j++)
 						{

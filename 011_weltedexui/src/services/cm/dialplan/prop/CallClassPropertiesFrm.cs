@@ -159,8 +159,8 @@ namespace weltedex.ui.services.cm.dialplan.prop
 								continue;
 							}
 
-							int nId = int.Parse((string)((CAttribute)oEntry.Attributes["cmatTag"]).Value);
-							string sName = (string)((CAttribute)oEntry.Attributes["cn"]).Value;
+							int nId = int.Parse(((CAttribute)oEntry.Attributes["cmatTag"]).Value);
+							string sName = ((CAttribute)oEntry.Attributes["cn"]).Value;
 
 							this.lstSelectedPartition.Items.Add(new ListObject(nId, sName, oEntry));
 
@@ -183,7 +183,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 				if(hsPart1.ContainsKey("cmatTag") == true)
 				{
-					m_sCmatTag = (string)((CAttribute)hsPart1["cmatTag"]).Value;
+					m_sCmatTag = ((CAttribute)hsPart1["cmatTag"]).Value;
 					this.LoadCallClassAddressList(m_sCmatTag);
 					this.LoadCallClassDeviceList(m_sCmatTag);
 				}
@@ -1065,8 +1065,8 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				{
 					CLdapEntry oEntry = (CLdapEntry)arrEntry[i];
 
-					int nId = int.Parse((string)(((CAttribute)oEntry.Attributes["cmatTag"]).Value));
-					string sName = (string)(((CAttribute)oEntry.Attributes["cn"]).Value);
+					int nId = int.Parse(((CAttribute)oEntry.Attributes["cmatTag"]).Value);
+					string sName = ((CAttribute)oEntry.Attributes["cn"]).Value;
 					this.lstPartition.Items.Add(new ListObject(nId, sName, oEntry));
 				}
 			}
@@ -1093,14 +1093,14 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				{
 					CLdapEntry oEntry = (CLdapEntry)arrEntry1[i];
 					sTagTmp = "";
-					sTagTmp = (string)((CAttribute)oEntry.Attributes["cmatTag"]).Value;
+					sTagTmp = ((CAttribute)oEntry.Attributes["cmatTag"]).Value;
 
-					sColumn[0] = (string)((CAttribute)oEntry.Attributes["cmatAddressString"]).Value;
+					sColumn[0] = ((CAttribute)oEntry.Attributes["cmatAddressString"]).Value;
 					sColumn[1] = "";
 
 					if(oEntry.Attributes.ContainsKey("cmatPartitionId") == true)
 					{
-						string sPartitionTag = (string)((CAttribute)oEntry.Attributes["cmatPartitionId"]).Value;
+						string sPartitionTag = ((CAttribute)oEntry.Attributes["cmatPartitionId"]).Value;
 
 						if(this.m_oRegPhoneNumbers.PartitionHash.ContainsKey(sPartitionTag) == true)
 						{
@@ -1140,13 +1140,13 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 					CLdapEntry oEntry = (CLdapEntry)arrEntry[i];
 
-					nTag = int.Parse((string)((CAttribute)oEntry.Attributes["apatTag"]).Value);
+					nTag = int.Parse(((CAttribute)oEntry.Attributes["apatTag"]).Value);
 
 					if(oEntry.Attributes.ContainsKey("cn") == true)
 					{
-						sName = (string)((CAttribute)oEntry.Attributes["cn"]).Value;
+						sName = ((CAttribute)oEntry.Attributes["cn"]).Value;
 					}
-					nDevType = int.Parse((string)((CAttribute)oEntry.Attributes["apatModelT"]).Value);
+					nDevType = int.Parse(((CAttribute)oEntry.Attributes["apatModelT"]).Value);
 
 					ListObject oDevice = new ListObject(nTag, sName, oEntry);
 					oDevice.SetListType(nDevType);
@@ -1191,9 +1191,9 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				{
 					CLdapEntry oEntry = (CLdapEntry)arrEntry[i];
 
-					nTag = int.Parse((string)((CAttribute)oEntry.Attributes["cmatTag"]).Value);
-					sName = (string)((CAttribute)oEntry.Attributes["cmatAddressString"]).Value;
-					nTranslationT = int.Parse((string)((CAttribute)oEntry.Attributes["cmatAddressT"]).Value);
+					nTag = int.Parse(((CAttribute)oEntry.Attributes["cmatTag"]).Value);
+					sName = ((CAttribute)oEntry.Attributes["cmatAddressString"]).Value;
+					nTranslationT = int.Parse(((CAttribute)oEntry.Attributes["cmatAddressT"]).Value);
 
 					if(nTranslationT == Define.EM_TRANSLATION_PATTERN)
 					{
@@ -1202,7 +1202,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						sColumn[1] = "";
 						if(oEntry.Attributes.ContainsKey("cmatPartitionId") == true)
 						{
-							string sPartitionTag = (string)((CAttribute)oEntry.Attributes["cmatPartitionId"]).Value;
+							string sPartitionTag = ((CAttribute)oEntry.Attributes["cmatPartitionId"]).Value;
 
 							if(this.m_oRegPhoneNumbers.PartitionHash.ContainsKey(sPartitionTag) == true)
 							{
@@ -1222,7 +1222,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 
 						if(oEntry.Attributes.ContainsKey("cmatPartitionId") == true)
 						{
-							string sPartitionTag = (string)((CAttribute)oEntry.Attributes["cmatPartitionId"]).Value;
+							string sPartitionTag = ((CAttribute)oEntry.Attributes["cmatPartitionId"]).Value;
 
 							if(this.m_oRegPhoneNumbers.PartitionHash.ContainsKey(sPartitionTag) == true)
 							{
@@ -1233,7 +1233,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 						sColumn[2] = "";
 						if(oEntry.Attributes.ContainsKey("cmatuid") == true)
 						{
-							string sUserUID = (string)((CAttribute)oEntry.Attributes["cmatuid"]).Value;
+							string sUserUID = ((CAttribute)oEntry.Attributes["cmatuid"]).Value;
 
 							if(this.m_oRegPhoneNumbers.UserHash.ContainsKey(sUserUID) == true)
 							{
@@ -1275,13 +1275,13 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				{
 					CLdapEntry oEntry = (CLdapEntry)arrEntry[i];
 
-					nTag = int.Parse((string)((CAttribute)oEntry.Attributes["apatTag"]).Value);
+					nTag = int.Parse(((CAttribute)oEntry.Attributes["apatTag"]).Value);
 
 					if(oEntry.Attributes.ContainsKey("cn") == true)
 					{
-						sName = (string)((CAttribute)oEntry.Attributes["cn"]).Value;
+						sName = ((CAttribute)oEntry.Attributes["cn"]).Value;
 					}
-					nDevType = int.Parse((string)((CAttribute)oEntry.Attributes["apatModelT"]).Value);
+					nDevType = int.Parse(((CAttribute)oEntry.Attributes["apatModelT"]).Value);
 
 					ListObject oDevice = new ListObject(nTag, sName, oEntry);
 					oDevice.SetListType(nDevType);
@@ -1308,7 +1308,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 							// apatModel is taken to be "key=value,...". The text between the first
 							// '=' and the first ',' is shown, e.g. "cn=X100,ou=m" gives "X100". A
 							// value without a ',' throws here.
-							string sModel = (string)((CAttribute)oEntry.Attributes["apatModel"]).Value;
+							string sModel = ((CAttribute)oEntry.Attributes["apatModel"]).Value;
 							sModel = sModel.Substring(0,sModel.IndexOf(','));
 							sModel = sModel.Substring(sModel.IndexOf('=')+1);
 							sColumn[2] = sModel;
@@ -1606,7 +1606,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 							string dnChild = "";
 							if(oEntry.Entry.Attributes.ContainsKey("cmatTerminalRef") == true)
 							{
-								dnChild = (string)((CAttribute)oEntry.Entry.Attributes["cmatTerminalRef"]).Value;
+								dnChild = ((CAttribute)oEntry.Entry.Attributes["cmatTerminalRef"]).Value;
 							}
 							((DServer)this.m_oServerNode.DS).Ldap.removeOneProperty(oEntry.Entry.getDn(), "cmatCallClassId", this.m_sCmatTag);
 							if (dnChild.Length > 0) {
