@@ -431,12 +431,12 @@ namespace weltedex.ui.media.system
 							{
 								// This depends on sIpAddress, so the address attributes must be
 								// read before this block.
-								sStatus = Common.GetServerStatus(m_oServerNode, 12, sIpAddress);
+								sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_MEDIA_SERVER, sIpAddress);
 							}
 						}
 						else
 						{
-							sStatus = Common.GetServerStatus(m_oServerNode, 12, sIpAddress);
+							sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_MEDIA_SERVER, sIpAddress);
 						}
 
 						if(table1.ContainsKey("apatSigPort"))

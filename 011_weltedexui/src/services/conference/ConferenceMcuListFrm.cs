@@ -190,12 +190,12 @@ namespace weltedex.ui.services.conference
                         }
                         else
                         {
-                            serverStatus = Common.GetServerStatus(this.m_oServerNode, 2, sIpAddress);
+                            serverStatus = Common.GetServerStatus(this.m_oServerNode, Common.AP_MODEL_MCU, sIpAddress);
                         }
                     }
                     else
                     {
-                        serverStatus = Common.GetServerStatus(this.m_oServerNode, 2, sIpAddress);
+                        serverStatus = Common.GetServerStatus(this.m_oServerNode, Common.AP_MODEL_MCU, sIpAddress);
                     }
                     oEntry.m_nEntryType = 4;
                     arrColumns[0] = nRow.ToString();

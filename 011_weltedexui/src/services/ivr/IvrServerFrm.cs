@@ -193,12 +193,12 @@ namespace weltedex.ui.services.ivr
 							{
 								// The address comes from the IP step above, so that step must run
 								// before this; an entry without one passes an empty string here.
-								sServerStatus = Common.GetServerStatus(m_oServerNode, 16, sIPAddress);
+								sServerStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_IVR_SERVER, sIPAddress);
 							}
 						}
 						else
 						{
-							sServerStatus = Common.GetServerStatus(m_oServerNode, 16, sIPAddress);
+							sServerStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_IVR_SERVER, sIPAddress);
 						}
 
 					}

@@ -164,11 +164,11 @@ namespace weltedex.ui.services.messenger
                             if (((CAttribute)htAttributes["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
                                 sStatus = Common.GetServerStateString(0);
                             else
-                                sStatus = Common.GetServerStatus(m_oServerNode, 11, sIP);
+                                sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_PRESENCE_SERVER, sIP);
                         }
                         else
                         {
-                            sStatus = Common.GetServerStatus(m_oServerNode, 11, sIP);
+                            sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_PRESENCE_SERVER, sIP);
                         }
                     }
 

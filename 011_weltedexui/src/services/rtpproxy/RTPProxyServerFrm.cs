@@ -188,7 +188,7 @@ namespace weltedex.ui.services.rtpproxy
                                     }
                                     else
                                     {
-                                        status = Common.GetServerStatus(m_oServerNode, 14, ip);
+                                        status = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_RTP_PROXY, ip);
                                     }
                                 }
                             }
@@ -204,7 +204,7 @@ namespace weltedex.ui.services.rtpproxy
                                 }
                                 else
                                 {
-                                    status = Common.GetServerStatus(m_oServerNode, 14, ip);
+                                    status = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_RTP_PROXY, ip);
                                 }
                             }
                         }

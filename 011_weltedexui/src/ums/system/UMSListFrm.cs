@@ -414,12 +414,12 @@ namespace weltedex.ui.ums.system
 							}
 							else
 							{
-								sStatus = Common.GetServerStatus(m_oServerNode, 13, sIp);
+								sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_UMS_SERVER, sIp);
 							}
 						}
 						else
 						{
-							sStatus = Common.GetServerStatus(m_oServerNode, 13, sIp);
+							sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_UMS_SERVER, sIp);
 						}
 
 						if(htTemp.ContainsKey("apatSigPort"))

@@ -298,7 +298,7 @@ namespace weltedex.ui.services.cm.devices
 								if( entry.Attributes.ContainsKey("apatIpAddress") )
 								{
 									string		strIpAddress		= ((CAttribute)entry.Attributes["apatIpAddress"]).Value;
-									strDef		= Common.GetServerStatus(m_oServerNode, 1, strIpAddress);
+									strDef		= Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_CM, strIpAddress);
 								}
 							}
 						}
@@ -307,7 +307,7 @@ namespace weltedex.ui.services.cm.devices
 							if( entry.Attributes.ContainsKey("apatIpAddress") )
 							{
 								string		strIpAddress		= ((CAttribute)entry.Attributes["apatIpAddress"]).Value;
-								strDef		= Common.GetServerStatus(m_oServerNode, 1, strIpAddress);
+								strDef		= Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_CM, strIpAddress);
 							}
 						}
 					}

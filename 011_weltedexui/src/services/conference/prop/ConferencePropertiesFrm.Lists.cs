@@ -572,7 +572,7 @@ namespace weltedex.ui.services.conference.prop
             String description = "";
 
             // Model type 10 selects the broadcast server devices.
-            String searchFilter = "(&(objectClass=apocDevice)(apatModelT=" + 10 + "))";
+            String searchFilter = "(&(objectClass=apocDevice)(apatModelT=" + Common.AP_MODEL_BROADCASTING_SERVER + "))";
             ArrayList entryList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(searchFilter, Common.PATH_DEVICES);
 
             for (int i = 0; i < entryList.Count; i++)
