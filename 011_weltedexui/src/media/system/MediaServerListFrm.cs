@@ -425,7 +425,7 @@ namespace weltedex.ui.media.system
 							//비활성화 일때
 							if(((CAttribute)table1["apatServiceEnable"]).Value.CompareTo("FALSE") == 0 )
 							{
-								sStatus = Common.GetServerStateString(0);
+								sStatus = Common.GetServerStateString(Common.SERVER_STATE_DISABLE);
 							}
 							else
 							{

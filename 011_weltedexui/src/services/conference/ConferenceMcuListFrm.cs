@@ -186,7 +186,7 @@ namespace weltedex.ui.services.conference
                         // status using the address, which may be empty.
                         if (((CAttribute) oEntry.Attributes["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
                         {
-                            serverStatus = Common.GetServerStateString(0);
+                            serverStatus = Common.GetServerStateString(Common.SERVER_STATE_DISABLE);
                         }
                         else
                         {

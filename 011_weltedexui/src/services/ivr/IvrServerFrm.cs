@@ -187,7 +187,7 @@ namespace weltedex.ui.services.ivr
 						{
 							if (((CAttribute)htProperty["apatServiceEnable"]).Value.CompareTo("FALSE")== 0)
 							{
-								sServerStatus = Common.GetServerStateString(0);
+								sServerStatus = Common.GetServerStateString(Common.SERVER_STATE_DISABLE);
 							}
 							else
 							{

@@ -162,7 +162,7 @@ namespace weltedex.ui.services.messenger
                             // Only the exact upper-case string "FALSE" counts as disabled; any
                             // other value leads to a live status query by IP.
                             if (((CAttribute)htAttributes["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
-                                sStatus = Common.GetServerStateString(0);
+                                sStatus = Common.GetServerStateString(Common.SERVER_STATE_DISABLE);
                             else
                                 sStatus = Common.GetServerStatus(m_oServerNode, Common.AP_MODEL_PRESENCE_SERVER, sIP);
                         }

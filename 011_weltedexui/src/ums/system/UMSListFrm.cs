@@ -410,7 +410,7 @@ namespace weltedex.ui.ums.system
 							// value queries the live server status.
 							if(((CAttribute)htTemp["apatServiceEnable"]).Value.CompareTo("FALSE") == 0)
 							{
-								sStatus = Common.GetServerStateString(0);
+								sStatus = Common.GetServerStateString(Common.SERVER_STATE_DISABLE);
 							}
 							else
 							{

@@ -291,7 +291,7 @@ namespace weltedex.ui.services.cm.devices
 						{
 							if( ((CAttribute)ht["apatServiceEnable"]).Value.CompareTo("FALSE") == 0 )
 							{
-								strDef		= Common.GetServerStateString(0);
+								strDef		= Common.GetServerStateString(Common.SERVER_STATE_DISABLE);
 							}
 							else
 							{
