@@ -417,7 +417,7 @@ namespace weltedex.ui.services.cm.service {
 
 				string serviceType = "(&(" + Common.ATTR_KEY_ADDRESST + "=" + (int)AddressType.atService + ")(objectClass=" + Common.CMOC_ADDRESS + "))";
 
-				ArrayList enumKeys = (ArrayList)((DServer)m_oServerNode.DS).Ldap.searchDirectory(serviceType, Common.PATH_SERVICE);
+				ArrayList enumKeys = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(serviceType, Common.PATH_SERVICE);
 
 				// Only the first entry whose service name is "attendant" is used; the loop breaks
 				// after it, and with no match the form stays in add mode with an empty entry path.
