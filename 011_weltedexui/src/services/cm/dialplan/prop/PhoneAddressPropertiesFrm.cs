@@ -265,16 +265,16 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                     string sForwards = ((CAttribute)oHashtable["cmatForwards"]).Value;
                     CAttributeTokenizer tokenizer = new CAttributeTokenizer(sForwards, "&");
 
-                    string s1 = tokenizer.GetKeyByValue("all", "=");
-                    string s2 = tokenizer.GetKeyByValue("busy", "=");
-                    string s3 = tokenizer.GetKeyByValue("noanswer", "=");
-                    string[] s1PropParams = tokenizer.GetValueByList(s1, "/");
-                    string[] s2PropParams = tokenizer.GetValueByList(s2, "/");
-                    string[] s3PropParams = tokenizer.GetValueByList(s3, "/");
+                    string sAll = tokenizer.GetKeyByValue("all", "=");
+                    string sBusy = tokenizer.GetKeyByValue("busy", "=");
+                    string sNoAnswer = tokenizer.GetKeyByValue("noanswer", "=");
+                    string[] sAllPropParams = tokenizer.GetValueByList(sAll, "/");
+                    string[] sBusyPropParams = tokenizer.GetValueByList(sBusy, "/");
+                    string[] sNoAnswerPropParams = tokenizer.GetValueByList(sNoAnswer, "/");
                     // Element 0 is the on/off flag and element 1 is the forward number. Any
                     // elements after that are ignored.
-                    for (int i = 0; i < s1PropParams.Length; ++i) {
-                        string s = s1PropParams[i];
+                    for (int i = 0; i < sAllPropParams.Length; ++i) {
+                        string s = sAllPropParams[i];
                         if (i == 0) {
                             // The match is case-sensitive, because only the literal is upper-cased
                             // and the stored value is not.
@@ -287,28 +287,28 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                             tbForwardTypeAll.Text = s;
                         }
                     }
-                    string s4 = tokenizer.GetKeyByValue("all.ccid", "=");
+                    string sAllCcid = tokenizer.GetKeyByValue("all.ccid", "=");
                     // An empty ccid means no partition access list was saved, so the combo keeps
                     // its "N/A" entry. A non-numeric value makes int.Parse throw and aborts the
                     // whole load.
-                    if (s4.CompareTo("") != 0) {
+                    if (sAllCcid.CompareTo("") != 0) {
                         for (int i = 0; i < cbPalUnconditional.Items.Count; ++i) {
                             ListObject loPropItem = (ListObject)cbPalUnconditional.Items[i];
-                            if (loPropItem.GetId() == int.Parse(s4)) {
+                            if (loPropItem.GetId() == int.Parse(sAllCcid)) {
                                 cbPalUnconditional.SelectedIndex = i;
                                 break;
                             }
                         }
                     }
-                    string s5 = tokenizer.GetKeyByValue("all.vmail", "=");
-                    if (s5.CompareTo("TRUE") == 0) {
+                    string sAllVmail = tokenizer.GetKeyByValue("all.vmail", "=");
+                    if (sAllVmail.CompareTo("TRUE") == 0) {
                         ckVmUnConditional.Checked = true;
                     } else {
                         ckVmUnConditional.Checked = false;
                     }
 
-                    for (int i = 0; i < s2PropParams.Length; ++i) {
-                        string s = s2PropParams[i];
+                    for (int i = 0; i < sBusyPropParams.Length; ++i) {
+                        string s = sBusyPropParams[i];
                         if (i == 0) {
                             if (s.CompareTo("TRUE".ToUpper()) == 0) {
                                 ckForwardTypeBusy.Checked = true;
@@ -319,25 +319,25 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                             tbForwardTypeBusy.Text = s;
                         }
                     }
-                    string s6 = tokenizer.GetKeyByValue("busy.ccid", "=");
-                    if (s6.CompareTo("") != 0) {
+                    string sBusyCcid = tokenizer.GetKeyByValue("busy.ccid", "=");
+                    if (sBusyCcid.CompareTo("") != 0) {
                         for (int i = 0; i < cbPalBusy.Items.Count; ++i) {
                             ListObject loPropItem = (ListObject)cbPalBusy.Items[i];
-                            if (loPropItem.GetId() == int.Parse(s6)) {
+                            if (loPropItem.GetId() == int.Parse(sBusyCcid)) {
                                 cbPalBusy.SelectedIndex = i;
                                 break;
                             }
                         }
                     }
-                    string s7 = tokenizer.GetKeyByValue("busy.vmail", "=");
-                    if (s7.CompareTo("TRUE") == 0) {
+                    string sBusyVmail = tokenizer.GetKeyByValue("busy.vmail", "=");
+                    if (sBusyVmail.CompareTo("TRUE") == 0) {
                         ckVmBusy.Checked = true;
                     } else {
                         ckVmBusy.Checked = false;
                     }
 
-                    for (int i = 0; i < s3PropParams.Length; ++i) {
-                        string s = s3PropParams[i];
+                    for (int i = 0; i < sNoAnswerPropParams.Length; ++i) {
+                        string s = sNoAnswerPropParams[i];
                         if (i == 0) {
                             if (s.CompareTo("TRUE".ToUpper()) == 0) {
                                 ckForwardTypeNoAnswer.Checked = true;
@@ -348,36 +348,36 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                             tbForwardTypeNoAnswer.Text = s;
                         }
                     }
-                    string s8 = tokenizer.GetKeyByValue("noanswer.ccid", "=");
-                    if (s8.CompareTo("") != 0) {
+                    string sNoAnswerCcid = tokenizer.GetKeyByValue("noanswer.ccid", "=");
+                    if (sNoAnswerCcid.CompareTo("") != 0) {
                         for (int i = 0; i < cbPalNoAnswer.Items.Count; ++i) {
                             ListObject loPropItem = (ListObject)cbPalNoAnswer.Items[i];
-                            if (loPropItem.GetId() == int.Parse(s8)) {
+                            if (loPropItem.GetId() == int.Parse(sNoAnswerCcid)) {
                                 cbPalNoAnswer.SelectedIndex = i;
                                 break;
                             }
                         }
                     }
-                    string s9 = tokenizer.GetKeyByValue("noanswer.vmail", "=");
-                    if (s9.CompareTo("TRUE") == 0) {
+                    string sNoAnswerVmail = tokenizer.GetKeyByValue("noanswer.vmail", "=");
+                    if (sNoAnswerVmail.CompareTo("TRUE") == 0) {
                         ckVmNoAnswer.Checked = true;
                     } else {
                         ckVmNoAnswer.Checked = false;
                     }
                     // The timeout box is enabled by hand here because the designer default leaves
                     // it disabled.
-                    string s10 = tokenizer.GetKeyByValue("noanswer.timeout.enable", "=");
-                    if (s10.CompareTo("TRUE") == 0) {
+                    string sNoAnswerTimeoutEnable = tokenizer.GetKeyByValue("noanswer.timeout.enable", "=");
+                    if (sNoAnswerTimeoutEnable.CompareTo("TRUE") == 0) {
                         ckNoAnswerTimeout.Checked = true;
                         tbNoAnswerTimeout.Enabled = true;
                     } else {
                         ckNoAnswerTimeout.Checked = false;
                         tbNoAnswerTimeout.Enabled = false;
                     }
-                    string s11 = tokenizer.GetKeyByValue("noanswer.timeout", "=");
+                    string sNoAnswerTimeout = tokenizer.GetKeyByValue("noanswer.timeout", "=");
                     // An empty stored timeout keeps the designer default of 10 seconds.
-                    if (s11.CompareTo("") != 0) {
-                        tbNoAnswerTimeout.Text = s11;
+                    if (sNoAnswerTimeout.CompareTo("") != 0) {
+                        tbNoAnswerTimeout.Text = sNoAnswerTimeout;
                     }
                 }
                 // The same pattern applies to each group id below. If the stored id matches no

@@ -428,12 +428,12 @@ namespace weltedex.ui.services.cm.feature.prop
 
 				// Defaults to "not duplicate", so when the number is unchanged in modify mode no
 				// server lookup runs and every duplicate check below passes.
-				AddressResult Asult = AddressResult.arNotDuplicate;
+				AddressResult oAddressResult = AddressResult.arNotDuplicate;
 
 				if(m_oContentType == ContentType.ctAdd
 					|| (m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0))
 				{
-					Asult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbAddressNumber.Text, sPartitionId);
+					oAddressResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbAddressNumber.Text, sPartitionId);
 				}
 			
 
@@ -465,7 +465,7 @@ namespace weltedex.ui.services.cm.feature.prop
 				// in another partition asks for confirmation, and only when
 				// DISPLAY_WARNING_ADDRESS_DUPLICATE is set.
 				if(m_oContentType == ContentType.ctAdd 
-					&& Asult == AddressResult.arDuplicateInPartition)
+					&& oAddressResult == AddressResult.arDuplicateInPartition)
 				{
 					tbAddressNumber.Focus();
 					MessageBox.Show(this,"Already registered address number (" + tbAddressNumber.Text + ").", "Warning",
@@ -474,7 +474,7 @@ namespace weltedex.ui.services.cm.feature.prop
 				}
 
 				if(m_oContentType == ContentType.ctAdd 
-					&& Asult == AddressResult.arDuplicate 
+					&& oAddressResult == AddressResult.arDuplicate 
 					&& Common.DISPLAY_WARNING_ADDRESS_DUPLICATE)
 				{
 					// YESøģ 
@@ -485,7 +485,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					}
 				}
 
-				if(m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 && Asult == AddressResult.arDuplicateInPartition)
+				if(m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 && oAddressResult == AddressResult.arDuplicateInPartition)
 				{
 					tbAddressNumber.Focus();
 					MessageBox.Show(this,"Already registered address number (" + tbAddressNumber.Text + ").", "Warning",
@@ -493,7 +493,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					return false;
 				}
 
-				if(m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 && Asult == AddressResult.arDuplicate 
+				if(m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 && oAddressResult == AddressResult.arDuplicate 
 					&& Common.DISPLAY_WARNING_ADDRESS_DUPLICATE)
 				{
 					// YESøģ 

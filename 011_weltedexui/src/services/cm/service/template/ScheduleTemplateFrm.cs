@@ -535,7 +535,7 @@ namespace weltedex.ui.services.cm.service.template
                     }
 
                     Hashtable oSchedule = GetScheduleHash();
-                    Hashtable oTest = new Hashtable();
+                    Hashtable oAttrs = new Hashtable();
 
                     string sLdapString = "";
                     StringBuilder oAddLdapString = new StringBuilder();
@@ -571,9 +571,9 @@ namespace weltedex.ui.services.cm.service.template
 
                         // setPropertyMultiValue writes the whole apatSchedule value list, so the
                         // list passed must hold every schedule to keep.
-                        oTest.Add("apatSchedule", new CAttribute("apatSchedule", oMixAttr, false));
+                        oAttrs.Add("apatSchedule", new CAttribute("apatSchedule", oMixAttr, false));
 
-                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentDn, oTest);
+                        ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(m_sCurrentDn, oAttrs);
                     }
 
                     MessageBox.Show(this, "Save schedule configuration.", "Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
