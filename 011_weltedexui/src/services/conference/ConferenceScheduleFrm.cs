@@ -271,23 +271,23 @@ namespace weltedex.ui.services.conference
                 for (int i = 0; i < arrEntries.Count; i++)
                 {
                     CLdapEntry oEntry = (CLdapEntry)arrEntries[i];
-                    string s1 = "";
-                    string s2 = "";
+                    string sName = "";
+                    string sDescription = "";
                     if (oEntry.Attributes.ContainsKey("cn"))
                     {
-                        s1 = ((weltedex.ldap.CAttribute)oEntry.Attributes["cn"]).Value;
+                        sName = ((weltedex.ldap.CAttribute)oEntry.Attributes["cn"]).Value;
                     }
                     if (oEntry.Attributes.ContainsKey("description"))
                     {
-                        s2 = ((weltedex.ldap.CAttribute)oEntry.Attributes["description"]).Value;
+                        sDescription = ((weltedex.ldap.CAttribute)oEntry.Attributes["description"]).Value;
                     }
 
                     String[] sLvItem = new String[8];
                     // The No. column is the position in the search result, so the numbers are
                     // renumbered on every refresh and are not a stored id.
                     sLvItem[0] = (i + 1).ToString();//NO
-                    sLvItem[1] = s1;//スケジュール名
-                    sLvItem[7] = s2;//説明		        
+                    sLvItem[1] = sName;//スケジュール名
+                    sLvItem[7] = sDescription;//説明		        
                     String conferenceRoomId = ((weltedex.ldap.CAttribute)oEntry.Attributes["confatConfRoomId"]).Value;
                     if (ConferenceRoomHash.ContainsKey(conferenceRoomId))
                     {

@@ -256,19 +256,19 @@ namespace weltedex.ui.services.ivr.monitoring
                     case (int)Cmds.SSCP_GetMediaSessionInfo://1206
                         Debug.println("#1 GetMediaSessionSize...");
 
-                        SSCPGetMediaSessionInfo file2 = arg as SSCPGetMediaSessionInfo;
+                        SSCPGetMediaSessionInfo oSessionInfo = arg as SSCPGetMediaSessionInfo;
                         
-                        if (file2 != null && file2.ResultId == 0)
+                        if (oSessionInfo != null && oSessionInfo.ResultId == 0)
                         {
                             bool isLastRecv = false;
                                                         
                             // Stale rows are removed only when the final page arrives. Removing
                             // after an earlier page would drop sessions that a later page has yet
                             // to report.
-                            if (file2.CurrentPage == file2.TotalPage)
+                            if (oSessionInfo.CurrentPage == oSessionInfo.TotalPage)
                                 isLastRecv = true;
                             
-                            updateSessionList(file2.UMSList, isLastRecv);
+                            updateSessionList(oSessionInfo.UMSList, isLastRecv);
                         }
                         else
                         {
