@@ -1,6 +1,5 @@
 using System;
 using weltedex.share;
-using dir=weltedex.comm;
 using weltedex.ldap;
 using weltedex.debug;
 using weltedex.ui.util;
