@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Text;
 using Excel = Microsoft.Office.Interop.Excel;
-using Debr = System.Diagnostics.Trace;
+using System.Diagnostics;
 
 using weltedex.comm;
 using weltedex.ldap;
@@ -31,7 +31,7 @@ namespace weltedex.ui.util.excel.conference
 		public void importConference(Excel.Workbook oWB, ExcelExportImport oFrm)
 		{
 			try {
-			Debr.WriteLine("###### ImportConference Start");
+			Trace.WriteLine("###### ImportConference Start");
 
 			m_oFrm = oFrm;
 
@@ -630,10 +630,10 @@ namespace weltedex.ui.util.excel.conference
 			}
 
 			oFrm.updateCategoryProgress("Import", "Call");			
-			Debr.WriteLine("###### ImportConference End");
+			Trace.WriteLine("###### ImportConference End");
 			}
 			catch (Exception ex)	{
-				Debr.WriteLine(ex.ToString());
+				Trace.WriteLine(ex.ToString());
 				oFrm.ExceptionMessageBox(ex);
 			}
 		}
@@ -646,7 +646,7 @@ namespace weltedex.ui.util.excel.conference
 		public void importMediaClass(Excel.Workbook oWB, ExcelExportImport oFrm)
 		{
 			try {
-			Debr.WriteLine("###### ImportMediaClass Start");
+			Trace.WriteLine("###### ImportMediaClass Start");
 
 			m_oFrm = oFrm;
 
@@ -744,10 +744,10 @@ namespace weltedex.ui.util.excel.conference
 			}
 
 			oFrm.updateCategoryProgress("Import", "Call");
-			Debr.WriteLine("###### ImportMediaClass End");
+			Trace.WriteLine("###### ImportMediaClass End");
 			}
 			catch (Exception ex)	{
-				Debr.WriteLine(ex.ToString());
+				Trace.WriteLine(ex.ToString());
 				oFrm.ExceptionMessageBox(ex);
 			}
 		}
@@ -760,7 +760,7 @@ namespace weltedex.ui.util.excel.conference
 		public void importSchedule(Excel.Workbook oWB, ExcelExportImport oFrm)
 		{
 			try {
-			Debr.WriteLine("###### ImportSchedule Start");
+			Trace.WriteLine("###### ImportSchedule Start");
 
 			m_oFrm = oFrm;
 
@@ -887,10 +887,10 @@ namespace weltedex.ui.util.excel.conference
 			}
 
 			oFrm.updateCategoryProgress("Import", "Call");			
-			Debr.WriteLine("###### ImportSchedule End");
+			Trace.WriteLine("###### ImportSchedule End");
 			}
 			catch (Exception ex)	{
-				Debr.WriteLine(ex.ToString());
+				Trace.WriteLine(ex.ToString());
 				oFrm.ExceptionMessageBox(ex);
 			}
 		}
