@@ -48,18 +48,18 @@ namespace weltedex.ui.login
                 else
                 {
                     IniReader reader = new IniReader(Common.SMM_INI_FILENAME);
-                    bool flag = false;
+                    bool noStoredPassword = false;
                     if (File.Exists(Common.SMM_INI_FILENAME))
                     {
-                        string str = reader.ReadString("General", "Password");
-                        if (str.CompareTo("") == 0)
+                        string storedPassword = reader.ReadString("General", "Password");
+                        if (storedPassword.CompareTo("") == 0)
                         {
-                            flag = true;
+                            noStoredPassword = true;
                         }
                         else
                         {
-                            str = Common.DecryptText(str);
-                            if (!str.Equals(this.tbPassword.Text))
+                            storedPassword = Common.DecryptText(storedPassword);
+                            if (!storedPassword.Equals(this.tbPassword.Text))
                             {
                                 MessageBox.Show("Invalid Password.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             }
@@ -73,9 +73,9 @@ namespace weltedex.ui.login
                     }
                     else
                     {
-                        flag = true;
+                        noStoredPassword = true;
                     }
-                    if (flag)
+                    if (noStoredPassword)
                     {
                         if (new ConfirmPasswordFrm(this.tbPassword.Text).ShowDialog() == DialogResult.OK)
                         {
@@ -121,23 +121,23 @@ namespace weltedex.ui.login
                     Common.EVENT_MONITOR_SAVE = reader.ReadBoolean("General", "IsEventMonitorSave");
                     Common.EVENT_COLOR_DISPLAY = reader.ReadBoolean("General", "IsEventColorDisplay");
                     Common.SMM_CURRENT_MODE = reader.ReadInteger("General", "SmmMode");
-                    string str = reader.ReadString("General", "ReportLogoFile");
+                    string reportLogoFile = reader.ReadString("General", "ReportLogoFile");
                     Common.DISPLAY_WARNING_ADDRESS_DUPLICATE = reader.ReadBoolean("General", "IsAddressSelcetionSetting");
-                    if (str.CompareTo("") != 0)
+                    if (reportLogoFile.CompareTo("") != 0)
                     {
-                        Common.REPORT_LOGO_FILENAME = str;
+                        Common.REPORT_LOGO_FILENAME = reportLogoFile;
                     }
-                    string str2 = reader.ReadString("General", "IsLoginAuthentication");
-                    if (str2.ToUpper().CompareTo("FALSE") == 0)
+                    string loginAuthentication = reader.ReadString("General", "IsLoginAuthentication");
+                    if (loginAuthentication.ToUpper().CompareTo("FALSE") == 0)
                     {
                         Common.LOGIN_AUTHENTICATION = false;
                     }
-                    string s = reader.ReadString("General", "LogDeleteInterval");
-                    if (s.CompareTo("") != 0)
+                    string logDeleteInterval = reader.ReadString("General", "LogDeleteInterval");
+                    if (logDeleteInterval.CompareTo("") != 0)
                     {
                         try
                         {
-                            Common.LOG_DELETE_DAYS_INTERVAL = int.Parse(s);
+                            Common.LOG_DELETE_DAYS_INTERVAL = int.Parse(logDeleteInterval);
                         }
                         catch (Exception exception)
                         {
@@ -149,18 +149,18 @@ namespace weltedex.ui.login
                     Common.EM_CTRL_PORT = reader.ReadInteger("Event", "EmCtrlPort");
                     Common.EVENT_SOURCE_TYPE = reader.ReadInteger("Event", "EventSourceType");
                     Common.EVENT_APPLY_SOURCE_TYPE = reader.ReadInteger("Event", "EventSourceType");
-                    int num2 = reader.ReadInteger("Event", "FaultLevel");
-                    if (num2 != 0)
+                    int faultLevel = reader.ReadInteger("Event", "FaultLevel");
+                    if (faultLevel != 0)
                     {
-                        Common.FAULT_LEVEL = num2;
+                        Common.FAULT_LEVEL = faultLevel;
                     }
-                    int num3 = reader.ReadInteger("Event", "FaultBufferSize");
-                    if (num3 != 0)
+                    int faultBufferSize = reader.ReadInteger("Event", "FaultBufferSize");
+                    if (faultBufferSize != 0)
                     {
-                        Common.FAULT_BUFFER_SIZE = num3;
+                        Common.FAULT_BUFFER_SIZE = faultBufferSize;
                     }
-                    string strA = reader.ReadString("Event", "Alarm");
-                    if (strA.ToLower().CompareTo("enable") == 0)
+                    string alarm = reader.ReadString("Event", "Alarm");
+                    if (alarm.ToLower().CompareTo("enable") == 0)
                     {
                         Common.ALARM = true;
                     }
@@ -168,50 +168,49 @@ namespace weltedex.ui.login
                     {
                         Common.ALARM = false;
                     }
-                    int num4 = reader.ReadInteger("Event", "AlarmType");
-                    Common.ALARM_PLAY_MODE = num4;
-                    string str5 = reader.ReadString("Event", "IpVersion");
-                    if (str5.CompareTo("6") == 0)
+                    Common.ALARM_PLAY_MODE = reader.ReadInteger("Event", "AlarmType");
+                    string ipVersion = reader.ReadString("Event", "IpVersion");
+                    if (ipVersion.CompareTo("6") == 0)
                     {
                         Common.EVENT_IP_VERSION = 6;
                     }
-                    string str6 = reader.ReadString("Presence", "PresenceSessionMonitoringInterval");
-                    if (str6.Length > 0)
+                    string presSessInterval = reader.ReadString("Presence", "PresenceSessionMonitoringInterval");
+                    if (presSessInterval.Length > 0)
                     {
-                        Common.PRES_SESS_INTERVAL = int.Parse(str6);
+                        Common.PRES_SESS_INTERVAL = int.Parse(presSessInterval);
                     }
-                    string str7 = reader.ReadString("Presence", "UpdateSessionCount");
-                    if (str7.Length > 0)
+                    string presUpdateSessCount = reader.ReadString("Presence", "UpdateSessionCount");
+                    if (presUpdateSessCount.Length > 0)
                     {
-                        Common.PRES_UPDATE_SESS_COUNT = int.Parse(str7);
+                        Common.PRES_UPDATE_SESS_COUNT = int.Parse(presUpdateSessCount);
                     }
-                    string str8 = reader.ReadString("Presence", "UpdateSessionInterval");
-                    if (str8.Length > 0)
+                    string presUpdateSessInterval = reader.ReadString("Presence", "UpdateSessionInterval");
+                    if (presUpdateSessInterval.Length > 0)
                     {
-                        Common.PRES_UPDATE_SESS_INTERVAL = int.Parse(str8);
+                        Common.PRES_UPDATE_SESS_INTERVAL = int.Parse(presUpdateSessInterval);
                     }
-                    string str9 = reader.ReadString("Database", "DBHost");
-                    string str10 = reader.ReadString("Database", "DBPort");
-                    string str11 = reader.ReadString("Database", "UserID");
-                    string str12 = reader.ReadString("Database", "Password");
-                    bool flag = reader.ReadBoolean("Database", "Enable");
-                    if (str9.CompareTo("") != 0)
+                    string dbHost = reader.ReadString("Database", "DBHost");
+                    string dbPort = reader.ReadString("Database", "DBPort");
+                    string dbUserId = reader.ReadString("Database", "UserID");
+                    string dbPassword = reader.ReadString("Database", "Password");
+                    bool dbEnable = reader.ReadBoolean("Database", "Enable");
+                    if (dbHost.CompareTo("") != 0)
                     {
-                        Common.DB_HOST = str9;
+                        Common.DB_HOST = dbHost;
                     }
-                    if (str10.CompareTo("") != 0)
+                    if (dbPort.CompareTo("") != 0)
                     {
-                        Common.DB_PORT = int.Parse(str10);
+                        Common.DB_PORT = int.Parse(dbPort);
                     }
-                    if (str11.CompareTo("") != 0)
+                    if (dbUserId.CompareTo("") != 0)
                     {
-                        Common.DB_ID = str11;
+                        Common.DB_ID = dbUserId;
                     }
-                    if (str12.CompareTo("") != 0)
+                    if (dbPassword.CompareTo("") != 0)
                     {
-                        Common.DB_PASSWORD = str12;
+                        Common.DB_PASSWORD = dbPassword;
                     }
-                    Common.DB_ENABLE = flag;
+                    Common.DB_ENABLE = dbEnable;
                 }
                 else
                 {
