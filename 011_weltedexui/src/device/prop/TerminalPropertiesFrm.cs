@@ -133,7 +133,7 @@ namespace weltedex.ui.device.prop
 
 				// Starts collapsed. This must match the width set on the next line and the Tag
 				// test in btnOptions_Click.
-				btnOptions.Tag   = (object)1;
+				btnOptions.Tag   = 1;
 				this.Width       = 352;
 
 				LoadModelInfoList();
@@ -1227,13 +1227,13 @@ namespace weltedex.ui.device.prop
 			// width 904. The constructor starts it at 1.
 			if(btnOptions.Tag.Equals(1))
 			{
-				btnOptions.Tag = (object)2;
+				btnOptions.Tag = 2;
 				btnOptions.Text = "Options <<";
 				this.Width = 904;
 			}
 			else
 			{
-				btnOptions.Tag = (object)1;
+				btnOptions.Tag = 1;
 				btnOptions.Text = "Options >>";
 				this.Width = 352;
 			}

@@ -89,19 +89,19 @@ namespace weltedex.ui.util.excel.device
                             {
                                 strVersion = ((CAttribute) entry.Attributes["apatTag"]).Value;
 
-                                DeviceSheet.Cells[nCount + 1, 1] = (object) (strVersion);
+                                DeviceSheet.Cells[nCount + 1, 1] = strVersion;
                             }
                             if(entry.Attributes.ContainsKey("cn"))
                             {
 							    sDevName = ((CAttribute) entry.Attributes["cn"]).Value;
 							
-							    DeviceSheet.Cells[nCount + 1, 3] = (object) (sDevName);
+							    DeviceSheet.Cells[nCount + 1, 3] = sDevName;
                             }
                             if(entry.Attributes.ContainsKey("description"))
                             {
 							    sDevDesc = ((CAttribute) entry.Attributes["description"]).Value;
 							
-							    DeviceSheet.Cells[nCount + 1, 4] = (object) (sDevDesc);
+							    DeviceSheet.Cells[nCount + 1, 4] = sDevDesc;
                             }
                             if(entry.Attributes.ContainsKey("apatModel"))
                             {
@@ -112,7 +112,7 @@ namespace weltedex.ui.util.excel.device
 							
 							    sModelName = Common.GetParsedRdnValue(arDevModel[0]);
 							
-							    DeviceSheet.Cells[nCount + 1, 5] = (object) (sModelName);
+							    DeviceSheet.Cells[nCount + 1, 5] = sModelName;
                             }
 
                             if(entry.Attributes.ContainsKey("apatModelT"))
@@ -121,11 +121,11 @@ namespace weltedex.ui.util.excel.device
                                 if(sModelType.Equals(Convert.ToString(3)) ||
                                     sModelType.Equals(Convert.ToString(7)))
                                 {
-                                    DeviceSheet.Cells[nCount + 1, 13] = (object) "IPPhone";
+                                    DeviceSheet.Cells[nCount + 1, 13] = "IPPhone";
                                 }
                                 else if(sModelType.Equals(Convert.ToString(4)))
                                 {
-                                    DeviceSheet.Cells[nCount + 1, 13] = (object) "Gateway";
+                                    DeviceSheet.Cells[nCount + 1, 13] = "Gateway";
                                 }
 					
                             }
@@ -134,7 +134,7 @@ namespace weltedex.ui.util.excel.device
                             {
                                 sSigPort = (string) (((CAttribute) entry.Attributes["apatSigPort"]).getValues()[0]);
 							
-							    DeviceSheet.Cells[nCount + 1, 11] = (object) (sSigPort);
+							    DeviceSheet.Cells[nCount + 1, 11] = sSigPort;
                             }
                             if(entry.Attributes.ContainsKey("cmatTerminalRef"))
                             {
@@ -152,7 +152,7 @@ namespace weltedex.ui.util.excel.device
                                 int idx = int.Parse(((CAttribute) entry.Attributes["apatDevicePoolId"]).Value);
 						    
 							    string sPool = LoadDevicePool(idx.ToString());
-							    DeviceSheet.Cells[nCount + 1, 15] = (object) sPool;
+							    DeviceSheet.Cells[nCount + 1, 15] = sPool;
                             }
 
                             if(entry.Attributes.ContainsKey("apatLocationId"))
@@ -161,27 +161,27 @@ namespace weltedex.ui.util.excel.device
                                 int idx = int.Parse(((CAttribute) entry.Attributes["apatLocationId"]).Value);
 							    string sGeoLocation = LoadLocation(idx.ToString());
 						    
-							    DeviceSheet.Cells[nCount + 1, 16] = (object) sGeoLocation;
+							    DeviceSheet.Cells[nCount + 1, 16] = sGeoLocation;
                             }
                             if(entry.Attributes.ContainsKey("apatDevProfileId"))
                             {
                                 int idx = int.Parse(((CAttribute) entry.Attributes["apatDevProfileId"]).Value);
 							    sDeviceProfile = this.getDeviceProfileName(idx.ToString());
-							    DeviceSheet.Cells[nCount + 1, 21] = (object) sDeviceProfile;
+							    DeviceSheet.Cells[nCount + 1, 21] = sDeviceProfile;
                             }
                             if(entry.Attributes.ContainsKey("cmatCallClassId"))
                             {
 						    
                                 int idx = int.Parse(((CAttribute) entry.Attributes["cmatCallClassId"]).Value);
 							    sPartitionAccessList = this.getCallClassName(idx.ToString());
-							    DeviceSheet.Cells[nCount + 1, 22] = (object) sPartitionAccessList;
+							    DeviceSheet.Cells[nCount + 1, 22] = sPartitionAccessList;
                             }
 
                             if(entry.Attributes.ContainsKey("apatVersion"))
                             {
                                 sVersion = ((CAttribute) entry.Attributes["apatVersion"]).Value;
 							
-							    DeviceSheet.Cells[nCount + 1, 32] = (object) (sVersion);
+							    DeviceSheet.Cells[nCount + 1, 32] = sVersion;
                             }
 
                             // additional parameters (start)
@@ -222,13 +222,13 @@ namespace weltedex.ui.util.excel.device
                                     if(htBell1.ContainsKey("cmatSigProtocolT"))
                                     {
                                         sSigProtocol = ((CAttribute) htBell1["cmatSigProtocolT"]).Value;
-                                        DeviceSheet.Cells[nCount + 1, 6] = (object) sSigProtocol;
+                                        DeviceSheet.Cells[nCount + 1, 6] = sSigProtocol;
                                     }
                             
                                     if(htBell1.ContainsKey("cmatNetProtocolT"))
                                     {
                                         sIpVersion = ((CAttribute) htBell1["cmatNetProtocolT"]).Value;
-                                        DeviceSheet.Cells[nCount + 1, 9] = (object) sIpVersion;
+                                        DeviceSheet.Cells[nCount + 1, 9] = sIpVersion;
                                     }
                             
                                     if(htBell1.ContainsKey("cmatRegT"))
@@ -241,47 +241,47 @@ namespace weltedex.ui.util.excel.device
                                         else
                                             sAutoReg = "FALSE";
 
-                                        DeviceSheet.Cells[nCount + 1, 7] = (object) sAutoReg;
+                                        DeviceSheet.Cells[nCount + 1, 7] = sAutoReg;
                                     }
                             
                                     if(htBell1.ContainsKey("cmatMac"))
                                     {
                                         sMacAdd = ((CAttribute) htBell1["cmatMac"]).Value;
-                                        DeviceSheet.Cells[nCount + 1, 8] = (object) sMacAdd;
+                                        DeviceSheet.Cells[nCount + 1, 8] = sMacAdd;
                                     }
                             
                                     if(htBell1.ContainsKey("cmatUserInputIp"))
                                     {
                                         sIpAdd = ((CAttribute) htBell1["cmatUserInputIp"]).Value;
-                                        DeviceSheet.Cells[nCount + 1, 10] = (object) sIpAdd;
+                                        DeviceSheet.Cells[nCount + 1, 10] = sIpAdd;
                                     }
 
                                     if(htBell1.ContainsKey("cmatNetDomainName"))
                                     {
                                         string use = ((CAttribute) htBell1["cmatNetDomainName"]).Value;
 
-                                        DeviceSheet.Cells[nCount + 1, 17] = (object) use;
+                                        DeviceSheet.Cells[nCount + 1, 17] = use;
                                     }
 
                                     if(htBell1.ContainsKey("cmatIsUseRtpProxy"))
                                     {
                                         string use = ((CAttribute) htBell1["cmatIsUseRtpProxy"]).Value;
 
-                                        DeviceSheet.Cells[nCount + 1, 18] = (object) use;
+                                        DeviceSheet.Cells[nCount + 1, 18] = use;
                                     }
 
                                     if(htBell1.ContainsKey("cmatRegCM"))
                                     {
                                         string use = ((CAttribute) htBell1["cmatRegCM"]).Value;
 
-                                        DeviceSheet.Cells[nCount + 1, 28] = (object) use;
+                                        DeviceSheet.Cells[nCount + 1, 28] = use;
                                     }
 
                                     if(htBell1.ContainsKey("cmatAARPAId"))
                                     {
                                         int idx = int.Parse(((CAttribute) htBell1["cmatAARPAId"]).Value);
                                         sAARPALGroup = this.getCallClassName(idx.ToString());
-                                        DeviceSheet.Cells[nCount + 1, 31] = (object) sAARPALGroup;
+                                        DeviceSheet.Cells[nCount + 1, 31] = sAARPALGroup;
                                     }
                                 }
 
@@ -366,7 +366,7 @@ namespace weltedex.ui.util.excel.device
                                             if(htPartition.ContainsKey(sCMATDP))
                                             {
                                                 sCMATDNDP = htPartition[sCMATDP].ToString();
-                                                DeviceSheet.Cells[nCount + 1, 30] = (object) sCMATDNDP;
+                                                DeviceSheet.Cells[nCount + 1, 30] = sCMATDNDP;
                                             }
                                         }
                                     }
@@ -437,22 +437,22 @@ namespace weltedex.ui.util.excel.device
                                             {
                                                 case "internal":
                                                 {
-                                                    DeviceSheet.Cells[nCount + 1, 24] = (object) ((string) htBell[arTemp[1]]);
+                                                    DeviceSheet.Cells[nCount + 1, 24] = (string) htBell[arTemp[1]];
                                                     break;
                                                 }
                                                 case "external":
                                                 {
-                                                    DeviceSheet.Cells[nCount + 1, 25] = (object) ((string) htBell[arTemp[1]]);
+                                                    DeviceSheet.Cells[nCount + 1, 25] = (string) htBell[arTemp[1]];
                                                     break;
                                                 }
                                                 case "internal.forwarded":
                                                 {
-                                                    DeviceSheet.Cells[nCount + 1, 26] = (object) ((string) htBell[arTemp[1]]);
+                                                    DeviceSheet.Cells[nCount + 1, 26] = (string) htBell[arTemp[1]];
                                                     break;
                                                 }
                                                 case "external.forwarded":
                                                 {
-                                                    DeviceSheet.Cells[nCount + 1, 27] = (object) ((string) htBell[arTemp[1]]);
+                                                    DeviceSheet.Cells[nCount + 1, 27] = (string) htBell[arTemp[1]];
                                                     break;
                                                 }
                                             }
@@ -463,13 +463,13 @@ namespace weltedex.ui.util.excel.device
 
                             // The number-like joined strings go through makeExcelTextData, which
                             // keeps them from being treated as numbers by Excel.
-                            DeviceSheet.Cells[nCount + 1, 2] = (object) (ExcelCommon.makeExcelTextData(sbDN.ToString()));
-                            DeviceSheet.Cells[nCount + 1, 12] = (object) (ExcelCommon.makeExcelTextData(sb.ToString()));
-                            DeviceSheet.Cells[nCount + 1, 14] = (object) (sDevPath);
-                            DeviceSheet.Cells[nCount + 1, 19] = (object) (sbAuth.ToString());
-                            DeviceSheet.Cells[nCount + 1, 20] = (object) (sbDP.ToString());
-                            DeviceSheet.Cells[nCount + 1, 23] = (object) (ExcelCommon.makeExcelTextData(sbTrunk.ToString()));
-                            DeviceSheet.Cells[nCount + 1, 29] = (object) (ExcelCommon.makeExcelTextData(sbZone.ToString()));
+                            DeviceSheet.Cells[nCount + 1, 2] = ExcelCommon.makeExcelTextData(sbDN.ToString());
+                            DeviceSheet.Cells[nCount + 1, 12] = ExcelCommon.makeExcelTextData(sb.ToString());
+                            DeviceSheet.Cells[nCount + 1, 14] = sDevPath;
+                            DeviceSheet.Cells[nCount + 1, 19] = sbAuth.ToString();
+                            DeviceSheet.Cells[nCount + 1, 20] = sbDP.ToString();
+                            DeviceSheet.Cells[nCount + 1, 23] = ExcelCommon.makeExcelTextData(sbTrunk.ToString());
+                            DeviceSheet.Cells[nCount + 1, 29] = ExcelCommon.makeExcelTextData(sbZone.ToString());
 
                             Trace.WriteLine("###### Device cn=" + sDevName);
                         }
@@ -587,9 +587,9 @@ namespace weltedex.ui.util.excel.device
 								ouDesc = ((CAttribute) entry.Attributes["description"]).Value;
 							}
 
-							sheet2.Cells[count + 1,1] = (object)(ouName);
-							sheet2.Cells[count + 1,2] = (object)(ouDesc);
-							sheet2.Cells[count + 1,3] = (object)(path);
+							sheet2.Cells[count + 1,1] = ouName;
+							sheet2.Cells[count + 1,2] = ouDesc;
+							sheet2.Cells[count + 1,3] = path;
 
 							// Progress is reported against the number of top-level entries, not
 							// against the number of rows written.
@@ -663,9 +663,9 @@ namespace weltedex.ui.util.excel.device
 							}
 
 							
-							DeviceGroupSheet.Cells[nCount + 1,1] = (object)(ouName);
-							DeviceGroupSheet.Cells[nCount + 1,2] = (object)(ouDesc);
-							DeviceGroupSheet.Cells[nCount + 1,3] = (object)(sPath);
+							DeviceGroupSheet.Cells[nCount + 1,1] = ouName;
+							DeviceGroupSheet.Cells[nCount + 1,2] = ouDesc;
+							DeviceGroupSheet.Cells[nCount + 1,3] = sPath;
 
 							// The child's relative DN is prefixed onto the parent's, so the next
 							// search reaches one level deeper.

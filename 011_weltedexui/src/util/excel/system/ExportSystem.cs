@@ -2393,7 +2393,7 @@ namespace weltedex.ui.util.excel.system
                     // The cluster sheet stops at column 39. The headers for columns 40 and 41 are
                     // written, but no data is written to them.
                     oSheet.Cells[row, 1] = ExcelCommon.makeExcelTextData(sTagId);
-                    oSheet.Cells[row, 2] = (object)sName;                 
+                    oSheet.Cells[row, 2] = sName;                 
                     oSheet.Cells[row, 3] = sCMRetryCount;
                     // CMTimeout
                     oSheet.Cells[row, 4] = sCMTimeout;
@@ -2427,43 +2427,43 @@ namespace weltedex.ui.util.excel.system
                     oSheet.Cells[row, 29] = sCMMaxRecentCall;
                     oSheet.Cells[row, 30] = sCMCACMode;
                     oSheet.Cells[row, 31] = sCMOffnetTransfer;
-                    oSheet.Cells[row, 32] = (object)sCMMac;
+                    oSheet.Cells[row, 32] = sCMMac;
                     oSheet.Cells[row, 33] = sCMSaveRecentCall;
                     oSheet.Cells[row, 34] = sCMSipPort;
                     oSheet.Cells[row, 35] = sCMDefaultLang;
                     oSheet.Cells[row, 36] = sCMAgentInfo;
                     oSheet.Cells[row, 37] = sCMUpdateTimeout;
-                    oSheet.Cells[row, 38] = (object)sCMNetDomainName;
+                    oSheet.Cells[row, 38] = sCMNetDomainName;
                     oSheet.Cells[row, 39] = sCMFTPPassiveMode;
 
                     //--------------Cell of the second sheet-----------------//
                     oSheet2.Cells[row2, 1] = ExcelCommon.makeExcelTextData(sCMTagId);
-                    oSheet2.Cells[row2, 2] = (object)sCMName;
-                    oSheet2.Cells[row2, 3] = (object)sCMNetworkDomainID;
-                    oSheet2.Cells[row2, 4] = (object)sCMIP4;
-                    oSheet2.Cells[row2, 5] = (object)sCMIP6;
-                    oSheet2.Cells[row2, 6] = (object)sCMVer4Ip;
-                    oSheet2.Cells[row2, 7] = (object)sCMVer4UserInputIp;
-                    oSheet2.Cells[row2, 8] = (object)sCMVer4SipPort;
-                    oSheet2.Cells[row2, 9] = (object)sCMVer4IsEnable;
-                    oSheet2.Cells[row2, 10] = (object)sCMVer4IsInDomain;
-                    oSheet2.Cells[row2, 11] = (object)sCMVer4UseKeepAlive;
-                    oSheet2.Cells[row2, 12] = (object)sCMVer4AutoReg;
-                    oSheet2.Cells[row2, 13] = (object)sCMVer4Version;
-                    oSheet2.Cells[row2, 14] = (object)sCMVer4ConnCM;
-                    oSheet2.Cells[row2, 15] = (object)sCMVer4NetProtocolT;
-                    oSheet2.Cells[row2, 16] = (object)sCMVer4TerminalState;
-                    oSheet2.Cells[row2, 17] = (object)sCMVer6Ip;
-                    oSheet2.Cells[row2, 18] = (object)sCMVer6UserInputIp;
-                    oSheet2.Cells[row2, 19] = (object)sCMVer6SipPort;
-                    oSheet2.Cells[row2, 20] = (object)sCMVer6IsEnable;
-                    oSheet2.Cells[row2, 21] = (object)sCMVer6IsInDomain;
-                    oSheet2.Cells[row2, 22] = (object)sCMVer6UseKeepAlive;
-                    oSheet2.Cells[row2, 23] = (object)sCMVer6AutoReg;
-                    oSheet2.Cells[row2, 24] = (object)sCMVer6Version;
-                    oSheet2.Cells[row2, 25] = (object)sCMVer6ConnCM;
-                    oSheet2.Cells[row2, 26] = (object)sCMVer6NetProtocolT;
-                    oSheet2.Cells[row2, 27] = (object)sCMVer6TerminalState;
+                    oSheet2.Cells[row2, 2] = sCMName;
+                    oSheet2.Cells[row2, 3] = sCMNetworkDomainID;
+                    oSheet2.Cells[row2, 4] = sCMIP4;
+                    oSheet2.Cells[row2, 5] = sCMIP6;
+                    oSheet2.Cells[row2, 6] = sCMVer4Ip;
+                    oSheet2.Cells[row2, 7] = sCMVer4UserInputIp;
+                    oSheet2.Cells[row2, 8] = sCMVer4SipPort;
+                    oSheet2.Cells[row2, 9] = sCMVer4IsEnable;
+                    oSheet2.Cells[row2, 10] = sCMVer4IsInDomain;
+                    oSheet2.Cells[row2, 11] = sCMVer4UseKeepAlive;
+                    oSheet2.Cells[row2, 12] = sCMVer4AutoReg;
+                    oSheet2.Cells[row2, 13] = sCMVer4Version;
+                    oSheet2.Cells[row2, 14] = sCMVer4ConnCM;
+                    oSheet2.Cells[row2, 15] = sCMVer4NetProtocolT;
+                    oSheet2.Cells[row2, 16] = sCMVer4TerminalState;
+                    oSheet2.Cells[row2, 17] = sCMVer6Ip;
+                    oSheet2.Cells[row2, 18] = sCMVer6UserInputIp;
+                    oSheet2.Cells[row2, 19] = sCMVer6SipPort;
+                    oSheet2.Cells[row2, 20] = sCMVer6IsEnable;
+                    oSheet2.Cells[row2, 21] = sCMVer6IsInDomain;
+                    oSheet2.Cells[row2, 22] = sCMVer6UseKeepAlive;
+                    oSheet2.Cells[row2, 23] = sCMVer6AutoReg;
+                    oSheet2.Cells[row2, 24] = sCMVer6Version;
+                    oSheet2.Cells[row2, 25] = sCMVer6ConnCM;
+                    oSheet2.Cells[row2, 26] = sCMVer6NetProtocolT;
+                    oSheet2.Cells[row2, 27] = sCMVer6TerminalState;
 
                     row++;
                     row2++;
