@@ -246,32 +246,32 @@ namespace weltedex.ui.events
                     node = oDoc.CreateElement("smm");
                     oDoc.AppendChild(node);
                 }
-                XmlNode node2 = oDoc.CreateElement("device");
-                XmlAttribute attribute = oDoc.CreateAttribute("ip");
-                XmlAttribute attribute2 = oDoc.CreateAttribute("port");
-                XmlAttribute attribute3 = oDoc.CreateAttribute("http.id");
-                XmlAttribute attribute4 = oDoc.CreateAttribute("http.pwd");
-                XmlAttribute attribute5 = oDoc.CreateAttribute("http.auth");
-                XmlAttribute attribute6 = oDoc.CreateAttribute("checked");
-                attribute.Value = sHost;
-                attribute2.Value = sPort;
-                attribute3.Value = sHttpId;
-                attribute4.Value = sHttpPwd;
-                attribute5.Value = sHttpAuth;
-                attribute6.Value = "enable";
-                node2.Attributes.Append(attribute);
-                node2.Attributes.Append(attribute2);
-                node2.Attributes.Append(attribute3);
-                node2.Attributes.Append(attribute4);
-                node2.Attributes.Append(attribute5);
-                node2.Attributes.Append(attribute6);
-                XmlNode newChild = node2.OwnerDocument.CreateElement("eventprofile");
-                XmlNode node4 = node2.OwnerDocument.CreateElement("eventloglevel");
-                node4.InnerText = "7";
+                XmlNode deviceNode = oDoc.CreateElement("device");
+                XmlAttribute ipAttribute = oDoc.CreateAttribute("ip");
+                XmlAttribute portAttribute = oDoc.CreateAttribute("port");
+                XmlAttribute httpIdAttribute = oDoc.CreateAttribute("http.id");
+                XmlAttribute httpPwdAttribute = oDoc.CreateAttribute("http.pwd");
+                XmlAttribute httpAuthAttribute = oDoc.CreateAttribute("http.auth");
+                XmlAttribute checkedAttribute = oDoc.CreateAttribute("checked");
+                ipAttribute.Value = sHost;
+                portAttribute.Value = sPort;
+                httpIdAttribute.Value = sHttpId;
+                httpPwdAttribute.Value = sHttpPwd;
+                httpAuthAttribute.Value = sHttpAuth;
+                checkedAttribute.Value = "enable";
+                deviceNode.Attributes.Append(ipAttribute);
+                deviceNode.Attributes.Append(portAttribute);
+                deviceNode.Attributes.Append(httpIdAttribute);
+                deviceNode.Attributes.Append(httpPwdAttribute);
+                deviceNode.Attributes.Append(httpAuthAttribute);
+                deviceNode.Attributes.Append(checkedAttribute);
+                XmlNode newChild = deviceNode.OwnerDocument.CreateElement("eventprofile");
+                XmlNode logLevelNode = deviceNode.OwnerDocument.CreateElement("eventloglevel");
+                logLevelNode.InnerText = "7";
                 newChild.InnerText = "clog=142";
-                node2.AppendChild(newChild);
-                node2.AppendChild(node4);
-                node.AppendChild(node2);
+                deviceNode.AppendChild(newChild);
+                deviceNode.AppendChild(logLevelNode);
+                node.AppendChild(deviceNode);
             }
             catch (Exception exception)
             {
@@ -468,8 +468,8 @@ namespace weltedex.ui.events
                     XmlNode node = this.m_oEmDocument.FirstChild;
                     for (int i = 0; i < node.ChildNodes.Count; i++)
                     {
-                        XmlNode node2 = node.ChildNodes.Item(i);
-                        list.Add(node2);
+                        XmlNode deviceNode = node.ChildNodes.Item(i);
+                        list.Add(deviceNode);
                     }
                 }
             }
@@ -901,10 +901,10 @@ namespace weltedex.ui.events
                             int index = item.Index + 1;
                             while (index < this.lvEvent.Items.Count)
                             {
-                                ListViewItem item2 = this.lvEvent.Items[index];
-                                if (((int)item2.Tag) == 1)
+                                ListViewItem nextItem = this.lvEvent.Items[index];
+                                if (((int)nextItem.Tag) == 1)
                                 {
-                                    item2.Selected = true;
+                                    nextItem.Selected = true;
                                     break;
                                 }
                                 index++;
@@ -1106,37 +1106,37 @@ namespace weltedex.ui.events
                     XmlNode node = (XmlNode)selectedDeviceList[i];
                     if (node != null)
                     {
-                        XmlAttribute attribute = (XmlAttribute)node.Attributes.GetNamedItem("ip");
-                        XmlAttribute attribute2 = (XmlAttribute)node.Attributes.GetNamedItem("port");
-                        XmlAttribute attribute3 = (XmlAttribute)node.Attributes.GetNamedItem("http.id");
-                        XmlAttribute attribute4 = (XmlAttribute)node.Attributes.GetNamedItem("http.pwd");
-                        XmlAttribute attribute5 = (XmlAttribute)node.Attributes.GetNamedItem("http.auth");
+                        XmlAttribute ipAttribute = (XmlAttribute)node.Attributes.GetNamedItem("ip");
+                        XmlAttribute portAttribute = (XmlAttribute)node.Attributes.GetNamedItem("port");
+                        XmlAttribute httpIdAttribute = (XmlAttribute)node.Attributes.GetNamedItem("http.id");
+                        XmlAttribute httpPwdAttribute = (XmlAttribute)node.Attributes.GetNamedItem("http.pwd");
+                        XmlAttribute httpAuthAttribute = (XmlAttribute)node.Attributes.GetNamedItem("http.auth");
                         bool authenticaion = true;
                         string httpd_id = "root";
                         string httpd_pwd = "<device-password>";
-                        if ((attribute5 != null) && (attribute5.Value.CompareTo("FALSE") == 0))
+                        if ((httpAuthAttribute != null) && (httpAuthAttribute.Value.CompareTo("FALSE") == 0))
                         {
                             authenticaion = false;
                         }
-                        if (attribute3 != null)
+                        if (httpIdAttribute != null)
                         {
-                            httpd_id = attribute3.Value;
+                            httpd_id = httpIdAttribute.Value;
                         }
-                        if (attribute4 != null)
+                        if (httpPwdAttribute != null)
                         {
-                            httpd_pwd = attribute4.Value;
+                            httpd_pwd = httpPwdAttribute.Value;
                         }
                         CSocketMgr mgr = null;
                         try
                         {
                             // A device element without ip or port attributes throws here. That is
                             // caught per device, and the device is skipped.
-                            if (hashtable.ContainsKey(attribute.Value))
+                            if (hashtable.ContainsKey(ipAttribute.Value))
                             {
-                                MenuNode node2 = (MenuNode)hashtable[attribute.Value];
-                                if (((DServer)node2.DS).IsConnected())
+                                MenuNode serverNode = (MenuNode)hashtable[ipAttribute.Value];
+                                if (((DServer)serverNode.DS).IsConnected())
                                 {
-                                    mgr = new CSocketMgr(attribute.Value, int.Parse(attribute2.Value), 0x400, 0xbb8, authenticaion, httpd_id, httpd_pwd);
+                                    mgr = new CSocketMgr(ipAttribute.Value, int.Parse(portAttribute.Value), 0x400, 0xbb8, authenticaion, httpd_id, httpd_pwd);
                 					string host = Common.GetLocalHost();
 
                         			if(Common.IsValidIPAddress(host) == Common.IP_IPv6)
@@ -1366,7 +1366,7 @@ namespace weltedex.ui.events
                 for (int i = 0; i < defCmConnectInfos.Length; i++)
                 {
                     ConnectInfo info = defCmConnectInfos[i];
-                    bool flag = false;
+                    bool found = false;
                     // The list is live, so nodes added by CreateXmlDeviceNode show up in later
                     // iterations. This lets a duplicate host within defCmConnectInfos update the
                     // entry instead of adding a second one.
@@ -1376,26 +1376,26 @@ namespace weltedex.ui.events
                         while (enumerator.MoveNext())
                         {
                             XmlNode current = (XmlNode)enumerator.Current;
-                            XmlAttribute attribute = (XmlAttribute)current.Attributes.GetNamedItem("ip");
-                            if (attribute.Value.CompareTo(info.Host) == 0)
+                            XmlAttribute ipAttribute = (XmlAttribute)current.Attributes.GetNamedItem("ip");
+                            if (ipAttribute.Value.CompareTo(info.Host) == 0)
                             {
-                                XmlAttribute attribute2 = (XmlAttribute)current.Attributes.GetNamedItem("port");
-                                XmlAttribute attribute3 = (XmlAttribute)current.Attributes.GetNamedItem("http.id");
-                                XmlAttribute attribute4 = (XmlAttribute)current.Attributes.GetNamedItem("http.pwd");
-                                XmlAttribute attribute5 = (XmlAttribute)current.Attributes.GetNamedItem("http.auth");
-                                attribute2.Value = info.HttpPort.ToString();
-                                if (((attribute3 != null) && (attribute4 != null)) && (attribute5 != null))
+                                XmlAttribute portAttribute = (XmlAttribute)current.Attributes.GetNamedItem("port");
+                                XmlAttribute httpIdAttribute = (XmlAttribute)current.Attributes.GetNamedItem("http.id");
+                                XmlAttribute httpPwdAttribute = (XmlAttribute)current.Attributes.GetNamedItem("http.pwd");
+                                XmlAttribute httpAuthAttribute = (XmlAttribute)current.Attributes.GetNamedItem("http.auth");
+                                portAttribute.Value = info.HttpPort.ToString();
+                                if (((httpIdAttribute != null) && (httpPwdAttribute != null)) && (httpAuthAttribute != null))
                                 {
-                                    attribute3.Value = info.HttpId;
-                                    attribute4.Value = info.HttpPassword;
-                                    attribute5.Value = info.HttpAuthString;
+                                    httpIdAttribute.Value = info.HttpId;
+                                    httpPwdAttribute.Value = info.HttpPassword;
+                                    httpAuthAttribute.Value = info.HttpAuthString;
                                 }
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
                     }
-                    if (!flag)
+                    if (!found)
                     {
                         this.CreateXmlDeviceNode(this.m_oEmDocument, info.Host, info.HttpPort.ToString(), info.HttpId, info.HttpPassword, info.HttpAuthString);
                     }
