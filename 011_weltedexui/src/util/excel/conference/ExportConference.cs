@@ -238,7 +238,7 @@ namespace weltedex.ui.util.excel.conference
 					t_str = temp_prop.Split('&');
 					for (int j = 0; j < t_str.Length; j++)
 					{
-						string str = (string)t_str[j];
+						string str = t_str[j];
 						t_str2 =str.Split('=');
 						switch (t_str2[0])
 						{
@@ -271,7 +271,7 @@ namespace weltedex.ui.util.excel.conference
 					t_str = temp_prop.Split('&');
 					for (int j = 0; j < t_str.Length; j++)
 					{
-						string str = (string)t_str[j];
+						string str = t_str[j];
 						t_str2 =str.Split('=');
 				
 						switch (t_str2[0])
@@ -305,7 +305,7 @@ namespace weltedex.ui.util.excel.conference
 					t_str = temp_prop.Split('&');
 					for (int j = 0; j < t_str.Length; j++)
 					{
-						string str = (string)t_str[j];
+						string str = t_str[j];
 						t_str2 =str.Split('=');
 				
 						switch (t_str2[0])
@@ -422,7 +422,7 @@ namespace weltedex.ui.util.excel.conference
 						t_str = temp_prop.Split('&');
 						for (int jj = 0; jj < t_str.Length; jj++)
 						{
-							string str = (string)t_str[jj];
+							string str = t_str[jj];
 							t_str2 =str.Split('=');
 
 							if (jj ==0)
@@ -461,7 +461,7 @@ namespace weltedex.ui.util.excel.conference
 							t_str = temp_prop.Split('&');
 							for (int j = 0; j < t_str.Length; j++)
 							{
-								string str = (string)t_str[j];
+								string str = t_str[j];
 								t_str2 =str.Split('=');
 					
 								switch (t_str2[0])
@@ -530,7 +530,7 @@ namespace weltedex.ui.util.excel.conference
 								t_str = temp_prop.Split('&');
 								for (int j = 0; j < t_str.Length; j++)
 								{
-									string str = (string)t_str[j];
+									string str = t_str[j];
 									t_str2 =str.Split('=');
 						
 									switch (t_str2[0])

@@ -269,14 +269,14 @@ namespace weltedex.ui.util.excel.eventmonitoring
 				int nKey 		= 0;
 				for(int i=1;i<tmp.Length;i++)
 				{
-					tmp3		  	= ((string)tmp[i]).Split('=');
+					tmp3		  	= tmp[i].Split('=');
 					sLogLevel 			= tmp3[0];
 					sLogConst	  	= tmp3[1];
 					// The part before '=' must be a key of m_oCategoryHash; an unknown key gives
 					// null, Int32.Parse throws, and the catch below drops every later pair of this
 					// entry. The category value is also the column number, so "ldap" lands in
 					// column 10.
-					nKey			= (int)Int32.Parse((String)m_oCategoryHash[sLogLevel]);
+					nKey			= Int32.Parse((String)m_oCategoryHash[sLogLevel]);
 					// An unmapped severity code yields null, which leaves the cell empty instead
 					// of failing.
 					oSheet.Cells[nCount, nKey]		= (String)m_oSeverityHash[sLogConst] ;
