@@ -1355,7 +1355,7 @@ namespace weltedex.ui.device
 				MnmItem item = (MnmItem) m_lvDevice.GetItemAt(e.X, e.Y);
 
 				// Call statistics are offered only when the event source type is 1.
-				if (weltedex.comm.Common.EVENT_SOURCE_TYPE == 1)
+				if (weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_EM)
 				{
 					this.miCallStatistics.Visible = true;
 				}

@@ -1203,7 +1203,7 @@ namespace weltedex.ui.device
             
                 cdr.comm.DatabaseType dbType = cdr.comm.DatabaseType.dtPostgres;
                 // EVENT_SOURCE_TYPE 1 selects SQLite. Any other value uses PostgreSQL.
-                if (weltedex.comm.Common.EVENT_SOURCE_TYPE == 1)
+                if (weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_EM)
                     dbType = cdr.comm.DatabaseType.dtSQLite;
                 if (mi == this.miCallUsageInbound || mi == this.miCallUsageOutbound)
                 {

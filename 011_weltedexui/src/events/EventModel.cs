@@ -262,7 +262,7 @@ namespace weltedex.ui.events
             // The source key comes from the receiving host when EVENT_SOURCE_TYPE is 0, and from
             // the message's hostname otherwise. The source filter and the server-node lookup both
             // use this key.
-            if (Common.EVENT_SOURCE_TYPE == 0)
+            if (Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_CM)
             {
                 sSource = oSyslog.ReceiveHost;
             }

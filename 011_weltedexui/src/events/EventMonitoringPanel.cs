@@ -294,7 +294,7 @@ namespace weltedex.ui.events
             }
             // Only source type 0 registers this computer directly on each device, so only that
             // mode removes those logging entries again.
-            if (Common.EVENT_SOURCE_TYPE == 0)
+            if (Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_CM)
             {
                 this.removeCurrentAllCmLogging();
             }
@@ -839,7 +839,7 @@ namespace weltedex.ui.events
                 DebugView.Debug.println(exception2.ToString());
                 MessageBox.Show(this, exception2.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            if (Common.EVENT_SOURCE_TYPE == 1)
+            if (Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_EM)
             {
                 try
                 {

@@ -249,7 +249,7 @@ namespace weltedex.ui.login
                     Common.EM_HOST = "127.0.0.1";
                     Common.EM_CTRL_PORT = 0x2328;
                     Common.ACTIVE_CALL_INTERVAL = 10;
-                    Common.EVENT_SOURCE_TYPE = 0;
+                    Common.EVENT_SOURCE_TYPE = Common.EVENT_SOURCE_T_CM;
                     Common.SMM_CURRENT_MODE = Common.SMM_MODE_ADVANCED;
                     Common.FAULT_LEVEL = 0x83;
                     Common.FAULT_BUFFER_SIZE = 0x3e8;

@@ -885,7 +885,7 @@ namespace weltedex.ui.system
 
 				// An event source type of 1 selects SQLite, and every other value selects
 				// PostgreSQL.
-				if(Common.EVENT_SOURCE_TYPE == 1)
+				if(Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_EM)
 				{
 					oType = cdr.comm.DatabaseType.dtSQLite;
 				}

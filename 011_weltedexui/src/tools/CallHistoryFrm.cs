@@ -163,7 +163,7 @@ namespace weltedex.ui.tools
 			m_AlPattern = new ArrayList();
 
 
-			if(Common.EVENT_SOURCE_TYPE == 1)
+			if(Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_EM)
 			{
 				rbRemoteDB.Enabled = true;
 			}

@@ -597,7 +597,7 @@ namespace weltedex.ui.tools
 			// other type removes the logging host from each selected device.
 			if(Common.EVENT_SOURCE_TYPE != Common.EVENT_APPLY_SOURCE_TYPE)
 			{
-				if(Common.EVENT_SOURCE_TYPE==0)
+				if(Common.EVENT_SOURCE_TYPE==Common.EVENT_SOURCE_T_CM)
 				{
 					m_oFrame.EmSocketClose();
 				}
@@ -627,7 +627,7 @@ namespace weltedex.ui.tools
 
 			// Type 0 configures each listed device directly; any other type hands the whole list
 			// to the event manager in one message.
-			if(Common.EVENT_SOURCE_TYPE == 0)
+			if(Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_CM)
 			{                         
 				String sHost = "";
 				String sPort = "";

@@ -256,7 +256,7 @@ namespace weltedex.ui.tools {
                 // EVENT_SOURCE_TYPE selects the key used for both the source filter and the server
                 // node lookup: 0 uses the receiving address, otherwise the host name in the
                 // message.
-                if (Common.EVENT_SOURCE_TYPE == 0) {
+                if (Common.EVENT_SOURCE_TYPE == Common.EVENT_SOURCE_T_CM) {
                     sReceiveHost = oSyslog.ReceiveHost;
                 }else {
                     sReceiveHost = oSyslog.Hostname;

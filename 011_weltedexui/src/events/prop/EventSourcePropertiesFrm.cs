@@ -927,9 +927,9 @@ namespace weltedex.ui.events.prop
 				// The logging tab is shown only when the source type is not 0 and a database
 				// manager exists. apply writes to the database only under the matching test (type
 				// 1 and DM set).
-				if(weltedex.comm.Common.EVENT_SOURCE_TYPE == 0 || weltedex.comm.Common.DM == null)
+				if(weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_CM || weltedex.comm.Common.DM == null)
 				{
-					if(weltedex.comm.Common.EVENT_SOURCE_TYPE == 0)
+					if(weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_CM)
 					{
 						Debug.println("type이 cm이다..");
 					}
@@ -1234,7 +1234,7 @@ namespace weltedex.ui.events.prop
 					}
 
 					#region 데이타베이스 저장 정보
-					if(weltedex.comm.Common.EVENT_SOURCE_TYPE == 1 && weltedex.comm.Common.DM != null)
+					if(weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_EM && weltedex.comm.Common.DM != null)
 					{
 						StringBuilder oResultStr = new StringBuilder();
                         for (int i = 0; i < this.m_lvLoggingFilter.Items.Count; i++)

@@ -830,9 +830,9 @@ namespace weltedex.ui.tools.prop
                // Type 0 or no data manager means no database to read or write, so the logging
                // filter tab is removed and btnOk_Click skips the database part under the same
                // test.
-               if (weltedex.comm.Common.EVENT_SOURCE_TYPE == 0 || weltedex.comm.Common.DM == null)
+               if (weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_CM || weltedex.comm.Common.DM == null)
                 {
-                    if (weltedex.comm.Common.EVENT_SOURCE_TYPE == 0)
+                    if (weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_CM)
                         System.Diagnostics.Trace.WriteLine("type이 cm이다..");
                     else
                         System.Diagnostics.Trace.WriteLine("DM이 null 이다..");
@@ -1106,7 +1106,7 @@ namespace weltedex.ui.tools.prop
                     // The same condition under which the logging filter tab was kept at load;
                     // otherwise the logging list is not read and nothing is written to the
                     // database.
-                    if (weltedex.comm.Common.EVENT_SOURCE_TYPE == 1 && weltedex.comm.Common.DM != null)
+                    if (weltedex.comm.Common.EVENT_SOURCE_TYPE == weltedex.comm.Common.EVENT_SOURCE_T_EM && weltedex.comm.Common.DM != null)
                     {
                         StringBuilder tmpbuf = new StringBuilder();
                         for (int i = 0; i < m_lvLoggingFilter.Items.Count; i++)
