@@ -119,7 +119,7 @@ class GenResx
 		}
 	}
 
-	// text of every piece of the class of sFile (X.cs, X.Designer.cs, X.2.cs ...)
+	// text of every piece of the class of sFile (X.cs, X.Designer.cs, X.Validation.cs ...)
 	static string pieces(string sFile)
 	{
 		string sStem = Regex.Replace(Path.GetFileName(sFile), @"\..*$", "");

@@ -254,11 +254,11 @@ namespace weltedex.ui.search
 						int nTotalCount = 0;
 						int nMaxId = 0;
 
-                        ArrayList devices0A = (m_oServerNode.DS as comm.DServer).Ldap.searchAllDirectory("(|(objectClass=apocDevice)(objectClass=cmocDevice))", comm.Common.PATH_DEVICES);
+                        ArrayList oDevices = (m_oServerNode.DS as comm.DServer).Ldap.searchAllDirectory("(|(objectClass=apocDevice)(objectClass=cmocDevice))", comm.Common.PATH_DEVICES);
 
-						for(int i =0;i<devices0A.Count;i++)
+						for(int i =0;i<oDevices.Count;i++)
 						{
-							CLdapEntry oEntry = (CLdapEntry)devices0A[i];
+							CLdapEntry oEntry = (CLdapEntry)oDevices[i];
 							string sDn1 = oEntry.getDn().Substring(oEntry.getDn().IndexOf(',')+1);
 							if(sDn1.CompareTo(sDn)==0)
 							{
@@ -289,11 +289,11 @@ namespace weltedex.ui.search
 						// and the max ID stay on the root.
 						if(sDn.IndexOf(comm.Common.PATH_DEVICES) != -1)
 						{
-                            ArrayList devices0B = (m_oServerNode.DS as comm.DServer).Ldap.searchDirectory("(objectClass=apocDevice)", sDn);
-							attrs.Add("apatEntryCount", new CAttribute("apatEntryCount", devices0B.Count.ToString(), false));
+                            ArrayList oDevices = (m_oServerNode.DS as comm.DServer).Ldap.searchDirectory("(objectClass=apocDevice)", sDn);
+							attrs.Add("apatEntryCount", new CAttribute("apatEntryCount", oDevices.Count.ToString(), false));
 
                             (m_oServerNode.DS as comm.DServer).Ldap.setPropertyMultiValue(sDn, attrs);
-							m_nEntryCount = devices0B.Count;
+							m_nEntryCount = oDevices.Count;
 						}
 						else
 						{

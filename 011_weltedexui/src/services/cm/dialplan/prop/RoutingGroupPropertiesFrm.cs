@@ -106,7 +106,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			}
 		}
 
-		// trunk terminals: the three types the trunk list shows (Common.2.cs IsInUseTrunkHost)
+		// trunk terminals: the three types the trunk list shows (Common.TextsAndChecks.cs IsInUseTrunkHost)
 		private static readonly string TRUNK_FILTER = "(&(|(cmatTerminalT=" + (int)Common.CMAT.CMAT_TRUNK_GROUP + ")(cmatTerminalT=" + (int)Common.CMAT.CMAT_TRUNK
 			+ ")(cmatTerminalT=" + (int)Common.CMAT.CMAT_H323_USER + "))(objectClass=cmocTerminal))";
 
