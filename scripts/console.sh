@@ -5,13 +5,13 @@
 # Settings already there are kept (the console writes them); delete them to go back to the samples.
 set -e
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
-BIN=$ROOT/011_weltedexui/bin/Debug
+BIN=$ROOT/weltedexui/bin/Debug
 "$ROOT/scripts/servers.sh" start
-[ -f "$BIN/smm.exe" ] && [ -f "$BIN/cdr.exe" ] || dotnet build "$ROOT/001_cdr/cdr.csproj"
+[ -f "$BIN/smm.exe" ] && [ -f "$BIN/cdr.exe" ] || dotnet build "$ROOT/cdr/cdr.csproj"
 mkdir -p "$BIN/cdr"
 cp -n "$ROOT/settings/smm.ini" "$ROOT/settings/ldap-servers.xml" "$BIN/"
 cp -n "$ROOT/settings/cdr/cdr.xml" "$BIN/cdr/"
 cd "$BIN"
-# the panels' Tahoma and Microsoft Sans Serif as Liberation Sans (011_weltedexui/fonts.conf)
-export FONTCONFIG_FILE=$ROOT/011_weltedexui/fonts.conf
+# the panels' Tahoma and Microsoft Sans Serif as Liberation Sans (weltedexui/fonts.conf)
+export FONTCONFIG_FILE=$ROOT/weltedexui/fonts.conf
 exec mono smm.exe "${1:-127.0.0.1}"

@@ -20,7 +20,7 @@ alive() { [ -f "$1" ] && kill -0 "$(cat "$1")" 2>/dev/null; }
 wait_port() { for _ in $(seq 1 50); do up "$1" && return 0; sleep 0.2; done; echo "$2 did not come up (port $1)" >&2; return 1; }
 
 start_slapd() {
-	local d=$RUN/ldap data=$RUN/ldap/data seed=$ROOT/011_weltedexui/data/ldap
+	local d=$RUN/ldap data=$RUN/ldap/data seed=$ROOT/weltedexui/data/ldap
 	mkdir -p "$d"
 	cat > "$d/slapd.conf" <<CONF
 include /etc/ldap/schema/core.schema
@@ -84,7 +84,7 @@ start_pg() {
 	local q="pg psql -X -q -h $d -p $PG_PORT -U postgres -v ON_ERROR_STOP=1"
 	$q -d postgres -c "DO \$\$BEGIN IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname = '$PG_USER') THEN CREATE ROLE $PG_USER LOGIN PASSWORD '$PG_PW'; END IF; END\$\$;" || return 1
 	[ "$($q -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = 'CDR'")" = 1 ] || $q -d postgres -c "CREATE DATABASE \"CDR\" OWNER $PG_USER" || return 1
-	pg psql -X -q -h "$d" -p $PG_PORT -U $PG_USER -d CDR -v ON_ERROR_STOP=1 -f "$ROOT/001_cdr/sql/cdr.sql" -f "$ROOT/001_cdr/sql/cdr-sample.sql" || return 1
+	pg psql -X -q -h "$d" -p $PG_PORT -U $PG_USER -d CDR -v ON_ERROR_STOP=1 -f "$ROOT/cdr/sql/cdr.sql" -f "$ROOT/cdr/sql/cdr-sample.sql" || return 1
 	echo "postgres on $HOST:$PG_PORT (database CDR, user $PG_USER)"
 }
 

@@ -13,8 +13,8 @@ using Xunit;
 // Parts whose assembly is not built beside the tests yet are left out until it is.
 public class ResourcesTests
 {
-	static readonly string[][] s_aParts = { new[] { "010_res", "res" }, new[] { "011_weltedexui", "smm" },
-		new[] { "001_cdr", "smm" }, new[] { "006_selmerex", "selmerex" }, new[] { "008_weltedex", "weltedex" } };
+	static readonly string[][] s_aParts = { new[] { "res", "res" }, new[] { "weltedexui", "smm" },
+		new[] { "cdr", "smm" }, new[] { "selmerex", "selmerex" }, new[] { "weltedex", "weltedex" } };
 
 	static Assembly load(string sName)
 	{

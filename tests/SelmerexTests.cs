@@ -7,7 +7,7 @@ using Xunit;
 using selmerex;
 using selmerex.ui;
 
-// The device web manager (006) against stubs/pbxd and vsftpd of scripts/servers.sh, under Xvfb.
+// The device web manager (selmerex) against stubs/pbxd and vsftpd of scripts/servers.sh, under Xvfb.
 public class SelmerexTests
 {
 	// the IP-PBX of the sample settings; the device account is the FTP user of scripts/servers.sh

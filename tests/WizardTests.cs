@@ -1,5 +1,5 @@
-// InstallSMM's logo download and browser start, the maintenance wizard's server checks (008 Common against
-// scripts/servers.sh) and its upgrade mode, 018's DataUpgrade, on tests/data/wizard/olddata.ldif in a slapd of the test's own.
+// InstallSMM's logo download and browser start, the maintenance wizard's server checks (its Common against
+// scripts/servers.sh) and its upgrade mode, DataUpgrade, on tests/data/wizard/olddata.ldif in a slapd of the test's own.
 extern alias wizard;
 using System;
 using System.Collections;
@@ -103,10 +103,10 @@ public class WizardTests
 		int nPort = FreePort();
 		string sConf = sDir + "/slapd.conf";
 		File.WriteAllText(sConf, "include /etc/ldap/schema/core.schema\ninclude /etc/ldap/schema/cosine.schema\n" +
-			"include /etc/ldap/schema/inetorgperson.schema\ninclude " + Data + "/../../011_weltedexui/data/ldap/weltedex.schema\n" +
+			"include /etc/ldap/schema/inetorgperson.schema\ninclude " + Data + "/../../weltedexui/data/ldap/weltedex.schema\n" +
 			"pidfile " + sDir + "/slapd.pid\nmodulepath /usr/lib/ldap\nmoduleload back_mdb\naccess to * by users write by * read\n" +
 			"database mdb\nsuffix \"dc=minetor,dc=com\"\nrootdn \"cn=Manager,dc=minetor,dc=com\"\nrootpw secret\ndirectory " + sDir + "\n");
-		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/../../011_weltedexui/data/ldap/seed.ldif");
+		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/../../weltedexui/data/ldap/seed.ldif");
 		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/wizard/olddata.ldif");
 		Run("/usr/sbin/slapd", "-f " + sConf + " -h ldap://127.0.0.1:" + nPort + "/");
 		try

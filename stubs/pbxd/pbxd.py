@@ -631,7 +631,7 @@ def netinfo():
 
 
 # ---------------------------------------------------------------------------------------------
-# the web manager's lines (006_selmerex): logging history, software upgrade, the version it shows
+# the web manager's lines (selmerex): logging history, software upgrade, the version it shows
 # ---------------------------------------------------------------------------------------------
 def web_manager(box, line):
     """Answers 'show logging history' (one <option> record per message: time, level, text),
