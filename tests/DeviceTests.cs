@@ -113,6 +113,41 @@ public class DeviceTests
 		}
 	}
 
+	// System > Service: an LDAP port changed and applied, with the reboot prompt cancelled, leaves the directory's port alone
+	[Fact]
+	public void ServiceLdapPortApplyCancelledAtTheRebootPromptLeavesTheDirectory()
+	{
+		MenuNode oNode = Login();
+		BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+		string sHost = "127.0.0." + (100 + new Random().Next(150));
+		string sDn = Create(oNode, Common.PATH_GLOBAL, (900000 + new Random().Next(99999)).ToString(), "apocDirectory",
+			"apatIpAddress", sHost, "apatDirPort", "3389").getDn();
+		((DServer)oNode.DS).CM = new ConnectInfo();
+		((DServer)oNode.DS).CM.Host = sHost;
+		((DServer)oNode.DS).SscpConnector = new weltedex.session.SscpServerConnector(oNode);
+		System.Windows.Forms.Timer oCancel = new System.Windows.Forms.Timer();
+		oCancel.Interval = 200;
+		oCancel.Tick += delegate { foreach (System.Windows.Forms.Form f in new ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal) f.Close(); };
+		oCancel.Start();
+		try
+		{
+			weltedex.ui.system.SystemServiceFrm oFrm = new weltedex.ui.system.SystemServiceFrm(oNode);
+			Func<string, weltedex.share.control.CTextBox> Box = sName => (weltedex.share.control.CTextBox)oFrm.GetType().GetField(sName, F).GetValue(oFrm);
+			Box("tbLdapUserId").Text = "Manager";
+			Box("tbLdapPwd").Text = "secret";
+			Box("tbLdapPort").Text = "3389";
+			Box("tbLdapPort").disableFlag();
+			Box("tbLdapPort").Text = "3390";
+			oFrm.GetType().GetMethod("btnApply_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			Assert.Equal("3389", ((CAttribute)((DServer)oNode.DS).Ldap.getProperty(sDn)["apatDirPort"]).Value);
+		}
+		finally
+		{
+			oCancel.Stop();
+			((DServer)oNode.DS).Ldap.deleteEntry(sDn);
+		}
+	}
+
 	// opens the location's dialog, clicks the radio button, types total, audio and video bandwidth, OK: the stored props
 	static string SaveLocation(MenuNode oNode, string sDn, string sRadio, params string[] sBands)
 	{

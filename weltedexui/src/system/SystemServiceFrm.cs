@@ -1814,14 +1814,17 @@ namespace weltedex.ui.system
 
 			oCliList.Add("end");
 			oCliList.Add("write");
-			// Runs before the LDAP reboot prompt, so the directory entries are updated even when
-			// the user then cancels the reboot and no device commands are sent.
-			updateConnectionInfo();
+			// With an LDAP port change the directory entries are updated only once the reboot
+			// prompt is accepted, before slapd is restarted on the new port.
+			if ( ! tbLdapPort.isChanged() ) {
+				updateConnectionInfo();
+			}
 
 			try {
 				// for LDAP port changed..
 				if (tbLdapPort.isChanged()) {
 					if (MessageBox.Show( this, "Do you want to reboot system to apply the changes?", "Apply", MessageBoxButtons.OKCancel, MessageBoxIcon.Question ) == DialogResult.OK) {
+						updateConnectionInfo();
 						if (((weltedex.comm.DServer)m_oServerNode.DS).SscpConnector.CmDefSscpConnection != null) {
 							// The service is stopped first and checked before it is restarted on
 							// the new port. If the stop check fails, the exception skips both the
