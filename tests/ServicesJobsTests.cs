@@ -122,6 +122,33 @@ public class ServicesJobsTests
 		}
 	}
 
+	// C15: an MCU added through the MCU dialog is written under PATH_CONFERENCE_RESOURCE for the chosen MCU device, with its
+	// settings, and the list's new row holds that entry
+	[Fact]
+	public void McuDialogAddsTheMcuWithItsSettings()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (800000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("apatTag", new CAttribute("apatTag", sTag));
+		oAttrs.Add("cn", new CAttribute("cn", "mcu" + sTag));
+		oAttrs.Add("apatModel", new CAttribute("apatModel", "cn=AP-MC1000," + Common.PATH_DEVICE_MODEL));
+		string sDeviceDn = oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "confocDevice" }, oAttrs).getDn();
+		ConferenceMcuListFrm oList = new ConferenceMcuListFrm(oNode);
+		McuPropertiesFrm oFrm = new McuPropertiesFrm(oList, oNode);
+		ComboBox cbMcu = (ComboBox)Field(oFrm, "cbMcu");
+		foreach (ListObject o in cbMcu.Items) if (o.GetId() == int.Parse(sTag)) cbMcu.SelectedItem = o;
+		Typed(oFrm, "tbControlPort", "8088");
+		Click(oFrm, "btnOk_Click");
+		ArrayList oAdded = oLdap.searchDirectory("(&(objectClass=confocMcuProfile)(cmatOwner=" + sDeviceDn + "))", Common.PATH_CONFERENCE_RESOURCE);
+		foreach (CLdapEntry o in oAdded) oLdap.deleteEntry(o.getDn());
+		oLdap.deleteEntry(sDeviceDn);
+		Assert.Single(oAdded);
+		Assert.StartsWith("http.port=8088&", Value((CLdapEntry)oAdded[0], "cmatProps"));
+		Assert.Equal(((CLdapEntry)oAdded[0]).getDn(), ((MnmItem)oList.GetListControl().Items[oList.GetListControl().Items.Count - 1]).Entry.getDn());
+	}
+
 	// C15: the participants panel lists all four parties of a conference whose layout seats two; the picture file the MCU
 	// holds for the conference shows, decoded, in the snapshot screen, refreshed at interval 0, the screen's threads
 	// leaving its repaints to the window's thread; a snapshot read returns when more waits than its buffer holds

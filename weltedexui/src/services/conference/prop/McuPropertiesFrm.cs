@@ -486,12 +486,14 @@ namespace weltedex.ui.services.conference.prop
 					}
 				
 					if(m_oContentType == weltedex.comm.ContentType.ctAdd) {
-						// In add mode m_sCurrentPath is still empty at this point, so the DN and
-						// RDN are derived from an empty path.
-						string sDn								= Common.GetDnFromPath(m_sCurrentPath);
-						string sRdn								= Common.GetRdnText(sDn);
+						// The new entry takes the next cmatTag under the resource path and names the
+						// chosen MCU device as its owner.
+						string sTag								= ((DServer)(this.m_oServerNode.DS)).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_RESOURCE), "(cmatTag=*)", "cmatTag");
+						oProperty.Add("cmatTag", new CAttribute("cmatTag", sTag, true));
+						oProperty.Add("cmatOwner", new CAttribute("cmatOwner", ((ListObject)this.cbMcu.SelectedItem).Entry.getDn(), true));
 						
-						CLdapEntry oLdapEntry					= new CLdapEntry(Common.PATH_CONFERENCE_RESOURCE, sRdn, sDn, 4);
+						CLdapEntry oLdapEntry					= ((DServer)(this.m_oServerNode.DS)).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_RESOURCE), "cmatTag", sTag, "confocMcuProfile", oProperty);
+						oLdapEntry.setEntryType(4);
 						
 						string sTerminalPath					= "";
                         string sIpaddress						= "";
