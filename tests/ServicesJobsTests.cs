@@ -243,6 +243,53 @@ public class ServicesJobsTests
 		Assert.Equal(((MnmItem)lvServer.Items[0]).Id, Value(oEntry, "apatList"));
 	}
 
+	// C16: an IVR service moved, with its number, into a partition that already holds the number is refused
+	[Fact]
+	public void IvrServiceMovedIntoAPartitionHoldingItsNumberIsRefused()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (700000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "p" + sTag));
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
+		string sPartitionDn = oLdap.createCommonEntry(Common.PATH_PARTITIONS, "cmatTag", sTag, "cmocPartition", oAttrs).getDn();
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
+		oAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", sTag));
+		string sNumberDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
+		string sIvrTag = (int.Parse(sTag) + 1).ToString();
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sIvrTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "4"));
+		oAttrs.Add("cmatIvrServiceName", new CAttribute("cmatIvrServiceName", "interpreter"));
+		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "default.codec=pcm&scen.name=Main&scen.folder=main&frame.packet=2"));
+		string sIvrDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sIvrTag, "cmocAddress", oAttrs).getDn();
+		try
+		{
+			weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm oFrm = new weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm(null, oNode,
+				weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm.CT_MODIFY, sIvrDn);
+			ComboBox cbScenario = (ComboBox)Field(oFrm, "cbScenarioName");
+			cbScenario.Items.Add(new ListObject("main", "Main"));	// the scenario the IVR server offers
+			cbScenario.SelectedIndex = 0;
+			ComboBox cbPartition = (ComboBox)Field(oFrm, "cbPartition");
+			int nPartition = 0;
+			for (int i = 0; i < cbPartition.Items.Count; i++) if (((ListObject)cbPartition.Items[i]).GetId() == int.Parse(sTag)) nPartition = i;
+			// picked from the drop-down list, which sets the index without the setter the dialog's combo box overrides
+			typeof(ComboBox).GetMethod("SetSelectedIndex", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(int), typeof(bool) }, null)
+				.Invoke(cbPartition, new object[] { nPartition, true });
+			Click(oFrm, "btnOk_Click");
+			Assert.False(oLdap.getProperty(sIvrDn).ContainsKey("cmatPartitionId"));
+		}
+		finally
+		{
+			foreach (string sDn in new string[] { sIvrDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
+		}
+	}
+
 	// C16: Refresh lists the IVR servers' scenarios anew, so one deleted since the list was loaded goes
 	[Fact]
 	public void IvrScenarioRefreshDropsADeletedScenario()

@@ -720,14 +720,14 @@ namespace weltedex.ui.services.cm.service.prop
                 return false;
             }
 
-            // An unchanged number skips the duplicate check. In add mode the old number is "", so
-            // a non-empty number is always checked.
+            // An unchanged number in an unchanged partition skips the duplicate check. In add mode
+            // the old number is "", so a non-empty number is always checked.
             bool bChanged = m_sOldPhoneNumber.CompareTo(tbPhoneNumber.Text) != 0;
             AddressResult eResult = AddressResult.arNotDuplicate;
-            if (bChanged)
+            if (bChanged || cbPartition.isChanged())
                 eResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbPhoneNumber.Text, sPartitionId);
 
-            if (bChanged && eResult == AddressResult.arDuplicateInPartition)
+            if (eResult == AddressResult.arDuplicateInPartition)
             {
                 tbPhoneNumber.Focus();
                 MessageBox.Show(this, "Already registered phone number (" + tbPhoneNumber.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
