@@ -79,6 +79,54 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(sTerminalDn);
 		oLdap.deleteEntry(oDevice.getDn());
 	}
+	// an alias removed from a gatekeeper on modify drops the gatekeeper's terminal from the address's back-references
+	[Fact]
+	public void GatekeeperAliasRemovedOnModifyLeavesNoBackReference()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sName = "gk" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
+		string sAddressDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
+		Type t = typeof(GatekeeperPropertiesFrm);
+		Timer oCloser = Closer();
+		try
+		{
+			GatekeeperPropertiesFrm oFrm = new GatekeeperPropertiesFrm(null, oNode);
+			((CTextBox)t.GetField("m_tbDeviceName", F).GetValue(oFrm)).Text = sName;
+			((CTextBox)t.GetField("m_tbID", F).GetValue(oFrm)).Text = sName;
+			MnmItem oServer = new MnmItem(new string[] { "1", "127.0.0.34", "1719" });
+			oServer.Tag = "1";
+			((CListView)t.GetField("lvGkServerList", F).GetValue(oFrm)).Items.Add(oServer);
+			// the alias as Add puts the address found by the filter box in the list
+			((CListView)t.GetField("m_lvAliases", F).GetValue(oFrm)).Items.Add(new MnmItem(new string[] { sTag, "" }, (CLdapEntry)oLdap.searchAllDirectory("(cmatTag=" + sTag + ")", Common.PATH_ADDRESSES)[0]));
+			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES)[0];
+			Assert.Equal(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value, ((CAttribute)oLdap.getProperty(sAddressDn)["cmatTerminalRef"]).Value);
+
+			oFrm = new GatekeeperPropertiesFrm(null, oNode, oDevice.getDn());
+			CListView lvAliases = (CListView)t.GetField("m_lvAliases", F).GetValue(oFrm);
+			IntPtr h = lvAliases.Handle;	// the selection of a list lives in its window
+			lvAliases.Items[0].Selected = true;
+			t.GetMethod("btnDelete_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			Assert.False(oLdap.getProperty(sAddressDn).ContainsKey("cmatTerminalRef"));
+		}
+		finally
+		{
+			oCloser.Stop();
+			foreach (CLdapEntry oDevice in oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES))
+			{
+				oLdap.deleteEntry(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value);
+				oLdap.deleteEntry(oDevice.getDn());
+			}
+			oLdap.deleteEntry(sAddressDn);
+		}
+	}
 	// an end-user terminal added from the Terminals list makes its user, number, terminal and device
 	[Fact]
 	public void TerminalAddedFromTheTerminalListMakesItsUserNumberAndDevice()

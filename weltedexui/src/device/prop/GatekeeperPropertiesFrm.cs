@@ -2400,7 +2400,7 @@ namespace weltedex.ui.device.prop
 				CLdapEntry entry = item.Entry;
 				try
 				{
-					((DServer)m_oServerNode.DS).Ldap.removeOneProperty(entry.getDn(), "cmatTerminalRef", sTag);
+					((DServer)m_oServerNode.DS).Ldap.removeOneProperty(entry.getDn(), "cmatTerminalRef", "cmatTag="+sTag+","+Common.PATH_TRUNK_TERMINAL);
 				}
 				catch(Exception ex)
 				{
