@@ -76,6 +76,21 @@ public class DeviceTests
 		}
 	}
 
+	// the SSCP connections asked for the transcoding servers give the transcoding server, not the IVR server beside it
+	[Fact]
+	public void TranscodingConnectionsAreTheTranscodingServers()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		MenuNode oNode = new MenuNode("PBX");
+		oNode.DS = new DServer();
+		weltedex.session.SscpServerConnector oConnector = new weltedex.session.SscpServerConnector(oNode);
+		weltedex.sscp.provider.SscpIvrProvider oIvr = new weltedex.sscp.provider.SscpIvrProvider("127.0.0.1", 5061);
+		weltedex.sscp.provider.SscpTranscodingProvider oTranscoding = new weltedex.sscp.provider.SscpTranscodingProvider("127.0.0.1", 5061);
+		oConnector.Connections.Add(DeviceFactory.getModelTypeId(ModelType.mtIvr) + "_127.0.0.1", oIvr);
+		oConnector.Connections.Add(DeviceFactory.getModelTypeId(ModelType.mtTranscoding) + "_127.0.0.1", oTranscoding);
+		Assert.Equal(new object[] { oTranscoding }, (object[])oConnector.getTranscodingSscpConnections());
+	}
+
 	// adding a device pool through its dialog writes the pool under PATH_DEVICE_POOL
 	[Fact]
 	public void DevicePoolDialogAddsThePool()

@@ -174,18 +174,18 @@ namespace weltedex.session
             object[] oOutArray = (object[])oSvrArray.ToArray(typeof(sscp.provider.SscpIvrProvider));
             return (sscp.provider.SscpIvrProvider[])oOutArray;
         }
-        public sscp.provider.SscpIvrProvider[]  getTranscodingSscpConnections()
+        public sscp.provider.SscpTranscodingProvider[]  getTranscodingSscpConnections()
         {
             System.Collections.ArrayList oSvrArray = new System.Collections.ArrayList();
             System.Collections.IDictionaryEnumerator ide = m_oSscpConnectionHash.GetEnumerator();
             while(ide.MoveNext()) {
-                if(ide.Value is sscp.provider.SscpIvrProvider) {
-                    sscp.provider.SscpIvrProvider oEachSvr = (sscp.provider.SscpIvrProvider)ide.Value;
+                if(ide.Value is sscp.provider.SscpTranscodingProvider) {
+                    sscp.provider.SscpTranscodingProvider oEachSvr = (sscp.provider.SscpTranscodingProvider)ide.Value;
                     oSvrArray.Add(oEachSvr);
                 }
             }
-            object[] oOutArray = (object[])oSvrArray.ToArray(typeof(sscp.provider.SscpIvrProvider));
-            return (sscp.provider.SscpIvrProvider[])oOutArray;
+            object[] oOutArray = (object[])oSvrArray.ToArray(typeof(sscp.provider.SscpTranscodingProvider));
+            return (sscp.provider.SscpTranscodingProvider[])oOutArray;
         }
 
         /// <summary>
