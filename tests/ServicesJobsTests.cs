@@ -266,23 +266,26 @@ public class ServicesJobsTests
 		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
 		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "4"));
 		oAttrs.Add("cmatIvrServiceName", new CAttribute("cmatIvrServiceName", "interpreter"));
-		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "default.codec=pcm&scen.name=Main&scen.folder=main&frame.packet=2"));
+		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "default.codec=pcm&scen.name=Main&scen.folder=main&frame.packet=2&service.name=Desk"));
 		string sIvrDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sIvrTag, "cmocAddress", oAttrs).getDn();
 		try
 		{
-			weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm oFrm = new weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm(null, oNode,
-				weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm.CT_MODIFY, sIvrDn);
-			ComboBox cbScenario = (ComboBox)Field(oFrm, "cbScenarioName");
-			cbScenario.Items.Add(new ListObject("main", "Main"));	// the scenario the IVR server offers
-			cbScenario.SelectedIndex = 0;
-			ComboBox cbPartition = (ComboBox)Field(oFrm, "cbPartition");
-			int nPartition = 0;
-			for (int i = 0; i < cbPartition.Items.Count; i++) if (((ListObject)cbPartition.Items[i]).GetId() == int.Parse(sTag)) nPartition = i;
-			// picked from the drop-down list, which sets the index without the setter the dialog's combo box overrides
-			typeof(ComboBox).GetMethod("SetSelectedIndex", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(int), typeof(bool) }, null)
-				.Invoke(cbPartition, new object[] { nPartition, true });
-			Click(oFrm, "btnOk_Click");
-			Assert.False(oLdap.getProperty(sIvrDn).ContainsKey("cmatPartitionId"));
+			// the call manager's IVR service dialog and the IVR section's
+			foreach (Form oFrm in new Form[] { new weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm(null, oNode,
+				weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm.CT_MODIFY, sIvrDn), new weltedex.ui.services.ivr.prop.IvrServicePropertiesFrm(null, oNode, sIvrDn) })
+			{
+				ComboBox cbScenario = (ComboBox)Field(oFrm, "cbScenarioName");
+				cbScenario.Items.Add(new ListObject("main", "Main"));	// the scenario the IVR server offers
+				cbScenario.SelectedIndex = 0;
+				ComboBox cbPartition = (ComboBox)Field(oFrm, "cbPartition");
+				int nPartition = 0;
+				for (int i = 0; i < cbPartition.Items.Count; i++) if (((ListObject)cbPartition.Items[i]).GetId() == int.Parse(sTag)) nPartition = i;
+				// picked from the drop-down list, which sets the index without the setter the dialog's combo box overrides
+				typeof(ComboBox).GetMethod("SetSelectedIndex", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(int), typeof(bool) }, null)
+					.Invoke(cbPartition, new object[] { nPartition, true });
+				Click(oFrm, "btnOk_Click");
+				Assert.False(oLdap.getProperty(sIvrDn).ContainsKey("cmatPartitionId"));
+			}
 		}
 		finally
 		{

@@ -612,17 +612,17 @@ namespace weltedex.ui.services.ivr.prop
 				return false;
 			}
 
-			// Skip the duplicate check when the number is unchanged.
+			// Skip the duplicate check when the number and the partition are unchanged.
 			AddressResult oResult = AddressResult.arNotDuplicate;
 
-			// Editing an entry without changing its number must not match against itself, so the
-			// lookup runs only for a new or changed number.
-			if(m_sOldPhoneNumber.CompareTo(tbPhoneNumber.Text) != 0) 
+			// Editing an entry without changing its number or partition must not match against
+			// itself, so the lookup runs only for a new or changed number or partition.
+			if(m_sOldPhoneNumber.CompareTo(tbPhoneNumber.Text) != 0 || cbPartition.isChanged()) 
 			{
 				oResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbPhoneNumber.Text, sPartitionId);
 			}
 
-			if(m_sOldPhoneNumber.CompareTo(tbPhoneNumber.Text) != 0 && oResult == AddressResult.arDuplicateInPartition) 
+			if(oResult == AddressResult.arDuplicateInPartition) 
 			{
 			    tbPhoneNumber.Focus();
 			    MessageBox.Show(this, "Already registered phone number (" + tbPhoneNumber.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
