@@ -424,6 +424,34 @@ public class ExcelTests
 		Assert.Equal("total.band=512&audio.band=128&video.band=384", ((CAttribute)oEntry.Attributes["apatProps"]).Value);
 	}
 
+	// a location group with audio and video bandwidths, exported: each value lies under its own header
+	[Fact]
+	public void LocationGroupBandwidthsAreExportedUnderTheirHeaders()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sName = "lg" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		string sDn = oDs.Ldap.createCommonEntry(Common.PATH_LOCATION_GROUP, "apatTag", "9" + new Random().Next(100000), "apocLocationGroup",
+			Attributes("cn", sName, "apatProps", "total.band=512&audio.band=128&video.band=384")).getDn();
+		Hashtable oBands = new Hashtable();
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			for (int i = 4; i < 45; i++) oWB.Worksheets.Add();	// the sheets the exports before it add
+			new ExportSystem(oNode).exportLocationGroup(oWB, oFrm);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets[ExportSystem.LOCATION_GROUP];
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++)
+				if (sName.Equals(((Excel.Range)oWS.Cells[r, 2]).Value2))
+					for (int c = 4; c <= 6; c++) oBands.Add(((Excel.Range)oWS.Cells[1, c]).Value2, ((Excel.Range)oWS.Cells[r, c]).Value2);
+		}, out oError);
+		oDs.Ldap.deleteEntry(sDn);
+		Assert.True(bDone, "the export did not finish");
+		Assert.Null(oError);
+		Assert.Equal("128", oBands["Audio_Bandwidth"]);
+		Assert.Equal("384", oBands["Video_Bandwidth"]);
+	}
+
 	// a proxy server sheet imported with its tags kept: a row with its own TagId and TerminalId, then a row without;
 	// the second row takes new ids, not the first row's, so both proxy servers are created
 	[Fact]

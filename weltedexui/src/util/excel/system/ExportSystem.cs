@@ -3114,10 +3114,10 @@ namespace weltedex.ui.util.excel.system
                                 oSheet.Cells[row, 4] = szTemp1[1];
                                 break;
                             case "video.band":
-                                oSheet.Cells[row, 5] = szTemp1[1];
+                                oSheet.Cells[row, 6] = szTemp1[1];
                                 break;
                             case "audio.band":
-                                oSheet.Cells[row, 6] = szTemp1[1];
+                                oSheet.Cells[row, 5] = szTemp1[1];
                                 break;
                             default:
                                 break;
