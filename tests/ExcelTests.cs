@@ -452,6 +452,35 @@ public class ExcelTests
 		Assert.Equal("384", oBands["Video_Bandwidth"]);
 	}
 
+	// a new media cluster added from the sheet with a media profile listed: the profile gets the id of that cluster
+	[Fact]
+	public void MediaProfileOfANewMediaClusterGetsThatClustersId()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "mc" + sTag;
+		string sProfile = oDs.Ldap.createCommonEntry(Common.PATH_MEDIA_PROFILES, "apatTag", sTag, "mdocMediaProfile", Attributes("cn", sName)).getDn();
+		ArrayList oClusters = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = "ms cluster";
+			oWS.Cells[1, 1] = "Name"; oWS.Cells[1, 2] = "MediaServer";
+			oWS.Cells[2, 1] = sName; oWS.Cells[2, 2] = sTag;
+			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+			new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportMediaServerCluster(oWB, oFrm);
+			oClusters = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_MEDIA_PREFERENCE);
+		}, out oError);
+		Hashtable oBack = oDs.Ldap.getProperty(sProfile);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_MEDIA_PREFERENCE)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		oDs.Ldap.deleteEntry(sProfile);
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes["mdatTag"]).Value, ((CAttribute)oBack["cmatMediaClusterId"]).Value);
+	}
+
 	// a proxy server sheet imported with its tags kept: a row with its own TagId and TerminalId, then a row without;
 	// the second row takes new ids, not the first row's, so both proxy servers are created
 	[Fact]

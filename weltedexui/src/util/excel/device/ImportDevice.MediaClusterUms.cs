@@ -145,6 +145,7 @@ namespace weltedex.ui.util.excel.device
 
                     }
 
+                    string stClusterTagId = stTempTagId;
                     if (stName.CompareTo("default") == 0)
                     {
                         // A cluster named exactly "default" is not created. Its attributes are
@@ -177,10 +178,9 @@ namespace weltedex.ui.util.excel.device
                     //Media Server Cluster Id update to Media Profile
                     {
                         Hashtable htMediaProfileAttributes = new Hashtable();
-                        // This runs after the increment above, so for a newly added cluster the
-                        // profiles receive the next tag rather than the tag of the entry just
-                        // created. It also runs for the "default" row.
-                        htMediaProfileAttributes.Add("cmatMediaClusterId", stTempTagId);
+                        // The profiles receive the tag of the cluster this row created or
+                        // updated; this also runs for the "default" row.
+                        htMediaProfileAttributes.Add("cmatMediaClusterId", stClusterTagId);
 
                         char[] trimChars = { ',' };
                         // The MediaServer cell is split on commas, and each piece is used directly
