@@ -743,7 +743,6 @@ namespace weltedex.ui.util.excel.device
 						// reference to that terminal.
 						if(!bIsDevice && cmatTagList.Count > 0) {
 							CLdapEntry loCE=((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_TERMINAL), "cmatTag", sCmatTag, "cmocTerminal", _attrs);
-							arrPhoneNum[t] = loCE.getDn();
 							lo_STagIdList.Add(int.Parse(sCmatTag));
 							System.Diagnostics.Trace.WriteLine("###### Terminal cmatTag=" + sCmatTag);
 	
@@ -754,6 +753,7 @@ namespace weltedex.ui.util.excel.device
 								nCmTag += 1;
 								sCmatTag = nCmTag.ToString();
 							}
+							arrPhoneNum[t] = loCE.getDn();
 
 							// ***********************************																
 							// Device 홈에...전화기 Link 정보
