@@ -344,6 +344,18 @@ public class MediaDirectoryUmsTests
 		}
 	}
 
+	// the media server's successful ready-send reply starts the package upload's FTP thread
+	[Fact]
+	public void PackageUploadStartsTheFtpThreadOnReadySend()
+	{
+		weltedex.ui.media.announcement.Prop.PackageUploadFrm oFrm = new weltedex.ui.media.announcement.Prop.PackageUploadFrm(null, Login());
+		weltedex.sscp.manager.SSCPReadySendFile oReady = new weltedex.sscp.manager.SSCPReadySendFile("ReadySendFile", 0);
+		oReady.ResultId = 0;
+		oFrm.Event_SSCP_ReadySendFile(oReady, "127.0.0.1");
+		((System.Timers.Timer)Field(oFrm, "m_oProgressTimer")).Stop();
+		Assert.NotEqual(ThreadState.Unstarted, ((Thread)Field(oFrm, "m_oFtpStart")).ThreadState);
+	}
+
 	// runs a handler with every message box it raises closed
 	static void Click(object o, string sHandler)
 	{

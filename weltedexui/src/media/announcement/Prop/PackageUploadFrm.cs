@@ -254,7 +254,7 @@ namespace weltedex.ui.media.announcement.Prop
                 m_oFtpStart = new Thread(new ThreadStart(FTPUpload));
                 m_oFtpStart.IsBackground = true;
                 m_oFtpStart.Name = "FTP " + Text;
-                m_oFtpStart.Start(oReadySendFile);
+                m_oFtpStart.Start();
 
                 System.Diagnostics.Trace.WriteLine("SSCP Ready Send File 성공! resultCode[" + oReadySendFile.ResultId + "]");
             }
