@@ -142,6 +142,28 @@ public class MediaDirectoryUmsTests
 		}
 	}
 
+	// the move dialog leaves a successful move reply that names another server's session to that server's screens
+	[Fact]
+	public void MoveMailDialogIgnoresAnotherServersReply()
+	{
+		MenuNode oNode = Login();
+		weltedex.sscp.provider.SscpUmsProvider oProvider = new weltedex.sscp.provider.SscpUmsProvider("127.0.0.1", 1);
+		System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
+		oCloser.Interval = 200;
+		oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.Close(); };
+		oCloser.Start();	// the list's own request fails on the unconnected provider with a message box
+		weltedex.ui.ums.service.MailListFrm oList = new weltedex.ui.ums.service.MailListFrm(oNode, oProvider, "1", "1");
+		oCloser.Stop();
+		weltedex.ui.ums.service.MoveMailDirectoryFrm oMove = new weltedex.ui.ums.service.MoveMailDirectoryFrm(oList, oNode, oProvider);
+		oMove.Show();
+		weltedex.sscp.manager.SSCPOperateMail oReply = new weltedex.sscp.manager.SSCPOperateMail("OperateMail", 0);
+		oReply.ResultId = 0;
+		oReply.MessageType = 2;
+		oMove.GetType().GetMethod("SSCPSessionEvent", F).Invoke(oMove, new object[] { 1502, 2, 0u, "request", oReply, "127.0.0.2" });
+		Assert.False(oMove.IsDisposed);
+		oMove.Close();
+	}
+
 	// the login's SSCP sessions, once the stand-in's server of this kind is bound
 	static void Connect(MenuNode oNode, Func<weltedex.session.SscpServerConnector, weltedex.sscp.provider.SscpProvider> oServer)
 	{

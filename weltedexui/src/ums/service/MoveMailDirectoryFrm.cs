@@ -125,7 +125,7 @@ namespace weltedex.ui.ums.service
                 Trace.WriteLine("===== Session Event cmd[" + cmd + "][" + event_cmd.ToString() + "] cmdType[" + cmdType + "] target[" + target + "]");
                 Trace.WriteLine("===========================================================================================");
 
-                if (sSessionIp.CompareTo(sSessionIp) != 0)
+                if (sSessionIp.CompareTo(m_oProvider.Host) != 0)
                 {
                     return;
                 }
