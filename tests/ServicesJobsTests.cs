@@ -149,6 +149,43 @@ public class ServicesJobsTests
 		Assert.Equal(((CLdapEntry)oAdded[0]).getDn(), ((MnmItem)oList.GetListControl().Items[oList.GetListControl().Items.Count - 1]).Entry.getDn());
 	}
 
+	// C15: deleting a room that a schedule still names, answered No when asked about the room in use, keeps the room and
+	// asks once
+	[Fact]
+	public void ConferenceDeleteAnsweredNoKeepsTheRoomInUse()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
+		CLdapEntry oRoom = oLdap.createCommonEntry(Common.PATH_CONFERENCE_ROOMS, "cmatTag", sTag, "cmocConference", oAttrs);
+		oAttrs = new Hashtable();
+		oAttrs.Add("confatConfRoomId", new CAttribute("confatConfRoomId", sTag));
+		CLdapEntry oSchedule = oLdap.createCommonEntry(Common.PATH_SCHEDULE, "cmatTag", sTag, "confocSchedule", oAttrs);
+		try
+		{
+			ConferenceFrm oList = new ConferenceFrm(oNode);
+			ListView lv = (ListView)Field(oList, "m_lvConference");
+			IntPtr h = lv.Handle;	// the selection of a list lives in its window
+			lv.Items.Add(new MnmItem(sTag, oRoom)).Selected = true;
+			int nAsked = 0;	// Yes to "delete?", then No to "in use"; a third question is cancelled
+			Timer oAnswer = new Timer();
+			oAnswer.Interval = 200;
+			oAnswer.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.DialogResult = ++nAsked == 1 ? DialogResult.Yes : nAsked == 2 ? DialogResult.No : DialogResult.Cancel; };
+			oAnswer.Start();
+			try { oList.GetType().GetMethod("miRemove_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(oList, new object[] { null, EventArgs.Empty }); }
+			finally { oAnswer.Stop(); }
+			Assert.Equal(2, nAsked);
+			Assert.Single(lv.Items);
+		}
+		finally
+		{
+			oLdap.deleteEntry(oSchedule.getDn());
+			oLdap.deleteEntry(oRoom.getDn());
+		}
+	}
+
 	// C15: the participants panel lists all four parties of a conference whose layout seats two; the picture file the MCU
 	// holds for the conference shows, decoded, in the snapshot screen, refreshed at interval 0, the screen's threads
 	// leaving its repaints to the window's thread; a snapshot read returns when more waits than its buffer holds

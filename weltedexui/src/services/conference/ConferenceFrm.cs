@@ -345,7 +345,8 @@ namespace weltedex.ui.services.conference
                     int nSelectedItemsCount = m_lvConference.SelectedItems.Count;
 
                     // Always takes SelectedItems[0] because each handled item is removed from the
-                    // list at the end of the pass, which shifts the next selected item to index 0.
+                    // list at the end of the pass, or deselected when kept, which shifts the next
+                    // selected item to index 0.
                     while (m_lvConference.SelectedItems.Count > 0)
                     {
                         MnmItem oItem = (MnmItem)m_lvConference.SelectedItems[0];
@@ -397,8 +398,9 @@ namespace weltedex.ui.services.conference
                                 else if (dialogRsult == DialogResult.No)
                                 {
                                     // A "No" skips the directory work and also skips the
-                                    // Items.Remove at the end of the loop, so the same item is
-                                    // still SelectedItems[0] on the next pass.
+                                    // Items.Remove at the end of the loop, so the item is
+                                    // deselected for the next pass to take the next selected one.
+                                    oItem.Selected = false;
                                     continue;
                                 }
                                 else if (dialogRsult == DialogResult.Cancel)
