@@ -359,6 +359,54 @@ public class ServicesJobsTests
 		Assert.Equal(((MnmItem)lvServer.Items[0]).Id, Value(oEntry, "msatPsPrefList"));
 	}
 
+	// C17: the presence session monitor's messenger tab lists a presence group of the directory and drops it once it is
+	// gone, its poll thread leaving the table's rows, and so the selection the user made, to the window's thread
+	[Fact]
+	public void PresenceSessionMonitorChangesRowsOnTheWindowsThread()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "pg" + sTag));
+		oAttrs.Add("msatTag", new CAttribute("msatTag", sTag));
+		CLdapEntry oGroup = oLdap.createCommonEntry(Common.PATH_PRESENCE_GROUPS, "msatTag", sTag, "msocPresGroup", oAttrs);
+		Common.PRES_SESS_INTERVAL = 1;
+		Form oWindow = new Form();
+		try
+		{
+			weltedex.ui.services.messenger.monitoring.ActiveSessionPanel oPanel = new weltedex.ui.services.messenger.monitoring.ActiveSessionPanel(
+				null, oNode, "127.0.0.1", "8088", "pbxadmin", "router", "true");
+			TabControl oTabs = new TabControl();	// the panel marks its server's tab page, as in the console
+			oTabs.TabPages.Add("127.0.0.1");
+			oTabs.TabPages[0].Controls.Add(oPanel);
+			oWindow.Controls.Add(oTabs);
+			oWindow.Show();
+			XPTable.Models.Table tMessenger = (XPTable.Models.Table)Field(oPanel, "tMessenger");
+			XPTable.Models.Row oRow = null;
+			for (int i = 0; i < 50 && oRow == null; i++, System.Threading.Thread.Sleep(100))
+			{
+				Application.DoEvents();
+				foreach (weltedex.comm.RowItem r in tMessenger.TableModel.Rows) if (r.Id == sTag) oRow = r;
+			}
+			Assert.NotNull(oRow);
+			tMessenger.TableModel.Selections.SelectCell(oRow.Index, 0);
+			System.Threading.Thread oWindowThread = System.Threading.Thread.CurrentThread;
+			ArrayList oOffThread = ArrayList.Synchronized(new ArrayList());
+			tMessenger.SelectionChanged += delegate { if (System.Threading.Thread.CurrentThread != oWindowThread) oOffThread.Add("SelectionChanged"); };
+			oLdap.deleteEntry(oGroup.getDn());
+			for (int i = 0; i < 50 && oRow.Index >= 0; i++, System.Threading.Thread.Sleep(100)) Application.DoEvents();
+			Assert.Equal(-1, oRow.Index);
+			Assert.Empty(oOffThread.ToArray());
+		}
+		finally
+		{
+			Common.PRES_SESS_INTERVAL = 20;
+			oWindow.Close();
+			try { oLdap.deleteEntry(oGroup.getDn()); } catch (Exception) { }
+		}
+	}
+
 	// C18: a recording group added from the recording group list is a recocRecordingGroup with a new tag
 	[Fact]
 	public void RecordingGroupDialogAddsTheGroup()

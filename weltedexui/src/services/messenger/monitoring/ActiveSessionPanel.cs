@@ -281,7 +281,10 @@ namespace weltedex.ui.services.messenger.monitoring
 					// Mark-and-sweep: every row is marked stale here, each record found below
 					// marks its row fresh, and removeNotUpdateToSession later drops rows still
 					// stale. Groups missing from this reply therefore disappear; moving the clear
-					// after the loop would delete every row.
+					// after the loop would delete every row. The rows change on the window's
+					// thread.
+					MethodInvoker oRows = delegate
+					{
 					clearUpdatedToSession(this.tMessenger);
 					// Scrolling is off while rows change and is turned back on through
 					// OnSessionInvokeReceived once the pass ends.
@@ -417,6 +420,11 @@ namespace weltedex.ui.services.messenger.monitoring
 					removeNotUpdateToSession(this.tMessenger);
 					
 					initRowsNumber(this.tMessenger);
+					};
+					if (this.InvokeRequired)
+						this.Invoke(oRows);
+					else
+						oRows();
 					
 					// Scrollable is restored on the UI thread through BeginInvoke.
 					if (this.InvokeRequired)
@@ -436,8 +444,15 @@ namespace weltedex.ui.services.messenger.monitoring
 						parent.ImageIndex = 1;
 					}
 
+					MethodInvoker oClear = delegate
+					{
 					this.tMessenger.TableModel.Rows.Clear();
 					m_oMessengerRowHash.Clear();
+					};
+					if (this.InvokeRequired)
+						this.Invoke(oClear);
+					else
+						oClear();
 
 					lbStatus.Text = m_sHttpHost + " : " + e.Message;
 					Debug.println(DebugView.DEBUG_EXCEPTION, e.ToString());
@@ -490,6 +505,8 @@ namespace weltedex.ui.services.messenger.monitoring
 						parent.ImageIndex = 0;
 					}
 
+					MethodInvoker oRows = delegate
+					{
 					clearUpdatedToSession(this.tIpPhone);
 					tIpPhone.Scrollable = false;
 
@@ -578,6 +595,11 @@ namespace weltedex.ui.services.messenger.monitoring
 					removeNotUpdateToSession(this.tIpPhone);
 
 					initRowsNumber(this.tIpPhone);
+					};
+					if (this.InvokeRequired)
+						this.Invoke(oRows);
+					else
+						oRows();
 
 					if (this.InvokeRequired)
 					{
@@ -593,8 +615,15 @@ namespace weltedex.ui.services.messenger.monitoring
 						parent.ImageIndex = 1;
 					}
 					
+					MethodInvoker oClear = delegate
+					{
 					this.tIpPhone.TableModel.Rows.Clear();
 					m_oIpPhoneRowHash.Clear();
+					};
+					if (this.InvokeRequired)
+						this.Invoke(oClear);
+					else
+						oClear();
 					
 					lbStatus.Text = m_sHttpHost + " : " + e.Message;
 					Debug.println(DebugView.DEBUG_EXCEPTION, e.ToString());
