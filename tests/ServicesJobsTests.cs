@@ -330,6 +330,55 @@ public class ServicesJobsTests
 		}
 	}
 
+	// the same for a translation pattern and a pickup group moved, with their number, into that partition
+	[Fact]
+	public void PatternAndPickupGroupMovedIntoAPartitionHoldingTheirNumberAreRefused()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (700000 + new Random().Next(99990)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "p" + sTag));
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
+		string sPartitionDn = oLdap.createCommonEntry(Common.PATH_PARTITIONS, "cmatTag", sTag, "cmocPartition", oAttrs).getDn();
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
+		oAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", sTag));
+		string sNumberDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
+		string sPatternTag = (int.Parse(sTag) + 1).ToString(), sGroupTag = (int.Parse(sTag) + 2).ToString();
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sPatternTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "8"));
+		string sPatternDn = oLdap.createCommonEntry(Common.PATH_TRANSLATION_PATTERN, "cmatTag", sPatternTag, "cmocAddress", oAttrs).getDn();
+		oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "g" + sTag));
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sGroupTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		string sGroupDn = oLdap.createCommonEntry(Common.PATH_PICKUPGROUPS, "cmatTag", sGroupTag, "cmocPickupGroup", oAttrs).getDn();
+		try
+		{
+			foreach (Form oFrm in new Form[] { new weltedex.ui.services.cm.dialplan.prop.TranslationPatternPropertiesFrm(null, oNode, sPatternDn),
+				new weltedex.ui.services.cm.feature.prop.PickupGroupPropertiesFrm(null, oNode, sGroupDn) })
+			{
+				ComboBox cbPartition = (ComboBox)Field(oFrm, "cbPartition");
+				int nPartition = 0;
+				for (int i = 0; i < cbPartition.Items.Count; i++) if (((ListObject)cbPartition.Items[i]).GetId() == int.Parse(sTag)) nPartition = i;
+				typeof(ComboBox).GetMethod("SetSelectedIndex", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(int), typeof(bool) }, null)
+					.Invoke(cbPartition, new object[] { nPartition, true });
+				Click(oFrm, "btnOk_Click");
+			}
+			Assert.False(oLdap.getProperty(sPatternDn).ContainsKey("cmatPartitionId"));
+			Assert.False(oLdap.getProperty(sGroupDn).ContainsKey("cmatPartitionId"));
+		}
+		finally
+		{
+			foreach (string sDn in new string[] { sGroupDn, sPatternDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
+		}
+	}
+
 	// C16: Refresh lists the IVR servers' scenarios anew, so one deleted since the list was loaded goes
 	[Fact]
 	public void IvrScenarioRefreshDropsADeletedScenario()

@@ -614,15 +614,15 @@ namespace weltedex.ui.services.cm.service {
 
 				AddressResult oAddressResult = AddressResult.arNotDuplicate;
 
-				// The duplicate lookup is skipped when the number is unchanged, so re-saving an
-				// entry does not report its own number as in use.
-				if(m_sOldAttendantNumber.CompareTo(this.tbAddressNumber.Text) != 0)
+				// The duplicate lookup is skipped when the number and the partition are unchanged,
+				// so re-saving an entry does not report its own number as in use.
+				if(m_sOldAttendantNumber.CompareTo(this.tbAddressNumber.Text) != 0 || this.cbPartition.isChanged())
 
 					oAddressResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, this.tbAddressNumber.Text, m_sPartitionId);
 
 
 
-				if(m_sOldAttendantNumber.CompareTo(this.tbAddressNumber.Text) != 0 && oAddressResult == AddressResult.arDuplicateInPartition) {
+				if(oAddressResult == AddressResult.arDuplicateInPartition) {
 
 					this.tbAddressNumber.Focus();
 

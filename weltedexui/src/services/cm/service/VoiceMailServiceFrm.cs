@@ -814,12 +814,12 @@ namespace weltedex.ui.services.cm.service
             /***************************************
 			 * ADDRESS
 			 */
-            if (m_sOldVmailNumber.CompareTo(tbAddressNumber.Text) != 0)
+            if (m_sOldVmailNumber.CompareTo(tbAddressNumber.Text) != 0 || cbPartition.isChanged())
             {
                 arResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbAddressNumber.Text, sPartition);
             }
 
-            if (m_sOldVmailNumber.CompareTo(tbAddressNumber.Text) != 0 && arResult == AddressResult.arDuplicateInPartition)
+            if (arResult == AddressResult.arDuplicateInPartition)
             {
                 tbAddressNumber.Focus();
                 MessageBox.Show(this, "Already registered leaving address number (" + tbAddressNumber.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -837,12 +837,12 @@ namespace weltedex.ui.services.cm.service
                 }
             }
 
-            if (m_sOldRetVmailNumber.CompareTo(tbRetrievingAddress.Text) != 0)
+            if (m_sOldRetVmailNumber.CompareTo(tbRetrievingAddress.Text) != 0 || cbRetrievingPartition.isChanged())
             {
                 arRetResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbRetrievingAddress.Text, sRetPartition);
             }
 
-            if (m_sOldRetVmailNumber.CompareTo(tbRetrievingAddress.Text) != 0 && arRetResult == AddressResult.arDuplicateInPartition)
+            if (arRetResult == AddressResult.arDuplicateInPartition)
             {
                 tbRetrievingAddress.Focus();
                 MessageBox.Show(this, "Already registered retrieving address number (" + tbRetrievingAddress.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -858,12 +858,12 @@ namespace weltedex.ui.services.cm.service
             }
             // The no-auth number uses the control's own change state instead of an old value, and
             // it is neither required nor checked for pattern.
-            if (tbUmsNumberNoAuth.isChanged())
+            if (tbUmsNumberNoAuth.isChanged() || (cbRetrieNoAuthPartition.isChanged() && cbRetrieNoAuthPartition.SelectedIndex > 0))
             {
                 arRetNoAuthResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbUmsNumberNoAuth.Text, sRetNotAuthPartition);
             }
 
-            if (tbUmsNumberNoAuth.isChanged() && arRetNoAuthResult == AddressResult.arDuplicateInPartition)
+            if (arRetNoAuthResult == AddressResult.arDuplicateInPartition)
             {
                 tbUmsNumberNoAuth.Focus();
                 MessageBox.Show(this, "Already registered retrieving(no auth) address number (" + tbUmsNumberNoAuth.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -29,11 +29,11 @@ namespace weltedex.ui.services.conference.prop
 
 				AddressResult eDupUIChk = AddressResult.arNotDuplicate;
 				if((m_oContentType == ContentType.ctAdd) || 
-					((m_oContentType == ContentType.ctModify) && (m_sOldConfAddressString.CompareTo(tbConferenceAddress.Text) != 0)))
+					((m_oContentType == ContentType.ctModify) && ((m_sOldConfAddressString.CompareTo(tbConferenceAddress.Text) != 0) || cbPartition.isChanged())))
 				{
-					// The lookup runs only for a new room or a changed number. An edit that keeps
-					// its number stays arNotDuplicate, so the room's own entry is never reported
-					// as a duplicate.
+					// The lookup runs only for a new room or a changed number or partition. An
+					// edit that keeps its number and partition stays arNotDuplicate, so the room's
+					// own entry is never reported as a duplicate.
 					eDupUIChk = Common.IsInUseAddress( ((DServer)m_oServerNode.DS).Ldap, tbConferenceAddress.Text, sPartition);
 				}
 
@@ -94,9 +94,10 @@ namespace weltedex.ui.services.conference.prop
 						return false;
 				}
 				else if (( m_oContentType == ContentType.ctModify ) &&
-				   (m_sOldConfAddressString.CompareTo(tbConferenceAddress.Text) != 0))
+				   ((m_sOldConfAddressString.CompareTo(tbConferenceAddress.Text) != 0) || cbPartition.isChanged()))
 				{
-					// On modify, the same rules apply only when the number was changed.
+					// On modify, the same-partition rule applies when the number or the partition
+					// was changed, the other-partition prompt only when the number was changed.
 					if(eDupUIChk == AddressResult.arDuplicateInPartition) 
 					{
 						tcConference.SelectedTab = tpSettings;
@@ -105,7 +106,7 @@ namespace weltedex.ui.services.conference.prop
 							MessageBoxIcon.Warning ); 
 						return false;
 					}
-					if(eDupUIChk == AddressResult.arDuplicate &&
+					if(eDupUIChk == AddressResult.arDuplicate && (m_sOldConfAddressString.CompareTo(tbConferenceAddress.Text) != 0) &&
 						(Common.DISPLAY_WARNING_ADDRESS_DUPLICATE))
 					{
 						if( MessageBox.Show( this, "Already registered phone number (" + tbConferenceAddress.Text + ") in other partition.\r\nDo you want to add phone number?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.No)

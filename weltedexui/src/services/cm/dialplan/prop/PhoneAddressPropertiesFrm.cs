@@ -2370,11 +2370,11 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                 if (cbPartition.SelectedIndex > 0)
                     sSearchPath = ((ListObject)cbPartition.SelectedItem).GetId().ToString();
 
-                // The directory lookup only happens for a new single number or a changed one.
-                // Otherwise eAddressResult stays arNotDuplicate and the duplicate checks below
-                // pass.
+                // The directory lookup only happens for a new single number or a changed number
+                // or partition. Otherwise eAddressResult stays arNotDuplicate and the duplicate
+                // checks below pass.
                 if ((rbSingle.Checked && m_oContentType == ContentType.ctAdd)
-                    || (m_oContentType == ContentType.ctModify && m_sPrevAddressString.CompareTo(tbAddressNumber.Text) != 0)) {
+                    || (m_oContentType == ContentType.ctModify && (m_sPrevAddressString.CompareTo(tbAddressNumber.Text) != 0 || cbPartition.isChanged()))) {
                     
                     eAddressResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbAddressNumber.Text, sSearchPath);
                 } 
@@ -2401,7 +2401,7 @@ namespace weltedex.ui.services.cm.dialplan.prop {
                         return false;
                     }
                 }
-                if (m_oContentType == ContentType.ctModify && m_sPrevAddressString.CompareTo(tbAddressNumber.Text) != 0 &&
+                if (m_oContentType == ContentType.ctModify && (m_sPrevAddressString.CompareTo(tbAddressNumber.Text) != 0 || cbPartition.isChanged()) &&
                     eAddressResult == AddressResult.arDuplicateInPartition) {
                     MessageBox.Show(this, "Already registered phone number (" + tbAddressNumber.Text + ").",
                        "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -214,7 +214,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 			string sPtn = "";
 			if(cbPartition.SelectedIndex > 0)
 				sPtn = ((ListObject)cbPartition.SelectedItem).GetId().ToString();
-			if(tbDigitPattern.isChanged() && Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, this.tbDigitPattern.Text, sPtn) == AddressResult.arDuplicateInPartition)
+			if((tbDigitPattern.isChanged() || cbPartition.isChanged()) && Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, this.tbDigitPattern.Text, sPtn) == AddressResult.arDuplicateInPartition)
 			{
 				this.tbDigitPattern.Focus();
 				MessageBox.Show(this, "Already registered digit pattern (" + this.tbDigitPattern.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);

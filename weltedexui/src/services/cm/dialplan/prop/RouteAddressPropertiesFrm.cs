@@ -759,9 +759,9 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				sPartition							= ((ListObject)cbPartition.SelectedItem).GetId().ToString();
 
 			AddressResult	oResult		= AddressResult.arNotDuplicate;
-			// The duplicate lookup only runs when the pattern text changed, so saving an unchanged
-			// pattern never reports a clash with itself.
-			if (tbRoutePattern.isChanged())		// 변경되었다면,
+			// The duplicate lookup only runs when the pattern text or the partition changed, so
+			// saving an unchanged pattern in its partition never reports a clash with itself.
+			if (tbRoutePattern.isChanged() || cbPartition.isChanged())		// 변경되었다면,
 				oResult						= Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbRoutePattern.Text, sPartition);
 
 			if (tbRoutePattern.Text.Length == 0)
@@ -785,7 +785,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 				return false;
 			}
 			// A pattern already used in the same partition always blocks the save.
-			if (tbRoutePattern.isChanged() && oResult == AddressResult.arDuplicateInPartition)
+			if (oResult == AddressResult.arDuplicateInPartition)
 			{
 				tbRoutePattern.Focus();
 				MessageBox.Show(this, "Already registered routing pattern (" + tbRoutePattern.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -444,9 +444,9 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					sPtn = ((ListObject)cbPartition.SelectedItem).GetId().ToString();
 				}
 				AddressResult nResult = AddressResult.arNotDuplicate;
-				// The duplicate lookup runs only when the pattern text has changed. An unchanged
-				// pattern is never compared against itself.
-				if (tbTranslationPattern.isChanged() == true) {
+				// The duplicate lookup runs only when the pattern text or the partition has
+				// changed. An unchanged pattern in its partition is never compared against itself.
+				if (tbTranslationPattern.isChanged() == true || cbPartition.isChanged() == true) {
 					nResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, this.tbTranslationPattern.Text, sPtn);
 				}
 				if (tbTranslationPattern.Text.Length == 0)
@@ -460,7 +460,7 @@ namespace weltedex.ui.services.cm.dialplan.prop
 					MessageBox.Show(this, "Pattern Format Error! (" + this.tbTranslationPattern.Text + ")", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return false;
 				}
-				else if (tbTranslationPattern.isChanged() == true && nResult == AddressResult.arDuplicateInPartition)
+				else if (nResult == AddressResult.arDuplicateInPartition)
 				{
 					this.tbTranslationPattern.Focus();
 					MessageBox.Show(this, "Already registered translation pattern (" + this.tbTranslationPattern.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -1741,8 +1741,8 @@ namespace weltedex.ui.services.cm.feature.prop
         /// <summary>
         /// Validates the form in display order, focusing the bad field and returning false on the
         /// first failure. The duplicate lookup runs before the checks, and its result is used only
-        /// after them. On modify it runs only when the number changed, otherwise the result stays
-        /// arNotDuplicate.
+        /// after them. On modify it runs only when the number or the partition changed, otherwise
+        /// the result stays arNotDuplicate.
         /// </summary>
         private bool IsValid()
         {
@@ -1759,7 +1759,7 @@ namespace weltedex.ui.services.cm.feature.prop
                 }
 
                 if (m_oContentType == ContentType.ctAdd
-                    || (m_oContentType == ContentType.ctModify && tbQueueNumber.BeforeText.CompareTo(tbQueueNumber.Text) != 0))
+                    || (m_oContentType == ContentType.ctModify && (tbQueueNumber.BeforeText.CompareTo(tbQueueNumber.Text) != 0 || cbPartition.isChanged())))
                 {
                     ar = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbQueueNumber.Text, sPartition);
                 }
@@ -1860,7 +1860,7 @@ namespace weltedex.ui.services.cm.feature.prop
                         return false;
                 }
 
-                if (m_oContentType == ContentType.ctModify && tbQueueNumber.BeforeText.CompareTo(tbQueueNumber.Text) != 0 && ar == AddressResult.arDuplicateInPartition)
+                if (m_oContentType == ContentType.ctModify && (tbQueueNumber.BeforeText.CompareTo(tbQueueNumber.Text) != 0 || cbPartition.isChanged()) && ar == AddressResult.arDuplicateInPartition)
                 {
                     MessageBox.Show(this, "Already registered attendant queue number (" + tbQueueNumber.Text + ").", "Warning",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);

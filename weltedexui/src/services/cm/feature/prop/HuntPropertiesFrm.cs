@@ -601,10 +601,11 @@ namespace weltedex.ui.services.cm.feature.prop
 					sPartitionId = ((ListObject)cbPartition.SelectedItem).GetId().ToString();
 				}
 
-				// The duplicate lookup runs only for a new group or a changed number, so keeping
-				// the old number never reports the group as a duplicate of itself.
+				// The duplicate lookup runs only for a new group or a changed number or partition,
+				// so keeping the old number in its partition never reports the group as a
+				// duplicate of itself.
 				if(m_oContentType == ContentType.ctAdd || 
-					(m_oContentType == ContentType.ctModify && m_sOldHuntNumber.CompareTo(tbHuntName.Text) != 0))
+					(m_oContentType == ContentType.ctModify && (m_sOldHuntNumber.CompareTo(tbHuntName.Text) != 0 || cbPartition.isChanged())))
 				{
 					rt = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbHuntName.Text, sPartitionId);
 				}
@@ -649,7 +650,7 @@ namespace weltedex.ui.services.cm.feature.prop
 				}
 				
 				if(m_oContentType == ContentType.ctModify && 
-					m_sOldHuntNumber.CompareTo(tbHuntName.Text) != 0 &&
+					(m_sOldHuntNumber.CompareTo(tbHuntName.Text) != 0 || cbPartition.isChanged()) &&
 					rt == AddressResult.arDuplicateInPartition)
 				{
                     MessageBox.Show(this, "Already registered hunt number (" + tbHuntName.Text + ").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -62,7 +62,8 @@ namespace weltedex.ui.services.cm.feature.prop
 				{
 					tbParkAddressName.Text = ((CAttribute)htAttributes["cmatAddressString"]).Value;
 					// Keeps the loaded number so validation can tell whether the user changed it.
-					// An unchanged number is not checked for duplicates again.
+					// An unchanged number in an unchanged partition is not checked for duplicates
+					// again.
 					m_sOldParkNumber  = tbParkAddressName.Text;
 				}
 				if(htAttributes.ContainsKey("description"))
@@ -325,9 +326,9 @@ namespace weltedex.ui.services.cm.feature.prop
 				
 				AddressResult result = AddressResult.arNotDuplicate;
 				// Runs the in-use lookup for a new entry, or for a modified entry whose number
-				// differs from the loaded one. Otherwise the result stays arNotDuplicate and every
-				// duplicate branch below is skipped.
-				if (m_oContentType == ContentType.ctAdd || (m_oContentType == ContentType.ctModify && String.Compare(m_sOldParkNumber, tbParkAddressName.Text)!=0))
+				// differs from the loaded one or whose partition changed. Otherwise the result
+				// stays arNotDuplicate and every duplicate branch below is skipped.
+				if (m_oContentType == ContentType.ctAdd || (m_oContentType == ContentType.ctModify && (String.Compare(m_sOldParkNumber, tbParkAddressName.Text)!=0 || cbPartition.isChanged())))
 					result = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbParkAddressName.Text, sPartitionId);
 
 				if(tbParkAddressName.Text.Length == 0)
@@ -358,7 +359,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					if (MessageBox.Show(this, "Already registered park number ("+tbParkAddressName.Text+") in other partition.\r\nDo you want to add park number?", "Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
 						return false;
 				}
-				if (m_oContentType == ContentType.ctModify && String.Compare(m_sOldParkNumber, tbParkAddressName.Text)!=0 && result == AddressResult.arDuplicateInPartition)
+				if (m_oContentType == ContentType.ctModify && (String.Compare(m_sOldParkNumber, tbParkAddressName.Text)!=0 || cbPartition.isChanged()) && result == AddressResult.arDuplicateInPartition)
 				{
 					MessageBox.Show(this, "Already registered address number ("+tbParkAddressName.Text+").", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return false;

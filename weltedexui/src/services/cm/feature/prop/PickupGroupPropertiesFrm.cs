@@ -426,12 +426,12 @@ namespace weltedex.ui.services.cm.feature.prop
 					sPartitionId = ((weltedex.share.ListObject)cbPartition.SelectedItem).GetId().ToString();
 				}
 
-				// Defaults to "not duplicate", so when the number is unchanged in modify mode no
-				// server lookup runs and every duplicate check below passes.
+				// Defaults to "not duplicate", so when the number and the partition are unchanged
+				// in modify mode no server lookup runs and every duplicate check below passes.
 				AddressResult oAddressResult = AddressResult.arNotDuplicate;
 
 				if(m_oContentType == ContentType.ctAdd
-					|| (m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0))
+					|| (m_oContentType == ContentType.ctModify && (m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 || cbPartition.isChanged())))
 				{
 					oAddressResult = Common.IsInUseAddress(((DServer)m_oServerNode.DS).Ldap, tbAddressNumber.Text, sPartitionId);
 				}
@@ -485,7 +485,7 @@ namespace weltedex.ui.services.cm.feature.prop
 					}
 				}
 
-				if(m_oContentType == ContentType.ctModify && m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 && oAddressResult == AddressResult.arDuplicateInPartition)
+				if(m_oContentType == ContentType.ctModify && (m_sOldPickupNumber.CompareTo(tbAddressNumber.Text) != 0 || cbPartition.isChanged()) && oAddressResult == AddressResult.arDuplicateInPartition)
 				{
 					tbAddressNumber.Focus();
 					MessageBox.Show(this,"Already registered address number (" + tbAddressNumber.Text + ").", "Warning",
