@@ -101,6 +101,28 @@ public class PlayerTests
 		File.Delete(sPath);
 	}
 
+	// A seek while the receiver holds no handlers (its Cleanup drops them before its parse buffer) still turns the receiver back on.
+	[Fact]
+	public void RandomAccessWithoutVideoHandlerLeavesTheReceiverActive()
+	{
+		BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+		VoDPlayerChannel oChannel = new VoDPlayerChannel(null);
+		oChannel.doWork(SamplePath);
+		VoDPlayerStreamReceiver oReceiver = oChannel.getVoDPlayerStreamReceiver();
+		using (FileStream oFile = new FileStream(SamplePath, FileMode.Open, FileAccess.Read))
+		{
+			Assert.True(oReceiver.readHeader(oFile));
+			typeof(VoDPlayerStreamReceiver).GetField("pmaFile", F).SetValue(oReceiver, oFile);
+			oReceiver.getAudioHandler().Cleanup();
+			oReceiver.getVideoHandler().Cleanup();
+			typeof(StreamReceiver).GetField("audioHandler", F).SetValue(oReceiver, null);
+			typeof(StreamReceiver).GetField("videoHandler", F).SetValue(oReceiver, null);
+			oChannel.requestRandomAccess(2500);
+			Assert.True(oReceiver.getIsActive());
+		}
+		oChannel.finishWork();
+	}
+
 	[Fact]
 	public void DisposingTheWaveOutDuringPlaybackHandsBackThePlayingBufferUnplayed()
 	{

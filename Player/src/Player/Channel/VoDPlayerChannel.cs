@@ -224,9 +224,9 @@ namespace Player.Channel
 			{
 				return;
 			}
-			this.vodPlayerStreamReceiver.getVideoHandler().beginTime = 0;
 			if (this.vodPlayerStreamReceiver.getVideoHandler() != null)
 			{
+				this.vodPlayerStreamReceiver.getVideoHandler().beginTime = 0;
 				this.vodPlayerStreamReceiver.getVideoHandler().setIsActive(false);
 			}
 			if (this.vodPlayerStreamReceiver.getAudioHandler() != null)
