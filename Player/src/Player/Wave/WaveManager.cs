@@ -363,7 +363,8 @@ namespace Player.Wave
 		{
 			VoDPlayerChannel vodChannel = (VoDPlayerChannel)channel;
 			VoDPlayerVideoHandler vodHandler = (VoDPlayerVideoHandler)vodChannel.getVoDPlayerStreamReceiver().getVideoHandler();
-			vodHandler.timeReset();
+			if(vodHandler != null)
+				vodHandler.timeReset();
 
 			// The next element rebases beginTime in sleepTimeControlVoD.
 			isFirst = true;
