@@ -280,59 +280,10 @@ public class ServicesJobsTests
 		Assert.Equal(((MnmItem)lvServer.Items[0]).Id, Value(oEntry, "apatList"));
 	}
 
-	// C16: an IVR service moved, with its number, into a partition that already holds the number is refused
+	// C16, C11, C12: an IVR service (both dialogs), a translation pattern and a pickup group moved, with their number,
+	// into a partition that already holds the number are refused
 	[Fact]
-	public void IvrServiceMovedIntoAPartitionHoldingItsNumberIsRefused()
-	{
-		MenuNode oNode = Login();
-		CManager oLdap = ((DServer)oNode.DS).Ldap;
-		string sTag = (700000 + new Random().Next(99999)).ToString();
-		Hashtable oAttrs = new Hashtable();
-		oAttrs.Add("cn", new CAttribute("cn", "p" + sTag));
-		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
-		string sPartitionDn = oLdap.createCommonEntry(Common.PATH_PARTITIONS, "cmatTag", sTag, "cmocPartition", oAttrs).getDn();
-		oAttrs = new Hashtable();
-		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sTag));
-		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
-		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
-		oAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", sTag));
-		string sNumberDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
-		string sIvrTag = (int.Parse(sTag) + 1).ToString();
-		oAttrs = new Hashtable();
-		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sIvrTag));
-		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
-		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "4"));
-		oAttrs.Add("cmatIvrServiceName", new CAttribute("cmatIvrServiceName", "interpreter"));
-		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "default.codec=pcm&scen.name=Main&scen.folder=main&frame.packet=2&service.name=Desk"));
-		string sIvrDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sIvrTag, "cmocAddress", oAttrs).getDn();
-		try
-		{
-			// the call manager's IVR service dialog and the IVR section's
-			foreach (Form oFrm in new Form[] { new weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm(null, oNode,
-				weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm.CT_MODIFY, sIvrDn), new weltedex.ui.services.ivr.prop.IvrServicePropertiesFrm(null, oNode, sIvrDn) })
-			{
-				ComboBox cbScenario = (ComboBox)Field(oFrm, "cbScenarioName");
-				cbScenario.Items.Add(new ListObject("main", "Main"));	// the scenario the IVR server offers
-				cbScenario.SelectedIndex = 0;
-				ComboBox cbPartition = (ComboBox)Field(oFrm, "cbPartition");
-				int nPartition = 0;
-				for (int i = 0; i < cbPartition.Items.Count; i++) if (((ListObject)cbPartition.Items[i]).GetId() == int.Parse(sTag)) nPartition = i;
-				// picked from the drop-down list, which sets the index without the setter the dialog's combo box overrides
-				typeof(ComboBox).GetMethod("SetSelectedIndex", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(int), typeof(bool) }, null)
-					.Invoke(cbPartition, new object[] { nPartition, true });
-				Click(oFrm, "btnOk_Click");
-				Assert.False(oLdap.getProperty(sIvrDn).ContainsKey("cmatPartitionId"));
-			}
-		}
-		finally
-		{
-			foreach (string sDn in new string[] { sIvrDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
-		}
-	}
-
-	// the same for a translation pattern and a pickup group moved, with their number, into that partition
-	[Fact]
-	public void PatternAndPickupGroupMovedIntoAPartitionHoldingTheirNumberAreRefused()
+	public void EntryMovedIntoAPartitionHoldingItsNumberIsRefused()
 	{
 		MenuNode oNode = Login();
 		CManager oLdap = ((DServer)oNode.DS).Ldap;
@@ -347,7 +298,14 @@ public class ServicesJobsTests
 		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
 		oAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", sTag));
 		string sNumberDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
-		string sPatternTag = (int.Parse(sTag) + 1).ToString(), sGroupTag = (int.Parse(sTag) + 2).ToString();
+		string sIvrTag = (int.Parse(sTag) + 1).ToString(), sPatternTag = (int.Parse(sTag) + 2).ToString(), sGroupTag = (int.Parse(sTag) + 3).ToString();
+		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sIvrTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "4"));
+		oAttrs.Add("cmatIvrServiceName", new CAttribute("cmatIvrServiceName", "interpreter"));
+		oAttrs.Add("cmatProps", new CAttribute("cmatProps", "default.codec=pcm&scen.name=Main&scen.folder=main&frame.packet=2&service.name=Desk"));
+		string sIvrDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sIvrTag, "cmocAddress", oAttrs).getDn();
 		oAttrs = new Hashtable();
 		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sPatternTag));
 		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
@@ -360,22 +318,30 @@ public class ServicesJobsTests
 		string sGroupDn = oLdap.createCommonEntry(Common.PATH_PICKUPGROUPS, "cmatTag", sGroupTag, "cmocPickupGroup", oAttrs).getDn();
 		try
 		{
-			foreach (Form oFrm in new Form[] { new weltedex.ui.services.cm.dialplan.prop.TranslationPatternPropertiesFrm(null, oNode, sPatternDn),
+			foreach (Form oFrm in new Form[] { new weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm(null, oNode,
+				weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm.CT_MODIFY, sIvrDn), new weltedex.ui.services.ivr.prop.IvrServicePropertiesFrm(null, oNode, sIvrDn),
+				new weltedex.ui.services.cm.dialplan.prop.TranslationPatternPropertiesFrm(null, oNode, sPatternDn),
 				new weltedex.ui.services.cm.feature.prop.PickupGroupPropertiesFrm(null, oNode, sGroupDn) })
 			{
+				if (oFrm.GetType().Name == "IvrServicePropertiesFrm")
+				{
+					ComboBox cbScenario = (ComboBox)Field(oFrm, "cbScenarioName");
+					cbScenario.Items.Add(new ListObject("main", "Main"));	// the scenario the IVR server offers
+					cbScenario.SelectedIndex = 0;
+				}
 				ComboBox cbPartition = (ComboBox)Field(oFrm, "cbPartition");
 				int nPartition = 0;
 				for (int i = 0; i < cbPartition.Items.Count; i++) if (((ListObject)cbPartition.Items[i]).GetId() == int.Parse(sTag)) nPartition = i;
+				// picked from the drop-down list, which sets the index without the setter the dialog's combo box overrides
 				typeof(ComboBox).GetMethod("SetSelectedIndex", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(int), typeof(bool) }, null)
 					.Invoke(cbPartition, new object[] { nPartition, true });
 				Click(oFrm, "btnOk_Click");
 			}
-			Assert.False(oLdap.getProperty(sPatternDn).ContainsKey("cmatPartitionId"));
-			Assert.False(oLdap.getProperty(sGroupDn).ContainsKey("cmatPartitionId"));
+			foreach (string sDn in new string[] { sIvrDn, sPatternDn, sGroupDn }) Assert.False(oLdap.getProperty(sDn).ContainsKey("cmatPartitionId"));
 		}
 		finally
 		{
-			foreach (string sDn in new string[] { sGroupDn, sPatternDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
+			foreach (string sDn in new string[] { sGroupDn, sPatternDn, sIvrDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
 		}
 	}
 
