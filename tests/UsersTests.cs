@@ -235,7 +235,8 @@ public class UsersTests
 		}
 	}
 
-	// a restore's upload step puts the chosen folder's files back under the device's root
+	// a restore's upload step puts the chosen folder's files back under the device's root; one whose remove of the old
+	// directory data cannot reach the device's control port fails instead of going on
 	[Fact]
 	public void RestoreUploadsTheChosenFolder()
 	{
@@ -255,6 +256,8 @@ public class UsersTests
 			oFtp.Connect();
 			Assert.Equal(8, oFtp.GetFileSize("/hd/scenario/" + sName + ".txt"));
 			oFtp.SendCmd("DELE /hd/scenario/" + sName + ".txt", "");
+			Assert.ThrowsAny<Exception>(() => new ProgressFrm(1, sDir, 0, 0, 0, 0).putFtpDefault(oCM.Host, oCM.FtpCtrlPort, 1, oCM.FtpId, oCM.FtpPassword,
+				oCM.Passive, 1, 0, ProgressFrm.MODEL_IPNEXT_SERIES, new Label(), null, null));
 		}
 		finally
 		{

@@ -1415,10 +1415,9 @@ namespace weltedex.ui.util
 
 
         /// <summary>
-        /// Removes the directory database on the server for the given model and recovery type. Any
-        /// exception is logged and swallowed, so a failed remove does not stop prvUpload, which
-        /// goes on to restart the server. oLabel, oPersentLabel and oPrgress are not used in this
-        /// method.
+        /// Removes the directory database on the server for the given model and recovery type, then
+        /// uploads the local data. Any exception is logged and rethrown, so a failed remove or
+        /// upload stops prvUpload before it restarts the server.
         /// </summary>
         public void putFtpDefault(string sHost, int nFtpCtrlPort, int nHttpCtrlPort, string sUserId, string sPassword, bool isPassive
                                          , int nRecoveryType, int nDBRecoveryType, int nModelType, Label oLabel, TransparentLabel.TransparentLabel oPersentLabel, SmoothProgressBar.SmoothProgressBar oPrgress)
@@ -1458,8 +1457,7 @@ namespace weltedex.ui.util
                 else if (nRecoveryType == 2)
                 {
                     // For recovery type 2 on the IPNEXT series, the per-folder paths are built but
-                    // only the ldap-data path is removed. A failure there is logged and the method
-                    // moves on.
+                    // only the ldap-data path is removed. A failure there is logged and rethrown.
                     if (nModelType == MODEL_IPNEXT_SERIES)
                     {
                         string sDestRootPath_en = DIR_ROOT + "/" + DIR_LOCAL_EN;
@@ -1479,6 +1477,7 @@ namespace weltedex.ui.util
                         catch (Exception ex)
                         {
                             weltedex.debug.DebugView.Debug.println(sDestRootPath + ": " + ex.Message);
+                            throw ex;
                         }
                     }
                     else if (nModelType == MODEL_MC_SERIES)
@@ -1510,6 +1509,7 @@ namespace weltedex.ui.util
             catch (Exception ex)
             {
                 weltedex.debug.DebugView.Debug.println(ex.ToString());
+                throw ex;
             }
             finally
             {
