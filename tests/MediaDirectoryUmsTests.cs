@@ -378,6 +378,70 @@ public class MediaDirectoryUmsTests
 		Assert.NotEqual(ThreadState.Unstarted, ((Thread)Field(oFrm, "m_oFtpStart")).ThreadState);
 	}
 
+	// a package file of one package uploaded to two checked clusters of the seed's media server is recorded for both
+	[Fact]
+	public void PackageOfOneFileIsRecordedForEveryCheckedCluster()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		int nTag = 900000 + new Random().Next(99999);
+		string sVersion = "9." + nTag;
+		string[] sNames = { "mc" + nTag, "mc" + (nTag + 1) };
+		ArrayList oEntries = new ArrayList();
+		foreach (string sName in sNames)
+		{
+			Hashtable oAttrs = new Hashtable();
+			oAttrs.Add("cn", new CAttribute("cn", sName, false));
+			oAttrs.Add("mdatMSList", new CAttribute("mdatMSList", "1", false));
+			oEntries.Add(oLdap.createCommonEntry(Common.PATH_MEDIA_PREFERENCE, "mdatTag", sName.Substring(2), "mdocMediaCluster", oAttrs));
+		}
+		string sZip = Path.Combine(Path.GetTempPath(), "package" + nTag);
+		Directory.CreateDirectory(sZip);
+		File.WriteAllText(Path.Combine(sZip, "package_info.xml"),
+			"<PackageList><Package version=\"" + sVersion + "\" lang=\"2\" desc=\"d\" destributed=\"1\"><Announcement announ_id=\"" + nTag +
+			"\" lang=\"2\" announ_name=\"a\" filename=\"a.pma\" desc=\"d\" media_type=\"1\" /></Package></PackageList>");
+		Connect(oNode, c => c.getRbtSscpConnection("127.0.0.1"));
+		weltedex.ui.media.announcement.PackageManagementFrm oPackages = new weltedex.ui.media.announcement.PackageManagementFrm(oNode);
+		oPackages.MaxPackageID = nTag;
+		weltedex.ui.media.announcement.Prop.PackageUploadFrm oFrm = new weltedex.ui.media.announcement.Prop.PackageUploadFrm(oPackages, oNode);
+		IntPtr h = oFrm.Handle;
+		System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
+		oCloser.Interval = 200;
+		oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.Close(); };
+		try
+		{
+			// what Upload does with the package file opened and both clusters checked, up to the FTP thread's work
+			CheckedListBox cklbPrefs = (CheckedListBox)Field(oFrm, "cklbPrefs");
+			for (int i = 0; i < cklbPrefs.Items.Count; i++)
+				if (Array.IndexOf(sNames, cklbPrefs.Items[i].ToString()) >= 0) cklbPrefs.SetItemChecked(i, true);
+			oFrm.GetType().GetField("m_sZipPath", F).SetValue(oFrm, sZip);
+			Assert.True(oFrm.LoadPackageXmlData());
+			ArrayList oPrefs = (ArrayList)Field(oFrm, "m_oPrefList");
+			oPrefs.AddRange(sNames);
+			oFrm.GetType().GetField("m_oClusterList", F).SetValue(oFrm, Common.GetMediaClusterList(oNode, oPrefs));
+			oFrm.GetType().GetField("m_oProgressTimer", F).SetValue(oFrm, new System.Timers.Timer(500));
+			oFrm.GetType().GetMethod("FTPUpload", F).Invoke(oFrm, null);
+			oCloser.Start();
+			Application.DoEvents();
+			foreach (string sName in sNames)
+				Assert.Single(oLdap.searchDirectory("(&(mdatPackVersion=" + sVersion + ")(cmatMediaClusterId=" + sName.Substring(2) + "))", Common.PATH_MEDIA_PACKAGE));
+		}
+		finally
+		{
+			oCloser.Stop();
+			foreach (CLdapEntry oEntry in oLdap.searchDirectory("(mdatPackVersion=" + sVersion + ")", Common.PATH_MEDIA_PACKAGE)) oLdap.deleteEntry(oEntry.getDn());
+			foreach (CLdapEntry oEntry in oLdap.searchDirectory("(mdatAnnounId=" + nTag + ")", Common.PATH_MEDIA_ANNOUNCEMENT)) oLdap.deleteEntry(oEntry.getDn());
+			foreach (CLdapEntry oEntry in oEntries) oLdap.deleteEntry(oEntry.getDn());
+			((DServer)oNode.DS).SscpConnector.Dispose();
+			if (Directory.Exists(sZip)) Directory.Delete(sZip, true);
+			string sDir = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+			sDir = Path.Combine(sDir, ".run", "ftp", "root", "hd", "minetor", "sys_announ", sVersion);
+			if (Directory.Exists(sDir)) Directory.Delete(sDir, true);
+			if (!oFrm.IsDisposed) oFrm.Dispose();
+		}
+	}
+
 	// runs a handler with every message box it raises closed
 	static void Click(object o, string sHandler)
 	{

@@ -323,8 +323,9 @@ namespace weltedex.ui.media.announcement.Prop
 
                 // m_nUploadCount chooses both the package and the cluster name. The cluster name
                 // comes from m_oPrefList, which holds the checked items in list order, so package
-                // N goes with the Nth checked cluster.
-                Package oPackage = (Package)m_oPackageList[m_nUploadCount];
+                // N goes with the Nth checked cluster; a cluster past the file's packages takes its
+                // last package, so a file of one package goes to every checked cluster.
+                Package oPackage = (Package)m_oPackageList[Math.Min(m_nUploadCount, m_oPackageList.Count - 1)];
 
                 // The new grid row is the number after the current row count; with 3 rows present
                 // the new row gets index 4.
@@ -577,7 +578,7 @@ namespace weltedex.ui.media.announcement.Prop
 
             try
             {
-                Package oPackage = (Package)m_oPackageList[m_nUploadCount];
+                Package oPackage = (Package)m_oPackageList[Math.Min(m_nUploadCount, m_oPackageList.Count - 1)];
                 string sPackageLang = "";
                 // Only language 1 and language 2 have a folder name. Any other value leaves the
                 // name empty, and the files then land in the version folder itself.
@@ -770,7 +771,7 @@ namespace weltedex.ui.media.announcement.Prop
             // This runs on the FTP thread once the last provider in m_oClusterList has been
             // handled. It records the package and its announcements, adds the grid row, and then
             // either starts the next upload or finishes.
-            Package oPackage = (Package)m_oPackageList[m_nUploadCount];
+            Package oPackage = (Package)m_oPackageList[Math.Min(m_nUploadCount, m_oPackageList.Count - 1)];
             int iRowIndex = m_oFrame.GetControlList().TableModel.Table.RowCount + 1;
             int nNewPackageId = m_oFrame.MaxPackageID + 1;
             ArrayList oAnnoIdList = UpdateLdapInfo(nNewPackageId.ToString(), oPackage, m_sAnnouncementPath);
@@ -787,8 +788,8 @@ namespace weltedex.ui.media.announcement.Prop
                 m_oProgressTimer.Stop();
             }
 
-            // While unassigned cluster names remain, the next package is uploaded on this same
-            // thread by calling FTPUpload again, which reads the advanced m_nUploadCount. The
+            // While unassigned cluster names remain, the next cluster's package is uploaded on this
+            // same thread by calling FTPUpload again, which reads the advanced m_nUploadCount. The
             // progress timer is restarted first so the bar keeps moving during that pass.
             if (m_oPrefList.Count > m_nUploadCount)
             {
