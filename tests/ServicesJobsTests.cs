@@ -422,6 +422,33 @@ public class ServicesJobsTests
 		}
 	}
 
+	// C17: the directory updater shown after its work is done, or has failed on a bad port, still reports and closes
+	[Fact]
+	public void PresenceUpdaterReportsAnEndReachedBeforeItIsShown()
+	{
+		foreach (string sPort in new string[] { "8088", "bad" })
+		{
+			weltedex.ui.services.messenger.monitoring.PresenceUpdaterDlg oDlg = new weltedex.ui.services.messenger.monitoring.PresenceUpdaterDlg(
+				weltedex.ui.services.messenger.monitoring.UpdateMode.umDirectory, new string[] { "1" }, "127.0.0.1", sPort, "pbxadmin", "router", "true");
+			System.Threading.Thread.Sleep(1000);	// the caller's window is busy a while before it shows the dialog
+			ArrayList oBoxes = new ArrayList();
+			Timer oCloser = new Timer();
+			oCloser.Interval = 200;
+			oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) { oBoxes.Add(f.Text); f.Close(); } };
+			oCloser.Start();
+			bool bClosed;
+			try
+			{
+				oDlg.Show();
+				for (int i = 0; i < 100 && !oDlg.IsDisposed; i++, System.Threading.Thread.Sleep(50)) Application.DoEvents();
+				bClosed = oDlg.IsDisposed;
+			}
+			finally { oCloser.Stop(); if (!oDlg.IsDisposed) oDlg.Close(); }
+			Assert.True(bClosed);
+			Assert.Equal(sPort == "bad" ? new object[] { "Error" } : new object[0], oBoxes.ToArray());
+		}
+	}
+
 	// C18: a recording group added from the recording group list is a recocRecordingGroup with a new tag
 	[Fact]
 	public void RecordingGroupDialogAddsTheGroup()
