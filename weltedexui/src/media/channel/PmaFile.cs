@@ -225,6 +225,9 @@ namespace weltedex.ui.media.channel
 					properties.StreamProperties.Add(streamProperties);
 				} 
 			}
+			// Exactly two stream sections are required, as the player reads the format; the index
+			// offsets count from the data payload that follows them.
+			if (count != 2) return false;
 			return true;
 		}
 
