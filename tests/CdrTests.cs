@@ -115,6 +115,34 @@ public class CdrTests : IDisposable
 		Assert.Equal(new[] { "2", "1", "1" }, new[] { Cell(oForm, "tStatistics", 10, 1), Cell(oForm, "tStatistics", 10, 2), Cell(oForm, "tStatistics", 10, 3) });
 	}
 
+	// a load from the window (LoadStatistics, as the Statistics button) queries on its worker thread and leaves the
+	// window's cursor, table and labels to the window's thread; the totals are the day's
+	[Fact]
+	public void StatisticsLoadChangesTheWindowOnItsThread()
+	{
+		System.Threading.Thread oWindowThread = System.Threading.Thread.CurrentThread;
+		ArrayList oOffThread = ArrayList.Synchronized(new ArrayList());
+		System.Windows.Forms.Form[] aForms = { new CallUsageStatisticsFrm(Node()), new NumberOfCallStatisticsFrm(Node()), new InCompletionCallStatisticsFrm(Node()) };
+		foreach (System.Windows.Forms.Form oForm in aForms)
+		{
+			IntPtr hWindow = oForm.Handle;
+			string sName = oForm.GetType().Name;
+			oForm.CursorChanged += delegate { if (System.Threading.Thread.CurrentThread != oWindowThread) oOffThread.Add(sName + " cursor"); };
+			((System.Windows.Forms.Control)Field(oForm, "lbDateTime")).TextChanged += delegate { if (System.Threading.Thread.CurrentThread != oWindowThread) oOffThread.Add(sName + " date"); };
+			oForm.GetType().GetMethod("LoadStatistics").Invoke(oForm, new object[] { new DateTime(2020, 2, 10) });
+		}
+		try
+		{
+			// call usage 60+30+120 seconds, number of calls 5, incomplete calls 2 (busy, no answer)
+			Assert.Equal(new[] { "210", "5", "2" }, new[] { Cell(aForms[0], "tTotal", 0, 1), Cell(aForms[1], "tTotal", 0, 1), Cell(aForms[2], "tTotal", 0, 1) });
+			Assert.Empty(oOffThread.ToArray());
+		}
+		finally
+		{
+			foreach (System.Windows.Forms.Form oForm in aForms) oForm.Dispose();
+		}
+	}
+
 	[Fact]
 	public void RankingOrdersCallingDevicesOfTheMonthByNumberOfCalls()
 	{

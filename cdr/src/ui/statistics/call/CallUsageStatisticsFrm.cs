@@ -204,6 +204,14 @@ namespace cdr.ui.statistics.call
             tStatistics.Scrollable = true;
         }
 
+        private void OnWindowThread(MethodInvoker oWork)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(oWork);
+            else
+                oWork();
+        }
+
         /// <summary>
         /// 사용되고 있는 모든 리소스를 정리합니다.
         /// </summary>
@@ -803,7 +811,10 @@ namespace cdr.ui.statistics.call
 
         private void Execute()
         {
-            ListObject oObj = (ListObject)cbMode.SelectedItem;
+            ListObject oObj = null;
+            OnWindowThread(delegate
+            {
+            oObj = (ListObject)cbMode.SelectedItem;
 
             ClearChart();
             // Scrolling stays off while rows are rebuilt and refilled. It is turned back on
@@ -811,6 +822,7 @@ namespace cdr.ui.statistics.call
             tStatistics.Scrollable = false;
 
             InitTableData(oObj.GetId());
+            });
 
             double dTotal = 0;
 
@@ -954,7 +966,7 @@ namespace cdr.ui.statistics.call
                     strSQL = strTmpSQL + " from \"T_Call_Info\" " + strHourWhere + sbFromWhereIn.ToString() + " group by hour_domain  order by hour_domain asc ";
                 }
             }
-            Cursor = Cursors.WaitCursor;
+            OnWindowThread(delegate { Cursor = Cursors.WaitCursor; });
 
             object reader = null;
             try
@@ -962,6 +974,8 @@ namespace cdr.ui.statistics.call
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
                     reader = Common.DM.ExecuteReader(strSQL);
+                    OnWindowThread(delegate
+                    {
                     while (((NpgsqlDataReader)reader).Read())
                     {
                         int hour = int.Parse(((NpgsqlDataReader)reader)["hour_domain"].ToString());
@@ -975,10 +989,13 @@ namespace cdr.ui.statistics.call
                             row.Cells[1].Text = ((NpgsqlDataReader)reader)["total"].ToString();
                         }
                     }
+                    });
                 }
                 else if (Common.DBt == DatabaseType.dtSQLite)
                 {
                     reader = Common.CDR.ExecuteReader(strSQL);
+                    OnWindowThread(delegate
+                    {
                     while (((SQLiteDataReader)reader).Read())
                     {
                         // SQLite strftime returns zero-padded text such as "07", which int.Parse
@@ -992,8 +1009,11 @@ namespace cdr.ui.statistics.call
                             row.Cells[1].Text = ((SQLiteDataReader)reader)["total"].ToString();
                         }
                     }
+                    });
                 }
 
+                OnWindowThread(delegate
+                {
                 int idx = 0;
                 for (int i = 0; i < tStatistics.TableModel.Rows.Count; i++)
                 {
@@ -1037,11 +1057,12 @@ namespace cdr.ui.statistics.call
                 // that match the displayed data.
                 m_sFromName = this.tbFrom.Text;
                 m_sToName = this.tbTo.Text;
+                });
             }
             catch (Exception e)
             {
                 Debug.println(e.ToString() + "\r\n" + strSQL);
-                MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                OnWindowThread(delegate { MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop); });
             }
             finally
             {
@@ -1061,7 +1082,7 @@ namespace cdr.ui.statistics.call
                 // after Execute turned scrolling off.
                 this.m_oUpdateEndedHandler();
 
-                this.Cursor = Cursors.Default;
+                OnWindowThread(delegate { this.Cursor = Cursors.Default; });
 
                 if (m_oProgress != null)
                 {

@@ -151,6 +151,14 @@ namespace cdr.ui.statistics.call
             tStatistics.Scrollable = true;
         }
 
+        private void OnWindowThread(MethodInvoker oWork)
+        {
+            if (InvokeRequired)
+                Invoke(oWork);
+            else
+                oWork();
+        }
+
         private void InCompletionCallStatisticsFrm_FormClosed(object sender, FormClosedEventArgs e)
         {
 
@@ -311,7 +319,10 @@ namespace cdr.ui.statistics.call
         /// </summary>
         private void Execute()
         {
-            ListObject oInfo = (ListObject)cbMode.SelectedItem;
+            ListObject oInfo = null;
+            OnWindowThread(delegate
+            {
+            oInfo = (ListObject)cbMode.SelectedItem;
 
             // Scrolling stays off during the refill and is turned back on through
             // Form_OnInvokeUpdateEnded.
@@ -319,6 +330,7 @@ namespace cdr.ui.statistics.call
 
             InitTableData(oInfo.GetId());
             ClearChart();
+            });
 
             // On SQLite the day's log files are fetched from the server and inserted into the
             // local table before querying.
@@ -370,7 +382,8 @@ namespace cdr.ui.statistics.call
         {
             #region Postgres
 
-            ListObject oInfo = (ListObject)cbMode.SelectedItem;
+            ListObject oInfo = null;
+            OnWindowThread(delegate { oInfo = (ListObject)cbMode.SelectedItem; });
             double dTotal1 = 0;
             double dNoAnswer1 = 0;
             double dBusy1 = 0;
@@ -701,13 +714,15 @@ namespace cdr.ui.statistics.call
                 }
             }
 
-            // Set on the worker thread and reset in finally.
-            this.Cursor = Cursors.WaitCursor;
+            // Set on the window's thread and reset in finally.
+            OnWindowThread(delegate { this.Cursor = Cursors.WaitCursor; });
 
             NpgsqlDataReader oReader = null;
             try
             {
                 oReader = cdr.comm.Common.DM.ExecuteReader(sQuery);
+                OnWindowThread(delegate
+                {
 
 
 
@@ -924,12 +939,13 @@ namespace cdr.ui.statistics.call
                 // endpoints the data was queried with even if the text boxes change later.
                 m_sFromName = tbFrom.Text;
                 m_sToName = tbTo.Text;
+                });
 
             }
             catch (Exception e)
             {
                 Debug.println(e.ToString());
-                MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                OnWindowThread(delegate { MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
             }
             finally
             {
@@ -943,7 +959,7 @@ namespace cdr.ui.statistics.call
                 // Runs on the worker thread. Form_OnUpdateEnded moves the scroll re-enable back to
                 // the UI thread.
                 m_oUpdateEnded.Invoke();
-                this.Cursor = Cursors.Default;
+                OnWindowThread(delegate { this.Cursor = Cursors.Default; });
                 // Closing the progress dialog ends the ShowDialog call that is blocking in
                 // LoadStatistics. m_bSearching is cleared here only, together with that close.
                 if (m_oProgress != null)
@@ -958,7 +974,8 @@ namespace cdr.ui.statistics.call
         private void loadSQLite()
         {
             #region SQLite
-            ListObject oInfo = (ListObject)cbMode.SelectedItem;
+            ListObject oInfo = null;
+            OnWindowThread(delegate { oInfo = (ListObject)cbMode.SelectedItem; });
             double dTotal1 = 0;
             double dNoAnswer1 = 0;
             double dBusy1 = 0;
@@ -1125,12 +1142,14 @@ namespace cdr.ui.statistics.call
                 }
             }
             
-            this.Cursor = Cursors.WaitCursor;
+            OnWindowThread(delegate { this.Cursor = Cursors.WaitCursor; });
 
             System.Data.SQLite.SQLiteDataReader oReader = null;
             try
             {
                 oReader = cdr.comm.Common.CDR.ExecuteReader(sQuery);
+                OnWindowThread(delegate
+                {
                 while (oReader.Read())
                 {
                     // Column 0 is day_domain. strftime returns zero-padded text such as "07",
@@ -1268,6 +1287,7 @@ namespace cdr.ui.statistics.call
 
                 m_sFromName = tbFrom.Text;
                 m_sToName = tbTo.Text;
+                });
              
 
 
@@ -1276,7 +1296,7 @@ namespace cdr.ui.statistics.call
             catch (Exception e)
             {
                 Debug.println(e.ToString());
-                MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                OnWindowThread(delegate { MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
             }
             finally
             {
@@ -1287,7 +1307,7 @@ namespace cdr.ui.statistics.call
             
                 // Must run even after an error, or the table stays non-scrollable.
                 m_oUpdateEnded.Invoke();
-                this.Cursor = Cursors.Default;
+                OnWindowThread(delegate { this.Cursor = Cursors.Default; });
                 // Closing the dialog releases the ShowDialog in LoadStatistics.
                 if (m_oProgress != null)
                 {

@@ -178,6 +178,14 @@ namespace cdr.ui.statistics.call
         {
             tStatistics.Scrollable = true;
         }
+
+        private void OnWindowThread(MethodInvoker oWork)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(oWork);
+            else
+                oWork();
+        }
         #endregion
 
         #region Event for this form
@@ -327,12 +335,16 @@ namespace cdr.ui.statistics.call
 
         private void Execute()
         {
-            ListObject oListObject = (ListObject)cbMode.SelectedItem;
+            ListObject oListObject = null;
+            OnWindowThread(delegate
+            {
+            oListObject = (ListObject)cbMode.SelectedItem;
 
             // Dimension UI Object
             tStatistics.Scrollable = false;
             InitTableData(oListObject.GetId());
             ClearChart();
+            });
 
             double dbTotalNumber = 0;
             double dbTotalComplete = 0;
@@ -535,7 +547,7 @@ namespace cdr.ui.statistics.call
                         " group by day_domain, call_state_cause ) as T1 group by T1.day_domain order by T1.day_domain asc";
                 }
             }
-            this.Cursor = Cursors.WaitCursor;
+            OnWindowThread(delegate { this.Cursor = Cursors.WaitCursor; });
             object oReader = null;
             try
             {
@@ -543,6 +555,8 @@ namespace cdr.ui.statistics.call
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
                     oReader = Common.DM.ExecuteReader(strQuery);
+                    OnWindowThread(delegate
+                    {
                     while (((NpgsqlDataReader)oReader).Read())
                     {
                         // A day_domain outside the row range makes the Rows indexer throw. That
@@ -570,10 +584,13 @@ namespace cdr.ui.statistics.call
                         }
 
                     }
+                    });
                 }
                 else if (Common.DBt == DatabaseType.dtSQLite)
                 {
                     oReader = Common.CDR.ExecuteReader(strQuery);
+                    OnWindowThread(delegate
+                    {
                     while (((SQLiteDataReader)oReader).Read())
                     {
                         // SQLite strftime returns a zero-padded string such as "07", which
@@ -598,11 +615,14 @@ namespace cdr.ui.statistics.call
                         }
 
                     }
+                    });
                 }
 
                 // The chart and the totals are built from every table row, including the zero rows
                 // that InitTableData preset. The chart therefore always shows 24 hours or 31 days,
                 // even for a shorter month.
+                OnWindowThread(delegate
+                {
                 for (int i = 0; i < tStatistics.TableModel.Rows.Count; i++)
                 {
                     XPTable.Models.Row row = tStatistics.TableModel.Rows[i];
@@ -641,11 +661,12 @@ namespace cdr.ui.statistics.call
 
                 m_sFromName = tbFrom.Text;
                 m_sToName = tbTo.Text;
+                });
             }
             catch (Exception oException)
             {
                 Debug.println("SQL Reader: " + oException.ToString());
-                MessageBox.Show(this, oException.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                OnWindowThread(delegate { MessageBox.Show(this, oException.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
             }
             finally
             {
@@ -664,7 +685,7 @@ namespace cdr.ui.statistics.call
                 //The interupt attached to show user that searching is completed
                 m_oUpdateEnded();
 
-                this.Cursor = Cursors.Default;
+                OnWindowThread(delegate { this.Cursor = Cursors.Default; });
 
                 if (m_oProgress != null)
                 {
