@@ -168,6 +168,45 @@ public class CdrTests : IDisposable
 		Assert.Equal("60", UsageOnSQLite(new DateTime(2020, 3, 12), "call_id=1&call_datetime=2020-03-12 09:10:00&call_duration=60&call_duration=60&call_state_cause=900"));
 	}
 
+	// on SQLite with the call manager's FTP port closed, each load ends (update-ended signalled) with the refused
+	// connection in its error box instead of throwing
+	[Fact]
+	public void StatisticsLoadOnSQLiteShowsAnUnreachableFtpServer()
+	{
+		System.Net.Sockets.TcpListener oClosed = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		oClosed.Start();
+		MenuNode oNode = Connected();
+		weltedex.comm.ConnectInfo oCm = ((weltedex.comm.DServer)oNode.DS).CM;
+		oCm.Host = "localhost";	// no call manager of the directory, so the node's own FTP port is used
+		oCm.FtpCtrlPort = ((System.Net.IPEndPoint)oClosed.LocalEndpoint).Port;
+		oClosed.Stop();
+		Common.DBt = DatabaseType.dtSQLite;
+		Common.CDR_FOLDER = Common.CDR_TMP_FOLDER = Path.Combine(Path.GetTempPath(), "cdr" + Guid.NewGuid().ToString("N"));
+		Common.CDR = new CdrManager();
+		ArrayList oShown = new ArrayList();
+		System.Windows.Forms.Timer oOk = new System.Windows.Forms.Timer();
+		oOk.Interval = 100;
+		oOk.Tick += delegate { foreach (System.Windows.Forms.Form f in new ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal) { oShown.Add(Field(f, "msgbox_text")); f.Close(); } };
+		oOk.Start();
+		try
+		{
+			foreach (System.Windows.Forms.Form oForm in new System.Windows.Forms.Form[] { new CallUsageStatisticsFrm(oNode), new NumberOfCallStatisticsFrm(oNode), new InCompletionCallStatisticsFrm(oNode) })
+			{
+				bool bEnded = false;
+				oForm.GetType().GetEvent("m_oUpdateEnded", BindingFlags.NonPublic | BindingFlags.Instance).GetAddMethod(true).Invoke(oForm, new object[] { (OnUpdateEnded)delegate { bEnded = true; } });
+				Load(oForm, new DateTime(2020, 3, 13), false);
+				Assert.True(bEnded, oForm.GetType().Name);
+			}
+		}
+		finally
+		{
+			oOk.Stop();
+			Common.DBt = DatabaseType.dtPostgres;
+		}
+		Assert.Equal(3, oShown.Count);
+		foreach (string sShown in oShown) Assert.Contains("refused", sShown);
+	}
+
 	// the call usage of a day whose log holds one line
 	static string UsageOnSQLite(DateTime oDay, string sLine)
 	{

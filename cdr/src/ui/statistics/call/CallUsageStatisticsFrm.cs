@@ -832,6 +832,9 @@ namespace cdr.ui.statistics.call
 
             string strTmpSQL = "";
             
+            object reader = null;
+            try
+            {
             if (Common.DBt == DatabaseType.dtSQLite)
             {
                 ArrayList oFilenames = new ArrayList();
@@ -968,9 +971,6 @@ namespace cdr.ui.statistics.call
             }
             OnWindowThread(delegate { Cursor = Cursors.WaitCursor; });
 
-            object reader = null;
-            try
-            {
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
                     reader = Common.DM.ExecuteReader(strSQL);

@@ -360,12 +360,20 @@ namespace cdr.ui.statistics.call
                 
 
                 
+                try
+                {
                 ArrayList oCdrInfo = Common.CDR.downloadCdrFiles((string[])oList.ToArray(typeof(string)), m_oServerNode);
                 // Nothing is inserted when no file came back, and the query then runs on whatever
                 // is already stored.
                 if (oCdrInfo.Count > 0)
                 {
                     Common.CDR.insertCDR(oCdrInfo);
+                }
+                }
+                catch (Exception e)
+                {
+                    Debug.println(e.ToString());
+                    OnWindowThread(delegate { MessageBox.Show(this, e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
                 }
             }
             if (cdr.comm.Common.DBt == DatabaseType.dtPostgres)

@@ -354,6 +354,9 @@ namespace cdr.ui.statistics.call
             string strWhere = "";
             string strQuery = "";
 
+            object oReader = null;
+            try
+            {
             // from cdr server
             if (Common.DBt == DatabaseType.dtSQLite)
             {
@@ -548,9 +551,6 @@ namespace cdr.ui.statistics.call
                 }
             }
             OnWindowThread(delegate { this.Cursor = Cursors.WaitCursor; });
-            object oReader = null;
-            try
-            {
                 int nTableIndex = 0;
                 if (Common.DBt == DatabaseType.dtPostgres)
                 {
