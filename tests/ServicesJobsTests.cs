@@ -280,8 +280,8 @@ public class ServicesJobsTests
 		Assert.Equal(((MnmItem)lvServer.Items[0]).Id, Value(oEntry, "apatList"));
 	}
 
-	// C16, C11, C12: an IVR service (both dialogs), a translation pattern and a pickup group moved, with their number,
-	// into a partition that already holds the number are refused
+	// C16, C11, C12: an IVR service (both dialogs), a translation pattern, a route pattern and a pickup group moved, with
+	// their number, into a partition that already holds the number are refused
 	[Fact]
 	public void EntryMovedIntoAPartitionHoldingItsNumberIsRefused()
 	{
@@ -298,7 +298,7 @@ public class ServicesJobsTests
 		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
 		oAttrs.Add("cmatPartitionId", new CAttribute("cmatPartitionId", sTag));
 		string sNumberDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
-		string sIvrTag = (int.Parse(sTag) + 1).ToString(), sPatternTag = (int.Parse(sTag) + 2).ToString(), sGroupTag = (int.Parse(sTag) + 3).ToString();
+		string sIvrTag = (int.Parse(sTag) + 1).ToString(), sPatternTag = (int.Parse(sTag) + 2).ToString(), sGroupTag = (int.Parse(sTag) + 3).ToString(), sRouteTag = (int.Parse(sTag) + 4).ToString();
 		oAttrs = new Hashtable();
 		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sIvrTag));
 		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
@@ -312,6 +312,11 @@ public class ServicesJobsTests
 		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "8"));
 		string sPatternDn = oLdap.createCommonEntry(Common.PATH_TRANSLATION_PATTERN, "cmatTag", sPatternTag, "cmocAddress", oAttrs).getDn();
 		oAttrs = new Hashtable();
+		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sRouteTag));
+		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
+		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "6"));
+		string sRouteDn = oLdap.createCommonEntry(Common.PATH_ROUTE_PATTERN, "cmatTag", sRouteTag, "cmocAddress", oAttrs).getDn();
+		oAttrs = new Hashtable();
 		oAttrs.Add("cn", new CAttribute("cn", "g" + sTag));
 		oAttrs.Add("cmatTag", new CAttribute("cmatTag", sGroupTag));
 		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
@@ -321,6 +326,7 @@ public class ServicesJobsTests
 			foreach (Form oFrm in new Form[] { new weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm(null, oNode,
 				weltedex.ui.services.cm.service.prop.IvrServicePropertiesFrm.CT_MODIFY, sIvrDn), new weltedex.ui.services.ivr.prop.IvrServicePropertiesFrm(null, oNode, sIvrDn),
 				new weltedex.ui.services.cm.dialplan.prop.TranslationPatternPropertiesFrm(null, oNode, sPatternDn),
+				new weltedex.ui.services.cm.dialplan.prop.RouteAddressPropertiesFrm(null, oNode, sRouteDn),
 				new weltedex.ui.services.cm.feature.prop.PickupGroupPropertiesFrm(null, oNode, sGroupDn) })
 			{
 				if (oFrm.GetType().Name == "IvrServicePropertiesFrm")
@@ -337,11 +343,11 @@ public class ServicesJobsTests
 					.Invoke(cbPartition, new object[] { nPartition, true });
 				Click(oFrm, "btnOk_Click");
 			}
-			foreach (string sDn in new string[] { sIvrDn, sPatternDn, sGroupDn }) Assert.False(oLdap.getProperty(sDn).ContainsKey("cmatPartitionId"));
+			foreach (string sDn in new string[] { sIvrDn, sPatternDn, sRouteDn, sGroupDn }) Assert.False(oLdap.getProperty(sDn).ContainsKey("cmatPartitionId"));
 		}
 		finally
 		{
-			foreach (string sDn in new string[] { sGroupDn, sPatternDn, sIvrDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
+			foreach (string sDn in new string[] { sGroupDn, sRouteDn, sPatternDn, sIvrDn, sNumberDn, sPartitionDn }) oLdap.deleteEntry(sDn);
 		}
 	}
 
