@@ -127,6 +127,43 @@ public class DeviceJobsTests
 			oLdap.deleteEntry(sAddressDn);
 		}
 	}
+	// a device whose host field is cleared on modify loses its IP on the device entry and on its terminal
+	[Fact]
+	public void DeviceHostClearedOnModifyLeavesNoIp()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		// a manually registered gateway (the host field is editable) with a number on its first port
+		string[] aTerminal = { "cmatTerminalT", "2", "cmatSigProtocolT", "1", "cmatIp", "127.0.0.78", "cmatUserInputIp", "127.0.0.78",
+			"cmatAddressId", sTag, "cmatAddressString", sTag };
+		for (int i = 0; i < aTerminal.Length; i += 2) oAttrs.Add(aTerminal[i], new CAttribute(aTerminal[i], aTerminal[i + 1], false));
+		string sTerminalDn = oLdap.createCommonEntry(Common.PATH_TERMINAL, "cmatTag", sTag, "cmocTerminal", oAttrs).getDn();
+		oAttrs = new Hashtable();
+		string[] aDevice = { "cn", "gw" + sTag, "apatModelT", "4", "apatModel", "cn=Gateway4," + Common.PATH_DEVICE_MODEL, "apatRegT", "1",
+			"apatIpAddress", "127.0.0.78", "cmatTerminalRef", sTerminalDn };
+		for (int i = 0; i < aDevice.Length; i += 2) oAttrs.Add(aDevice[i], new CAttribute(aDevice[i], aDevice[i + 1], false));
+		string sDeviceDn = oLdap.createCommonEntry(Common.PATH_DEVICES, "apatTag", sTag, new string[] { "apocDevice", "cmocDevice" }, oAttrs).getDn();
+		Timer oCloser = Closer();
+		try
+		{
+			DevicePropertiesFrm oFrm = new DevicePropertiesFrm(null, oNode, sDeviceDn, Common.PATH_DEVICES);
+			weltedex.ui.component.SetAutoRegistration oReg = (weltedex.ui.component.SetAutoRegistration)typeof(DevicePropertiesFrm).GetField("m_oAutoRegistration", F).GetValue(oFrm);
+			oReg.m_tbAddress.disableFlag();	// as typed
+			oReg.Host = "";
+			typeof(DevicePropertiesFrm).GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			Assert.False(oLdap.getProperty(sDeviceDn).ContainsKey("apatIpAddress"));
+			Hashtable htTerminal = oLdap.getProperty(sTerminalDn);
+			Assert.True(htTerminal.ContainsKey("cmatAddressId") && !htTerminal.ContainsKey("cmatIp") && !htTerminal.ContainsKey("cmatUserInputIp"));
+		}
+		finally
+		{
+			oCloser.Stop();
+			oLdap.deleteEntry(sDeviceDn);
+			oLdap.deleteEntry(sTerminalDn);
+		}
+	}
 	// an end-user terminal added from the Terminals list makes its user, number, terminal and device
 	[Fact]
 	public void TerminalAddedFromTheTerminalListMakesItsUserNumberAndDevice()

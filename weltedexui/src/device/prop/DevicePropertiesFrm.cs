@@ -1412,7 +1412,7 @@ namespace weltedex.ui.device.prop
 					}
 
 					// ipv4 / ipv6
-					if( m_oAutoRegistration.Host.Length > 0 ) {
+					if( m_oAutoRegistration.Host.Length > 0 || m_oContentType == ContentType.ctModify ) {
 						string	sValue = m_oAutoRegistration.Host.Trim();
 						int		n = Common.IsValidIPAddress(sValue);
 						if (n == 4)
@@ -1681,6 +1681,8 @@ namespace weltedex.ui.device.prop
 				if(Common.isUpdateAttribute(m_oContentType, m_oAutoRegistration.m_tbAddress)) {
 					if(m_oAutoRegistration.Host.Length > 0) {
 						oExphoneHash.Add("apatIpAddress", new CAttribute("apatIpAddress", m_oAutoRegistration.Host.Trim(), false));
+					} else if(m_oContentType == ContentType.ctModify) {
+						oExphoneHash.Add("apatIpAddress", new CAttribute("apatIpAddress", LdapModificationType.amtDelete));
 					}
 				}
 
