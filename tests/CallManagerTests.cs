@@ -282,7 +282,8 @@ public class CallManagerTests
 		}
 	}
 
-	// deleting a hunt group that another group names as its next group keeps that group, without the reference
+	// deleting a hunt group that another group names (by its tag, not its number) as its next group keeps that group,
+	// without the reference; a group whose next group's tag merely ends in the deleted one's is left as it is
 	[Fact]
 	public void DeletedHuntGroupIsTakenOutOfTheGroupThatFollowsOnToIt()
 	{
@@ -294,13 +295,18 @@ public class CallManagerTests
 		Hashtable oAttrs = new Hashtable();
 		for (int i = 0; i < asHunt.Length; i += 2) oAttrs.Add(asHunt[i], new CAttribute(asHunt[i], asHunt[i + 1], false));
 		oAttrs["cmatTag"] = new CAttribute("cmatTag", sNext, true);
-		oAttrs["cmatAddressString"] = new CAttribute("cmatAddressString", sNext, true);
+		oAttrs["cmatAddressString"] = new CAttribute("cmatAddressString", "8" + sNext, true);
 		oAttrs["cmatHuntGroups"] = new CAttribute("cmatHuntGroups", sTag + "=0", false);
 		CLdapEntry oDeleted = oDs.Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", sNext, "cmocAddress", oAttrs);
 		oAttrs["cmatTag"] = new CAttribute("cmatTag", sTag, true);
 		oAttrs["cmatAddressString"] = new CAttribute("cmatAddressString", sTag, true);
 		oAttrs["cmatHuntGroups"] = new CAttribute("cmatHuntGroups", sTag + "=0&" + sNext + "=100", false);
 		CLdapEntry oKept = oDs.Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", sTag, "cmocAddress", oAttrs);
+		string sOther = (int.Parse(sTag) + 2).ToString();
+		oAttrs["cmatTag"] = new CAttribute("cmatTag", sOther, true);
+		oAttrs["cmatAddressString"] = new CAttribute("cmatAddressString", sOther, true);
+		oAttrs["cmatHuntGroups"] = new CAttribute("cmatHuntGroups", sTag + "=0&1" + sNext + "=100", false);
+		CLdapEntry oOther = oDs.Ldap.createCommonEntry(Common.PATH_HUNT_GROUP, "cmatTag", sOther, "cmocAddress", oAttrs);
 		try
 		{
 			HuntFrm oFrm = new HuntFrm(oNode);
@@ -314,9 +320,11 @@ public class CallManagerTests
 			oWindow.Close();
 			Assert.Null(Find(oNode, "(cmatTag=" + sNext + ")", Common.PATH_HUNT_GROUP));
 			Assert.Equal(sTag + "=0", Value(Find(oNode, "(cmatTag=" + sTag + ")", Common.PATH_HUNT_GROUP), "cmatHuntGroups"));
+			Assert.Equal(sTag + "=0&1" + sNext + "=100", Value(Find(oNode, "(cmatTag=" + sOther + ")", Common.PATH_HUNT_GROUP), "cmatHuntGroups"));
 		}
 		finally
 		{
+			oDs.Ldap.deleteEntry(oOther.getDn());
 			if (Find(oNode, "(cmatTag=" + sTag + ")", Common.PATH_HUNT_GROUP) != null) oDs.Ldap.deleteEntry(oKept.getDn());
 			if (Find(oNode, "(cmatTag=" + sNext + ")", Common.PATH_HUNT_GROUP) != null) oDs.Ldap.deleteEntry(oDeleted.getDn());
 		}

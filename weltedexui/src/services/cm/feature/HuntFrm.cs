@@ -276,7 +276,9 @@ namespace weltedex.ui.services.cm.feature
 						Hashtable huntProperty = ((DServer)m_oServerNode.DS).Ldap.getProperty(oMnmItem.Entry.getDn());
 
 						string sHuntNo = ((CAttribute)huntProperty["cmatAddressString"]).Value;
-						if (IsHuntInuse(sHuntNo))
+						// other groups name this one as their next group by its tag ("<tag>=100")
+						string sHuntTag = ((CAttribute)huntProperty["cmatTag"]).Value;
+						if (IsHuntInuse(sHuntTag))
 						{
 							DialogResult dResult;
 							if (!allowedToDelete)
@@ -323,9 +325,9 @@ namespace weltedex.ui.services.cm.feature
 								if(oMnmItem != null)
 				 				{
 									// Membership values are matched with wildcards around
-									// "<number>=100"; the number is escaped so characters like '*'
+									// "<tag>=100"; the tag is escaped so characters like '*'
 									// or '(' in it cannot change the filter.
-									string sSearch = "(&(cmatHuntGroups=*" + EscapeFilterValue(sHuntNo) + "=100*)(objectClass=cmocAddress))";
+									string sSearch = "(&(cmatHuntGroups=*" + EscapeFilterValue(sHuntTag) + "=100*)(objectClass=cmocAddress))";
 									ArrayList addressHGList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sSearch, Common.PATH_HUNT_GROUP);
 									for (int count_Hunt = 0; count_Hunt < addressHGList.Count; count_Hunt++)
 									{	
@@ -333,16 +335,17 @@ namespace weltedex.ui.services.cm.feature
 
 										// Removing Hunt Group Number From Address Hunt Groups
 										string sValue = ((CAttribute)entry.Attributes["cmatHuntGroups"]).Value;
-										// The search matched membership as "<number>=100" anywhere
-										// in the value, so the first occurrence of that text is
-										// taken as the entry to strip.
-										int nIndex = sValue.IndexOf(sHuntNo + "=100");
-										int nLen = (sHuntNo.Length + 5);
-										// Trailing text remains after "<number>=100", so the entry
+										// The search also matches a longer tag ending in this one
+										// ("1200=100" for 200), so the entry is looked up whole,
+										// between separators, and a value without it is left.
+										int nIndex = ("&" + sValue + "&").IndexOf("&" + sHuntTag + "=100&");
+										if (nIndex < 0) continue;
+										int nLen = (sHuntTag.Length + 5);
+										// Trailing text remains after "<tag>=100", so the entry
 										// plus the one separator character after it is removed;
-										// nLen is number length + 4 for "=100" + 1 for that
+										// nLen is tag length + 4 for "=100" + 1 for that
 										// separator. For "200" that is 8 characters.
-										if(sValue.Length > (nIndex + sHuntNo.Length +4))
+										if(sValue.Length > (nIndex + sHuntTag.Length +4))
 										{
 											sValue = sValue.Remove(nIndex, nLen);
 										}
@@ -549,10 +552,14 @@ namespace weltedex.ui.services.cm.feature
 			{
 				string sSearch = "(&(cmatHuntGroups=*" + EscapeFilterValue(sId) + "=100*)(objectClass=cmocAddress))";
 				ArrayList addressHGList = ((DServer)m_oServerNode.DS).Ldap.searchDirectory(sSearch, Common.PATH_HUNT_GROUP);
-				if(addressHGList.Count > 0)
+				for(int i = 0; i < addressHGList.Count; i++)
 				{
-					Debug.println(DebugView.DEBUG, "IsHuntInuse(): address Inuse..");
-					return true;
+					// the search also matches a longer tag ending in this one; the entry must be whole
+					if(("&" + ((CAttribute)((CLdapEntry)addressHGList[i]).Attributes["cmatHuntGroups"]).Value + "&").IndexOf("&" + sId + "=100&") != -1)
+					{
+						Debug.println(DebugView.DEBUG, "IsHuntInuse(): address Inuse..");
+						return true;
+					}
 				}
 				return false;
 			}
