@@ -208,6 +208,30 @@ public class DeviceTests
 		}
 	}
 
+	// an FTP password (auto-upgrade server) and an HTTP password (presence server) holding '=', stored in the props
+	// string as the dialogs write it, load back whole
+	[Fact]
+	public void ServerPasswordsHoldingAnEqualsSignLoadBackWhole()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sOu = oLdap.createOUEntry("ou=devices," + s_sBase, "pw" + Guid.NewGuid().ToString("N").Substring(0, 8)).getDn();
+		try
+		{
+			CLdapEntry oUpgrade = Create(oNode, sOu, "84", "apocDevice", "cn", "upgrade", "apatModelT", "9",
+				"apatProps", "server.type=1&server.url=http://127.0.0.1/&ftp.port=21&ftp.id=up&ftp.pw=a=b&ftp.passive=TRUE&http.auth=FALSE&enable=TRUE");
+			CLdapEntry oPresence = Create(oNode, sOu, "85", "apocDevice", "cn", "presence", "apatProps", "http.port=80&http.id=ps&http.pwd=c=d&http.auth=TRUE");
+			object oFrm = new weltedex.ui.device.prop.AutoUpgradeServerPropertiesFrm(null, oNode, oUpgrade.getDn());
+			Assert.Equal("a=b", ((System.Windows.Forms.Control)oFrm.GetType().GetField("tbUserPassword", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFrm)).Text);
+			oFrm = new weltedex.ui.device.prop.PresenceServerPropertiesFrm(null, oNode, oPresence.getDn());
+			Assert.Equal("c=d", ((System.Windows.Forms.Control)oFrm.GetType().GetField("tbHttpPassword", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFrm)).Text);
+		}
+		finally
+		{
+			oLdap.deleteEntry(sOu, true);
+		}
+	}
+
 	// a repeat condition covers its weekdays only in the chosen weeks (rows) of each month, up to its end day
 	[Fact]
 	public void RepeatConditionCoversTheChosenWeekdaysOfTheChosenWeeks()

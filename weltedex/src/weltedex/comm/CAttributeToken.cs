@@ -31,8 +31,8 @@ namespace weltedex.comm
 		}
 
 		/// <summary>
-		/// Blank items and items without a value separator are skipped. A repeated key, or calling
-		/// parse twice, keeps the last value.
+		/// Blank items and items without a value separator are skipped. An item is split at its
+		/// first value separator only. A repeated key, or calling parse twice, keeps the last value.
 		/// </summary>
 		public void parse(char sTokenSpliter, char sValueSpliter)
 		{
@@ -43,7 +43,7 @@ namespace weltedex.comm
 				{
 					continue;
 				}
-				string[] sSubToken = m_sToken[i].Split(sValueSpliter);
+				string[] sSubToken = m_sToken[i].Split(new char[] { sValueSpliter }, 2);
 				if(sSubToken.Length >= 2)
 				{
 					m_oTokenHash[sSubToken[0]] = sSubToken[1];

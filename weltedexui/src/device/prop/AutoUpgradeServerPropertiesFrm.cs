@@ -1228,8 +1228,8 @@ namespace weltedex.ui.device.prop
                     }
 
                     // The property string is "key=value" pairs joined by "&", read back by the
-                    // tokenizer in the loading constructor. A value that contains "&" or "=" would
-                    // therefore not read back as written.
+                    // tokenizer in the loading constructor, which splits each pair at its first "=".
+                    // A value that contains "&" would therefore not read back as written.
                     System.Text.StringBuilder s_props = new System.Text.StringBuilder();
                     if (rbMineTor.Checked)
                     {

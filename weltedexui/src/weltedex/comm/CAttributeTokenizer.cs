@@ -29,11 +29,11 @@ namespace weltedex.comm
 			Hashtable oHtbl = new Hashtable();
 			for (int i = 0; i < m_sToken.Length; i++)
 			{
-				string[] sToken = m_sToken[i].Split(char.Parse(sDelim));
+				string[] sToken = m_sToken[i].Split(new char[] { char.Parse(sDelim) }, 2);
 				if(sToken.Length < 2) continue;
 				// "a=1;b=2" with ';' and '=' gives {a:1, b:2}. A repeated key makes Hashtable.Add
-				// throw. A piece without the inner delimiter is skipped. Any text after a
-				// second inner delimiter is dropped.
+				// throw. A piece without the inner delimiter is skipped. A piece is split at its
+				// first inner delimiter only, so "k=a=b" gives k the value "a=b".
 				oHtbl.Add(sToken[0], sToken[1]);
 			}
 			return oHtbl;

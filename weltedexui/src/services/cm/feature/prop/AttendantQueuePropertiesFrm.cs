@@ -1975,9 +1975,8 @@ namespace weltedex.ui.services.cm.feature.prop
 
                     // Queue settings are serialized as one "key=value&key=value" string. The keys
                     // must match the ones the constructor reads back through CAttributeToken.
-                    // Values are appended raw, so a value containing '&' or '=' would split into
-                    // extra pairs. cmatProps is written only when one of the listed controls
-                    // changed.
+                    // Values are appended raw, so a value containing '&' would split into extra
+                    // pairs. cmatProps is written only when one of the listed controls changed.
                     StringBuilder sbProps = new StringBuilder();
                     sbProps.Append("name=").Append(tbName.Text);
                     sbProps.Append("&queue.size=").Append(nudQueueSize.Value);
