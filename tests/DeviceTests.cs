@@ -1,3 +1,4 @@
+extern alias wizard;
 using System;
 using System.Collections;
 using System.IO;
@@ -225,6 +226,9 @@ public class DeviceTests
 			Assert.Equal("a=b", ((System.Windows.Forms.Control)oFrm.GetType().GetField("tbUserPassword", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFrm)).Text);
 			oFrm = new weltedex.ui.device.prop.PresenceServerPropertiesFrm(null, oNode, oPresence.getDn());
 			Assert.Equal("c=d", ((System.Windows.Forms.Control)oFrm.GetType().GetField("tbHttpPassword", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFrm)).Text);
+			// cdr.exe and the wizard read the same device props with their own tokens
+			Assert.Equal("c=d", new cdr.comm.CAttributeToken("http.port=80&http.pwd=c=d").Name["http.pwd"]);
+			Assert.Equal("a=b", new wizard::weltedex.ui.comm.CAttributeToken("ftp.pw=a=b&server.url=x").Name["ftp.pw"]);
 		}
 		finally
 		{

@@ -58,9 +58,9 @@ namespace cdr.comm
 				{
 					continue;
 				}
-				// Only the first two pieces are used, so "k=a=b" stores "a" for k and drops the
-				// rest.
-				asValue = m_sToken[i].Split(sValueSpliter);
+				// A token is split at its first value separator only, so "k=a=b" stores "a=b"
+				// for k.
+				asValue = m_sToken[i].Split(new char[] { sValueSpliter }, 2);
 				// A token with no value separator, such as "flag", is left out of the table but
 				// stays in m_sToken.
 				if(asValue.Length<2)continue;

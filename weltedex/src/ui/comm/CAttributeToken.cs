@@ -44,10 +44,10 @@ namespace weltedex.ui.comm
 					continue;
 				}
 
-				string[] sValue = m_sToken[i].Split(sValueSpliter);
+				string[] sValue = m_sToken[i].Split(new char[] { sValueSpliter }, 2);
 
-				// A piece without the value separator is dropped silently. Anything after a second
-				// "=" is also lost. A repeated key keeps the last value.
+				// A piece without the value separator is dropped silently. A piece is split at its
+				// first "=" only. A repeated key keeps the last value.
 				if ( sValue.Length >= 2 )
 					m_oTokenHash[sValue[0]] = sValue[1];
 			}
