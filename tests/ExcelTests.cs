@@ -286,6 +286,39 @@ public class ExcelTests
 		Assert.Equal(new object[] { 1, 1, 1, 1, 1, 1 }, oDefaults.ToArray());
 	}
 
+	// a phone number sheet whose first row forwards unconditionally (the slash form) with the busy and no-answer cells
+	// empty: that number is stored with busy and no-answer forwarding off, and the next row is imported too
+	[Fact]
+	public void NumberForwardedUnconditionallyWithEmptyBusyCellIsImported()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		ArrayList oFirst = null, oSecond = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = "phone num";
+			oWS.Cells[1, 1] = "PhoneNum"; oWS.Cells[1, 2] = "FwdUnConditional"; oWS.Cells[1, 3] = "FwdBusy"; oWS.Cells[1, 4] = "FwdNoAnswer";
+			oWS.Cells[2, 1] = "8" + sTag; oWS.Cells[2, 2] = "TRUE/1234/-1/FALSE";
+			oWS.Cells[3, 1] = "6" + sTag;
+			Pick("new tags");
+			new weltedex.ui.util.excel.call.ImportCall(oNode).ImportAddress(oWB, oFrm);
+			oFirst = oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM);
+			oSecond = oDs.Ldap.searchDirectory("(cmatAddressString=6" + sTag + ")", Common.PATH_PHONE_NUM);
+		}, out oError);
+		foreach (string sNumber in new string[] { "8" + sTag, "6" + sTag })
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_PHONE_NUM)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal("all=TRUE/1234&all.ccid=&all.vmail=FALSE&busy=FALSE/&busy.ccid=&busy.vmail=FALSE&noanswer=FALSE/&noanswer.ccid=&noanswer.vmail=FALSE&noanswer.timeout.enable=FALSE&noanswer.timeout=10",
+			((CAttribute)((CLdapEntry)oFirst[0]).Attributes["cmatForwards"]).Value);
+		Assert.Single(oSecond.ToArray());
+	}
+
 	// a workbook whose phone number sheet holds one row, with its TagId
 	static Excel.Workbook PhoneNumSheet(ExcelExportImport oFrm, string sTag, string sNumber)
 	{

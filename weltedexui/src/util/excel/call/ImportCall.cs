@@ -4823,9 +4823,12 @@ namespace weltedex.ui.util.excel.call
             else 
             {
                 // From here on, each split cell must hold at least four fields, and the no-answer
-                // cell six. A shorter cell, including an empty one, makes the indexing below
-                // throw. ImportAddress catches that and reports it in a message box, so no later
-                // row of the sheet is imported.
+                // cell six. An empty cell stands for a disabled forward of that kind. A shorter
+                // non-empty cell makes the indexing below throw. ImportAddress catches that and
+                // reports it in a message box, so no later row of the sheet is imported.
+                if (sFwdUnConditinal == "") sFwdUnConditinal = "FALSE/-1/-1/FALSE";
+                if (sFwdBusy == "") sFwdBusy = "FALSE/-1/-1/FALSE";
+                if (sFwdNoAnswer == "") sFwdNoAnswer = "FALSE/-1/-1/FALSE/FALSE/10";
                 string[] sFwdUnConditinalArray  = sFwdUnConditinal.Split('/');
                 string[] sFwdBusyArray          = sFwdBusy.Split('/');
                 string[] sFwdNoAnswerArray      = sFwdNoAnswer.Split('/');
