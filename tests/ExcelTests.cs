@@ -319,6 +319,35 @@ public class ExcelTests
 		Assert.Single(oSecond.ToArray());
 	}
 
+	// a device group holding a unit named bell (as the bell unit is named under the devices) is exported without it
+	[Fact]
+	public void BellUnitInsideADeviceGroupIsNotExportedAsAGroup()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sName = "dg" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		string sGroup = oDs.Ldap.createOUEntry(Common.PATH_DEVICES, sName).getDn();
+		string sBell = oDs.Ldap.createOUEntry(sGroup, "bell").getDn();
+		string sSub = oDs.Ldap.createOUEntry(sGroup, "sub").getDn();
+		ArrayList oRows = new ArrayList();
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			new weltedex.ui.util.excel.device.ExportDevice(oNode).exportDeviceGroup(oWB, oFrm);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets["terminal group"];
+			for (int r = 2; ((Excel.Range)oWS.Cells[r, 1]).Value2 != null; r++)
+				if (Convert.ToString(((Excel.Range)oWS.Cells[r, 3]).Value2).StartsWith("\\" + sName))
+					oRows.Add(((Excel.Range)oWS.Cells[r, 1]).Value2);
+		}, out oError);
+		oDs.Ldap.deleteEntry(sSub);
+		oDs.Ldap.deleteEntry(sBell);
+		oDs.Ldap.deleteEntry(sGroup);
+		Assert.True(bDone, "the export did not finish");
+		Assert.Null(oError);
+		Assert.Equal(new object[] { "sub" }, oRows.ToArray());
+	}
+
 	// a workbook whose phone number sheet holds one row, with its TagId
 	static Excel.Workbook PhoneNumSheet(ExcelExportImport oFrm, string sTag, string sNumber)
 	{

@@ -640,9 +640,9 @@ namespace weltedex.ui.util.excel.device
 					{
 						string tempou = ((CAttribute) entry.Attributes["ou"]).Value;
 					
-						// This test is not the same as the top-level one. Any entry whose ou is
-						// not "devicepool" passes, whatever its type.
-						if( (entry.getEntryType() == 1 && tempou.CompareTo("bell") != 0) || 
+						// The same test as at the top level: a unit that is neither "bell" nor
+						// "devicepool".
+						if( (entry.getEntryType() == 1 && tempou.CompareTo("bell") != 0) && 
 							(tempou.ToLower().CompareTo("devicepool") != 0 ) )
 						{
 							nCount++;
