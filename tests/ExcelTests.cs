@@ -543,6 +543,35 @@ public class ExcelTests
 		Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes["mdatTag"]).Value, ((CAttribute)oBack["cmatMediaClusterId"]).Value);
 	}
 
+	// the same for a UMS cluster and its UMS profile
+	[Fact]
+	public void UmsProfileOfANewUmsClusterGetsThatClustersId()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "uc" + sTag;
+		string sProfile = oDs.Ldap.createCommonEntry(Common.PATH_UMS_PROFILES, "apatTag", sTag, "umocUmsProfile", Attributes("cn", sName)).getDn();
+		ArrayList oClusters = null;
+		Exception oError;
+		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		{
+			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+			oWS.Name = "ums cluster";
+			oWS.Cells[1, 1] = "Name"; oWS.Cells[1, 2] = "UMSServer";
+			oWS.Cells[2, 1] = sName; oWS.Cells[2, 2] = sTag;
+			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+			new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportUMSServerCluster(oWB, oFrm);
+			oClusters = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_UMS_PREFERENCE);
+		}, out oError);
+		Hashtable oBack = oDs.Ldap.getProperty(sProfile);
+		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_UMS_PREFERENCE)) oDs.Ldap.deleteEntry(oEntry.getDn());
+		oDs.Ldap.deleteEntry(sProfile);
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes["umatTag"]).Value, ((CAttribute)oBack["cmatUMSClusterId"]).Value);
+	}
+
 	// a terminal sheet whose first row has a number but a model the directory does not know (no ports): that row
 	// fails, and the next row still gets a terminal ID of its own, so its device is created
 	[Fact]

@@ -591,6 +591,7 @@ namespace weltedex.ui.util.excel.device
 
                     // A "default" name updates the existing entry at the current tag instead of
                     // creating a new one.
+                    string stClusterTagId = stTempTagId;
                     if (stName.CompareTo("default") == 0)
                     {
                         string stDn = "umatTag=" + stTempTagId + "," + Common.PATH_UMS_PREFERENCE;
@@ -617,9 +618,9 @@ namespace weltedex.ui.util.excel.device
                     //UMS Server Cluster Id update to UMS Profile
                     {
                         Hashtable htMediaProfileAttributes = new Hashtable();
-                        // The id is taken after any increment, so a newly added cluster passes the
-                        // next tag to its profiles.
-                        htMediaProfileAttributes.Add("cmatUMSClusterId", stTempTagId);
+                        // The profiles receive the tag of the cluster this row created or
+                        // updated; this also runs for the "default" row.
+                        htMediaProfileAttributes.Add("cmatUMSClusterId", stClusterTagId);
 
                         char[] trimChars = { ',' };
                         string[] sTargetAry = sbUMSList.ToString().Split(trimChars);
