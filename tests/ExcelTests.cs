@@ -572,6 +572,41 @@ public class ExcelTests
 		Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes["umatTag"]).Value, ((CAttribute)oBack["cmatUMSClusterId"]).Value);
 	}
 
+	// media and UMS cluster sheets imported with their tags kept: a row with its own TagId, then a row without; the
+	// second row takes a new tag, not the first row's, so both clusters are created
+	[Fact]
+	public void ClusterRowWithoutTagAfterOneWithTagIsImported()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		ArrayList oCounts = new ArrayList();
+		Exception oError = null;
+		bool bDone = true;
+		foreach (string sSheet in new string[] { "ms cluster", "ums cluster" })
+		{
+			string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "cl" + sTag;
+			string sPath = sSheet == "ms cluster" ? Common.PATH_MEDIA_PREFERENCE : Common.PATH_UMS_PREFERENCE;
+			if (bDone && oError == null) bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+			{
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+				oWS.Name = sSheet;
+				oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "Name"; oWS.Cells[1, 3] = "Desc";
+				oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sName + "a"; oWS.Cells[2, 3] = "a";
+				oWS.Cells[3, 2] = sName + "b"; oWS.Cells[3, 3] = "b";
+				Pick("keep the sheet's tags");
+				if (sSheet == "ms cluster") new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportMediaServerCluster(oWB, oFrm);
+				else new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportUMSServerCluster(oWB, oFrm);
+			}, out oError);
+			ArrayList oRows = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", sPath);
+			oCounts.Add(oRows.Count);
+			foreach (CLdapEntry oEntry in oRows) oDs.Ldap.deleteEntry(oEntry.getDn());
+		}
+		Assert.True(bDone, "the import did not finish (a message box is open)");
+		Assert.Null(oError);
+		Assert.Equal(new object[] { 2, 2 }, oCounts.ToArray());
+	}
+
 	// a terminal sheet whose first row has a number but a model the directory does not know (no ports): that row
 	// fails, and the next row still gets a terminal ID of its own, so its device is created
 	[Fact]
@@ -646,6 +681,60 @@ public class ExcelTests
 		Assert.True(bDone, "the import did not finish (a message box is open)");
 		Assert.Null(oError);
 		Assert.Equal(2, nDevices);
+	}
+
+	// each server sheet of the device imports (gatekeeper, proxy server, trunk, ...) imported with its tags kept, the
+	// stored highest device tag above the rows' own: a row without tags, a row with its own TagId, a row whose TagId
+	// lies just below that one, a row without tags; the last row takes a free tag (not the one after the row before
+	// it, nor the first row's), and the stored highest device tag stays the highest one written
+	[Fact]
+	public void DeviceRowWithoutTagAfterRowsWithLowerTagsGetsAFreeTag()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		Hashtable oDevices = oDs.Ldap.getProperty(Common.PATH_DEVICES), oTerminals = oDs.Ldap.getProperty(Common.PATH_TERMINALS);
+		ArrayList oBack = new ArrayList();
+		Exception oError = null;
+		bool bDone = true;
+		var oImports = new System.Collections.Generic.Dictionary<string, Action<weltedex.ui.util.excel.device.ImportDevice, Excel.Workbook, ExcelExportImport>>
+		{
+			{ "gate keeper", (d, w, f) => d.ImportGateKeeper(w, f) }, { "proxy server", (d, w, f) => d.ImportSIPProxyServer(w, f) },
+			{ "trunk", (d, w, f) => d.ImportTrunk(w, f) }, { "ums server", (d, w, f) => d.ImportUMSServer(w, f) },
+			{ "soho media server", (d, w, f) => d.ImportIPNEXTSOHOMediaServer(w, f) }, { "soho ums server", (d, w, f) => d.ImportIPNEXTSOHOUMSServer(w, f) },
+			{ "soho mcu server", (d, w, f) => d.ImportIPNEXTSOHOMcuServer(w, f) }, { "soho presence server", (d, w, f) => d.ImportIPNEXTSOHOPresenceServer(w, f) },
+			{ "presence server", (d, w, f) => d.ImportPresenceServer(w, f) }, { "broadcast server", (d, w, f) => d.ImportBroadcastServer(w, f) },
+			{ "soho rtpproxy server", (d, w, f) => d.ImportIPNEXTSOHORTPProxyServer(w, f) },
+		};
+		foreach (string sSheet in oImports.Keys)
+		{
+			int nTag = 900000 + new Random().Next(99000);
+			string sName = "dv" + nTag;
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Attributes("apatCurrentMaxId", (nTag + 50).ToString()));
+			if (bDone && oError == null) bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+			{
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+				oWS.Name = sSheet;
+				oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "Name";
+				oWS.Cells[2, 2] = sName + "a";
+				oWS.Cells[3, 1] = (nTag + 1).ToString(); oWS.Cells[3, 2] = sName + "b";
+				oWS.Cells[4, 1] = nTag.ToString(); oWS.Cells[4, 2] = sName + "c";
+				oWS.Cells[5, 2] = sName + "d";
+				Pick("keep the sheet's tags");
+				oImports[sSheet](new weltedex.ui.util.excel.device.ImportDevice(oNode), oWB, oFrm);
+			}, out oError);
+			int nMax = 0;
+			ArrayList oRows = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES);
+			foreach (CLdapEntry oEntry in oRows) nMax = Math.Max(nMax, int.Parse(((CAttribute)oEntry.Attributes["apatTag"]).Value));
+			oBack.Add(sSheet + " " + oRows.Count + " " + (((CAttribute)oDs.Ldap.getProperty(Common.PATH_DEVICES)["apatCurrentMaxId"]).Value == nMax.ToString()));
+			foreach (CLdapEntry oEntry in oRows) oDs.Ldap.deleteEntry(oEntry.getDn());
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "*)", Common.PATH_TRUNK_TERMINAL)) oDs.Ldap.deleteEntry(oEntry.getDn());
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Counters(oDevices));
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_TERMINALS, Counters(oTerminals));
+		}
+		Assert.True(bDone, "an import did not finish (a message box is open) after " + string.Join(", ", oBack.ToArray()));
+		Assert.Null(oError);
+		Assert.Equal(Array.ConvertAll(new ArrayList(oImports.Keys).ToArray(), o => o + " 4 True"), oBack.ToArray());
 	}
 
 	// an event configuration whose call log time span is unset (-1), exported to a sheet (an empty cell) and added back,

@@ -131,6 +131,7 @@ namespace weltedex.ui.util.excel.device
                 sCmatTag    = (oEntryCounter.MaxId + 1).ToString();
 
                 sCmatTerminalTag     = (oEntryCounter.TerminalMaxId + 1).ToString();
+                string sNextCmatTag = sCmatTag, sNextTerminalTag = sCmatTerminalTag;
 
                 int             nSvcTotalCount = oEntryCounter.TotalCount;
 
@@ -149,6 +150,8 @@ namespace weltedex.ui.util.excel.device
                     // reset here. Without the reset, a blank cell would inherit the previous row's
                     // value.
                     bIsUpdate             = false;
+                    sCmatTag              = sNextCmatTag;
+                    sCmatTerminalTag      = sNextTerminalTag;
                     sCmatOwnerName        = "";
                     sDescription          = "";
                     sH323StartMode        = "";
@@ -536,11 +539,11 @@ namespace weltedex.ui.util.excel.device
 
                     CLdapEntry ceDevice       = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry( Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", sCmatTag, objInfo, htDeviceAttribute_Extra);
                     nSvcTotalCount ++;
-                    // Tags advance after every row. When a row in update mode supplies its own
-                    // TagId or TerminalId, the next row without IDs continues from it plus one.
+                    // The next row without IDs takes the tags above every tag written so far: a
+                    // row's own TagId or TerminalId in update mode may lie below or above them.
                     {
-                        sCmatTag = ( int.Parse( sCmatTag ) + 1 ).ToString();
-                        sCmatTerminalTag = ( int.Parse( sCmatTerminalTag ) + 1 ).ToString();
+                        sNextCmatTag = Math.Max( int.Parse( sNextCmatTag ), int.Parse( sCmatTag ) + 1 ).ToString();
+                        sNextTerminalTag = Math.Max( int.Parse( sNextTerminalTag ), int.Parse( sCmatTerminalTag ) + 1 ).ToString();
                     }
 
                     oFrm.updateProgress("Data Import", "Gate Keeper", nRows - 1, (nLoop - 1), ceDevice.getDn());
@@ -548,14 +551,15 @@ namespace weltedex.ui.util.excel.device
 
                 if( oEntryCounter != null )
                 {
-                    // After N rows without explicit IDs, sCmatTag is MaxId + 1 + N. For example,
-                    // MaxId 10 and 3 rows leave sCmatTag at 14, and 12 is stored here. The
-                    // terminal tag from TerminalMaxId 20 reaches 24, and 23 is stored.
-                    oEntryCounter.MaxId = int.Parse(sCmatTag) - 2;
+                    // After N rows without explicit IDs, sNextCmatTag is MaxId + 1 + N. For
+                    // example, MaxId 10 and 3 rows leave it at 14, and 12 is set here, which
+                    // UpdateCountInfo raises to 13. The terminal tag from TerminalMaxId 20
+                    // reaches 24, and 23 is stored.
+                    oEntryCounter.MaxId = int.Parse(sNextCmatTag) - 2;
                     // nSvcTotalCount was raised once per row. With a start total of 50 and 3 rows
                     // it reaches 53, and 52 is stored here.
                     oEntryCounter.TotalCount = nSvcTotalCount - 1;
-                    oEntryCounter.TerminalMaxId = int.Parse(sCmatTerminalTag) - 1;
+                    oEntryCounter.TerminalMaxId = int.Parse(sNextTerminalTag) - 1;
                     oEntryCounter.UpdateCountInfo();
                 }
 

@@ -612,22 +612,18 @@ namespace weltedex.ui.util.excel.device
           htCAttrs.Clear();
           ((DServer)m_oServerNode.DS).Ldap.addProperty(oCTerminalResult.getDn(), htCAttrs);
 
-          // Ids advance only when they were generated rather than read from the row. Outside add
-          // mode, a row with no id cells starts again from the generated ids, not from a value
-          // taken from an earlier row.
-          if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsId)
+          // A row with no id cells takes the ids above every id written so far: ids read from
+          // a row outside add mode may lie below or above the generated ones.
           {
             int nMaxId = 0;
             nMaxId = int.Parse(sMaxId);
             nMaxId += 1;
-            sMaxId = nMaxId.ToString();
+            sNextMaxId = Math.Max(int.Parse(sNextMaxId), nMaxId).ToString();
 
             int nTerMaxId = 0;
             nTerMaxId = int.Parse(sTerMaxId);
             nTerMaxId += 1;
-            sTerMaxId = nTerMaxId.ToString();
-            sNextMaxId = sMaxId;
-            sNextTerMaxId = sTerMaxId;
+            sNextTerMaxId = Math.Max(int.Parse(sNextTerMaxId), nTerMaxId).ToString();
           }
 
           oFrm.updateProgress("Data Import", "Trunk", nLastRowNum, i - 1, oResult.getDn());
@@ -637,9 +633,9 @@ namespace weltedex.ui.util.excel.device
         // partway through the rows skips this update, because the exception leaves the loop.
         if (oOOEC != null)
         {
-          oOOEC.MaxId = int.Parse(sMaxId) - 2;
+          oOOEC.MaxId = int.Parse(sNextMaxId) - 2;
           oOOEC.TotalCount = nTotalCount - 1;
-          oOOEC.TerminalMaxId = int.Parse(sTerMaxId) - 1;
+          oOOEC.TerminalMaxId = int.Parse(sNextTerMaxId) - 1;
           oOOEC.UpdateCountInfo();
         }
 

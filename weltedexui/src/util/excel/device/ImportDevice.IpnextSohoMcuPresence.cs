@@ -51,6 +51,7 @@ namespace weltedex.ui.util.excel.device
                 // tag is MaxId+1.
                 OrganizationEntryCounter deviceCounter = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
                 string strLastId = (deviceCounter.MaxId + 1).ToString();
+                string strNextId = strLastId;
                 int iTotalCount = deviceCounter.TotalCount;
 
                 bool isModifyLastTag = false;
@@ -98,6 +99,7 @@ namespace weltedex.ui.util.excel.device
                     strDataVal = ExcelCommon.ConvertToStringArray(arrDataValue);
 
                     isModifyLastTag = false;
+                    strLastId = strNextId;
 
                     fieldTagId = "";
                     fieldName = "";
@@ -137,9 +139,8 @@ namespace weltedex.ui.util.excel.device
                             {
                                 case "TagId":
                                     // The TagId column is honoured only outside add mode. There it
-                                    // replaces the running tag for this row and for the rows after
-                                    // it. In add mode the cell is ignored and the tag comes from
-                                    // the counter.
+                                    // replaces the running tag for this row. In add mode the cell
+                                    // is ignored and the tag comes from the counter.
                                     if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD)
                                     {
                                         isModifyLastTag = true;
@@ -292,17 +293,17 @@ namespace weltedex.ui.util.excel.device
                     }
                     else
                     {
-                        // The next tag is one more than the tag just written. In non-add mode a
-                        // row with a TagId cell keeps that value as strLastId, so the next row
-                        // without a TagId continues from the sheet's number rather than from the
-                        // counter. int.Parse throws on a non-numeric TagId, and the outer catch
-                        // then ends the whole import.
+                        // One more than the tag just written. int.Parse throws on a non-numeric
+                        // TagId, and the outer catch then ends the whole import.
                         int iLastTag = int.Parse(strLastId);
                         iLastTag++;
                         strLastId = iLastTag.ToString();
                         
                         //Last TagId + 1
                     }
+                    // The next row without a TagId takes the tag above every tag written so far:
+                    // a row's own TagId in non-add mode may lie below or above it.
+                    strNextId = Math.Max(int.Parse(strNextId), int.Parse(strLastId)).ToString();
 
                     // Progress counts data rows only, so the total is nMaxRow-1 and row i is item
                     // i-1.
@@ -314,10 +315,8 @@ namespace weltedex.ui.util.excel.device
                     // The counter is written back from the running values. For example, with a
                     // stored MaxId of 10 and TotalCount of 5, the first row gets tag "11"; after
                     // two rows in add mode the next unused value is "13" and the total is 7, so
-                    // MaxId is set to 11 and TotalCount to 6. int.Parse throws if a TagId cell in
-                    // non-add mode left a non-numeric value here, and the outer catch then shows
-                    // the error without updating the counter.
-                    deviceCounter.MaxId = (int.Parse(strLastId)) - 2;
+                    // MaxId is set to 11 and TotalCount to 6.
+                    deviceCounter.MaxId = (int.Parse(strNextId)) - 2;
                     deviceCounter.TotalCount = iTotalCount - 1;
                     deviceCounter.UpdateCountInfo();
                 }
@@ -369,6 +368,7 @@ namespace weltedex.ui.util.excel.device
                 // The first tag is the stored MaxId+1 unless the sheet overrides it.
                 OrganizationEntryCounter deviceCounter = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
                 string strLastId = (deviceCounter.MaxId + 1).ToString();
+                string strNextId = strLastId;
                 int iTotalCount = deviceCounter.TotalCount;
                 bool isModifyLastTag = false;
 
@@ -414,6 +414,7 @@ namespace weltedex.ui.util.excel.device
                     strDataVal = ExcelCommon.ConvertToStringArray(arrDataValue);
 
                     isModifyLastTag = false;
+                    strLastId = strNextId;
 
                     fieldTagId = "";
                     fieldName = "";
@@ -608,6 +609,9 @@ namespace weltedex.ui.util.excel.device
                         
                         //Last TagId + 1
                     }
+                    // The next row without a TagId takes the tag above every tag written so far:
+                    // a row's own TagId in non-add mode may lie below or above it.
+                    strNextId = Math.Max(int.Parse(strNextId), int.Parse(strLastId)).ToString();
 
                     // Progress totals exclude the header row.
                     oFrm.updateProgress("Data Import", "Presence Server", nMaxRow - 1, i - 1, newEntry.getDn());
@@ -618,7 +622,7 @@ namespace weltedex.ui.util.excel.device
                     // Same write-back as the conference import: next unused tag minus 2 becomes
                     // MaxId, and the running total minus 1 becomes TotalCount. For example, MaxId
                     // 10 and two add-mode rows leave "13", so 11 is stored.
-                    deviceCounter.MaxId = (int.Parse(strLastId)) - 2;
+                    deviceCounter.MaxId = (int.Parse(strNextId)) - 2;
                     deviceCounter.TotalCount = iTotalCount - 1;
                     deviceCounter.UpdateCountInfo();
                 }

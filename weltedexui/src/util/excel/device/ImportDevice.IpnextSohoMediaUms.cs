@@ -306,9 +306,8 @@ namespace weltedex.ui.util.excel.device
 
                     count++;
 
-                    // The tag advances only when it came from the counter. A tag taken from the
-                    // sheet is used as given.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !setFromExcel)
+                    // The next row without a TagId takes the tag above every tag written so far: a
+                    // tag taken from the sheet may lie below or above the counter's.
                     {
                         int tagIdNum;
 
@@ -316,7 +315,7 @@ namespace weltedex.ui.util.excel.device
                         // import, and entries already created stay in the directory.
                         tagIdNum = int.Parse(tagId);
                         tagIdNum++;
-                        tagId = counterTagId = tagIdNum.ToString();
+                        counterTagId = Math.Max(int.Parse(counterTagId), tagIdNum).ToString();
                     }
 
                     // Progress is reported as records done out of rows-1. For example, sheet row 2
@@ -328,7 +327,7 @@ namespace weltedex.ui.util.excel.device
 				// leaves it as it was loaded.
 				if (cnt != null)
 				{
-					cnt.MaxId = int.Parse(tagId) - 2;
+					cnt.MaxId = int.Parse(counterTagId) - 2;
 					cnt.TotalCount = count - 1;
 					cnt.UpdateCountInfo();
 				}
@@ -614,14 +613,13 @@ namespace weltedex.ui.util.excel.device
 
                     count++;
 
-                    // Only counter-driven tags are advanced. Sheet tags are used as given.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !setFromExcel)
+                    // The next row without a TagId takes the tag above every tag written so far.
                     {
                         int tagIdNum;
 
                         tagIdNum = int.Parse(tagId);
                         tagIdNum++;
-                        tagId = counterTagId = tagIdNum.ToString();
+                        counterTagId = Math.Max(int.Parse(counterTagId), tagIdNum).ToString();
                     }
 
                     // Progress is reported as record i-1 out of rows-1.
@@ -631,7 +629,7 @@ namespace weltedex.ui.util.excel.device
 				// Counter written once after the loop and skipped entirely if any row throws.
 				if (cnt != null)
 				{
-					cnt.MaxId = int.Parse(tagId) - 2;
+					cnt.MaxId = int.Parse(counterTagId) - 2;
 					cnt.TotalCount = count - 1;
 					cnt.UpdateCountInfo();
 				}

@@ -88,6 +88,7 @@ namespace weltedex.ui.util.excel.device
                 // The starting cluster tag comes from the directory. It is parsed as an integer
                 // when a new cluster is added, so it must be numeric.
                 stTempTagId = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE), "(mdatTag=*)", "mdatTag");
+                string stNextTagId = stTempTagId;
 
                 // Row 1 is the header, so data starts at row 2 and the progress total is nRows -
                 // 1.
@@ -99,6 +100,7 @@ namespace weltedex.ui.util.excel.device
                     stAryData = ExcelCommon.ConvertToStringArray(oValueArray);
 
                     bIsEditRecord = false;
+                    stTempTagId = stNextTagId;
                     stName = "";
                     stDesc = "";
                     sbMSList.Remove(0, sbMSList.Length);
@@ -161,14 +163,12 @@ namespace weltedex.ui.util.excel.device
                         CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_MEDIA_PREFERENCE),
                             "mdatTag", stTempTagId, "mdocMediaCluster", htAttributes);
 
-                        // As with devices, the cluster tag advances only for rows that used a
-                        // generated tag, so the value after this step is the next free tag, not
-                        // the one just written.
-                        if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bIsEditRecord == false)
+                        // The next row without a TagId takes the tag above every tag written so
+                        // far: a row's own TagId outside add mode may lie below or above it.
                         {
                             int nVlaue = int.Parse(stTempTagId);
                             nVlaue++;
-                            stTempTagId = nVlaue.ToString();
+                            stNextTagId = Math.Max(int.Parse(stNextTagId), nVlaue).ToString();
                         }
 
 
@@ -434,17 +434,15 @@ namespace weltedex.ui.util.excel.device
                         "apatTag", stMaxTagId, classes, htAttributes);
 
                     nCounter++;
-                    // The tag only advances when a new id was used. An edit row in a non-add mode
-                    // keeps its sheet TagId, and the next row without a TagId goes on from the
-                    // generated tags.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bIsEditRecord == false)
+                    // The next row without a TagId takes the tag above every tag written so far: an
+                    // edit row's own TagId in a non-add mode may lie below or above it.
                     {
                         // int.Parse throws on a non-numeric TagId from the sheet; the outer catch
                         // then ends the whole import and shows the error, leaving earlier rows
                         // written.
                         int nVlaue = int.Parse(stMaxTagId);
                         nVlaue++;
-                        stMaxTagId = stNextTagId = nVlaue.ToString();
+                        stNextTagId = Math.Max(int.Parse(stNextTagId), nVlaue).ToString();
                     }
 
                     oFrm.updateProgress("Data Import", "UMS Server", nRows - 1, i - 1, entry.getDn());
@@ -454,11 +452,11 @@ namespace weltedex.ui.util.excel.device
 
                 if (oComputerCounter != null)
                 {
-                    // The loop always leaves stMaxTagId one past the last tag it assigned, so
-                    // subtracting 2 gives a number one below the highest tag actually written.
-                    // Example: MaxId 40 gives a start of 41; two added rows use 41 and 42 and
-                    // leave 43; this stores 41.
-                    oComputerCounter.MaxId = int.Parse(stMaxTagId) - 2;
+                    // The loop leaves stNextTagId one past the highest tag written, and
+                    // UpdateCountInfo adds one to what is set here. Example: MaxId 40 gives a
+                    // start of 41; two added rows use 41 and 42 and leave 43; 41 is set and 42
+                    // stored.
+                    oComputerCounter.MaxId = int.Parse(stNextTagId) - 2;
                     // nCounter starts at TotalCount and gains one for every row, edits included,
                     // so this stores the starting count plus the row count minus one. Example:
                     // TotalCount 10 and three rows give 12.
@@ -542,6 +540,7 @@ namespace weltedex.ui.util.excel.device
 
                 string stTempTagId = "";
                 stTempTagId = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_UMS_PREFERENCE), "(umatTag=*)", "umatTag");
+                string stNextTagId = stTempTagId;
 
                 for (int i = 2; i <= nRows; i++)
                 {
@@ -551,6 +550,7 @@ namespace weltedex.ui.util.excel.device
                     stAryData = ExcelCommon.ConvertToStringArray(oValueArray);
 
                     bIsEditRecord = false;
+                    stTempTagId = stNextTagId;
                     stName = "";
                     stDesc = "";
                     sbUMSList.Remove(0, sbUMSList.Length);
@@ -604,11 +604,10 @@ namespace weltedex.ui.util.excel.device
                         CLdapEntry entry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_UMS_PREFERENCE),
                             "umatTag", stTempTagId, "umocMailCluster", htAttributes);
 
-                        if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bIsEditRecord == false)
                         {
                             int nVlaue = int.Parse(stTempTagId);
                             nVlaue++;
-                            stTempTagId = nVlaue.ToString();
+                            stNextTagId = Math.Max(int.Parse(stNextTagId), nVlaue).ToString();
                         }
 
 

@@ -63,11 +63,13 @@ namespace weltedex.ui.util.excel.device
                 int totalCount;
                 string nextConferenceResourceTag;
                 nextTagId = (counter.MaxId + 1).ToString();
+                string freeTagId = nextTagId;
                 totalCount = counter.TotalCount;
                 // This is the starting conference resource tag, read from the existing cmatTag
-                // values under the resource path. It is replaced per row only by a TerminalId
+                // values under the resource path. It is replaced for a row only by a TerminalId
                 // outside add mode.
                 nextConferenceResourceTag = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_RESOURCE), "(cmatTag=*)", "cmatTag");
+                string freeConferenceResourceTag = nextConferenceResourceTag;
 
                 bool isUpdateMode = false;
                 string deviceName = "";
@@ -123,6 +125,8 @@ namespace weltedex.ui.util.excel.device
                     // outside the loop. Otherwise values from the previous row would carry into a
                     // row that leaves those cells blank.
                     isUpdateMode = false;
+                    nextTagId = freeTagId;
+                    nextConferenceResourceTag = freeConferenceResourceTag;
                     deviceName = "";
                     deviceDesc = "";
                     devicePool = "";
@@ -161,8 +165,8 @@ namespace weltedex.ui.util.excel.device
                                 case "TagId":
                                     // In add mode the TagId column is ignored and every row gets a
                                     // generated tag. In any other mode a non-empty TagId replaces
-                                    // the running tag for this row and later ones, and marks the
-                                    // row as an update.
+                                    // the running tag for this row, and marks the row as an
+                                    // update.
                                     if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD)
                                     {
                                         isUpdateMode = true;
@@ -172,8 +176,7 @@ namespace weltedex.ui.util.excel.device
 
                                 case "TerminalId":
                                     // A non-empty TerminalId, outside add mode, replaces the
-                                    // running conference resource tag, which still advances after
-                                    // use.
+                                    // running conference resource tag for this row.
                                     if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD)
                                     {
                                         nextConferenceResourceTag = values[x];
@@ -362,13 +365,13 @@ namespace weltedex.ui.util.excel.device
                     // this DN in cmatTerminalRef.
                     terminalDn = terminalEntry.getDn();
 
-                    // The tag moves on after every row, whether generated or read from the
-                    // sheet, so the next generated row gets the following number. For
-                    // example, tag 10001 becomes 10002.
+                    // The next row without a TerminalId takes the tag above every tag written
+                    // so far, whether generated or read from the sheet. For example, tag 10001
+                    // gives 10002.
                     {
                         int nextInt = int.Parse(nextConferenceResourceTag);
                         nextInt++;
-                        nextConferenceResourceTag = nextInt.ToString();
+                        freeConferenceResourceTag = Math.Max(int.Parse(freeConferenceResourceTag), nextInt).ToString();
                     }
 
                     ////////////////////////////
@@ -396,19 +399,19 @@ namespace weltedex.ui.util.excel.device
 
                     totalCount++;
 
-                    // This follows the same rule as the resource tag. A row whose TagId came from
-                    // the sheet also advances the running tag, so the next row without a TagId
-                    // gets the following number.
+                    // This follows the same rule as the resource tag: the next row without a
+                    // TagId takes the tag above every tag written so far, also after a TagId
+                    // taken from the sheet.
                     {
                         int nextInt = int.Parse(nextTagId);
                         nextInt++;
-                        nextTagId = nextInt.ToString();
+                        freeTagId = Math.Max(int.Parse(freeTagId), nextInt).ToString();
                     }
                 }
 
                 if (counter != null)
                 {
-                    counter.MaxId = int.Parse(nextTagId) - 2;
+                    counter.MaxId = int.Parse(freeTagId) - 2;
                     counter.TotalCount = totalCount - 1;
                     counter.UpdateCountInfo();
                 }
@@ -467,6 +470,7 @@ namespace weltedex.ui.util.excel.device
                 int totalCount;
 
                 nextTagId = (counter.MaxId + 1).ToString();
+                string freeTagId = nextTagId;
                 totalCount = counter.TotalCount;
 
                 bool isUpdateMode = false;
@@ -510,6 +514,7 @@ namespace weltedex.ui.util.excel.device
                     values = ExcelCommon.ConvertToStringArray(Values);
 
                     isUpdateMode = false;
+                    nextTagId = freeTagId;
                     deviceName = "";
                     deviceDesc = "";
                     deviceModel = "";
@@ -684,7 +689,7 @@ namespace weltedex.ui.util.excel.device
                     {
                         int nextInt = int.Parse(nextTagId);
                         nextInt++;
-                        nextTagId = nextInt.ToString();
+                        freeTagId = Math.Max(int.Parse(freeTagId), nextInt).ToString();
                     }
 
                     // The progress total is RowCount - 1 data rows, and i - 1 is the number of
@@ -698,7 +703,7 @@ namespace weltedex.ui.util.excel.device
 
                 if (counter != null)
                 {
-                    counter.MaxId = int.Parse(nextTagId) - 2;
+                    counter.MaxId = int.Parse(freeTagId) - 2;
                     counter.TotalCount = totalCount - 1;
                     counter.UpdateCountInfo();
                 }
@@ -755,6 +760,7 @@ namespace weltedex.ui.util.excel.device
                 int totalCount;
 
                 nextTagId = (counter.MaxId + 1).ToString();
+                string freeTagId = nextTagId;
                 totalCount = counter.TotalCount;
 
                 bool isUpdateMode = false;
@@ -794,6 +800,7 @@ namespace weltedex.ui.util.excel.device
                     values = ExcelCommon.ConvertToStringArray(Values);
 
                     isUpdateMode = false;
+                    nextTagId = freeTagId;
                     deviceName = "";
                     deviceDesc = "";
                     deviceModel = "";
@@ -934,12 +941,12 @@ namespace weltedex.ui.util.excel.device
 
                     totalCount++;
 
-                    // The tag advances by one per row, also after a tag taken from the sheet in
-                    // update mode.
+                    // The next row without a TagId takes the tag above every tag written so far,
+                    // also after a tag taken from the sheet in update mode.
                     {
                         int nextInt = int.Parse(nextTagId);
                         nextInt++;
-                        nextTagId = nextInt.ToString();
+                        freeTagId = Math.Max(int.Parse(freeTagId), nextInt).ToString();
                     }
 
                     // The progress counts are data rows. For a sheet with 11 used rows, the total
@@ -953,7 +960,7 @@ namespace weltedex.ui.util.excel.device
 
                 if (counter != null)
                 {
-                    counter.MaxId = int.Parse(nextTagId) - 2;
+                    counter.MaxId = int.Parse(freeTagId) - 2;
                     counter.TotalCount = totalCount - 1;
                     counter.UpdateCountInfo();
                 }

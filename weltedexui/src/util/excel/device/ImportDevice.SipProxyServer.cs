@@ -144,6 +144,7 @@ namespace weltedex.ui.util.excel.device
                                                         Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
                 sMaxId = (counter.MaxId + 1).ToString();
                 sTerminalMaxId = (counter.TerminalMaxId + 1).ToString();
+                string sNextMaxId = sMaxId, sNextTerminalMaxId = sTerminalMaxId;
                 int nTotalCount = counter.TotalCount;
 
                 //rows count
@@ -157,9 +158,11 @@ namespace weltedex.ui.util.excel.device
 
                     arrCol = ExcelCommon.ConvertToStringArray(arr);
                     // Every per-row field and table is reset so that values from the previous row
-                    // cannot leak into this one. sMaxId and sTerminalMaxId are deliberately kept,
-                    // because they carry the running ids.
+                    // cannot leak into this one. sMaxId and sTerminalMaxId start from the next
+                    // free ids.
                     bIsModify = false;
+                    sMaxId = sNextMaxId;
+                    sTerminalMaxId = sNextTerminalMaxId;
                     sName = "";
                     sDesc = "";
                     sDevicePool = "";
@@ -592,19 +595,19 @@ namespace weltedex.ui.util.excel.device
                                                                                     "apatTag", sMaxId, arrObject, htAttributeForModel);
                     nTotalCount++;
 
-                    // Ids advance after every row. A row carrying its own TagId or TerminalId in
-                    // non-add mode sets sMaxId or sTerminalMaxId to the value read from that row,
-                    // so later rows continue from it plus one, not from the counter.
+                    // The next row without ids takes the ids above every id written so far: a row
+                    // carrying its own TagId or TerminalId in non-add mode may lie below or above
+                    // them.
                     {
                         // Int32.Parse throws on a non-numeric TagId or TerminalId cell. The outer
                         // catch then stops the whole import after the rows already written.
                         int nValue = Int32.Parse(sMaxId);
                         nValue++;
-                        sMaxId = nValue.ToString();
+                        sNextMaxId = Math.Max(Int32.Parse(sNextMaxId), nValue).ToString();
 
                         int nValue2 = Int32.Parse(sTerminalMaxId);
                         nValue2++;
-                        sTerminalMaxId = nValue2.ToString();
+                        sNextTerminalMaxId = Math.Max(Int32.Parse(sNextTerminalMaxId), nValue2).ToString();
                     }
 
                     // Progress is reported as data rows done out of data rows total, leaving out
@@ -614,16 +617,17 @@ namespace weltedex.ui.util.excel.device
 
                 if (counter != null)
                 {
-                    // MaxId gets sMaxId minus 2 but TerminalMaxId gets sTerminalMaxId minus 1.
-                    // Both ids start one past their counters and rise together. After importing 3
-                    // new rows with MaxId 10 and TerminalMaxId 20, sMaxId is "14" and
-                    // sTerminalMaxId is "24". That sets MaxId 12, which UpdateCountInfo raises by
-                    // one and stores as 13, and TerminalMaxId 23, which it stores as it is.
-                    counter.MaxId = Int32.Parse(sMaxId) - 2;
+                    // MaxId gets sNextMaxId minus 2 but TerminalMaxId gets sNextTerminalMaxId
+                    // minus 1. Both ids start one past their counters and rise together. After
+                    // importing 3 new rows with MaxId 10 and TerminalMaxId 20, sNextMaxId is "14"
+                    // and sNextTerminalMaxId is "24". That sets MaxId 12, which UpdateCountInfo
+                    // raises by one and stores as 13, and TerminalMaxId 23, which it stores as it
+                    // is.
+                    counter.MaxId = Int32.Parse(sNextMaxId) - 2;
                     // nTotalCount was raised once per imported row. It is set less one, which
                     // UpdateCountInfo adds back when it stores the total.
                     counter.TotalCount = nTotalCount - 1;
-                    counter.TerminalMaxId = Int32.Parse(sTerminalMaxId) - 1;
+                    counter.TerminalMaxId = Int32.Parse(sNextTerminalMaxId) - 1;
                     counter.UpdateCountInfo();
                 }
 

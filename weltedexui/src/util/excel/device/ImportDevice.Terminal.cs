@@ -132,6 +132,7 @@ namespace weltedex.ui.util.excel.device
 			// 43.
 			string sCmTag = Convert.ToString(oOrgEntCounter.MaxId+1);  			
 			string sCmatTag = Convert.ToString(oOrgEntCounter.TerminalMaxId+1);	
+			string sNextCmTag = sCmTag, sNextCmatTag = sCmatTag;
 		
 			// Row 1 is the header, so data starts at row 2; nSRowNum - 1 is the number of data
 			// rows shown as the input count and used as the progress total.
@@ -152,6 +153,8 @@ namespace weltedex.ui.util.excel.device
 					// nIntCallMgrSigProtocol and nIntAutoReg are not reset, but each is only read
 					// right after it is assigned.
 					bIsAdd = false;
+					sCmTag = sNextCmTag;
+					sCmatTag = sNextCmatTag;
 
 					sDeviceName = "";		
 					sDeviceDesc = "";		
@@ -744,6 +747,7 @@ namespace weltedex.ui.util.excel.device
 						if(!bIsDevice && cmatTagList.Count > 0) {
 							CLdapEntry loCE=((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_TERMINAL), "cmatTag", sCmatTag, "cmocTerminal", _attrs);
 							lo_STagIdList.Add(int.Parse(sCmatTag));
+							sNextCmatTag = Math.Max(int.Parse(sNextCmatTag), int.Parse(sCmatTag) + 1).ToString();
 							System.Diagnostics.Trace.WriteLine("###### Terminal cmatTag=" + sCmatTag);
 	
 							// The terminal counter moves on only when it was generated here. IDs
@@ -857,6 +861,7 @@ namespace weltedex.ui.util.excel.device
 					if(!bIsDevice) {
 						CLdapEntry oEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(sContainerDn, "apatTag", sCmTag, strObjectClassName, htDeviceAttr);
 						System.Diagnostics.Trace.WriteLine("###### Device apatTag=" + sCmTag + ", cn=" + sDeviceName);
+						sNextCmTag = Math.Max(int.Parse(sNextCmTag), int.Parse(sCmTag) + 1).ToString();
 				
 						nSuccessDeviceCount++;
 						oFrm.m_oExlRstFrm.lbDevSuccVal.Text = nSuccessDeviceCount.ToString();

@@ -65,11 +65,13 @@ namespace weltedex.ui.util.excel.device
                 // start one above that maximum and are then handed out one per row.
                 OrganizationEntryCounter count = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
                 string devTagId = (count.MaxId + 1).ToString();
+                string freeTagId = devTagId;
                 int totalCnt = count.TotalCount;
 
                 // The starting tag for reference entries is read once from the directory. It is
                 // advanced alongside devTagId whenever devTagId is advanced.
                 string upgSvrTagId = ((DServer)m_oServerNode.DS).Ldap.getUid(Common.PATH_UPGRADE_SERVER, "(cmatTag=*)", "cmatTag");
+                string freeUpgSvrTagId = upgSvrTagId;
 
                 bool bFindExisted = false;
                 string strDeviceName = "", strDescription = "", strServerURL = "", strFTPPort = "",
@@ -96,6 +98,8 @@ namespace weltedex.ui.util.excel.device
                     strAryRowContent = ExcelCommon.ConvertToStringArray(arycontent);
 
                     bFindExisted = false;
+                    devTagId = freeTagId;
+                    upgSvrTagId = freeUpgSvrTagId;
                     strDeviceName = ""; strDescription = ""; strServerURL = ""; strFTPPort = "";
                     strFTPUserID = ""; strFTPUserPassword = ""; strDevicePool = ""; UpdateServerType = "";
                     strHTTPAuth = ""; strServerEnable = ""; strLocation = ""; strUpgradeInfo = "";
@@ -117,7 +121,7 @@ namespace weltedex.ui.util.excel.device
                             // All values should be exists.
                             case "TagId":
                                 // Outside add mode, a TagId cell makes the row update the entry
-                                // with that tag. The running counter continues from it.
+                                // with that tag.
                                 if (Common.EXCEL_MODE != Common.EXCEL_IMPORT_MODE_ADD)
                                 {
                                     bFindExisted = true;
@@ -305,28 +309,28 @@ namespace weltedex.ui.util.excel.device
 
                     ((DServer)m_oServerNode.DS).Ldap.setPropertyMultiValue(aEntry.getDn(), htCommands);
                     
-                    // Tags advance after every row, also after a row that named its own tag, so
-                    // the next new row gets the following numbers.
+                    // The next new row gets the tags above every tag written so far, also after a
+                    // row that named its own tag.
                     {
                         // int.Parse throws when a TagId cell is not numeric, and that ends the
                         // sheet through the outer catch.
                         int tagVal = int.Parse(devTagId);
                         tagVal++;
-                        devTagId = tagVal.ToString();
+                        freeTagId = Math.Max(int.Parse(freeTagId), tagVal).ToString();
 
                         int upgTagVal = int.Parse(upgSvrTagId);
                         upgTagVal++;
-                        upgSvrTagId = upgTagVal.ToString();
+                        freeUpgSvrTagId = Math.Max(int.Parse(freeUpgSvrTagId), upgTagVal).ToString();
                     }
                     oFrm.updateProgress("Data Import", "Upgrade Server", nMaxRows, i - 1, aEntry.getDn());
                 }
 
                 // The counter is written back from the final values. For example, with MaxId 10
-                // and two new rows, devTagId ends at 13, so 11 is stored. A starting total of 5
+                // and two new rows, freeTagId ends at 13, so 11 is set (12 stored). A starting total of 5
                 // grows to 7, and 6 is stored.
                 if (count != null)
                 {
-                    count.MaxId = int.Parse(devTagId) - 2;
+                    count.MaxId = int.Parse(freeTagId) - 2;
                     count.TotalCount = totalCnt - 1;
                     count.UpdateCountInfo();
                 }
@@ -381,6 +385,7 @@ namespace weltedex.ui.util.excel.device
 
                 OrganizationEntryCounter count = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true, false);
                 string devTagId = (count.MaxId + 1).ToString();
+                string freeTagId = devTagId;
                 int totalCnt = count.TotalCount;
 
                 bool bFindExisted = false;
@@ -400,6 +405,7 @@ namespace weltedex.ui.util.excel.device
                     strAryRowContent = ExcelCommon.ConvertToStringArray(arycontent);
 
                     bFindExisted = false;
+                    devTagId = freeTagId;
                     strName = ""; strDescription = ""; strDevicePool = "";
                     strModelName = ""; strVersion = ""; strIPAddress = ""; 
                     strLdapPort = ""; strUserID = ""; strPassword = "";
@@ -512,12 +518,12 @@ namespace weltedex.ui.util.excel.device
                     CLdapEntry aEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", devTagId, "apocDevice", htCommands);
                     totalCnt++;
 
-                    // Tags advance after every row, also after a row that named its own tag. A
-                    // non-numeric TagId throws at int.Parse.
+                    // The next new row gets the tag above every tag written so far, also after a
+                    // row that named its own tag. A non-numeric TagId throws at int.Parse.
                     {
                         int tagVal = int.Parse(devTagId);
                         tagVal++;
-                        devTagId = tagVal.ToString();
+                        freeTagId = Math.Max(int.Parse(freeTagId), tagVal).ToString();
                     }
                     oFrm.updateProgress("Data Import", "Remote Call Manager", nMaxRows, i - 1, aEntry.getDn());
                 }
@@ -526,7 +532,7 @@ namespace weltedex.ui.util.excel.device
                 // 11 and two rows give 11.
                 if (count != null)
                 {
-                    count.MaxId = int.Parse(devTagId) - 2;
+                    count.MaxId = int.Parse(freeTagId) - 2;
                     count.TotalCount = totalCnt - 1;
                     count.UpdateCountInfo();
                 }
@@ -581,6 +587,7 @@ namespace weltedex.ui.util.excel.device
 
                 OrganizationEntryCounter count = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
                 string devTagId = (count.MaxId + 1).ToString();
+                string freeTagId = devTagId;
                 int totalCnt = count.TotalCount;
 
                 bool bFindExisted = false;
@@ -604,6 +611,7 @@ namespace weltedex.ui.util.excel.device
                     strAryRowContent = ExcelCommon.ConvertToStringArray(arycontent);
 
                     bFindExisted = false;
+                    devTagId = freeTagId;
                     strName = ""; strDescription = ""; strDevicePool = "";
                     strModelName = ""; strVersion = ""; strIPAddress = ""; strControlPort = "";
                     strNetworkDomain = ""; strIsEnable = ""; strLocation = ""; strInService = "";
@@ -739,12 +747,12 @@ namespace weltedex.ui.util.excel.device
                     CLdapEntry aEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", devTagId, strObjectClasses, htCommands);
                     totalCnt++;
 
-                    // Tags advance after every row, also after one with its own TagId. A
-                    // non-numeric tag throws and ends the sheet.
+                    // The next new row gets the tag above every tag written so far, also after one
+                    // with its own TagId. A non-numeric tag throws and ends the sheet.
                     {
                         int tagVal = int.Parse(devTagId);
                         tagVal++;
-                        devTagId = tagVal.ToString();
+                        freeTagId = Math.Max(int.Parse(freeTagId), tagVal).ToString();
                     }
                     oFrm.updateProgress("Data Import", "Media Server", nMaxRows, i - 1, aEntry.getDn());
                 }
@@ -753,7 +761,7 @@ namespace weltedex.ui.util.excel.device
                 // the total minus 1.
                 if (count != null)
                 {
-                    count.MaxId = int.Parse(devTagId) - 2;
+                    count.MaxId = int.Parse(freeTagId) - 2;
                     count.TotalCount = totalCnt - 1;
                     count.UpdateCountInfo();
                 }

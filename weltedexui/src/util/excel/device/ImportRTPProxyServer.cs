@@ -50,6 +50,7 @@ namespace weltedex.ui.util.excel.device
 				string[] vItem = null;
 				OrganizationEntryCounter oOEC = new OrganizationEntryCounter(m_oServerNode, Function.fTerminal, OperationMode.omAdd, Common.PATH_DEVICES, true);
 				string sTagId = (oOEC.MaxId + 1).ToString();
+				string sFreeTagId = sTagId;
 				nTotalCnt = oOEC.TotalCount;
 
 				//Check Statement.....
@@ -83,6 +84,7 @@ namespace weltedex.ui.util.excel.device
 					vItem = ExcelCommon.ConvertToStringArray(oValues);
 
 					bIsUpdate = false;
+					sTagId = sFreeTagId;
 
 					sName = ""; sModel = ""; sDescription = ""; sIPAddress = ""; sIPv6Address = "";
 					sModelType = ""; sSignalingPort = ""; sDevicePoolName = ""; sLocationName = "";
@@ -239,14 +241,14 @@ namespace weltedex.ui.util.excel.device
 					CLdapEntry oCLdapEntry = ((DServer) m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_DEVICES), "apatTag", sTagId, vObjectClass, oHash);
 					nTotalCnt++;				
 
-                    // The tag advances after every row. A row that supplies its own TagId
-                    // in update mode sets sTagId to that value. The next generated tag then
-                    // continues from it plus one. For example, after row tag 50, the next
-                    // blank-TagId row gets 51.
+                    // The next blank-TagId row gets the tag above every tag written so far. A row
+                    // that supplies its own TagId in update mode sets sTagId to that value. For
+                    // example, after row tag 50 above the generated tags, the next blank-TagId
+                    // row gets 51.
                     {
                         int nMaxTagId = int.Parse(sTagId);
                         nMaxTagId++;
-                        sTagId = nMaxTagId.ToString();
+                        sFreeTagId = Math.Max(int.Parse(sFreeTagId), nMaxTagId).ToString();
                     }
 					
 					// The total is the number of data rows and the current index is 1-based. For
@@ -257,9 +259,9 @@ namespace weltedex.ui.util.excel.device
 				if (oOEC != null)
 				{
 					// Example: with a starting MaxId of 10, sTagId starts at 11. Three added rows
-					// use 11, 12 and 13 and leave sTagId at 14, so MaxId is set to 12, and
+					// use 11, 12 and 13 and leave sFreeTagId at 14, so MaxId is set to 12, and
 					// UpdateCountInfo adds one and stores 13.
-					oOEC.MaxId = int.Parse(sTagId) - 2;
+					oOEC.MaxId = int.Parse(sFreeTagId) - 2;
 					// nTotalCnt was raised once per imported row. For example, 5 existing entries
 					// plus 3 rows gives 8, which is set as 7 and stored as 8.
 					oOEC.TotalCount = nTotalCnt - 1;
