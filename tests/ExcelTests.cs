@@ -685,8 +685,9 @@ public class ExcelTests
 
 	// each server sheet of the device imports (gatekeeper, proxy server, trunk, ...) imported with its tags kept, the
 	// stored highest device tag above the rows' own: a row without tags, a row with its own TagId, a row whose TagId
-	// lies just below that one, a row without tags; the last row takes a free tag (not the one after the row before
-	// it, nor the first row's), and the stored highest device tag stays the highest one written
+	// lies just below that one, a row without tags, a row with a low TagId; the row without tags after the low ones
+	// takes a free tag (not the one after the row before it), and the stored highest device tag stays the highest
+	// one written (not the last row's)
 	[Fact]
 	public void DeviceRowWithoutTagAfterRowsWithLowerTagsGetsAFreeTag()
 	{
@@ -720,6 +721,7 @@ public class ExcelTests
 				oWS.Cells[3, 1] = (nTag + 1).ToString(); oWS.Cells[3, 2] = sName + "b";
 				oWS.Cells[4, 1] = nTag.ToString(); oWS.Cells[4, 2] = sName + "c";
 				oWS.Cells[5, 2] = sName + "d";
+				oWS.Cells[6, 1] = (nTag + 2).ToString(); oWS.Cells[6, 2] = sName + "e";
 				Pick("keep the sheet's tags");
 				oImports[sSheet](new weltedex.ui.util.excel.device.ImportDevice(oNode), oWB, oFrm);
 			}, out oError);
@@ -734,7 +736,7 @@ public class ExcelTests
 		}
 		Assert.True(bDone, "an import did not finish (a message box is open) after " + string.Join(", ", oBack.ToArray()));
 		Assert.Null(oError);
-		Assert.Equal(Array.ConvertAll(new ArrayList(oImports.Keys).ToArray(), o => o + " 4 True"), oBack.ToArray());
+		Assert.Equal(Array.ConvertAll(new ArrayList(oImports.Keys).ToArray(), o => o + " 5 True"), oBack.ToArray());
 	}
 
 	// an event configuration whose call log time span is unset (-1), exported to a sheet (an empty cell) and added back,
