@@ -782,6 +782,58 @@ public class ExcelTests
 		Assert.Equal(Array.ConvertAll(new ArrayList(oImports.Keys).ToArray(), o => o + " 5 True"), oBack.ToArray());
 	}
 
+	// call sheets that store the address counter (pickup group, park address pool, digit map) imported with their tags
+	// kept, the stored highest tag above the rows' own: a row without tags, a row with the tag the next row would get, a
+	// row with a lower TagId, a row without tags; the last row takes a free tag (not the second row's), and the stored
+	// highest tag stays the highest one written
+	[Fact]
+	public void CallRowWithoutTagAfterRowsWithOwnTagsGetsAFreeTag()
+	{
+		MenuNode oNode = Login();
+		DServer oDs = (DServer)oNode.DS;
+		Hashtable oAddresses = oDs.Ldap.getProperty(Common.PATH_ADDRESSES);
+		ArrayList oBack = new ArrayList();
+		Exception oError = null;
+		bool bDone = true;
+		var oImports = new System.Collections.Generic.Dictionary<string, string[]>
+		{
+			{ "pickup group", new string[] { "Name", Common.PATH_PICKUPGROUPS } },
+			{ "park address pool", new string[] { "Number", Common.PATH_PARK_POOL } },
+			{ "digit map", new string[] { "DigitPattern", Common.PATH_DIGIT_MAP } },
+		};
+		foreach (string sSheet in oImports.Keys)
+		{
+			string[] sIn = oImports[sSheet];
+			int nTag = 900000 + new Random().Next(99000);
+			string sName = "7" + nTag;
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_ADDRESSES, Attributes("apatCurrentMaxId", (nTag + 50).ToString()));
+			if (bDone && oError == null) bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+			{
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+				oWS.Name = sSheet;
+				oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = sIn[0]; oWS.Cells[1, 3] = "Desc";
+				oWS.Cells[2, 2] = sName + "1"; oWS.Cells[2, 3] = sName + "1";
+				oWS.Cells[3, 1] = (nTag + 52).ToString(); oWS.Cells[3, 2] = sName + "2"; oWS.Cells[3, 3] = sName + "2";
+				oWS.Cells[4, 1] = nTag.ToString(); oWS.Cells[4, 2] = sName + "3"; oWS.Cells[4, 3] = sName + "3";
+				oWS.Cells[5, 2] = sName + "4"; oWS.Cells[5, 3] = sName + "4";
+				Pick("keep the sheet's tags");
+				if (sSheet == "pickup group") new weltedex.ui.util.excel.call.ImportCall(oNode).importPickupGroup(oWB, oFrm);
+				else if (sSheet == "park address pool") new weltedex.ui.util.excel.call.ImportCall(oNode).importParkAddressPool(oWB, oFrm);
+				else new weltedex.ui.util.excel.call.ImportCall(oNode).importPhoneNumberDigitMap(oWB, oFrm);
+			}, out oError);
+			int nMax = 0;
+			ArrayList oRows = oDs.Ldap.searchDirectory("(description=" + sName + "*)", sIn[1]);
+			foreach (CLdapEntry oEntry in oRows) nMax = Math.Max(nMax, int.Parse(((CAttribute)oEntry.Attributes["cmatTag"]).Value));
+			oBack.Add(sSheet + " " + oRows.Count + " " + (((CAttribute)oDs.Ldap.getProperty(Common.PATH_ADDRESSES)["apatCurrentMaxId"]).Value == nMax.ToString()));
+			foreach (CLdapEntry oEntry in oRows) oDs.Ldap.deleteEntry(oEntry.getDn());
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_ADDRESSES, Counters(oAddresses));
+		}
+		Assert.True(bDone, "an import did not finish (a message box is open) after " + string.Join(", ", oBack.ToArray()));
+		Assert.Null(oError);
+		Assert.Equal(Array.ConvertAll(new ArrayList(oImports.Keys).ToArray(), o => o + " 4 True"), oBack.ToArray());
+	}
+
 	// an event configuration whose call log time span is unset (-1), exported to a sheet (an empty cell) and added back,
 	// keeps its log configuration and severities as they were
 	[Fact]

@@ -909,14 +909,12 @@ namespace weltedex.ui.util.excel.call
                     // nTotal counts each entry written by this method, on top of the counter's
                     // starting total.
                     nTotal++;
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
-
                         int tId = int.Parse(strId);
                         tId++;
-
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
                     oFrm.updateProgress("Data Import", "Routing Pattern", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -925,8 +923,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    // int.Parse throws if the last row set a non-numeric TagId.
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -1746,13 +1743,12 @@ namespace weltedex.ui.util.excel.call
                     CLdapEntry oLdapEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_TRANSLATION_PATTERN), "cmatTag", strId, "cmocAddress", htAttrs);
 
                     nTotal++;
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
                         int tId = int.Parse(strId);
                         tId++;
-
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
                     oFrm.updateProgress("Data Import", "Translation Pattern", nNumberOfUsedRows - 1, nIndex - 1, oLdapEntry.getDn());
 
@@ -1761,7 +1757,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if ( oAddrCounter != null )
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -3363,13 +3359,12 @@ namespace weltedex.ui.util.excel.call
                         // raw path is used here.
                         htLdapDN.Add(sCallerID, ("cmatTag=" + strId + "," + Common.PATH_HUNT_GROUP));
 
-                        if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                        // A row's own TagId outside add mode may lie above the generated tags, so the next
+                        // row without one takes the tag above every tag written so far.
                         {
                             int tId = int.Parse(strId);
                             tId++;
-
-                            strId = tId.ToString();
-                            strNextId = strId;
+                            strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                         }
                     }
                     catch (Exception e)
@@ -3382,7 +3377,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -3548,12 +3543,12 @@ namespace weltedex.ui.util.excel.call
 
                     // The tag advances even when the create failed, so a failed row uses up its
                     // tag.
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
                         Int32 iId = Int32.Parse(strId);
                         iId++;
-                        strId = iId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), iId).ToString();
                     }
                     oFrm.updateProgress("Set", PICKUP_GROUP, nNumberOfUsedRows - 1, nIndex - 1, sName);
 
@@ -3562,7 +3557,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -3707,14 +3702,12 @@ namespace weltedex.ui.util.excel.call
                         MessageBox.Show( e.StackTrace );
                     }
 
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
-
                         int tId = int.Parse(strId);
                         tId++;
-
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
                     oFrm.updateProgress("Set", PARK_ADDRESS_POOL, nNumberOfUsedRows - 1, nIndex - 1, sNumber);
 
@@ -3723,7 +3716,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -4096,12 +4089,12 @@ namespace weltedex.ui.util.excel.call
                         MessageBox.Show( e.StackTrace );
                     }
 
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
                         int tId = int.Parse(strId);
                         tId++;
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
 
                     oFrm.updateProgress("Set", AUTO_ATTENDANT, nNumberOfUsedRows - 1, nIndex - 1, AUTO_ATTENDANT);
@@ -4110,7 +4103,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -4264,13 +4257,12 @@ namespace weltedex.ui.util.excel.call
                         MessageBox.Show( e.StackTrace );
                     }
 
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
-
                         int tId = int.Parse(strId);
                         tId++;
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
                     oFrm.updateProgress("Set", VOICE_MAIL, nNumberOfUsedRows - 1, nIndex - 1, VOICE_MAIL);
                 } //end of for loop
@@ -4278,7 +4270,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -4438,13 +4430,12 @@ namespace weltedex.ui.util.excel.call
                     
 
 
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
-
                         int tId = int.Parse(strId);
                         tId++;
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
                     oFrm.updateProgress("Set", IVR_SERVICE, nNumberOfUsedRows - 1, nIndex - 1, IVR_SERVICE);
                 } //end of for loop
@@ -4452,7 +4443,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }
@@ -4577,13 +4568,12 @@ namespace weltedex.ui.util.excel.call
                     }
 
 
-                    if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || !bIsExistAddress)
+                    // A row's own TagId outside add mode may lie above the generated tags, so the next
+                    // row without one takes the tag above every tag written so far.
                     {
-
                         int tId = int.Parse(strId);
                         tId++;
-                        strId = tId.ToString();
-                        strNextId = strId;
+                        strNextId = Math.Max(int.Parse(strNextId), tId).ToString();
                     }
                     oFrm.updateProgress("Set", "digit map", nNumberOfUsedRows - 1, nIndex - 1, sPattern);
                 } //end of for loop
@@ -4591,7 +4581,7 @@ namespace weltedex.ui.util.excel.call
                 // 작업 완료 후 엔트리 카운팅 업데이트
                 if (oAddrCounter != null)
                 {
-                    oAddrCounter.MaxId = int.Parse(strId) - 2;
+                    oAddrCounter.MaxId = int.Parse(strNextId) - 2;
                     oAddrCounter.TotalCount = nTotal - 1;
                     oAddrCounter.UpdateCountInfo();
                 }

@@ -587,23 +587,20 @@ namespace weltedex.ui.util.excel.conference
 
 						CLdapEntry oConfigEntry = null;
 						oConfigEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_ROOMS), "cmatTag", _strTag, "cmocConference", htConferenceNodeInfo);
-						// The room tag is only advanced when the row did not supply its own TagId,
-						// or in add mode; a row without a TagId after one with it takes the next
-						// generated tag.
-						if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bOrderFlag == false)	{
+						// A row's own TagId outside add mode may lie above the generated tags, so a
+						// row without one takes the tag above every room tag written so far.
+						{
 							int t = int.Parse(_strTag);
 							t++;
-							_strTag = _strNextTag = Convert.ToString(t);
+							_strNextTag = Convert.ToString(Math.Max(int.Parse(_strNextTag), t));
 						}
 
 						oConfigEntry = ((DServer)m_oServerNode.DS).Ldap.createCommonEntry(Common.GetSearchBaseDnText(Common.PATH_CONFERENCE_ADDRESS), "cmatTag", _strAddressTag, "cmocConfAddress", htAddressNodeInfo);
-						// Same rule for the address tag. ConfAddressId sets the tag but not
-						// bOrderFlag, so in update mode a ConfAddressId without a TagId is still
-						// followed by an increment.
-						if (Common.EXCEL_MODE == Common.EXCEL_IMPORT_MODE_ADD || bOrderFlag == false)	{
+						// Same rule for the address tag, which a ConfAddressId sets.
+						{
 							int t = int.Parse(_strAddressTag);
 							t++;
-							_strAddressTag = _strNextAddressTag = Convert.ToString(t);
+							_strNextAddressTag = Convert.ToString(Math.Max(int.Parse(_strNextAddressTag), t));
 						}
 						nAddressTotal++;
 					}
@@ -618,11 +615,11 @@ namespace weltedex.ui.util.excel.conference
 			}
 
 			if (oCounter != null)	{
-				// Tag counters are advanced after each create, so they end one past the last tag
-				// used; UpdateCountInfo adds one to both figures, so 2 and 1 are taken off here.
-				// Example: MaxId 40 gives first tag 41; after two rooms _strAddressTag is 43,
-				// MaxId is set to 41 and stored as 42, the last tag used.
-				oCounter.MaxId = int.Parse(_strAddressTag) - 2;
+				// The next address tag ends one past the highest tag written; UpdateCountInfo
+				// adds one to both figures, so 2 and 1 are taken off here.
+				// Example: MaxId 40 gives first tag 41; after two rooms _strNextAddressTag is 43,
+				// MaxId is set to 41 and stored as 42, the highest tag written.
+				oCounter.MaxId = int.Parse(_strNextAddressTag) - 2;
 				// nAddressTotal starts at TotalCount and grows by one per created room. This
 				// counter updates the tag only, so the total is not written.
 				oCounter.TotalCount = nAddressTotal - 1;
