@@ -96,8 +96,9 @@ public class WizardTests
 		Assert.ThrowsAny<Exception>(() => Common.ConnectFTPServer(Common.ID, "wrong"));
 	}
 
-	[Fact]
-	public void UpgradeFrom843MovesAddressesAndDevicePoolsAndLinksPhoneNumbersToUsers()
+	// runs the wizard's upgrade mode from data version sVersion on the seed plus sLdif in a slapd of its own, then
+	// hands a connection to that directory to oCheck
+	static void Upgrade(string sVersion, string sLdif, Action<weltedex.ldap.CManager> oCheck)
 	{
 		string sDir = TempDir();
 		int nPort = FreePort();
@@ -107,14 +108,14 @@ public class WizardTests
 			"pidfile " + sDir + "/slapd.pid\nmodulepath /usr/lib/ldap\nmoduleload back_mdb\naccess to * by users write by * read\n" +
 			"database mdb\nsuffix \"dc=minetor,dc=com\"\nrootdn \"cn=Manager,dc=minetor,dc=com\"\nrootpw secret\ndirectory " + sDir + "\n");
 		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/../../weltedexui/data/ldap/seed.ldif");
-		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/wizard/olddata.ldif");
+		Run("/usr/sbin/slapadd", "-q -f " + sConf + " -l " + Data + "/wizard/" + sLdif);
 		Run("/usr/sbin/slapd", "-f " + sConf + " -h ldap://127.0.0.1:" + nPort + "/");
 		try
 		{
 			Common.LDAP_PORT = nPort;
 			Common.LDAP_DN = "";
 			MForm.m_oVersionInformationFrm = new wizard::weltedex.ui.conf.VersionInformationFrm(null);
-			((ComboBox)typeof(wizard::weltedex.ui.conf.VersionInformationFrm).GetField("cbVersion", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MForm.m_oVersionInformationFrm)).Text = "8.43";
+			((ComboBox)typeof(wizard::weltedex.ui.conf.VersionInformationFrm).GetField("cbVersion", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(MForm.m_oVersionInformationFrm)).Text = sVersion;
 			new wizard::weltedex.ui.conf.InformationFrm(null).Show();
 			DateTime oUntil = DateTime.Now.AddSeconds(60);
 			while (!(Application.OpenForms[Application.OpenForms.Count - 1] is wizard::weltedex.ui.CompleteFrm) && DateTime.Now < oUntil)
@@ -124,6 +125,17 @@ public class WizardTests
 			Application.OpenForms[Application.OpenForms.Count - 1].Close();
 
 			weltedex.ldap.CManager oLdap = new weltedex.ldap.CManager("127.0.0.1", nPort.ToString(), "dc=minetor,dc=com", "cn=Manager,dc=minetor,dc=com", "secret", 15000);
+			oCheck(oLdap);
+			oLdap.Disconnect();
+		}
+		finally { Run("/bin/sh", "-c \"kill $(cat " + sDir + "/slapd.pid)\""); }
+	}
+
+	[Fact]
+	public void UpgradeFrom843MovesAddressesAndDevicePoolsAndLinksPhoneNumbersToUsers()
+	{
+		Upgrade("8.43", "olddata.ldif", delegate(weltedex.ldap.CManager oLdap)
+		{
 			string sAddresses = "ou=addresses,ou=domain,ou=APCM_C1,dc=minetor,dc=com";
 			Assert.Empty(oLdap.searchDirectory("(cmatTag=*)", sAddresses));
 			Assert.Single(oLdap.searchDirectory("(cmatTag=501)", "ou=route_pattern," + sAddresses));
@@ -133,8 +145,20 @@ public class WizardTests
 			Assert.Single(oLdap.searchDirectory("(apatTag=2)", "ou=devicepool,ou=common,dc=minetor,dc=com"));
 			Assert.Empty(oLdap.searchDirectory("(ou=devicepool)", "ou=devices,dc=minetor,dc=com"));
 			Assert.Empty(oLdap.searchDirectory("(|(ou=route_filter)(ou=centrexgroups))", "ou=APCM_C1,dc=minetor,dc=com"));
-			oLdap.Disconnect();
-		}
-		finally { Run("/bin/sh", "-c \"kill $(cat " + sDir + "/slapd.pid)\""); }
+		});
+	}
+
+	// 8.41 merges each user with its two profile entries into one new user, photo included
+	[Fact]
+	public void UpgradeFrom841MergesTheUsersProfilesAndKeepsThePhoto()
+	{
+		Upgrade("8.41", "olddata841.ldif", delegate(weltedex.ldap.CManager oLdap)
+		{
+			Hashtable oBob = oLdap.getProperty("cn=bob,ou=users,dc=minetor,dc=com");
+			Assert.Equal("1234", ((weltedex.ldap.CAttribute)oBob["cmatPin"]).Value);
+			Assert.Equal(new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 0x00, 0x10, 0x4A, 0x46, 0x49, 0x46, 0x00, 0x01, 0xFF, 0xD9 },
+				((weltedex.ldap.CAttribute)oBob["jpegPhoto"]).ByteValue);
+			Assert.Empty(oLdap.searchDirectory("(|(cn=bob_cm)(cn=bob_ms))", "ou=common,dc=minetor,dc=com"));
+		});
 	}
 }

@@ -567,6 +567,7 @@ namespace upgrade
 					if(description.CompareTo("") != 0) hashUserAttr.Add("description", new weltedex.ldap.CAttribute("description", description, true));
 					if(homePhone.CompareTo("") != 0) hashUserAttr.Add("homePhone", new weltedex.ldap.CAttribute("homePhone", homePhone, true));
 					if(mobile.CompareTo("") != 0) hashUserAttr.Add("mobile", new weltedex.ldap.CAttribute("mobile", mobile, true));
+					if(jpegPhoto.CompareTo("") != 0) hashUserAttr.Add("jpegPhoto", new weltedex.ldap.CAttribute("jpegPhoto", ((weltedex.ldap.CAttribute)oEntry.Attributes["jpegPhoto"]).ByteValue, true));
 					if(msatPhotoEncoded.CompareTo("") != 0) hashUserAttr.Add("msatPhotoEncoded", new weltedex.ldap.CAttribute("msatPhotoEncoded", msatPhotoEncoded, true));
 					if(apatDisplayOrder.CompareTo("") != 0) hashUserAttr.Add("apatDisplayOrder", new weltedex.ldap.CAttribute("apatDisplayOrder", apatDisplayOrder, true));
 
