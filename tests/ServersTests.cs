@@ -171,6 +171,62 @@ public class ServersTests
 		}
 	}
 
+	// one SSCP frame as the server sends it: the 57-byte header in network order, then the body
+	static byte[] Frame(int nType, int nCmd, int nKey, int nTotal, int nPage, string sBody)
+	{
+		byte[] abBody = Encoding.UTF8.GetBytes(sBody);
+		MemoryStream oFrame = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(oFrame);
+		w.Write((byte)0x51);
+		w.Write(System.Net.IPAddress.HostToNetworkOrder((short)2000));
+		w.Write(System.Net.IPAddress.HostToNetworkOrder((short)nType));
+		foreach (int n in new int[] { 7, nCmd, 1, nKey }) w.Write(System.Net.IPAddress.HostToNetworkOrder(n));
+		w.Write(System.Net.IPAddress.HostToNetworkOrder((short)nTotal));
+		w.Write(System.Net.IPAddress.HostToNetworkOrder((short)nPage));
+		foreach (int n in new int[] { 3, 4, 0, 0, 0, 0, 0, abBody.Length }) w.Write(System.Net.IPAddress.HostToNetworkOrder(n));
+		w.Write(abBody);
+		return oFrame.ToArray();
+	}
+
+	// the asynchronous session sends a notify as a NOTIFY frame, and parses and raises a notify the server
+	// sends in two pages
+	[Fact]
+	public void PsSessionSendsANotifyAndRaisesATwoPageNotify()
+	{
+		TcpListener oListener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+		oListener.Start();
+		SSCPPSSession oSession = new SSCPPSSession(SscpSessionType.stAsynchronous);
+		oSession.SscpDebugMessageReceived += delegate(string s) { };
+		ArrayList oEvents = ArrayList.Synchronized(new ArrayList());
+		oSession.PSEventManager.SessionEvent += delegate(int nCmd, int nType, uint nTarget, object oReq, object oArg, string sIp) { oEvents.Add(new object[] { nCmd, nType, nTarget, oArg }); };
+		oSession.InitializeSession("127.0.0.1", ((System.Net.IPEndPoint)oListener.LocalEndpoint).Port);
+		try
+		{
+			using (Socket oServer = oListener.AcceptSocket())
+			{
+				oServer.ReceiveTimeout = 5000;
+				string sNotify = "<SSCP><Notify name=\"UpdateUMSNotify\" id=\"5\"/></SSCP>";
+				oSession.NotifySend((int)Cmds.SSCP_UpdateUMSNotify, 5, 0, 0, sNotify);
+				byte[] abGot = new byte[57 + sNotify.Length];
+				for (int n = 0; n < abGot.Length; ) n += oServer.Receive(abGot, n, abGot.Length - n, SocketFlags.None);
+				Assert.Equal((short)CommandType.NOTIFY, System.Net.IPAddress.NetworkToHostOrder(BitConverter.ToInt16(abGot, 3)));
+				Assert.Equal(sNotify, Encoding.UTF8.GetString(abGot, 57, sNotify.Length));
+
+				string sAlarm = "<SSCP><Notify name=\"Alarm\"><Alarm t=\"1\" mi=\"10\" si=\"3\" l=\"2\" d=\"Alarm : trunk down\"/></Notify></SSCP>";
+				oServer.Send(Frame(2, 1701, 9, 2, 1, sAlarm.Substring(0, 30)));
+				oServer.Send(Frame(2, 1701, 9, 2, 2, sAlarm.Substring(30)));
+				object[] oAlarm = WaitFor(oEvents, 1701);
+				Assert.Equal((int)CommandType.NOTIFY, oAlarm[1]);
+				Assert.Equal("Alarm : trunk down", ((AlarmResult)oAlarm[3]).Description);
+			}
+		}
+		finally
+		{
+			oSession.CloseSession();
+			oListener.Stop();
+		}
+	}
+
 	static object[] WaitFor(ArrayList oEvents, int nCmd)
 	{
 		object oFound = null;

@@ -443,14 +443,13 @@ namespace weltedex.sscp.manager
 		}
 
 		/// <summary>
-		/// Only REQUEST, RESPONSE and ACK are dispatched. NOTIFY matches neither branch, so
-		/// NotifySend builds a message that this method does not send.
+		/// REQUEST and NOTIFY go out as request messages, RESPONSE and ACK as response messages.
 		/// </summary>
 		private void beginSendPacket(CommandType type, object packet)
 		{
 			try
 			{
-				if (type == CommandType.REQUEST)
+				if (type == CommandType.REQUEST || type == CommandType.NOTIFY)
 				{
 					SSCPRequestMsg requestMsg = (SSCPRequestMsg)packet;
 					requestMessageSend(requestMsg);
@@ -1082,14 +1081,17 @@ namespace weltedex.sscp.manager
 									targetbytes.Initialize( );
 									Array.Copy( BufMsg, 57, targetbytes, 0, length );
 									// addPacketPage returns true once every page for msgKey2 has
-									// arrived. The assembled string is then taken and the entry
-									// removed, so a reused key starts a fresh message.
+									// arrived. The assembled string is then taken, the entry
+									// removed, so a reused key starts a fresh message, and the
+									// string parsed like a single-page message.
 									bool bRet = m_oPacketPageManager.addPacketPage( msgKey2, currentPage, totalPage, targetbytes, length );
 									if( bRet == true )
 									{
 										str = string.Empty;
 										str = m_oPacketPageManager.GetMsgComplatePageBytes(msgKey2);
 										m_oPacketPageManager.RemovePagInfo(msgKey2);
+										XmlPSAdaptor adaptor = new XmlPSAdaptor(this);
+										adaptor.XmlParsing(str, m_serverIp, m_nSscpPort);
 									}
 								}
 								else
