@@ -73,6 +73,39 @@ public class LibraryTests
 		Assert.Equal("no such party", oResult.ReasonString);
 	}
 
+	// a record with a blank call id is dropped and the record after it is still read from its own start
+	[Fact]
+	public void ActiveCallListSkipsARecordWithABlankCallId()
+	{
+		TcpListener oListener = new TcpListener(IPAddress.Loopback, 0);
+		oListener.Start();
+		int nPort = ((IPEndPoint)oListener.LocalEndpoint).Port;
+		Thread oServer = new Thread(delegate()
+		{
+			using (TcpClient c = oListener.AcceptTcpClient())
+			{
+				NetworkStream ns = c.GetStream();
+				ns.Read(new byte[4096], 0, 4096);
+				byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\n\r\n<HTML><BODY>" +
+					"<TR><TD><TD>1000<TD>a<TD>2000<TD>b<TD>2024-01-01 10:00:00<TD>5<TD>G.711U<TD><TD>0" +
+					"<TR><TD>7<TD>1001<TD>alice<TD>2001<TD>bob<TD>2024-01-01 10:00:00<TD>9<TD>G.711U<TD><TD>0</BODY></HTML>");
+				ns.Write(reply, 0, reply.Length);
+			}
+		});
+		oServer.Start();
+		weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		http.CSocketMgr oMgr = new http.CSocketMgr("127.0.0.1", nPort, 8192, 5000, true, "admin", "pw");
+		System.Collections.ArrayList oCalls = oMgr.GetActiveCallList();
+		oServer.Join(5000);
+		oListener.Stop();
+		oMgr.Dispose();
+
+		http.CActiveCall oCall = (http.CActiveCall)Assert.Single(oCalls);
+		Assert.Equal(7, oCall.CallId);
+		Assert.Equal("1001", oCall.CallingPartyNumber);
+		Assert.Equal("bob", oCall.CalledPartyName);
+	}
+
 	[Fact]
 	public void DebugViewWritesTheDayLogWhenItsFlagIsOn()
 	{

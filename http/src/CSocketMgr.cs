@@ -276,10 +276,11 @@ namespace http
 						oDataList.Add(oUserInfo);
 					}
 					else if(nType == CMessageConstant.HTTPCLI_ACTIVE_CALL_LIST) {
-						// Records with a blank call id are dropped. The continue also skips the
-						// reset of i at the bottom of the loop.
+						// Records with a blank call id are dropped. i is reset as at the bottom of
+						// the loop, so the next record is read from its own start.
 						if(astrData[0].Trim().CompareTo("") == 0) 
 						{
+							i = j-4;
 							continue;
 						}
 
