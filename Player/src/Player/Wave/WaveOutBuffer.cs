@@ -17,7 +17,7 @@ namespace Player.Wave
 		public WaveOutBuffer NextBuffer;
 
 		private IntPtr waveOut;				// waveOutハンドル
-		private WaveNative.WaveHdr header;
+		private WaveNative.WaveHdr[] header = new WaveNative.WaveHdr[1];
 		private short[] headerData;
 		private GCHandle headerHandle;		// Header gc handle
 		private GCHandle headerDataHandle;	// HeaderData gc handle
@@ -58,15 +58,15 @@ namespace Player.Wave
 			waveOut = waveOutHandle;
 			headerHandle = GCHandle.Alloc(header, GCHandleType.Pinned);
 			// Set user data in header to a "GCHandle" to this class so it can be called later
-			header.dwUser = (IntPtr) GCHandle.Alloc(this);
+			header[0].dwUser = (IntPtr) GCHandle.Alloc(this);
 			
 			headerData = new short[size];
 			// Pinned so the address handed to the device stays fixed until Dispose frees it.
 			headerDataHandle = GCHandle.Alloc(headerData, GCHandleType.Pinned);		// GCHandleType.Pinnedでデータを固定する
-			header.lpData = headerDataHandle.AddrOfPinnedObject();
-			header.dwBufferLength = size;
+			header[0].lpData = headerDataHandle.AddrOfPinnedObject();
+			header[0].dwBufferLength = size;
 			
-			WaveOutHelper.Try(WaveNative.waveOutPrepareHeader(waveOut,ref header,Marshal.SizeOf(header)));
+			WaveOutHelper.Try(WaveNative.waveOutPrepareHeader(waveOut,ref header[0],Marshal.SizeOf(header[0])));
 		}
 		
 		~WaveOutBuffer()
@@ -76,8 +76,8 @@ namespace Player.Wave
 		
 		public void prepareHeader(int size)
 		{
-			header.dwBufferLength = size;
-			WaveOutHelper.Try(WaveNative.waveOutPrepareHeader(waveOut,ref header,Marshal.SizeOf(header)));
+			header[0].dwBufferLength = size;
+			WaveOutHelper.Try(WaveNative.waveOutPrepareHeader(waveOut,ref header[0],Marshal.SizeOf(header[0])));
 		}
 
 		/// <summary>
@@ -89,11 +89,11 @@ namespace Player.Wave
 			{
 				// Zeroing lpData marks the header as unprepared, so a second call, such as from
 				// the finalizer, skips this block.
-				if (header.lpData != IntPtr.Zero)
+				if (header[0].lpData != IntPtr.Zero)
 				{
-					WaveNative.waveOutUnprepareHeader(waveOut,ref header,Marshal.SizeOf(header));
+					WaveNative.waveOutUnprepareHeader(waveOut,ref header[0],Marshal.SizeOf(header[0]));
 					headerHandle.Free();
-					header.lpData = IntPtr.Zero;
+					header[0].lpData = IntPtr.Zero;
 				}
 				if (playEvent != null)
 				{
@@ -124,7 +124,7 @@ namespace Player.Wave
 		{
 			get
 			{
-					return header.dwBufferLength;
+					return header[0].dwBufferLength;
 			}
 		}
 		/// <summary>
@@ -134,7 +134,7 @@ namespace Player.Wave
 		{
 			get
 			{
-					return header.lpData;
+					return header[0].lpData;
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace Player.Wave
 				playEvent.Reset();
 				// waveOutWrite returns 0 on success; on failure playing stays false and WaitFor
 				// does not block.
-				playing = WaveNative.waveOutWrite(waveOut,ref header,Marshal.SizeOf(header))==0;
+				playing = WaveNative.waveOutWrite(waveOut,ref header[0],Marshal.SizeOf(header[0]))==0;
 				return playing;
 			}
 		}
