@@ -514,62 +514,40 @@ public class ExcelTests
 		Assert.Equal("384", oBands["Video_Bandwidth"]);
 	}
 
-	// a new media cluster added from the sheet with a media profile listed: the profile gets the id of that cluster
+	// a new media or UMS cluster added from the sheet with its profile listed: the profile gets the id of that cluster
 	[Fact]
-	public void MediaProfileOfANewMediaClusterGetsThatClustersId()
+	public void ProfileOfANewMediaOrUmsClusterGetsThatClustersId()
 	{
 		MenuNode oNode = Login();
 		DServer oDs = (DServer)oNode.DS;
-		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "mc" + sTag;
-		string sProfile = oDs.Ldap.createCommonEntry(Common.PATH_MEDIA_PROFILES, "apatTag", sTag, "mdocMediaProfile", Attributes("cn", sName)).getDn();
-		ArrayList oClusters = null;
-		Exception oError;
-		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		foreach (bool bMedia in new bool[] { true, false })
 		{
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = "ms cluster";
-			oWS.Cells[1, 1] = "Name"; oWS.Cells[1, 2] = "MediaServer";
-			oWS.Cells[2, 1] = sName; oWS.Cells[2, 2] = sTag;
-			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
-			new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportMediaServerCluster(oWB, oFrm);
-			oClusters = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_MEDIA_PREFERENCE);
-		}, out oError);
-		Hashtable oBack = oDs.Ldap.getProperty(sProfile);
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_MEDIA_PREFERENCE)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		oDs.Ldap.deleteEntry(sProfile);
-		Assert.True(bDone, "the import did not finish (a message box is open)");
-		Assert.Null(oError);
-		Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes["mdatTag"]).Value, ((CAttribute)oBack["cmatMediaClusterId"]).Value);
-	}
-
-	// the same for a UMS cluster and its UMS profile
-	[Fact]
-	public void UmsProfileOfANewUmsClusterGetsThatClustersId()
-	{
-		MenuNode oNode = Login();
-		DServer oDs = (DServer)oNode.DS;
-		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "uc" + sTag;
-		string sProfile = oDs.Ldap.createCommonEntry(Common.PATH_UMS_PROFILES, "apatTag", sTag, "umocUmsProfile", Attributes("cn", sName)).getDn();
-		ArrayList oClusters = null;
-		Exception oError;
-		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
-		{
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = "ums cluster";
-			oWS.Cells[1, 1] = "Name"; oWS.Cells[1, 2] = "UMSServer";
-			oWS.Cells[2, 1] = sName; oWS.Cells[2, 2] = sTag;
-			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
-			new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportUMSServerCluster(oWB, oFrm);
-			oClusters = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_UMS_PREFERENCE);
-		}, out oError);
-		Hashtable oBack = oDs.Ldap.getProperty(sProfile);
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_UMS_PREFERENCE)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		oDs.Ldap.deleteEntry(sProfile);
-		Assert.True(bDone, "the import did not finish (a message box is open)");
-		Assert.Null(oError);
-		Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes["umatTag"]).Value, ((CAttribute)oBack["cmatUMSClusterId"]).Value);
+			string sTag = (900000 + new Random().Next(99999)).ToString(), sName = (bMedia ? "mc" : "uc") + sTag;
+			string sPreference = bMedia ? Common.PATH_MEDIA_PREFERENCE : Common.PATH_UMS_PREFERENCE;
+			string sProfile = oDs.Ldap.createCommonEntry(bMedia ? Common.PATH_MEDIA_PROFILES : Common.PATH_UMS_PROFILES, "apatTag", sTag,
+				bMedia ? "mdocMediaProfile" : "umocUmsProfile", Attributes("cn", sName)).getDn();
+			ArrayList oClusters = null;
+			Exception oError;
+			bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+			{
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+				oWS.Name = bMedia ? "ms cluster" : "ums cluster";
+				oWS.Cells[1, 1] = "Name"; oWS.Cells[1, 2] = bMedia ? "MediaServer" : "UMSServer";
+				oWS.Cells[2, 1] = sName; oWS.Cells[2, 2] = sTag;
+				Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+				if (bMedia) new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportMediaServerCluster(oWB, oFrm);
+				else new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportUMSServerCluster(oWB, oFrm);
+				oClusters = oDs.Ldap.searchDirectory("(cn=" + sName + ")", sPreference);
+			}, out oError);
+			Hashtable oBack = oDs.Ldap.getProperty(sProfile);
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", sPreference)) oDs.Ldap.deleteEntry(oEntry.getDn());
+			oDs.Ldap.deleteEntry(sProfile);
+			Assert.True(bDone, "the import did not finish (a message box is open)");
+			Assert.Null(oError);
+			Assert.Equal(((CAttribute)((CLdapEntry)oClusters[0]).Attributes[bMedia ? "mdatTag" : "umatTag"]).Value,
+				((CAttribute)oBack[bMedia ? "cmatMediaClusterId" : "cmatUMSClusterId"]).Value);
+		}
 	}
 
 	// media and UMS cluster sheets imported with their tags kept: a row with its own TagId, then a row without; the

@@ -147,7 +147,6 @@ namespace weltedex.ui.util.excel.device
 
                     }
 
-                    string stClusterTagId = stTempTagId;
                     if (stName.CompareTo("default") == 0)
                     {
                         // A cluster named exactly "default" is not created. Its attributes are
@@ -180,7 +179,7 @@ namespace weltedex.ui.util.excel.device
                         Hashtable htMediaProfileAttributes = new Hashtable();
                         // The profiles receive the tag of the cluster this row created or
                         // updated; this also runs for the "default" row.
-                        htMediaProfileAttributes.Add("cmatMediaClusterId", stClusterTagId);
+                        htMediaProfileAttributes.Add("cmatMediaClusterId", stTempTagId);
 
                         char[] trimChars = { ',' };
                         // The MediaServer cell is split on commas, and each piece is used directly
@@ -591,7 +590,6 @@ namespace weltedex.ui.util.excel.device
 
                     // A "default" name updates the existing entry at the current tag instead of
                     // creating a new one.
-                    string stClusterTagId = stTempTagId;
                     if (stName.CompareTo("default") == 0)
                     {
                         string stDn = "umatTag=" + stTempTagId + "," + Common.PATH_UMS_PREFERENCE;
@@ -619,7 +617,7 @@ namespace weltedex.ui.util.excel.device
                         Hashtable htMediaProfileAttributes = new Hashtable();
                         // The profiles receive the tag of the cluster this row created or
                         // updated; this also runs for the "default" row.
-                        htMediaProfileAttributes.Add("cmatUMSClusterId", stClusterTagId);
+                        htMediaProfileAttributes.Add("cmatUMSClusterId", stTempTagId);
 
                         char[] trimChars = { ',' };
                         string[] sTargetAry = sbUMSList.ToString().Split(trimChars);
