@@ -585,90 +585,53 @@ public class ExcelTests
 		Assert.Equal(new object[] { 2, 2 }, oCounts.ToArray());
 	}
 
-	// a terminal sheet whose first row has a number but a model the directory does not know (no ports): that row
-	// fails, and the next row still gets a terminal ID of its own, so its device is created
+	// terminal sheets whose second row has no ids: after a first row of a model the directory does not know (no
+	// ports), which fails, and after a first row with its own TagId and TerminalId imported with the tags kept, the
+	// second row gets ids of its own, not the first row's, so its device is created
 	[Fact]
-	public void TerminalRowAfterOneOfAnUnknownModelGetsItsDevice()
+	public void TerminalRowAfterAFailedOrTaggedRowGetsItsDevice()
 	{
 		MenuNode oNode = Login();
 		DServer oDs = (DServer)oNode.DS;
-		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "tm" + sTag;
-		Hashtable oDevices = oDs.Ldap.getProperty(Common.PATH_DEVICES), oTerminals = oDs.Ldap.getProperty(Common.PATH_TERMINALS);
-		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1").getDn();
-		int nDevices = -1;
-		Exception oError;
-		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+		foreach (bool bTagged in new bool[] { false, true })
 		{
-			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
-			oFrm.htPhoneNum = new Hashtable();
-			oFrm.htPhoneNum.Add("8" + sTag, oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM)[0]);
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = "terminal";
-			oWS.Cells[1, 1] = "DeviceName"; oWS.Cells[1, 2] = "ModelName"; oWS.Cells[1, 3] = "PhoneNum";
-			oWS.Cells[2, 1] = sName + "a"; oWS.Cells[2, 2] = sName; oWS.Cells[2, 3] = "8" + sTag;
-			oWS.Cells[3, 1] = sName + "b"; oWS.Cells[3, 2] = "Gateway4"; oWS.Cells[3, 3] = "8" + sTag;
-			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
-			// the first row's error shows a message box: close it
-			System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
-			oCloser.Interval = 200;
-			oCloser.Tick += delegate { foreach (System.Windows.Forms.Form f in new ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal) f.Close(); };
-			oCloser.Start();
-			try { new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportTerminal(oWB, oFrm); }
-			finally { oCloser.Stop(); }
-			nDevices = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES).Count;
-		}, out oError);
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "*)", Common.PATH_TERMINAL)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		oDs.Ldap.deleteEntry(sPhone);
-		oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Counters(oDevices));
-		oDs.Ldap.setPropertyMultiValue(Common.PATH_TERMINALS, Counters(oTerminals));
-		Assert.True(bDone, "the import did not finish");
-		Assert.Null(oError);
-		Assert.Equal(1, nDevices);
-	}
-
-	// a terminal sheet imported with its tags kept: a row with its own TagId and TerminalId, then a row without; the
-	// second row takes new ids, not the first row's, so both devices are created
-	[Fact]
-	public void TerminalRowWithoutTagAfterOneWithTagGetsItsDevice()
-	{
-		MenuNode oNode = Login();
-		DServer oDs = (DServer)oNode.DS;
-		string sTag = (900000 + new Random().Next(99999)).ToString(), sName = "tt" + sTag;
-		Hashtable oDevices = oDs.Ldap.getProperty(Common.PATH_DEVICES), oTerminals = oDs.Ldap.getProperty(Common.PATH_TERMINALS);
-		string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1").getDn();
-		int nDevices = -1;
-		Exception oError;
-		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
-		{
-			oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
-			oFrm.htPhoneNum = new Hashtable();
-			oFrm.htPhoneNum.Add("8" + sTag, oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM)[0]);
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = "terminal";
-			oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "TerminalId"; oWS.Cells[1, 3] = "DeviceName"; oWS.Cells[1, 4] = "ModelName"; oWS.Cells[1, 5] = "PhoneNum";
-			oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sTag; oWS.Cells[2, 3] = sName + "a"; oWS.Cells[2, 4] = "Gateway4"; oWS.Cells[2, 5] = "8" + sTag;
-			oWS.Cells[3, 3] = sName + "b"; oWS.Cells[3, 4] = "Gateway4"; oWS.Cells[3, 5] = "8" + sTag;
-			Pick("keep the sheet's tags");
-			// a failed row shows a message box: close it
-			System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
-			oCloser.Interval = 200;
-			oCloser.Tick += delegate { foreach (System.Windows.Forms.Form f in new ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal) f.Close(); };
-			oCloser.Start();
-			try { new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportTerminal(oWB, oFrm); }
-			finally { oCloser.Stop(); }
-			nDevices = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES).Count;
-		}, out oError);
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "*)", Common.PATH_TERMINAL)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		oDs.Ldap.deleteEntry(sPhone);
-		oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Counters(oDevices));
-		oDs.Ldap.setPropertyMultiValue(Common.PATH_TERMINALS, Counters(oTerminals));
-		Assert.True(bDone, "the import did not finish");
-		Assert.Null(oError);
-		Assert.Equal(2, nDevices);
+			string sTag = (900000 + new Random().Next(99999)).ToString(), sName = (bTagged ? "tt" : "tm") + sTag;
+			Hashtable oDevices = oDs.Ldap.getProperty(Common.PATH_DEVICES), oTerminals = oDs.Ldap.getProperty(Common.PATH_TERMINALS);
+			string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1").getDn();
+			int nDevices = -1;
+			Exception oError;
+			bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
+			{
+				oFrm.m_oExlRstFrm = new ExcelImportResultFrm(oFrm, "");
+				oFrm.htPhoneNum = new Hashtable();
+				oFrm.htPhoneNum.Add("8" + sTag, oDs.Ldap.searchDirectory("(cmatAddressString=8" + sTag + ")", Common.PATH_PHONE_NUM)[0]);
+				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
+				Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
+				oWS.Name = "terminal";
+				oWS.Cells[1, 1] = "TagId"; oWS.Cells[1, 2] = "TerminalId"; oWS.Cells[1, 3] = "DeviceName"; oWS.Cells[1, 4] = "ModelName"; oWS.Cells[1, 5] = "PhoneNum";
+				if (bTagged) { oWS.Cells[2, 1] = sTag; oWS.Cells[2, 2] = sTag; }
+				oWS.Cells[2, 3] = sName + "a"; oWS.Cells[2, 4] = bTagged ? "Gateway4" : sName; oWS.Cells[2, 5] = "8" + sTag;
+				oWS.Cells[3, 3] = sName + "b"; oWS.Cells[3, 4] = "Gateway4"; oWS.Cells[3, 5] = "8" + sTag;
+				if (bTagged) Pick("keep the sheet's tags");
+				else Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
+				// a failed row shows a message box: close it
+				System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
+				oCloser.Interval = 200;
+				oCloser.Tick += delegate { foreach (System.Windows.Forms.Form f in new ArrayList(System.Windows.Forms.Application.OpenForms)) if (f.Modal) f.Close(); };
+				oCloser.Start();
+				try { new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportTerminal(oWB, oFrm); }
+				finally { oCloser.Stop(); }
+				nDevices = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES).Count;
+			}, out oError);
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES)) oDs.Ldap.deleteEntry(oEntry.getDn());
+			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "*)", Common.PATH_TERMINAL)) oDs.Ldap.deleteEntry(oEntry.getDn());
+			oDs.Ldap.deleteEntry(sPhone);
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Counters(oDevices));
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_TERMINALS, Counters(oTerminals));
+			Assert.True(bDone, "the import did not finish");
+			Assert.Null(oError);
+			Assert.Equal(bTagged ? 2 : 1, nDevices);
+		}
 	}
 
 	// a proxy server sheet imported with its tags kept: a row with its own TagId and TerminalId, then a row without;
