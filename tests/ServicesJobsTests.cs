@@ -428,10 +428,11 @@ public class ServicesJobsTests
 		}
 	}
 
-	// C17: the directory updater shown after its work is done, or has failed on a bad port, still reports and closes
+	// C17: the directory updater shown a while after it is made reports its end, done or failed on a bad port, and closes
 	[Fact]
 	public void PresenceUpdaterReportsAnEndReachedBeforeItIsShown()
 	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
 		foreach (string sPort in new string[] { "8088", "bad" })
 		{
 			weltedex.ui.services.messenger.monitoring.PresenceUpdaterDlg oDlg = new weltedex.ui.services.messenger.monitoring.PresenceUpdaterDlg(

@@ -163,9 +163,9 @@ namespace weltedex.ui.services.messenger.monitoring
 
 			this.Location = new Point(mx, my);
 
-			// Starts the worker once the form is loaded, so the handlers and position are already
-			// set and its window handle exists for the worker's reports.
-			this.Load += delegate { initProcess(); };
+			// Starts the worker once the form is shown, so the handlers and position are already
+			// set and its window handle is in place for the worker's reports.
+			this.Shown += delegate { initProcess(); };
 		}
 
 		private void initProcess()
