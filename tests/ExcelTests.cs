@@ -694,7 +694,7 @@ public class ExcelTests
 		{
 			int nTag = 900000 + new Random().Next(99000);
 			string sName = "dv" + nTag;
-			oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Attributes("apatCurrentMaxId", (nTag + 50).ToString(), "apatIsUpdateFlag", "FALSE"));	// unlocked: a lock an earlier refused or cancelled add left makes the import wait and count the highest tag afresh
+			oDs.Ldap.setPropertyMultiValue(Common.PATH_DEVICES, Attributes("apatCurrentMaxId", (nTag + 50).ToString(), "apatIsUpdateFlag", "FALSE"));	// unlocked: a lock an earlier job left (a refused add, an import that ends in a recount) makes the import wait and count the highest tag afresh
 			if (bDone && oError == null) bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 			{
 				Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
