@@ -100,11 +100,14 @@ public class ConsoleTests
 		oSettings.Load(Common.LDAP_SERVERS_FILENAME);
 		XmlNode oLdap = oSettings.SelectSingleNode("/smm/ldap-server");
 
-		// the checks run in the console's message loop, once Main's window has logged in
+		// the checks run in the console's message loop, once Main's window has logged in; Mono raises Idle on every thread
+		// that runs a message loop, so another test's window thread is let pass
 		Exception oError = null;
 		EventHandler oOpen = null;
+		Thread oConsole = Thread.CurrentThread;
 		oOpen = delegate
 		{
+			if (Thread.CurrentThread != oConsole) return;
 			Application.Idle -= oOpen;
 			try { Open(); } catch (Exception e) { oError = e; }
 		};
@@ -112,7 +115,7 @@ public class ConsoleTests
 		Common.DM = null;	// another test's
 		typeof(weltedex.ui.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[] {
 			oLdap["username"].InnerText, oLdap["password"].InnerText, oLdap["ip"].InnerText, oLdap["port"].InnerText, "dc=minetor,dc=com" } });
-		if (oError != null) throw oError;
+		if (oError != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(oError).Throw();	// with the stack of the check that failed
 	}
 
 	static void Open()
