@@ -276,6 +276,7 @@ namespace upgrade
 					apat_Tag = cn = apat_DevicePoolId = apat_LocationId = apat_IpAddress = 
 						apat_Model = apat_Props = apat_ModelT = value = "";
 					ArrayList vec = new ArrayList();
+					bool bDeleted = false;
 					
 					try
 					{
@@ -351,9 +352,10 @@ namespace upgrade
 						}
 							
 						// The old entry is deleted before the new ones are created, so an error
-						// after this point loses that device. The catch below only skips to the
-						// next one.
+						// after this point loses that device. The catch below rethrows it then, so
+						// the upgrade ends as failed; before it, the device is only skipped.
 						oLdap.deleteEntry(entry.getDn());
+						bDeleted = true;
 						
 						// super_classes
 						Hashtable hash_Super = new Hashtable();
@@ -378,12 +380,11 @@ namespace upgrade
 							"cmocDevice"};
 						oLdap.createCommonEntry(weltedex.comm.Common.PATH_DEVICES, "apatTag", apat_Tag, vec_ObjClass, hash_Reference);
 
-						// Tags are consumed only on success. The catch skips this line, so a
-						// failed device does not use up a tag.
+						// Tags are consumed only on success.
 						tag += 1;
 						m_sUpgradeProgressString = entry.getDn();
 					}
-					catch(Exception) {continue;}
+					catch(Exception e) {if(bDeleted) throw e; continue;}
 				}
 				Trace.WriteLine("########### prvUpgradeServer 끝 #############");
 			}
