@@ -96,9 +96,9 @@ public class WizardTests
 		Assert.ThrowsAny<Exception>(() => Common.ConnectFTPServer(Common.ID, "wrong"));
 	}
 
-	// runs the wizard's upgrade mode from data version sVersion on the seed plus sLdif in a slapd of its own, then
-	// hands a connection to that directory to oCheck
-	static void Upgrade(string sVersion, string sLdif, Action<weltedex.ldap.CManager> oCheck)
+	// runs the wizard's upgrade mode from data version sVersion on the seed plus sLdif in a slapd of its own, checks
+	// that it ends with eResult, then hands a connection to that directory to oCheck
+	static void Upgrade(string sVersion, string sLdif, ResultProcess eResult, Action<weltedex.ldap.CManager> oCheck)
 	{
 		string sDir = TempDir();
 		int nPort = FreePort();
@@ -121,7 +121,7 @@ public class WizardTests
 			while (!(Application.OpenForms[Application.OpenForms.Count - 1] is wizard::weltedex.ui.CompleteFrm) && DateTime.Now < oUntil)
 				Application.DoEvents();
 			Assert.True(DateTime.Now < oUntil, "the wizard stopped at " + Application.OpenForms[Application.OpenForms.Count - 1].Text);
-			Assert.Equal((int)ResultProcess.SUCCESS, Common.RESULT_PROCESS);
+			Assert.Equal((int)eResult, Common.RESULT_PROCESS);
 			Application.OpenForms[Application.OpenForms.Count - 1].Close();
 
 			weltedex.ldap.CManager oLdap = new weltedex.ldap.CManager("127.0.0.1", nPort.ToString(), "dc=minetor,dc=com", "cn=Manager,dc=minetor,dc=com", "secret", 15000);
@@ -134,7 +134,7 @@ public class WizardTests
 	[Fact]
 	public void UpgradeFrom843MovesAddressesAndDevicePoolsAndLinksPhoneNumbersToUsers()
 	{
-		Upgrade("8.43", "olddata.ldif", delegate(weltedex.ldap.CManager oLdap)
+		Upgrade("8.43", "olddata.ldif", ResultProcess.SUCCESS, delegate(weltedex.ldap.CManager oLdap)
 		{
 			string sAddresses = "ou=addresses,ou=domain,ou=APCM_C1,dc=minetor,dc=com";
 			Assert.Empty(oLdap.searchDirectory("(cmatTag=*)", sAddresses));
@@ -148,11 +148,19 @@ public class WizardTests
 		});
 	}
 
+	// an address the upgrade cannot link or move ends the wizard on Failed, not Completed
+	[Theory]
+	[InlineData("olddata843regt.ldif")]
+	public void UpgradeThatCannotLinkOrMoveAnAddressFails(string sLdif)
+	{
+		Upgrade("8.43", sLdif, ResultProcess.FAIL, delegate {});
+	}
+
 	// 8.41 merges each user with its two profile entries into one new user, photo included
 	[Fact]
 	public void UpgradeFrom841MergesTheUsersProfilesAndKeepsThePhoto()
 	{
-		Upgrade("8.41", "olddata841.ldif", delegate(weltedex.ldap.CManager oLdap)
+		Upgrade("8.41", "olddata841.ldif", ResultProcess.SUCCESS, delegate(weltedex.ldap.CManager oLdap)
 		{
 			Hashtable oBob = oLdap.getProperty("cn=bob,ou=users,dc=minetor,dc=com");
 			Assert.Equal("1234", ((weltedex.ldap.CAttribute)oBob["cmatPin"]).Value);

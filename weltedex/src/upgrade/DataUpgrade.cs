@@ -937,7 +937,7 @@ namespace upgrade
 
 		/// <summary>
 		/// Four passes over the moved address and terminal entries. Any exception ends the whole
-		/// method silently, and the remaining passes are skipped.
+		/// method and is rethrown, so the upgrade ends as failed.
 		/// </summary>
 		private static void prvAddAddress(weltedex.ldap.CManager oLdap)
 		{
@@ -988,7 +988,7 @@ namespace upgrade
 									filter = "(cmatTag=" + tag + ")";
 									// Takes the first match without checking the count. If a tag
 									// has no phone-number entry, an exception is thrown here and
-									// the catch below ends the rest of prvAddAddress.
+									// ends the rest of prvAddAddress and the upgrade.
 									ArrayList arrPhnList = oLdap.searchDirectory(filter, weltedex.comm.Common.PATH_PHONE_NUM);
 									weltedex.ldap.CLdapEntry phnEntry = (weltedex.ldap.CLdapEntry)arrPhnList[0];
 									Hashtable hashRegT = new Hashtable();
@@ -1076,7 +1076,10 @@ namespace upgrade
 				Trace.WriteLine("########### prvAddAddress 끝 #############");
 				
 			}
-			catch(Exception){}
+			catch(Exception e)
+			{
+				throw e;
+			}
 		}
 	
 		/// <summary>
