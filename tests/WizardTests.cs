@@ -151,6 +151,7 @@ public class WizardTests
 	// an address the upgrade cannot link or move ends the wizard on Failed, not Completed
 	[Theory]
 	[InlineData("olddata843regt.ldif")]
+	[InlineData("olddata843move.ldif")]
 	public void UpgradeThatCannotLinkOrMoveAnAddressFails(string sLdif)
 	{
 		Upgrade("8.43", sLdif, ResultProcess.FAIL, delegate {});

@@ -1266,11 +1266,11 @@ namespace upgrade
 						}
 					}
 
-					// Move Entry를 한다, 이동에 실패한 Entry는 Exception을 다시 Throw하지 않고,
-					// System.Diagnostics.Trace.WriteLine() 해서 콘솔에 디버그 스트링을 넘긴다.
+					// Move Entry를 한다, 이동에 실패한 Entry는 System.Diagnostics.Trace.WriteLine() 해서
+					// 콘솔에 디버그 스트링을 넘기고 Exception을 다시 Throw한다.
 					string oldDn = entry.getDn();
-					// A failed move is only traced. References are still rewritten to the new DN
-					// below, so they can point at an entry that was never moved.
+					// A failed move is traced and rethrown, so references are not rewritten to a
+					// DN the entry never reached, and the upgrade ends as failed.
 					try
 					{
 						oLdap.moveEntry(entry.getDn(), sNewPath, entry.getEntryType());
@@ -1280,6 +1280,7 @@ namespace upgrade
 						Trace.WriteLine("###############################################");
 						Trace.WriteLine("Exception : " + entry.getDn());
 						Trace.WriteLine("###############################################");
+						throw;
 					}
 
 					if (nMoveDnType == MOVE_DN_ADDRESS)
