@@ -408,9 +408,7 @@ namespace upgrade
 				// reuse one tag instead of creating duplicates.
 				Hashtable ht = new Hashtable();
 				string tag_PresGroup = oLdap.getUid(weltedex.comm.Common.PATH_PRESENCE_GROUPS, "(msatTag=*)", "msatTag");
-				// The search base here is a fixed string, not a PATH_ constant, so a directory
-				// under another suffix returns no users.
-				ArrayList vec_user = oLdap.searchAllDirectory("(|(objectClass=cmocUser)(objectClass=msocUser))", "ou=users, dc=minetor,dc=com");
+				ArrayList vec_user = oLdap.searchAllDirectory("(|(objectClass=cmocUser)(objectClass=msocUser))", weltedex.comm.Common.PATH_USERS);
 				for(int i=0; i<vec_user.Count; i++)
 				{
 					string cn = "";
@@ -2167,8 +2165,7 @@ namespace upgrade
 
 				// CM Integrate
 				sFilter = "(&(cmatMac=*)(objectClass=cmocCmProfile))";
-				// The CM profiles are read from a fixed base string, not a PATH_ constant.
-				ArrayList arrCM = oLdap.searchAllDirectory(sFilter, "ou=cm_profiles, ou=APCM_C1, dc=minetor,dc=com");
+				ArrayList arrCM = oLdap.searchAllDirectory(sFilter, "ou=cm_profiles, ou=APCM_C1, " + weltedex.comm.Common.DN_BASE);
 				
 				for(int i=0; i<arrCM.Count; i++)
 				{ 
