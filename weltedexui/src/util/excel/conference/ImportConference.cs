@@ -482,6 +482,13 @@ namespace weltedex.ui.util.excel.conference
 							// Six parts give class, media type, seat position and display name,
 							// with the media class taken from the running shared media class tag.
 							// A seventh part names a media class, which is looked up by name.
+							// Five parts lack the display name and four the seat position too;
+							// they take the short form's empty name and -1.
+							if( strArrUserAddress.Length < 6) {
+								string[] strArrFullAddress = { "", "", "", "", "-1", "" };
+								strArrUserAddress.CopyTo(strArrFullAddress, 0);
+								strArrUserAddress = strArrFullAddress;
+							}
 							if( strArrUserAddress.Length == 6) {
 								arrParticipants.Add("addr.id=" + strPartiAddress + "&addrNum=" + strArrUserAddress[1] + "&class=" + strArrUserAddress[2] + "&media.type=" + strArrUserAddress[3] + "&seat.pos=" + strArrUserAddress[4] + "&display.name=" + strArrUserAddress[5] + "&media.class=" + strMediaClassTag);
 							} else {
