@@ -617,7 +617,8 @@ public class ExcelTests
 
 	// terminal sheets whose second row has no ids: after a first row of a model the directory does not know (no
 	// ports), which fails, and after a first row with its own TagId and TerminalId imported with the tags kept, the
-	// second row gets ids of its own, not the first row's, so its device is created
+	// second row gets ids of its own, not the first row's, so its device is created; the sheet has no GroupPath, and
+	// the second row's terminal names that device (in the devices' default container) as its owner
 	[Fact]
 	public void TerminalRowAfterAFailedOrTaggedRowGetsItsDevice()
 	{
@@ -629,6 +630,7 @@ public class ExcelTests
 			Hashtable oDevices = oDs.Ldap.getProperty(Common.PATH_DEVICES), oTerminals = oDs.Ldap.getProperty(Common.PATH_TERMINALS);
 			string sPhone = Address(oDs, Common.PATH_PHONE_NUM, sTag, "cmatAddressString", "8" + sTag, "cmatAddressT", "5", "cmatAddrPoolId", "1").getDn();
 			int nDevices = -1;
+			string sDevice = null, sOwner = null;
 			Exception oError;
 			bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
 			{
@@ -652,6 +654,8 @@ public class ExcelTests
 				try { new weltedex.ui.util.excel.device.ImportDevice(oNode).ImportTerminal(oWB, oFrm); }
 				finally { oCloser.Stop(); }
 				nDevices = oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES).Count;
+				sDevice = ((CLdapEntry)oDs.Ldap.searchDirectory("(cn=" + sName + "b)", Common.PATH_DEVICES)[0]).getDn();
+				sOwner = ((CAttribute)((CLdapEntry)oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "b)", Common.PATH_TERMINAL)[0]).Attributes["cmatOwner"]).Value;
 			}, out oError);
 			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + "*)", Common.PATH_DEVICES)) oDs.Ldap.deleteEntry(oEntry.getDn());
 			foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatOwnerName=" + sName + "*)", Common.PATH_TERMINAL)) oDs.Ldap.deleteEntry(oEntry.getDn());
@@ -661,6 +665,7 @@ public class ExcelTests
 			Assert.True(bDone, "the import did not finish");
 			Assert.Null(oError);
 			Assert.Equal(bTagged ? 2 : 1, nDevices);
+			Assert.Equal(sDevice, sOwner);
 		}
 	}
 

@@ -198,7 +198,7 @@ namespace weltedex.ui.util.excel.device
 					arrPhoneNum = null;
 					arrDefaultPhoneNum = null;
 					sAddressPartition = null;
-					sDeviceDn = "";
+					sDeviceDn = Common.PATH_DEVICES;
 //** ----------------------------------------------------------------------------------------------                
 // Check NecessaryColumn null
 // 필수 컬럼을 null 체크  
