@@ -127,6 +127,51 @@ public class DeviceJobsTests
 			oLdap.deleteEntry(sAddressDn);
 		}
 	}
+	// a malicious call filter set back to none on a gatekeeper's modify is dropped from its terminal
+	[Fact]
+	public void GatekeeperMaliciousCallFilterSetToNoneOnModifyIsDropped()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		string sName = "gk" + Guid.NewGuid().ToString("N").Substring(0, 8);
+		string sTag = (900000 + new Random().Next(99999)).ToString();
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", sName));
+		string sFilterDn = oLdap.createCommonEntry(Common.PATH_MALICIOUS_CALL_FILTER, "cmatTag", sTag, "cmocMaliciousCallFilter", oAttrs).getDn();
+		Type t = typeof(GatekeeperPropertiesFrm);
+		Timer oCloser = Closer();
+		try
+		{
+			GatekeeperPropertiesFrm oFrm = new GatekeeperPropertiesFrm(null, oNode);
+			((CTextBox)t.GetField("m_tbDeviceName", F).GetValue(oFrm)).Text = sName;
+			((CTextBox)t.GetField("m_tbID", F).GetValue(oFrm)).Text = sName;
+			MnmItem oServer = new MnmItem(new string[] { "1", "127.0.0.34", "1719" });
+			oServer.Tag = "1";
+			((CListView)t.GetField("lvGkServerList", F).GetValue(oFrm)).Items.Add(oServer);
+			CComboBox cbFilter = (CComboBox)t.GetField("cbMaliciousCallFilter", F).GetValue(oFrm);
+			cbFilter.SelectedIndex = cbFilter.FindStringExact(sName);
+			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES)[0];
+			string sTerminalDn = ((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value;
+			Assert.Equal(sTag, ((CAttribute)oLdap.getProperty(sTerminalDn)["cmatMaliciousCallFilterId"]).Value);
+
+			oFrm = new GatekeeperPropertiesFrm(null, oNode, oDevice.getDn());
+			// N/A picked in the list, as a click picks it
+			typeof(ComboBox).GetMethod("SetSelectedIndex", F, null, new Type[] { typeof(int), typeof(bool) }, null).Invoke(t.GetField("cbMaliciousCallFilter", F).GetValue(oFrm), new object[] { 0, true });
+			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			Assert.False(oLdap.getProperty(sTerminalDn).ContainsKey("cmatMaliciousCallFilterId"));
+		}
+		finally
+		{
+			oCloser.Stop();
+			foreach (CLdapEntry oDevice in oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES))
+			{
+				oLdap.deleteEntry(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value);
+				oLdap.deleteEntry(oDevice.getDn());
+			}
+			oLdap.deleteEntry(sFilterDn);
+		}
+	}
 	// a device whose host field is cleared on modify loses its IP on the device entry and on its terminal
 	[Fact]
 	public void DeviceHostClearedOnModifyLeavesNoIp()

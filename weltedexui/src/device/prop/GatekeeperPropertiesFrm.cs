@@ -2564,6 +2564,12 @@ namespace weltedex.ui.device.prop
 						oMemberTer.Add("cmatAccessRuleId", new CAttribute("cmatAccessRuleId", LdapModificationType.amtDelete));
 				}
 
+				if (   this.cbMaliciousCallFilter.isChanged() && maliciousCallFilter.GetId() <= 0 )
+				{
+					if(!oMemberTer.ContainsKey("cmatMaliciousCallFilterId"))
+						oMemberTer.Add("cmatMaliciousCallFilterId", new CAttribute("cmatMaliciousCallFilterId", LdapModificationType.amtDelete));
+				}
+
 				if ( m_lvAliases.isChanged() && this.m_lvAliases.Items.Count <= 0 )
 				{
 					if(!oMemberTer.ContainsKey("cmatH323Alias"))
