@@ -235,6 +235,70 @@ public class UsersTests
 		}
 	}
 
+	// a backup's count of the device's files passes over the "." and ".." folders an FTP server may list, as the download does
+	[Fact]
+	public void BackupCountSkipsTheCurrentAndParentFolderEntries()
+	{
+		if (weltedex.debug.DebugView.Debug == null) weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		System.Net.Sockets.TcpListener oListener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		oListener.Start();
+		int nLists = 0;
+		System.Threading.Thread oServer = new System.Threading.Thread(delegate()
+		{
+			using (System.Net.Sockets.TcpClient c = oListener.AcceptTcpClient())
+			{
+				StreamReader r = new StreamReader(c.GetStream());
+				StreamWriter w = new StreamWriter(c.GetStream());
+				w.AutoFlush = true;
+				w.Write("220 ready\r\n");
+				System.Net.Sockets.TcpListener oData = null;
+				for (string sLine; (sLine = r.ReadLine()) != null; )
+				{
+					if (sLine.StartsWith("USER")) w.Write("331 password\r\n");
+					else if (sLine.StartsWith("PASS")) w.Write("230 in\r\n");
+					else if (sLine.StartsWith("CWD")) w.Write(nLists < 20 ? "250 ok\r\n" : "550 no\r\n");	// ends a count that loops
+					else if (sLine.StartsWith("PASV"))
+					{
+						oData = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+						oData.Start();
+						int nPort = ((System.Net.IPEndPoint)oData.LocalEndpoint).Port;
+						w.Write("227 passive (127,0,0,1," + nPort / 256 + "," + nPort % 256 + ")\r\n");
+					}
+					else if (sLine.StartsWith("LIST"))
+					{
+						nLists++;
+						w.Write("150 list\r\n");
+						using (System.Net.Sockets.TcpClient d = oData.AcceptTcpClient())
+						{
+							byte[] b = System.Text.Encoding.ASCII.GetBytes("drwxr-xr-x 2 0 0 4096 Jan 01 00:00 .\r\ndrwxr-xr-x 2 0 0 4096 Jan 01 00:00 ..\r\n" +
+								"-rw-r--r-- 1 0 0 5 Jan 01 00:00 project.lst\r\n");
+							d.GetStream().Write(b, 0, b.Length);
+						}
+						oData.Stop();
+						w.Write("226 done\r\n");
+					}
+					else w.Write("221 bye\r\n");
+				}
+			}
+		});
+		oServer.IsBackground = true;
+		oServer.Start();
+		FtpClient oFtp = new FtpClient("127.0.0.1", "pbxadmin", "router", 5, ((System.Net.IPEndPoint)oListener.LocalEndpoint).Port);
+		try
+		{
+			oFtp.Passive = true;
+			oFtp.Connect();
+			ProgressFrm oBackup = new ProgressFrm(0, Path.GetTempPath(), 0);
+			typeof(ProgressFrm).GetMethod("prvRemoteGetFileCount", F).Invoke(oBackup, new object[] { oFtp, "/hd/scenario" });
+			Assert.Equal(1, typeof(ProgressFrm).GetField("m_nTotalCount", F).GetValue(oBackup));
+		}
+		finally
+		{
+			oFtp.Disconnect(true);
+			oListener.Stop();
+		}
+	}
+
 	// a restore's upload step puts the chosen folder's files back under the device's root; one whose remove of the old
 	// directory data cannot reach the device's control port fails instead of going on
 	[Fact]

@@ -778,7 +778,7 @@ namespace weltedex.ui.util
                         {
                             sName = item.Name;                        
 
-                            if (prvCheckRemoteDirectory (sRemoteDir+"/"+sName, sRemoteDir))
+                            if (prvIsLocalEntryName(sName) && prvCheckRemoteDirectory (sRemoteDir+"/"+sName, sRemoteDir))
                             {
                                 prvRemoteGetFileCount (oFtp, sRemoteDir+"/"+sName);
                             }
