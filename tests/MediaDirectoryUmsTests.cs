@@ -442,6 +442,63 @@ public class MediaDirectoryUmsTests
 		}
 	}
 
+	// a package whose media file the media server's FTP refuses is not recorded as uploaded
+	[Fact]
+	public void PackageWhoseFileFailsToUploadIsNotRecorded()
+	{
+		MenuNode oNode = Login();
+		CManager oLdap = ((DServer)oNode.DS).Ldap;
+		int nTag = 900000 + new Random().Next(99999);
+		string sVersion = "9." + nTag;
+		Hashtable oAttrs = new Hashtable();
+		oAttrs.Add("cn", new CAttribute("cn", "mc" + nTag, false));
+		oAttrs.Add("mdatMSList", new CAttribute("mdatMSList", "1", false));
+		CLdapEntry oCluster = oLdap.createCommonEntry(Common.PATH_MEDIA_PREFERENCE, "mdatTag", nTag.ToString(), "mdocMediaCluster", oAttrs);
+		string sZip = Path.Combine(Path.GetTempPath(), "package" + nTag);
+		Directory.CreateDirectory(sZip);
+		File.WriteAllText(Path.Combine(sZip, "package_info.xml"),
+			"<PackageList><Package version=\"" + sVersion + "\" lang=\"2\" desc=\"d\" destributed=\"1\"><Announcement announ_id=\"" + nTag +
+			"\" lang=\"2\" announ_name=\"a\" filename=\"a.pma\" desc=\"d\" media_type=\"1\" /></Package></PackageList>");
+		File.WriteAllText(Path.Combine(sZip, "a.pma"), "pma");
+		string sDir = AppDomain.CurrentDomain.BaseDirectory;
+		while (!File.Exists(Path.Combine(sDir, "settings", "ldap-servers.xml"))) sDir = Path.GetDirectoryName(sDir);
+		sDir = Path.Combine(sDir, ".run", "ftp", "root", "hd", "minetor", "sys_announ", sVersion);
+		Directory.CreateDirectory(Path.Combine(sDir, "ENG", "a.pma"));	// a folder in the file's place: the server refuses the file
+		Connect(oNode, c => c.getRbtSscpConnection("127.0.0.1"));
+		weltedex.ui.media.announcement.PackageManagementFrm oPackages = new weltedex.ui.media.announcement.PackageManagementFrm(oNode);
+		oPackages.MaxPackageID = nTag;
+		weltedex.ui.media.announcement.Prop.PackageUploadFrm oFrm = new weltedex.ui.media.announcement.Prop.PackageUploadFrm(oPackages, oNode);
+		IntPtr h = oFrm.Handle;
+		System.Windows.Forms.Timer oCloser = new System.Windows.Forms.Timer();
+		oCloser.Interval = 200;
+		oCloser.Tick += delegate { foreach (Form f in new ArrayList(Application.OpenForms)) if (f.Modal) f.Close(); };
+		try
+		{
+			CheckedListBox cklbPrefs = (CheckedListBox)Field(oFrm, "cklbPrefs");
+			cklbPrefs.SetItemChecked(cklbPrefs.FindStringExact("mc" + nTag), true);
+			oFrm.GetType().GetField("m_sZipPath", F).SetValue(oFrm, sZip);
+			Assert.True(oFrm.LoadPackageXmlData());
+			ArrayList oPrefs = (ArrayList)Field(oFrm, "m_oPrefList");
+			oPrefs.Add("mc" + nTag);
+			oFrm.GetType().GetField("m_oClusterList", F).SetValue(oFrm, Common.GetMediaClusterList(oNode, oPrefs));
+			oFrm.GetType().GetField("m_oProgressTimer", F).SetValue(oFrm, new System.Timers.Timer(500));
+			oCloser.Start();
+			oFrm.GetType().GetMethod("FTPUpload", F).Invoke(oFrm, null);
+			Assert.Empty(oLdap.searchDirectory("(mdatPackVersion=" + sVersion + ")", Common.PATH_MEDIA_PACKAGE));
+		}
+		finally
+		{
+			oCloser.Stop();
+			foreach (CLdapEntry oEntry in oLdap.searchDirectory("(mdatPackVersion=" + sVersion + ")", Common.PATH_MEDIA_PACKAGE)) oLdap.deleteEntry(oEntry.getDn());
+			foreach (CLdapEntry oEntry in oLdap.searchDirectory("(mdatAnnounId=" + nTag + ")", Common.PATH_MEDIA_ANNOUNCEMENT)) oLdap.deleteEntry(oEntry.getDn());
+			oLdap.deleteEntry(oCluster.getDn());
+			((DServer)oNode.DS).SscpConnector.Dispose();
+			if (Directory.Exists(sZip)) Directory.Delete(sZip, true);
+			Directory.Delete(sDir, true);
+			if (!oFrm.IsDisposed) oFrm.Dispose();
+		}
+	}
+
 	// runs a handler with every message box it raises closed
 	static void Click(object o, string sHandler)
 	{

@@ -715,9 +715,11 @@ namespace weltedex.ui.media.announcement.Prop
                                                 System.Windows.Forms.MessageBox.Show(this, "Uploading canceled.",
                                                     "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                                 // A failed upload of one file shows a message and
-                                                // moves on to the next file. It does not abort the
-                                                // other files or the other clusters.
-                                                continue;
+                                                // stops the upload as a failed connect does, so the
+                                                // package is not recorded in the directory.
+                                                UploadStop();
+                                                lbProgressText.Text = " exception...";
+                                                return;
                                             }
 
                                         }
