@@ -378,7 +378,8 @@ public class MediaDirectoryUmsTests
 		Assert.NotEqual(ThreadState.Unstarted, ((Thread)Field(oFrm, "m_oFtpStart")).ThreadState);
 	}
 
-	// a package file of one package uploaded to two checked clusters of the seed's media server is recorded for both
+	// a package file of one package uploaded to two checked clusters of the seed's media server is recorded for both, the
+	// dialog changed on its window's thread
 	[Fact]
 	public void PackageOfOneFileIsRecordedForEveryCheckedCluster()
 	{
@@ -419,12 +420,22 @@ public class MediaDirectoryUmsTests
 			ArrayList oPrefs = (ArrayList)Field(oFrm, "m_oPrefList");
 			oPrefs.AddRange(sNames);
 			oFrm.GetType().GetField("m_oClusterList", F).SetValue(oFrm, Common.GetMediaClusterList(oNode, oPrefs));
-			oFrm.GetType().GetField("m_oProgressTimer", F).SetValue(oFrm, new System.Timers.Timer(500));
-			oFrm.GetType().GetMethod("FTPUpload", F).Invoke(oFrm, null);
+			// the upload's threads leave the dialog's changes to the window's thread
+			Thread oWindowThread = Thread.CurrentThread;
+			ArrayList oOffThread = ArrayList.Synchronized(new ArrayList());
+			foreach (string sControl in new string[] { "lbProgressText", "tbUpdateContents" })
+				((Control)Field(oFrm, sControl)).TextChanged += delegate { if (Thread.CurrentThread != oWindowThread) oOffThread.Add(sControl); };
+			((Control)Field(oFrm, "btnCancel")).EnabledChanged += delegate { if (Thread.CurrentThread != oWindowThread) oOffThread.Add("btnCancel"); };
 			oCloser.Start();
+			weltedex.sscp.manager.SSCPReadySendFile oReady = new weltedex.sscp.manager.SSCPReadySendFile("ReadySendFile", 0);
+			oReady.ResultId = 0;
+			oFrm.Event_SSCP_ReadySendFile(oReady, "127.0.0.1");	// the media server's reply starts the timer and the FTP thread
+			Thread oFtp = (Thread)Field(oFrm, "m_oFtpStart");
+			for (int i = 0; i < 200 && oFtp.IsAlive; i++, Thread.Sleep(50)) Application.DoEvents();
 			Application.DoEvents();
 			foreach (string sName in sNames)
 				Assert.Single(oLdap.searchDirectory("(&(mdatPackVersion=" + sVersion + ")(cmatMediaClusterId=" + sName.Substring(2) + "))", Common.PATH_MEDIA_PACKAGE));
+			Assert.Empty(oOffThread.ToArray());
 		}
 		finally
 		{

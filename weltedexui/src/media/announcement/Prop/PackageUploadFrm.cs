@@ -261,8 +261,8 @@ namespace weltedex.ui.media.announcement.Prop
             else
             {
                 System.Diagnostics.Trace.WriteLine("SSCP Ready Send File 실패! resultCode[" + oReadySendFile.ResultId + "]");
-                System.Windows.Forms.MessageBox.Show(this, "SSCP  Ready Send File failed!",
-                                "Send Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                OnFormThread(delegate { System.Windows.Forms.MessageBox.Show(this, "SSCP  Ready Send File failed!",
+                                "Send Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); });
             }
         }
 
@@ -282,7 +282,7 @@ namespace weltedex.ui.media.announcement.Prop
                 // ready-send reply.
                 if (m_nMediaSessionId == oCompleteSendFile.SessionID)
                 {
-                    lbProgressText.Text = " transcoding...";
+                    OnFormThread(delegate { lbProgressText.Text = " transcoding..."; });
 
                     m_nProgressCount = 0;
                     m_oProgressTimer.Stop();
@@ -300,8 +300,8 @@ namespace weltedex.ui.media.announcement.Prop
             else
             {
                 System.Diagnostics.Trace.WriteLine("SSCP Complete Send File 실패! resultCode[" + oCompleteSendFile.ResultId + "]");
-                System.Windows.Forms.MessageBox.Show(this, "SSCP Complete Send File failed!",
-                                "Send Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                OnFormThread(delegate { System.Windows.Forms.MessageBox.Show(this, "SSCP Complete Send File failed!",
+                                "Send Message", MessageBoxButtons.OK, MessageBoxIcon.Asterisk); });
             }
         }
 
@@ -319,7 +319,7 @@ namespace weltedex.ui.media.announcement.Prop
             // package with the server-given path, just as SetLdapData does for the FTP path.
             if (m_nMediaSessionId == oSSCPCompleteUploadNotify.SessionID)
             {
-                tbUpdateContents.Text = oSSCPCompleteUploadNotify.DisplayContent;
+                OnFormThread(delegate { tbUpdateContents.Text = oSSCPCompleteUploadNotify.DisplayContent; });
 
                 // m_nUploadCount chooses both the package and the cluster name. The cluster name
                 // comes from m_oPrefList, which holds the checked items in list order, so package
@@ -336,16 +336,18 @@ namespace weltedex.ui.media.announcement.Prop
                 int nNewPackageId = m_oFrame.MaxPackageID + 1;
                 ArrayList oAnnoIdList = UpdateLdapInfo(nNewPackageId.ToString(), oPackage, oSSCPCompleteUploadNotify.AnnoPath);
 
-                m_oFrame.ConfigPackageItem(iRowIndex.ToString(), (String)m_oPrefList[m_nUploadCount],
+                OnFormThread(delegate { m_oFrame.ConfigPackageItem(iRowIndex.ToString(), (String)m_oPrefList[m_nUploadCount],
                     nNewPackageId.ToString(), oPackage.Version, oPackage.Description,
                     oPackage.Language, DateTime.Now.ToString("yyyyMMdd HH:mm:ss"), oPackage.Destributed.ToString(),
-                    false, oAnnoIdList);
+                    false, oAnnoIdList); });
 
                 m_oFrame.MaxPackageID = nNewPackageId;
                 m_nUploadCount++;
 
                 if (m_nUploadCount == cklbPrefs.CheckedItems.Count)
                 {
+                    OnFormThread(delegate
+                    {
                     lbProgressText.Text = " completed...";
                     pbUpload.Value = 100;
 
@@ -358,6 +360,7 @@ namespace weltedex.ui.media.announcement.Prop
                     {
                         Close();
                     }
+                    });
                 }
 
                 System.Diagnostics.Trace.WriteLine("SSCP Complete Upload Notify 성공! resultCode[" + oSSCPCompleteUploadNotify.ResultId + "]");
@@ -540,7 +543,7 @@ namespace weltedex.ui.media.announcement.Prop
             if (m_nProgressCount > 100)
                 m_nProgressCount = 0;
 
-            pbUpload.Value = m_nProgressCount;
+            OnFormThread(delegate { pbUpload.Value = m_nProgressCount; });
 
             m_nProgressCount = m_nProgressCount + 1;
         }
@@ -553,6 +556,8 @@ namespace weltedex.ui.media.announcement.Prop
             // last event, which limits how often the controls are redrawn.
             if (m_nProgressCount > 100 || e.IsLastEvent())
             {
+                OnFormThread(delegate
+                {
                 lbSpeed.Text = "Speed: " + e.RecvKbps + " KB/s";
                 lbRecvSize.Text = e.RecvTotalByte.ToString("#,###") + " / " + m_nCurrentFileSize.ToString("#,###") + " Bytes";
 
@@ -566,6 +571,7 @@ namespace weltedex.ui.media.announcement.Prop
                 {
                     System.Diagnostics.Trace.WriteLine(ee.ToString());
                 }
+                });
             }
         }
 
@@ -623,14 +629,14 @@ namespace weltedex.ui.media.announcement.Prop
                             }
                             catch (Exception)
                             {
-                                System.Windows.Forms.MessageBox.Show(this, "Can't connect ftp server[" + oFTPInfo.FTPIp + "].",
-                                    "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                OnFormThread(delegate { System.Windows.Forms.MessageBox.Show(this, "Can't connect ftp server[" + oFTPInfo.FTPIp + "].",
+                                    "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
                                 UploadStop();
-                                lbProgressText.Text = " exception...";
+                                OnFormThread(delegate { lbProgressText.Text = " exception..."; });
                                 return;
                             }
 
-                            lbProgressText.Text = " uploading... => " + oFtpClient.Host;
+                            OnFormThread(delegate { lbProgressText.Text = " uploading... => " + oFtpClient.Host; });
                             UploadStart();
 
                             oFtpClient.ChangeDir(SYS_ANNOUN_PATH);
@@ -712,13 +718,13 @@ namespace weltedex.ui.media.announcement.Prop
                                             catch (Exception)
                                             {
                                                 System.Diagnostics.Trace.WriteLine("!!!!! oFtpClient.Upload Exception");
-                                                System.Windows.Forms.MessageBox.Show(this, "Uploading canceled.",
-                                                    "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                                OnFormThread(delegate { System.Windows.Forms.MessageBox.Show(this, "Uploading canceled.",
+                                                    "Error", MessageBoxButtons.OK, MessageBoxIcon.Error); });
                                                 // A failed upload of one file shows a message and
                                                 // stops the upload as a failed connect does, so the
                                                 // package is not recorded in the directory.
                                                 UploadStop();
-                                                lbProgressText.Text = " exception...";
+                                                OnFormThread(delegate { lbProgressText.Text = " exception..."; });
                                                 return;
                                             }
 
@@ -741,7 +747,7 @@ namespace weltedex.ui.media.announcement.Prop
                         // those tests.
                         if (i == m_oClusterList.Count - 1)
                         {
-                            tbUpdateContents.Text = "Package Version : " + oPackage.Version + "\r\nPackage Language : " + sPackageLang + "\r\nPackage Path : " + m_sAnnouncementPath;
+                            OnFormThread(delegate { tbUpdateContents.Text = "Package Version : " + oPackage.Version + "\r\nPackage Language : " + sPackageLang + "\r\nPackage Path : " + m_sAnnouncementPath; });
                             SetLdapData();
                         }
                     }
@@ -777,10 +783,10 @@ namespace weltedex.ui.media.announcement.Prop
             int iRowIndex = m_oFrame.GetControlList().TableModel.Table.RowCount + 1;
             int nNewPackageId = m_oFrame.MaxPackageID + 1;
             ArrayList oAnnoIdList = UpdateLdapInfo(nNewPackageId.ToString(), oPackage, m_sAnnouncementPath);
-            m_oFrame.ConfigPackageItem(iRowIndex.ToString(), (String)m_oPrefList[m_nUploadCount],
+            OnFormThread(delegate { m_oFrame.ConfigPackageItem(iRowIndex.ToString(), (String)m_oPrefList[m_nUploadCount],
                 nNewPackageId.ToString(), oPackage.Version, oPackage.Description,
                 oPackage.Language, DateTime.Now.ToString("yyyyMMdd HH:mm:ss"), oPackage.Destributed.ToString(),
-                false, oAnnoIdList);
+                false, oAnnoIdList); });
 
             m_oFrame.MaxPackageID = nNewPackageId;
             m_nUploadCount++;
@@ -803,8 +809,7 @@ namespace weltedex.ui.media.announcement.Prop
             // must hold the same count for the dialog to finish.
             if (m_nUploadCount == cklbPrefs.CheckedItems.Count)
             {
-                lbProgressText.Text = " completed...";
-                pbUpload.Value = 100;
+                OnFormThread(delegate { lbProgressText.Text = " completed..."; pbUpload.Value = 100; });
                 // The unpacked folder is removed only after the last cluster is recorded, because
                 // every pass of FTPUpload reads its .pma files again.
                 DeletePackageDir();
@@ -1051,11 +1056,14 @@ namespace weltedex.ui.media.announcement.Prop
         /// </summary>
         private void UploadStop()
         {
+            OnFormThread(delegate
+            {
             btnCancel.Enabled = false;
             btnUpload.Enabled = true;
             tbUploadFile.Enabled = true;
             btnOpenFile.Enabled = true;
             btnExit.Enabled = true;
+            });
 
             if (m_oProgressTimer != null)
             {
@@ -1070,11 +1078,22 @@ namespace weltedex.ui.media.announcement.Prop
 
         private void UploadStart()
         {
+            OnFormThread(delegate
+            {
             btnUpload.Enabled = false;
             btnCancel.Enabled = true;
             tbUploadFile.Enabled = false;
             btnOpenFile.Enabled = false;
             btnExit.Enabled = false;
+            });
+        }
+
+        private void OnFormThread(MethodInvoker oWork)
+        {
+            if (this.InvokeRequired && this.IsHandleCreated)
+                this.Invoke(oWork);
+            else
+                oWork();
         }
 
         private void PackageUploadFrm_FormClosing(object sender, FormClosingEventArgs e)
