@@ -227,6 +227,41 @@ public class ServersTests
 		}
 	}
 
+	// a peer that closes in the middle of a synchronous reply ends the call with an error
+	[Fact]
+	public void SyncSessionEndsOnAPeerClosedInAReply()
+	{
+		TcpListener oListener = new TcpListener(System.Net.IPAddress.Loopback, 0);
+		oListener.Start();
+		SSCPPSSession oSession = new SSCPPSSession(SscpSessionType.stSynchronous);
+		oSession.SscpDebugMessageReceived += delegate(string s) { };
+		oSession.InitializeSession("127.0.0.1", ((System.Net.IPEndPoint)oListener.LocalEndpoint).Port);
+		try
+		{
+			Socket oServer = oListener.AcceptSocket();
+			string sRequest = "<SSCP><Request name=\"CLI\" id=\"5\"><CLI>show run</CLI></Request></SSCP>";
+			string sReply = "<SSCP><Response name=\"CLI\" id=\"5\"><Result id=\"0\" name=\"success\"/><CLIResult>voice-port 0/2</CLIResult></Response></SSCP>";
+			Thread oPeer = new Thread(delegate()
+			{
+				oServer.Receive(new byte[4096]);
+				oServer.Send(Frame(1, 1202, 6, 1, 1, sReply), 57 + 20, SocketFlags.None);
+				oServer.Close();
+			});
+			oPeer.Start();
+			Exception oEnd = null;
+			Thread oCall = new Thread(delegate() { try { oSession.sendPacket(1202, 6, sRequest); } catch (Exception e) { oEnd = e; } });
+			oCall.IsBackground = true;
+			oCall.Start();
+			Assert.True(oCall.Join(5000));
+			Assert.NotNull(oEnd);
+		}
+		finally
+		{
+			oSession.CloseSession();
+			oListener.Stop();
+		}
+	}
+
 	static object[] WaitFor(ArrayList oEvents, int nCmd)
 	{
 		object oFound = null;

@@ -738,6 +738,12 @@ namespace weltedex.sscp.manager
 							// bytes. The header fields are then parsed from what has arrived so
 							// far.
 							recvCount = _sscpSocket.Receive(reValue, 0, Math.Min(reValue.Length, fullvalue.Length - recvTotalCount), SocketFlags.Partial);
+							// A zero-byte receive means the peer closed the connection, so the reply
+							// can never complete.
+							if (recvCount <= 0)
+							{
+								throw new System.Exception( "[sscp] sendPacket(): server("+m_serverIp+") closed the connection.." );
+							}
 							Array.Copy( reValue, 0, fullvalue, recvTotalCount, recvCount);
 							recvTotalCount += recvCount;
 
