@@ -227,9 +227,10 @@ public class ServersTests
 		}
 	}
 
-	// a peer that closes in the middle of a synchronous reply ends the call with an error
+	// the synchronous session joins a two-page reply whose pages come in one read, and a peer that closes
+	// in the middle of a reply ends the call with an error
 	[Fact]
-	public void SyncSessionEndsOnAPeerClosedInAReply()
+	public void SyncSessionJoinsPagesReadTogetherAndEndsOnAClosedPeer()
 	{
 		TcpListener oListener = new TcpListener(System.Net.IPAddress.Loopback, 0);
 		oListener.Start();
@@ -241,6 +242,13 @@ public class ServersTests
 			Socket oServer = oListener.AcceptSocket();
 			string sRequest = "<SSCP><Request name=\"CLI\" id=\"5\"><CLI>show run</CLI></Request></SSCP>";
 			string sReply = "<SSCP><Response name=\"CLI\" id=\"5\"><Result id=\"0\" name=\"success\"/><CLIResult>voice-port 0/2</CLIResult></Response></SSCP>";
+			MemoryStream oPages = new MemoryStream();
+			oPages.Write(Frame(1, 1202, 5, 2, 1, sReply.Substring(0, 40)), 0, 57 + 40);
+			oPages.Write(Frame(1, 1202, 5, 2, 2, sReply.Substring(40)), 0, 57 + sReply.Length - 40);
+			oServer.Send(oPages.ToArray());
+			Assert.Equal("voice-port 0/2", ((SscpCliResult)oSession.sendPacket(1202, 5, sRequest)).ResultText);
+			oServer.Receive(new byte[4096]);
+
 			Thread oPeer = new Thread(delegate()
 			{
 				oServer.Receive(new byte[4096]);

@@ -726,26 +726,33 @@ namespace weltedex.sscp.manager
 					_sscpSocket.Send(packetStream.ToArray(), packetStream.ToArray().Length, SocketFlags.None);
 					byte[] reValue = new byte[20000];
 					byte[] fullvalue = new byte[200000];
+					int recvRemainCount = 0;
 					while (true)
 					{
-						int recvCount = 0, recvTotalCount = 0, recvTotalReqCount = 0;
+						int recvCount = 0, recvTotalCount = recvRemainCount, recvTotalReqCount = 0;
 
 						fullvalue.Initialize();
 						do 
 						{
-							reValue.Initialize();
-							// Each read is capped so fullvalue never receives more than its 200000
-							// bytes. The header fields are then parsed from what has arrived so
-							// far.
-							recvCount = _sscpSocket.Receive(reValue, 0, Math.Min(reValue.Length, fullvalue.Length - recvTotalCount), SocketFlags.Partial);
-							// A zero-byte receive means the peer closed the connection, so the reply
-							// can never complete.
-							if (recvCount <= 0)
+							// Bytes of the next page that came with the previous one are already at
+							// the front of fullvalue; a read is made only while the header or the
+							// page is incomplete.
+							if ((recvTotalCount < (int)_sscp_header_size) || (recvTotalCount < recvTotalReqCount))
 							{
-								throw new System.Exception( "[sscp] sendPacket(): server("+m_serverIp+") closed the connection.." );
+								reValue.Initialize();
+								// Each read is capped so fullvalue never receives more than its 200000
+								// bytes. The header fields are then parsed from what has arrived so
+								// far.
+								recvCount = _sscpSocket.Receive(reValue, 0, Math.Min(reValue.Length, fullvalue.Length - recvTotalCount), SocketFlags.Partial);
+								// A zero-byte receive means the peer closed the connection, so the reply
+								// can never complete.
+								if (recvCount <= 0)
+								{
+									throw new System.Exception( "[sscp] sendPacket(): server("+m_serverIp+") closed the connection.." );
+								}
+								Array.Copy( reValue, 0, fullvalue, recvTotalCount, recvCount);
+								recvTotalCount += recvCount;
 							}
-							Array.Copy( reValue, 0, fullvalue, recvTotalCount, recvCount);
-							recvTotalCount += recvCount;
 
 							// The version check runs after every partial read, so a reply whose
 							// first read is shorter than 57 bytes is checked against bytes that
@@ -828,6 +835,11 @@ namespace weltedex.sscp.manager
 								throw new System.Exception( "[sscp] 수신 xml 데이터 없음 : [" + command + "] mssageId[" + recvMsgId + "]" );
 							}
 						}
+
+						// Bytes read past this page belong to the next one and are moved to the
+						// front of fullvalue for the next pass.
+						recvRemainCount = recvTotalCount - recvTotalReqCount;
+						Array.Copy( fullvalue, recvTotalReqCount, fullvalue, 0, recvRemainCount);
 					}
 				}
 				else
