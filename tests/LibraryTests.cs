@@ -73,6 +73,43 @@ public class LibraryTests
 		Assert.Equal("no such party", oResult.ReasonString);
 	}
 
+	// an event-manager reply that arrives in two segments is parsed whole
+	[Fact]
+	public void EventManagerReadsAReplyThatArrivesInTwoSegments()
+	{
+		TcpListener oListener = new TcpListener(IPAddress.Loopback, 0);
+		oListener.Start();
+		int nPort = ((IPEndPoint)oListener.LocalEndpoint).Port;
+		Thread oServer = new Thread(delegate()
+		{
+			using (TcpClient c = oListener.AcceptTcpClient())
+			{
+				NetworkStream ns = c.GetStream();
+				ns.Read(new byte[4096], 0, 4096);
+				byte[] reply = Encoding.ASCII.GetBytes("<cmd code=\"191\"><result>1</result><log-db><ip>127.0.0.1</ip><port>5433</port><database>CDR</database></log-db></cmd>");
+				ns.Write(reply, 0, 40);
+				Thread.Sleep(300);
+				ns.Write(reply, 40, reply.Length - 40);
+				ns.Read(new byte[16], 0, 16);
+			}
+		});
+		oServer.Start();
+		weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		http.CSocketMgr oMgr = new http.CSocketMgr("127.0.0.1", nPort, 8192, 5000, true, "admin", "pw");
+		try
+		{
+			System.Collections.ArrayList oReply = oMgr.SendEmConnect("5001");
+			Assert.Equal("1", oReply[0]);
+			Assert.Equal("CDR", ((System.Collections.Hashtable)oReply[1])["database"]);
+		}
+		finally
+		{
+			oMgr.Dispose();
+			oServer.Join(5000);
+			oListener.Stop();
+		}
+	}
+
 	// a record with a blank call id is dropped and the record after it is still read from its own start
 	[Fact]
 	public void ActiveCallListSkipsARecordWithABlankCallId()

@@ -1324,11 +1324,18 @@ namespace http
 				Debug.println(DebugView.DEBUG_HTTP, "<xml><req> " + MaskSecrets(sMessage));
 
 				arrWriteBytes        = new Byte[2048];
+				StringBuilder sbResponse = new StringBuilder();
 
-				// The reply is taken from a single read of at most 2048 bytes, and that read is
-				// parsed as the full XML document.
-				Int32 nRead          = stream.Read(arrWriteBytes, 0, arrWriteBytes.Length);
-				string sResponse     = System.Text.ASCIIEncoding.ASCII.GetString(arrWriteBytes, 0, nRead);
+				// The reply is read in chunks of at most 2048 bytes until the text read so far holds
+				// the closing "</cmd>" or the peer closes, and is then parsed as the full XML document.
+				Int32 nRead;
+				do
+				{
+					nRead = stream.Read(arrWriteBytes, 0, arrWriteBytes.Length);
+					sbResponse.Append(System.Text.ASCIIEncoding.ASCII.GetString(arrWriteBytes, 0, nRead));
+				}
+				while(nRead > 0 && sbResponse.ToString().IndexOf("</cmd>") == -1);
+				string sResponse     = sbResponse.ToString();
 
 				Debug.println(DebugView.DEBUG_HTTP, "<xml><rsp> " + sResponse);
 
