@@ -73,6 +73,47 @@ public class LibraryTests
 		Assert.Equal("no such party", oResult.ReasonString);
 	}
 
+	// a reply whose end marker comes in two reads is read whole, on the kept-alive and on the one-shot connection
+	[Fact]
+	public void HttpCliReadsAReplyWhoseEndMarkerIsSplitAcrossReads()
+	{
+		TcpListener oListener = new TcpListener(IPAddress.Loopback, 0);
+		oListener.Start();
+		int nPort = ((IPEndPoint)oListener.LocalEndpoint).Port;
+		Thread oServer = new Thread(delegate()
+		{
+			TcpClient[] ac = new TcpClient[2];
+			for (int i = 0; i < 2; i++)
+			{
+				ac[i] = oListener.AcceptTcpClient();
+				NetworkStream ns = ac[i].GetStream();
+				ns.Read(new byte[4096], 0, 4096);
+				foreach (string s in new string[] { "HTTP/1.1 200 OK\r\n\r\n<HTML><BODY>2<SP>busy\n</BODY></HT", "ML>" })
+				{
+					ns.Write(Encoding.UTF8.GetBytes(s), 0, s.Length);
+					Thread.Sleep(300);
+				}
+			}
+			ac[1].GetStream().Read(new byte[16], 0, 16);
+			ac[0].Close();
+			ac[1].Close();
+		});
+		oServer.Start();
+		weltedex.debug.DebugView.initDebug(Path.Combine(Path.GetTempPath(), "dbg"));
+		http.CSocketMgr oMgr = new http.CSocketMgr("127.0.0.1", nPort, 8192, 5000, true, "admin", "pw");
+		try
+		{
+			Assert.Equal("2<SP>busy\n", Assert.Single(oMgr.SendTcpCli("/exec/show/call-manager/status")));
+			Assert.Equal("busy", oMgr.SendCli("/exec/show/call-manager/status").ReasonString);
+		}
+		finally
+		{
+			oMgr.Dispose();
+			oServer.Join(5000);
+			oListener.Stop();
+		}
+	}
+
 	// an event-manager reply that arrives in two segments is parsed whole
 	[Fact]
 	public void EventManagerReadsAReplyThatArrivesInTwoSegments()

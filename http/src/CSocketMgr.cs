@@ -369,8 +369,8 @@ namespace http
 
 				ReadBytes = new Byte[2048];
 
-				// Reads 2 KB chunks until a chunk contains "</html>" in any letter case, with at
-				// most 101 reads. Only the most recent chunk is checked for the marker.
+				// Reads 2 KB chunks until the text read so far contains "</html>" in any letter
+				// case, with at most 101 reads, so a marker split across two reads is still found.
 				do
 				{
 					nRead = stream.Read(ReadBytes, 0, ReadBytes.Length);
@@ -380,7 +380,7 @@ namespace http
 					i++;
 					if(i > 100) break;
 				}
-				while(sResources.ToLower().IndexOf("</html>") == -1);
+				while(sbResult.ToString().ToLower().IndexOf("</html>") == -1);
 
 				Debug.println(DebugView.DEBUG_HTTP, "<CLI_RSP> " + MaskSecrets(sbResult.ToString()));
 			}
@@ -442,7 +442,7 @@ namespace http
                         i++;
                         if (i > 100) break;
                     }
-                    while (sResources.ToLower().IndexOf("</html>") == -1);
+                    while (sbResult.ToString().ToLower().IndexOf("</html>") == -1);
 
                     Debug.println(DebugView.DEBUG_HTTP, "<CLI_RSP> " + MaskSecrets(sbResult.ToString()));
                 }
