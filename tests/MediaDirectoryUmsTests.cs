@@ -86,7 +86,8 @@ public class MediaDirectoryUmsTests
 		}
 	}
 
-	// an LDIF the smart-directory export writes (with the byte-order mark Mono puts first) imports back whole
+	// an LDIF the smart-directory export writes (with the byte-order mark Mono puts first) imports back whole;
+	// an entry that can't be added (its parent is missing) is not reported as imported
 	[Fact]
 	public void LdifExportOfASubtreeImportsBack()
 	{
@@ -98,13 +99,16 @@ public class MediaDirectoryUmsTests
 		try
 		{
 			CLDIF oLdif = new CLDIF(oDs.Host, oDs.Port, "cn=Manager," + Common.DN_BASE, "secret");
-			oLdif.AddLdifReceiver(delegate(LdifEvent e) { });	// as the progress dialog listens
+			string sLast = null;
+			oLdif.AddLdifReceiver(delegate(LdifEvent e) { sLast = e.Message; });	// as the progress dialog listens
 			oLdif.exportLDIF(sFile, sOu);
 			oDs.Ldap.deleteEntry(sOu, true);
+			File.AppendAllText(sFile, "\ndn: ou=x,ou=gone," + sOu + "\nobjectClass: organizationalUnit\nou: x\n");
 			oLdif.importLDIF(sFile, Common.DN_BASE, Common.GetDomainName(Common.DN_BASE));
 			oLdif.Disconnect();
 
 			Assert.Single(oDs.Ldap.searchDirectory("(ou=child)", sOu));
+			Assert.Equal("Finished! Write 3 total entries. 2 successfully imported.", sLast);
 		}
 		finally
 		{

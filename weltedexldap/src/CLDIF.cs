@@ -245,12 +245,13 @@ namespace weltedex.ldap
                     nLineId++;
                 }
                 // nLineId starts at 1 and is incremented after each entry, so nLineId - 1 is the
-                // number of entries read.
+                // number of entries read; nRcdCnt counts the entries added or modified, so an entry
+                // that failed is not reported as imported in either mode.
                 if (oMode == LdifImportMode.ldifAddOnly) {
                     prvNotifyLdif(new LdifEvent("Finished! Read " + (nLineId - 1).ToString() + " total entries. " + nRcdCnt.ToString() + " successfully imported.", 100));
                 }
                 else {
-                    prvNotifyLdif(new LdifEvent("Finished! Write " + (nLineId - 1).ToString() + " total entries. All successfully imported.", 100));
+                    prvNotifyLdif(new LdifEvent("Finished! Write " + (nLineId - 1).ToString() + " total entries. " + nRcdCnt.ToString() + " successfully imported.", 100));
                 }
             }
             catch (Exception e) {
