@@ -73,9 +73,10 @@ public class LibraryTests
 		Assert.Equal("no such party", oResult.ReasonString);
 	}
 
-	// a reply whose end marker comes in two reads is read whole, on the kept-alive and on the one-shot connection
+	// a reply cut inside a character and inside its end marker is read whole, on the kept-alive and on the
+	// one-shot connection
 	[Fact]
-	public void HttpCliReadsAReplyWhoseEndMarkerIsSplitAcrossReads()
+	public void HttpCliReadsAReplyCutInACharacterAndInItsEndMarker()
 	{
 		TcpListener oListener = new TcpListener(IPAddress.Loopback, 0);
 		oListener.Start();
@@ -88,9 +89,11 @@ public class LibraryTests
 				ac[i] = oListener.AcceptTcpClient();
 				NetworkStream ns = ac[i].GetStream();
 				ns.Read(new byte[4096], 0, 4096);
-				foreach (string s in new string[] { "HTTP/1.1 200 OK\r\n\r\n<HTML><BODY>2<SP>busy\n</BODY></HT", "ML>" })
+				byte[] reply = Encoding.UTF8.GetBytes("HTTP/1.1 200 OK\r\n\r\n<HTML><BODY>2<SP>\uAC00 busy\n</BODY></HTML>");
+				int[] anCut = { 0, Array.IndexOf(reply, (byte)0xEA) + 1, reply.Length - 3, reply.Length };
+				for (int j = 0; j < 3; j++)
 				{
-					ns.Write(Encoding.UTF8.GetBytes(s), 0, s.Length);
+					ns.Write(reply, anCut[j], anCut[j + 1] - anCut[j]);
 					Thread.Sleep(300);
 				}
 			}
@@ -103,8 +106,8 @@ public class LibraryTests
 		http.CSocketMgr oMgr = new http.CSocketMgr("127.0.0.1", nPort, 8192, 5000, true, "admin", "pw");
 		try
 		{
-			Assert.Equal("2<SP>busy\n", Assert.Single(oMgr.SendTcpCli("/exec/show/call-manager/status")));
-			Assert.Equal("busy", oMgr.SendCli("/exec/show/call-manager/status").ReasonString);
+			Assert.Equal("2<SP>\uAC00 busy\n", Assert.Single(oMgr.SendTcpCli("/exec/show/call-manager/status")));
+			Assert.Equal("\uAC00 busy", oMgr.SendCli("/exec/show/call-manager/status").ReasonString);
 		}
 		finally
 		{

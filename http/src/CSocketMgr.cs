@@ -371,10 +371,15 @@ namespace http
 
 				// Reads 2 KB chunks until the text read so far contains "</html>" in any letter
 				// case, with at most 101 reads, so a marker split across two reads is still found.
+				// One decoder for the whole reply keeps the bytes of a character split across two
+				// reads until the rest of them arrives.
+				Decoder oDecoder = System.Text.Encoding.UTF8.GetDecoder();
 				do
 				{
 					nRead = stream.Read(ReadBytes, 0, ReadBytes.Length);
-					sResources = System.Text.UTF8Encoding.UTF8.GetString(ReadBytes, 0, nRead);
+					char[] acChars = new char[oDecoder.GetCharCount(ReadBytes, 0, nRead)];
+					oDecoder.GetChars(ReadBytes, 0, nRead, acChars, 0);
+					sResources = new String(acChars);
 					sbResult.Append(sResources);
 
 					i++;
@@ -426,17 +431,20 @@ namespace http
 
                 if (stream.CanRead)
                 {
-                    // Uses the same read-until-"</html>" rule as SendHttpRequest, with the same
-                    // limit of 101 reads.
+                    // Uses the same read-until-"</html>" rule and decoding as SendHttpRequest, with
+                    // the same limit of 101 reads.
                     ReadBytes = new Byte[2048];
 
                     Int32 nRead;
 
                     Int32 i = 0;
+                    Decoder oDecoder = System.Text.Encoding.UTF8.GetDecoder();
                     do
                     {
                         nRead = stream.Read(ReadBytes, 0, ReadBytes.Length);
-                        sResources = System.Text.UTF8Encoding.UTF8.GetString(ReadBytes, 0, nRead);
+                        char[] acChars = new char[oDecoder.GetCharCount(ReadBytes, 0, nRead)];
+                        oDecoder.GetChars(ReadBytes, 0, nRead, acChars, 0);
+                        sResources = new String(acChars);
                         sbResult.Append(sResources);
 
                         i++;
