@@ -79,9 +79,10 @@ public class DeviceJobsTests
 		oLdap.deleteEntry(sTerminalDn);
 		oLdap.deleteEntry(oDevice.getDn());
 	}
-	// an alias removed from a gatekeeper on modify drops the gatekeeper's terminal from the address's back-references
+	// an alias removed from a gatekeeper on modify drops the gatekeeper's terminal from the address's back-references,
+	// and a malicious call filter set back to none is dropped from its terminal
 	[Fact]
-	public void GatekeeperAliasRemovedOnModifyLeavesNoBackReference()
+	public void GatekeeperAliasAndFilterRemovedOnModifyLeaveNoReference()
 	{
 		MenuNode oNode = Login();
 		CManager oLdap = ((DServer)oNode.DS).Ldap;
@@ -92,50 +93,7 @@ public class DeviceJobsTests
 		oAttrs.Add("cmatAddressString", new CAttribute("cmatAddressString", sTag));
 		oAttrs.Add("cmatAddressT", new CAttribute("cmatAddressT", "1"));
 		string sAddressDn = oLdap.createCommonEntry(Common.PATH_ADDRESSES, "cmatTag", sTag, "cmocAddress", oAttrs).getDn();
-		Type t = typeof(GatekeeperPropertiesFrm);
-		Timer oCloser = Closer();
-		try
-		{
-			GatekeeperPropertiesFrm oFrm = new GatekeeperPropertiesFrm(null, oNode);
-			((CTextBox)t.GetField("m_tbDeviceName", F).GetValue(oFrm)).Text = sName;
-			((CTextBox)t.GetField("m_tbID", F).GetValue(oFrm)).Text = sName;
-			MnmItem oServer = new MnmItem(new string[] { "1", "127.0.0.34", "1719" });
-			oServer.Tag = "1";
-			((CListView)t.GetField("lvGkServerList", F).GetValue(oFrm)).Items.Add(oServer);
-			// the alias as Add puts the address found by the filter box in the list
-			((CListView)t.GetField("m_lvAliases", F).GetValue(oFrm)).Items.Add(new MnmItem(new string[] { sTag, "" }, (CLdapEntry)oLdap.searchAllDirectory("(cmatTag=" + sTag + ")", Common.PATH_ADDRESSES)[0]));
-			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
-			CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES)[0];
-			Assert.Equal(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value, ((CAttribute)oLdap.getProperty(sAddressDn)["cmatTerminalRef"]).Value);
-
-			oFrm = new GatekeeperPropertiesFrm(null, oNode, oDevice.getDn());
-			CListView lvAliases = (CListView)t.GetField("m_lvAliases", F).GetValue(oFrm);
-			IntPtr h = lvAliases.Handle;	// the selection of a list lives in its window
-			lvAliases.Items[0].Selected = true;
-			t.GetMethod("btnDelete_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
-			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
-			Assert.False(oLdap.getProperty(sAddressDn).ContainsKey("cmatTerminalRef"));
-		}
-		finally
-		{
-			oCloser.Stop();
-			foreach (CLdapEntry oDevice in oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES))
-			{
-				oLdap.deleteEntry(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value);
-				oLdap.deleteEntry(oDevice.getDn());
-			}
-			oLdap.deleteEntry(sAddressDn);
-		}
-	}
-	// a malicious call filter set back to none on a gatekeeper's modify is dropped from its terminal
-	[Fact]
-	public void GatekeeperMaliciousCallFilterSetToNoneOnModifyIsDropped()
-	{
-		MenuNode oNode = Login();
-		CManager oLdap = ((DServer)oNode.DS).Ldap;
-		string sName = "gk" + Guid.NewGuid().ToString("N").Substring(0, 8);
-		string sTag = (900000 + new Random().Next(99999)).ToString();
-		Hashtable oAttrs = new Hashtable();
+		oAttrs = new Hashtable();
 		oAttrs.Add("cn", new CAttribute("cn", sName));
 		string sFilterDn = oLdap.createCommonEntry(Common.PATH_MALICIOUS_CALL_FILTER, "cmatTag", sTag, "cmocMaliciousCallFilter", oAttrs).getDn();
 		Type t = typeof(GatekeeperPropertiesFrm);
@@ -148,17 +106,25 @@ public class DeviceJobsTests
 			MnmItem oServer = new MnmItem(new string[] { "1", "127.0.0.34", "1719" });
 			oServer.Tag = "1";
 			((CListView)t.GetField("lvGkServerList", F).GetValue(oFrm)).Items.Add(oServer);
+			// the alias as Add puts the address found by the filter box in the list
+			((CListView)t.GetField("m_lvAliases", F).GetValue(oFrm)).Items.Add(new MnmItem(new string[] { sTag, "" }, (CLdapEntry)oLdap.searchAllDirectory("(cmatTag=" + sTag + ")", Common.PATH_ADDRESSES)[0]));
 			CComboBox cbFilter = (CComboBox)t.GetField("cbMaliciousCallFilter", F).GetValue(oFrm);
 			cbFilter.SelectedIndex = cbFilter.FindStringExact(sName);
 			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
 			CLdapEntry oDevice = (CLdapEntry)oLdap.searchAllDirectory("(&(objectClass=cmocDevice)(cn=" + sName + "))", Common.PATH_DEVICES)[0];
+			Assert.Equal(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value, ((CAttribute)oLdap.getProperty(sAddressDn)["cmatTerminalRef"]).Value);
 			string sTerminalDn = ((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value;
 			Assert.Equal(sTag, ((CAttribute)oLdap.getProperty(sTerminalDn)["cmatMaliciousCallFilterId"]).Value);
 
 			oFrm = new GatekeeperPropertiesFrm(null, oNode, oDevice.getDn());
+			CListView lvAliases = (CListView)t.GetField("m_lvAliases", F).GetValue(oFrm);
+			IntPtr h = lvAliases.Handle;	// the selection of a list lives in its window
+			lvAliases.Items[0].Selected = true;
+			t.GetMethod("btnDelete_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
 			// N/A picked in the list, as a click picks it
 			typeof(ComboBox).GetMethod("SetSelectedIndex", F, null, new Type[] { typeof(int), typeof(bool) }, null).Invoke(t.GetField("cbMaliciousCallFilter", F).GetValue(oFrm), new object[] { 0, true });
 			t.GetMethod("btnOk_Click", F).Invoke(oFrm, new object[] { null, EventArgs.Empty });
+			Assert.False(oLdap.getProperty(sAddressDn).ContainsKey("cmatTerminalRef"));
 			Assert.False(oLdap.getProperty(sTerminalDn).ContainsKey("cmatMaliciousCallFilterId"));
 		}
 		finally
@@ -169,6 +135,7 @@ public class DeviceJobsTests
 				oLdap.deleteEntry(((CAttribute)oDevice.Attributes["cmatTerminalRef"]).Value);
 				oLdap.deleteEntry(oDevice.getDn());
 			}
+			oLdap.deleteEntry(sAddressDn);
 			oLdap.deleteEntry(sFilterDn);
 		}
 	}

@@ -194,9 +194,10 @@ public class ExcelTests
 	}
 
 	// a conference room sheet with DisplayNameSize after the other session columns, as the export writes it: the
-	// stored session settings keep the key apart from the value before it
+	// stored session settings keep the key apart from the value before it; participants of four and five parts (no
+	// display name, no seat) are imported with the missing seat and display name taken as -1 and empty
 	[Fact]
-	public void DisplayNameSizeOfAConferenceRoomIsImportedAsASettingOfItsOwn()
+	public void ConferenceRoomWithDisplayNameSizeAndShortParticipantsIsImported()
 	{
 		MenuNode oNode = Login();
 		DServer oDs = (DServer)oNode.DS;
@@ -208,7 +209,8 @@ public class ExcelTests
 			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
 			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
 			oWS.Name = weltedex.ui.util.excel.conference.ImportConference.CONFERENCE_ROOMS;
-			string[] sCells = { "Name", sName, "Number", sNumber, "MediaType", "1", "FloorAssignMode", "1", "DisplayNameSize", "2" };
+			string[] sCells = { "Name", sName, "Number", sNumber, "MediaType", "1", "FloorAssignMode", "1", "DisplayNameSize", "2",
+				"Participants", "External,8" + sNumber + ",1,3/External,9" + sNumber + ",4,3,2" };
 			for (int c = 0; c < sCells.Length / 2; c++) { oWS.Cells[1, c + 1] = sCells[2 * c]; oWS.Cells[2, c + 1] = sCells[2 * c + 1]; }
 			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
 			new weltedex.ui.util.excel.conference.ImportConference(oNode).importConference(oWB, oFrm);
@@ -219,33 +221,6 @@ public class ExcelTests
 		Assert.True(bDone, "the import did not finish");
 		Assert.Null(oError);
 		Assert.EndsWith("&floor.assign.mode=1&dis.name.size=2", ((CAttribute)((CLdapEntry)oBack[0]).Attributes["confatSessionInfo"]).Value);
-	}
-
-	// a conference room sheet whose participants have four and five parts (no display name, no seat): the room is
-	// created with both, the missing seat and display name taken as -1 and empty
-	[Fact]
-	public void ParticipantsOfFourOrFivePartsAreImported()
-	{
-		MenuNode oNode = Login();
-		DServer oDs = (DServer)oNode.DS;
-		string sName = "cf" + Guid.NewGuid().ToString("N").Substring(0, 8), sNumber = "7" + (900000 + new Random().Next(99999));
-		ArrayList oBack = null;
-		Exception oError;
-		bool bDone = RunAside(oNode, delegate (ExcelExportImport oFrm)
-		{
-			Excel.Workbook oWB = new Excel.ApplicationClass().Workbooks.Add(Type.Missing);
-			Excel.Worksheet oWS = (Excel.Worksheet)oWB.Worksheets.Add();
-			oWS.Name = weltedex.ui.util.excel.conference.ImportConference.CONFERENCE_ROOMS;
-			string[] sCells = { "Name", sName, "Number", sNumber, "Participants", "External,8" + sNumber + ",1,3/External,9" + sNumber + ",4,3,2" };
-			for (int c = 0; c < sCells.Length / 2; c++) { oWS.Cells[1, c + 1] = sCells[2 * c]; oWS.Cells[2, c + 1] = sCells[2 * c + 1]; }
-			Common.EXCEL_MODE = Common.EXCEL_IMPORT_MODE_ADD;
-			new weltedex.ui.util.excel.conference.ImportConference(oNode).importConference(oWB, oFrm);
-			oBack = oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_CONFERENCE_ROOMS);
-		}, out oError);
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cn=" + sName + ")", Common.PATH_CONFERENCE_ROOMS)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		foreach (CLdapEntry oEntry in oDs.Ldap.searchDirectory("(cmatAddressString=" + sNumber + ")", Common.PATH_CONFERENCE_ADDRESS)) oDs.Ldap.deleteEntry(oEntry.getDn());
-		Assert.True(bDone, "the import did not finish (a message box is open)");
-		Assert.Null(oError);
 		ArrayList oParties = ((CAttribute)((CLdapEntry)oBack[0]).Attributes["confatParticipantInfo"]).getValues();
 		Assert.Contains(oParties.ToArray(), o => ((string)o).StartsWith("addr.id=&addrNum=8" + sNumber + "&class=1&media.type=3&seat.pos=-1&display.name=&"));
 		Assert.Contains(oParties.ToArray(), o => ((string)o).StartsWith("addr.id=&addrNum=9" + sNumber + "&class=4&media.type=3&seat.pos=2&display.name=&"));
